@@ -1,0 +1,12 @@
+ using FENDALIO.OfficeWrappers;
+
+namespace FENDALIO.QuickKeysCycles
+{
+    /// <summary>
+    /// Unset keeps the cell's current number format.
+    /// </summary>
+    public interface INumberFormatStyle
+    {
+        ISettable<string> Format { get; }
+    }
+}

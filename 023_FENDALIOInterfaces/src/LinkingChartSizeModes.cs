@@ -1,0 +1,14 @@
+namespace FENDALIO.Interfaces
+{
+
+	/// <summary>
+	/// Sets how a linked chart is sized when placed on a slide.
+	/// </summary>
+	public enum LinkingChartSizeModes
+	{
+		FitToPowerPoint,
+		Source,
+		Destination,
+		SourceAspectRatio
+	}
+}

@@ -1,0 +1,12 @@
+namespace FENDALIO.Interfaces
+{
+	/// <summary>
+	/// Sets how a linked table is sized on a slide.
+	/// </summary>
+	public enum LinkingTableSizeModes
+	{
+		Ratio,
+		Source,
+		Destination
+	}
+}

@@ -1,0 +1,7 @@
+namespace FENDALIO.Interfaces
+{
+    /// <summary>
+    /// Parameterless event signature.
+    /// </summary>
+    public delegate void VoidEventHandler();
+}

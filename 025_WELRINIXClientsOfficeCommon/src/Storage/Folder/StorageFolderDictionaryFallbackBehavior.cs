@@ -1,0 +1,19 @@
+namespace WELRINIX.Clients.Office.Common.Storage.Folder
+{
+    using System.Collections.Generic;
+
+    public class StorageFolderDictionaryFallbackBehavior : StorageFolderFallbackBehavior
+    {
+        private readonly IDictionary<string, object> fallback;
+
+        public StorageFolderDictionaryFallbackBehavior(IDictionary<string, object> fallback)
+        {
+            this.fallback = fallback;
+        }
+
+        protected override object GetFallbackValue(string item)
+        {
+            return fallback[item];
+        }
+    }
+}

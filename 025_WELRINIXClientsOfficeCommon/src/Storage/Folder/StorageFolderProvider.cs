@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Practices.Unity.InterceptionExtension;
+using WELRINIX.Clients.Office.Common.Exceptions;
+using WELRINIX.Clients.Office.Common.Extensions;
+using WELRINIX.Clients.Office.Common.Remote;
+using WELRINIX.Clients.Office.Common.Services.Logging;
+
+namespace WELRINIX.Clients.Office.Common.Storage.Folder
+{
+    [ComVisible(true)]
+    [Guid("5110C49A-082D-4466-954F-D46DB2383FAF")]
+    [ClassInterface(ClassInterfaceType.None)]
+    public class StorageFolderProvider : RemoteObject, IStorageFolderProvider, IStorageFolderProviderEvents
+    {
+        private static Dictionary<string, string> hashCodes = new Dictionary<string, string>();
+
+        public event EventHandler<StorageFolderItemChangedEventArgs> ItemChanged;
+
+        public IStorageProvider LocalStorageProvider { get; set; }
+
+        public IStorageProvider SessionStorageProvider { get; set; }
+
+        public StorageFolderProvider()
+            : base(true)
+        {
+        }
+
+        private IStorageProvider GetStorageProvider(bool persistent)
+        {
+            if (!persistent)
+            {
+                return this.SessionStorageProvider;
+            }
+            return this.LocalStorageProvider;
+        }
+
+        private static string GetHashCode(string item)
+        {
+            string str1;
+            lock (StorageFolderProvider.hashCodes)
+            {
+                if (!StorageFolderProvider.hashCodes.TryGetValue(item, out str1))
+                {
+                    StorageFolderProvider.hashCodes[item] = str1 = StorageUtilities.GetStableHashCode(item).ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                }
+            }
+            return str1;
+        }
+
+        private static string GetDictionaryName(string folder, string item)
+        {
+            return Path.Combine(folder, StorageFolderProvider.GetHashCode(item));
+        }
+
+        private static Dictionary<string, object> GetDictionary(
+            IStorageProvider storageProvider,
+            string name)
+        {
+            using (StorageStreamWrapper readStream = storageProvider.GetReadStream(name))
+            {
+                try
+                {
+                    if (readStream.IsValid)
+                        return (Dictionary<string, object>)new BinaryFormatter().Deserialize(readStream.Stream);
+                    return new Dictionary<string, object>();
+                }
+                catch (Exception ex)
+                {
+                    try
+                    {
+                        string str = "Memory";
+                        try
+                        {
+                            str = storageProvider.StorageLocation;
+                        }
+                        catch
+                        {
+                        }
+                        Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Writer.WriteErrorMessage(string.Format("StorageFolderProvider::GetDictionary - Type: {0} - Location: {1} - Name - {2} Message - {3}", (object)storageProvider.GetType().FullName, (object)str, (object)name, (object)ex.Message));
+                    }
+                    catch
+                    {
+                    }
+                    throw;
+                }
+            }
+        }
+
+        private void SetDictionary(
+          IStorageProvider storageProvider,
+          string name,
+          Dictionary<string, object> dictionary)
+        {
+            if (dictionary.Count > 0)
+            {
+                using (StorageStreamWrapper writeStream = storageProvider.GetWriteStream(name))
+                {
+                    new BinaryFormatter().Serialize(writeStream.Stream, (object)dictionary);
+                    writeStream.Commit();
+                }
+            }
+            else
+                storageProvider.DeleteStream(name);
+        }
+
+        private void NotifyItemChanged(
+          string folder,
+          string item,
+          StorageFolderItemOperation operation)
+        {
+            if (this.ItemChanged == null)
+                return;
+            CancellationTokenSource source = new CancellationTokenSource();
+            Task.Factory.StartNew((Action)(() => this.ItemChanged((object)this, new StorageFolderItemChangedEventArgs(folder, item, operation))), source.Token, TaskCreationOptions.None, TaskScheduler.Default);
+        }
+
+        private T[] GetItemsInternal<T>(
+          string folder,
+          bool persistent,
+          Action<Dictionary<string, object>, List<T>> accumulateAction)
+        {
+            IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+            storageProvider.CreateFolder(folder);
+            List<T> results = new List<T>();
+            using (storageProvider.Lock(folder))
+            {
+                foreach (string name in storageProvider.GetFolderItems(folder))
+                {
+                    Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, name);
+                    accumulateAction(dictionary, results);
+                }
+                return results.ToArray();
+            }
+        }
+
+        public object GetItem(string folder, string item, bool persistent)
+        {
+            try
+            {
+                IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+                string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
+                using (storageProvider.Lock(folder))
+                {
+                    Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
+                    object obj;
+                    dictionary.TryGetValue(item, out obj);
+                    return obj;
+                }
+            }
+            catch (Exception ex)
+            {
+                if (!this.HandleException(ex, "GetItem({0}, {1}) failed.", (string)folder, persistent, item))
+                    throw;
+                else
+                    return this.HasItem(folder, item, persistent);
+            }
+        }
+
+        public bool SetItem(string folder, string item, bool persistent, object value)
+        {
+            IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+            storageProvider.CreateFolder(folder);
+            string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
+            bool operation;
+            using (storageProvider.Lock(folder))
+            {
+                Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
+                operation = dictionary.ContainsKey(item);
+                dictionary[item] = value;
+                this.SetDictionary(storageProvider, dictionaryName, dictionary);
+            }
+            this.NotifyItemChanged(folder, item, operation ? StorageFolderItemOperation.Update : StorageFolderItemOperation.Add);
+            return operation;
+        }
+
+        public bool HasItem(string folder, string item, bool persistent)
+        {
+            Func<bool> check = (Func<bool>)(() =>
+            {
+                IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+                string str = StorageFolderProvider.GetDictionaryName(folder, item);
+                using (storageProvider.Lock(folder))
+                    return StorageFolderProvider.GetDictionary(storageProvider, str).ContainsKey(item);
+            });
+            try
+            {
+                return check();
+            }
+            catch (Exception ex)
+            {
+                if (!this.HandleException(ex, "HasItem({0}, {1}) failed.", (string)folder, persistent, item))
+                    throw;
+                else
+                    return check();
+            }
+        }
+
+        public bool RemoveItem(string folder, string item, bool persistent)
+        {
+            IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+            storageProvider.CreateFolder(folder);
+            string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
+            bool flag;
+            using (storageProvider.Lock(folder))
+            {
+                Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
+                flag = dictionary.Remove(item);
+                this.SetDictionary(storageProvider, dictionaryName, dictionary);
+            }
+            if (flag)
+                this.NotifyItemChanged(folder, item, StorageFolderItemOperation.Remove);
+            return flag;
+        }
+
+        public void DeleteFolder(string folder, bool persistent)
+        {
+            IStorageProvider storageProvider = this.GetStorageProvider(persistent);
+            using (storageProvider.Lock(folder))
+                storageProvider.DeleteFolder(folder);
+        }
+
+        public string[] GetItemNames(string folder, bool persistent)
+        {
+            try
+            {
+                return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange((IEnumerable<string>)dictionary.Keys)));
+            }
+            catch (Exception ex)
+            {
+                if (!this.HandleException(ex, "GetItemNames({0}) failed.", (string)folder, persistent))
+                    throw;
+                else
+                    return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange((IEnumerable<string>)dictionary.Keys)));
+            }
+        }
+
+        public object[] GetItems(string folder, bool persistent)
+        {
+            try
+            {
+                return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange((IEnumerable<object>)dictionary.Values)));
+            }
+            catch (Exception ex)
+            {
+                if (!this.HandleException(ex, "GetItems({0}) failed.", folder, persistent))
+                    throw;
+                else
+                    return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange((IEnumerable<object>)dictionary.Values)));
+            }
+        }
+
+        public IDisposable Lock(string folder, bool persistent)
+        {
+            return this.GetStorageProvider(persistent).Lock(folder);
+        }
+
+        private bool HandleException(
+          Exception ex,
+          string messageFormat,
+          string folder,
+          bool persistent,
+          string item = null)
+        {
+            StorageFolderException wrappingException = new StorageFolderException(string.Format((IFormatProvider)CultureInfo.InvariantCulture, messageFormat, (object)folder, (object)item), ex);
+            if (!((object)ex is CryptographicException))
+                throw wrappingException;
+            wrappingException.HandleException(false, false);
+            if (!string.IsNullOrEmpty(item))
+            {
+                try
+                {
+                    this.RemoveItem(folder, item, persistent);
+                }
+                catch (CryptographicException)
+                {
+                    try
+                    {
+                        this.DeleteFolder(folder, persistent);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            else
+            {
+                try
+                {
+                    this.DeleteFolder(folder, persistent);
+                }
+                catch
+                {
+                }
+            }
+            return true;
+        }
+    }
+}

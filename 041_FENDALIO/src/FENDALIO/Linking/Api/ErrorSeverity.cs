@@ -1,0 +1,14 @@
+namespace FENDALIO.Linking.Api
+{
+    /// <summary>
+    /// How serious an error is; ValidationErrorInChangeSource keeps change-source validation errors
+    /// apart from other validation errors.
+    /// </summary>
+    public enum ErrorSeverity
+    {
+        NoError,
+        ValidationError,
+        GlobalError,
+        ValidationErrorInChangeSource
+    }
+}

@@ -1,0 +1,13 @@
+namespace FENDALIO.Linking.Interfaces
+{
+    /// <summary>
+    /// Which linked items a query should return.
+    /// </summary>
+    public enum LinkedItemsToGet
+    {
+        All,
+        UpdatesAvailable,
+        NewVersions,
+        Locked
+    }
+}

@@ -1,0 +1,64 @@
+using System.Linq;
+using FENDALIO.Interfaces;
+using FENDALIO.Notification.ToastNotification;
+using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using FENDALIO.Rendering;
+using MITEZA.ExcelAutomation;
+using MITEZA.Localization;
+using MITEZA.Notification;
+using MITEZA.Settings.QuickKeySettings;
+
+namespace MITEZA.StylesAndCyclesApi
+{
+    /// <summary>
+    /// Applies the shared paint-brush cycle, but only after at least one style has been captured
+    /// into it.
+    /// </summary>
+    public class ApplyPaintBrushStylesAutomationAction : PaintBrushCycleAutomationAction
+    {
+        public ApplyPaintBrushStylesAutomationAction(ExcelAutomationContext context) : base(context, "ApplyCapturedStyles", "FORMATTING")
+        {
+        }
+
+        protected override void PreAutomationTasks()
+        {
+            base.PreAutomationTasks();
+        }
+
+        protected override void AutomationTask()
+        {
+            if (validateBeforeApply())
+            {
+                base.AutomationTask();
+            }
+        }
+
+        private bool validateBeforeApply()
+        {
+            var isValidationSuccess = true;
+
+            // An empty change list means nothing was captured; the user is warned with the
+            // configured apply shortcut, and no warning is shown when that command has no key
+            // bound.
+            if (_listFormatChanges.Count <= 0)
+            {
+                isValidationSuccess = false;
+                if (((QuickKeyManager)ExcelQuickKeyManager.Instance).KeyBindingsByCommandId.TryGetValue(Command.StyleApply, out var quikelKeyBinding))
+                {
+                    if (!string.IsNullOrEmpty(quikelKeyBinding.KeyMask))
+                    {
+                        string keystr =  QuickKeyManager.GetParsedAndFormattedKeyCombination(quikelKeyBinding.KeyMask, "+", true, false);
+                        var message = string.Format(ResourceStrings.PaintBrush_cycle_StyleApply_Warning, keystr);
+                        ToastNotificationManager.Instance.Show(message, ToastNotificationType.Warning);
+                    }                    
+                }
+            }
+
+            return isValidationSuccess;
+        }
+        public override void CleanUp()
+        {
+            base.CleanUp();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MITEZA.StylesAndCyclesApi
+{
+    public class OpenStyleEditorAutomationAction
+    {
+        public OpenStyleEditorAutomationAction()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using System.CodeDom.Compiler;
+
+namespace WELRINIX.Clients.Office.Common.Legacy
+{
+	[GeneratedCode("System.Web.Services", "4.6.1055.0")]
+    public delegate void SaveUserSettingsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using MITEZA.Localization;
+using FENDALIO.ComWrappers;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace FENDALIO.ExcelWrappers
+{
+	public class Dialogs: ComWrapper<Excel.Dialogs>, System.Collections.Generic.IEnumerable<Dialog>, System.Collections.IEnumerable, IEnumerableComWrapper<Dialog>
+	{
+		public static Dialogs CreateWrapper(Excel.Dialogs wrappedObject)
+		{
+			Dialogs wrapper = WrapperPoolsManager.GetWrapper(typeof(Dialogs)) as Dialogs;
+			if (wrapper != null)
+			{
+				wrapper.Initialize(wrappedObject);
+				return wrapper;
+			}
+			
+			return new Dialogs(wrappedObject);
+		}
+		
+        private Dialogs(Excel.Dialogs wrappedObject): base(wrappedObject) { }
+
+        public int Count
+		{
+			get { return WrappedObject.Count; }
+		}
+
+		public Dialog this[int index]
+		{
+			get
+			{
+				if(index < 0 || index > Count-1)
+					throw new IndexOutOfRangeException(string.Format(ResourceStrings.IndexOutOfRangeExceptionMessage, index, Count, ResourceStrings.Dialogs));
+
+				// The integer is cast directly to XlBuiltInDialog and not offset by one, unlike
+				// the other indexers. The bounds check therefore uses Count against dialog
+				// constants, not positions.
+				return Dialog.CreateWrapper(WrappedObject[(Excel.XlBuiltInDialog)index]);
+			}
+		}
+
+        public IEnumerator<Dialog> GetEnumerator()
+        {
+            return new ComWrapperEnumerator<Dialog>(this);
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+	}
+}

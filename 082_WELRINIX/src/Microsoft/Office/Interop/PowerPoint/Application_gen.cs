@@ -1,0 +1,6 @@
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    using System.Runtime.CompilerServices;
+    using stdole;
+    using Microsoft.Office.Core;
+}

@@ -1,0 +1,16 @@
+using Microsoft.VisualC;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Opaque 88-byte native block; Size sets its length, not the field.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 88)]
+[MiscellaneousBits(65)]
+[NativeCppClass]
+[UnsafeValueType]
+[DebugInfoInPDB]
+internal struct SizedBlock88
+{
+	private long _data;
+}

@@ -1,0 +1,16 @@
+using Microsoft.VisualC;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Opaque 91-byte native block; Size sets its length, not the field.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 91)]
+[MiscellaneousBits(65)]
+[NativeCppClass]
+[UnsafeValueType]
+[DebugInfoInPDB]
+internal struct SizedBlock91
+{
+	private long _data;
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace LanbeLio.OfficeFormulas.Builder.Views.ParametersViews
+{
+    public partial class AbsolutePeriodTypeView
+    {
+        public AbsolutePeriodTypeView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace LanbeLio.OfficeFormulas.Builder.Views.ParametersViews
+{
+    /// <summary>
+    /// Interaction logic for DateRangeView.xaml
+    /// </summary>
+    public partial class DateRangeView : UserControl
+    {
+        public DateRangeView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace LanbeLio.OfficeFormulas.Builder.Views.ParametersViews
+{
+    public partial class ListOrCellView
+    {
+        public ListOrCellView()
+        {
+            InitializeComponent();
+        }
+    }
+}

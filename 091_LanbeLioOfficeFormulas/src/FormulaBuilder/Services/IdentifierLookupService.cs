@@ -1,0 +1,51 @@
+using FENDALIO.Utility.Threading;
+using LanbeLio.Client.Localization;
+using LanbeLio.Client.Logging;
+using LanbeLio.Client.Network;
+using LanbeLio.Client.RefDataManager;
+using LanbeLio.Client.RefDataManager.Query;
+using LanbeLio.OfficeFormula.UI;
+using LanbeLio.OfficeFormula.UI.Windows;
+using LanbeLio.OfficeFormula.UI.Windows.Forms;
+using LanbeLio.OfficeFormula.UI.Windows.IdLookup;
+using LanbeLio.OfficeFormulas.Builder.Models;
+using LanbeLio.OfficeFormulas.Builder.Services;
+using LanbeLio.OfficeFormulas.FormulaBuilder.Services;
+
+namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
+{
+    /// <summary>
+    /// Opens a modal lookup dialog and returns the chosen identifier, or null when the dialog is
+    /// not confirmed.
+    /// </summary>
+    public class IdentifierLookupService : IIdentifierLookupService
+    {
+        public string GetIdentifier(IdentifierLookupId formId)
+        {
+            return GetIdentifier(formId, null);
+        }
+
+        /// <summary>
+        /// searchText is passed to the dialog as its starting search and may be null.
+        /// </summary>
+        public string GetIdentifier(IdentifierLookupId formId, string searchText)
+        {
+            switch(formId)
+            {
+                // Macroeconomic lookups pick a country symbol; every other id uses the general
+                // identifier lookup.
+                case IdentifierLookupId.Macroeconomic:
+                    var countryLookup = new CountryLookup(false, searchText);
+                    var dialogResult = countryLookup.ShowOfficeDialog();
+                    return (dialogResult == System.Windows.Forms.DialogResult.OK) ? countryLookup.SelectedSymbol : null;
+
+                default:
+                    var idLookup = new IdLookupControl(IdLookupMode.Full, false, searchText);
+                    // The negative width is handed to ShowOfficeDialog as an adjustment to the
+                    // dialog's size.
+                    var dialogResult1 = idLookup.ShowOfficeDialog(width: -175);
+                    return (dialogResult1 == System.Windows.Forms.DialogResult.OK) ? idLookup.SelectedIdentifier : null;
+            }
+        }
+    }
+}
