@@ -165,7 +165,7 @@ namespace MITEZA.PubSub
         /// <summary>
         /// Call to publish a broadcast event to object subscribing to this broadcast topic.
         /// </summary>
-        public static void NotifyBroadcast(string topic, object sender, Message msg)
+        public static void NotifyBroadcast(string topic, object sender, Message msg = null)
         {
             // Publishing to a topic that has no subscribers creates and keeps an empty publisher,
             // so each new topic name adds an entry.
@@ -216,7 +216,7 @@ namespace MITEZA.PubSub
         /// <summary>
         /// Notifies all related subscribers of a specific instance and a data payload wrapped in the msg variable.
         /// </summary>
-        public void Notify(string topic, object sender, Message msg)
+        public void Notify(string topic, object sender, Message msg = null)
         {
             // Like NotifyBroadcast, notifying an unknown topic adds an empty publisher to this
             // instance.

@@ -21,7 +21,7 @@ namespace FENDALIO.ComWrappers
         {
             foreach (var c in _comObjects)
             {
-                Marshal.ReleaseComObject(c);
+                ComWrapperHelperFunctions.SafeComRelease(c);
             }
         }
 

@@ -12,7 +12,7 @@ namespace FENDALIO.ComWrappers
         /// </summary>
         /// <param name="runtimeCallableWrapper"></param>
         /// <returns></returns>
-        public static object IncrementRuntimeCallableWrapperReferenceCount(object runtimeCallableWrapper)
+        public static object IncrementRuntimeCallableWrapperReferenceCount(this object runtimeCallableWrapper)
         {
             System.IntPtr ptr = (System.IntPtr)0;
 
@@ -38,7 +38,7 @@ namespace FENDALIO.ComWrappers
         /// <summary>
         /// Returns 0 for null, -1 when the release throws, otherwise the remaining reference count.
         /// </summary>
-        public static int SafeComRelease(object o)
+        public static int SafeComRelease(this object o)
         {
             if (o == null)
                 return 0;

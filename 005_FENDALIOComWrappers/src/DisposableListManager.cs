@@ -8,12 +8,12 @@ namespace FENDALIO.ComWrappers
     /// this, because of the use of generics, is type-safe.  this is an alternative to the lack of the non-generic list member function
     ///   sometimes known as RemoveAll or ForEachAndClear.
     /// </summary>
-    public class DisposableListManager
+    public static class DisposableListManager
     {
         /// <summary>
         /// Null lists are ignored, but a null item would throw before Clear runs.
         /// </summary>
-        public static void DisposeAndClear<T>(List<T> list)
+        public static void DisposeAndClear<T>(this List<T> list)
             where T : System.IDisposable
         {
             if (list == null)

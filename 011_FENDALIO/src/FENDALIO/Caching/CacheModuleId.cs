@@ -11,5 +11,6 @@ namespace FENDALIO.Caching
         /// different modules apart.
         /// </summary>
         Charting_GetExcelTemplates = 3467,
+        FendalioOfficeSettings = 3468,
     }
 }

@@ -15,6 +15,7 @@ namespace FENDALIO.Caching
         /// Session cache.  This means that the result depends on the user's account AND the Asset Class
         /// </summary>
         Session,
+        SessionCacheScope = Session,
 
         /// <summary>
         /// Impersonated user cache.  This user is using another user's name/password (for several different
