@@ -517,6 +517,12 @@ namespace MITEZA.Localization {
             }
         }
         
+        public static string ScenarioManager_Create_Description {
+            get {
+                return ResourceManager.GetString("ScenarioManager_Create_Description", resourceCulture);
+            }
+        }
+        
         public static string ScenarioManager_Create_DescriptionLabel {
             get {
                 return ResourceManager.GetString("ScenarioManager_Create_DescriptionLabel", resourceCulture);
@@ -538,6 +544,12 @@ namespace MITEZA.Localization {
         public static string ScenarioManager_Create_EditTitle {
             get {
                 return ResourceManager.GetString("ScenarioManager_Create_EditTitle", resourceCulture);
+            }
+        }
+        
+        public static string ScenarioManager_Create_Name {
+            get {
+                return ResourceManager.GetString("ScenarioManager_Create_Name", resourceCulture);
             }
         }
         
