@@ -6,7 +6,7 @@ namespace FENDALIO.Formulas
     /// <summary>
     /// Parent class for individual function parameters.
     /// </summary>
-    public abstract class BaseParameter : IParameter
+    public abstract class BaseParameter : IParameter, IFormulaToken
     {
         readonly int _tokenStart;
 

@@ -13,7 +13,7 @@ namespace FENDALIO.Formulas
         /// </summary>
         static readonly HashSet<Char> s_splitTokens = new HashSet<char> { '=', '+', '-', '*', '/', ')', '(', '^', '&', '<', '>', '%', ',' };
 
-        public static IFormulaToken[] SplitTokens(IFormulaToken[] toSplit, bool preserveWhitespace)
+        public static IFormulaToken[] SplitTokens(this IFormulaToken[] toSplit, bool preserveWhitespace)
         {
             List<IFormulaToken> l = new List<IFormulaToken>();
             

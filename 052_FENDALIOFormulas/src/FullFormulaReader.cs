@@ -7,6 +7,7 @@ namespace FENDALIO.Formulas
     /// </summary>
     public enum FunctionReaderState
     {
+        Begin,
         Name,
         Parameters,
         End
@@ -20,6 +21,7 @@ namespace FENDALIO.Formulas
         Invalid,
         Text,
         LanbeLioFunction,
-        IncompleteLanbeLioFunction
+        IncompleteLanbeLioFunction,
+        Unknown
     }
 }

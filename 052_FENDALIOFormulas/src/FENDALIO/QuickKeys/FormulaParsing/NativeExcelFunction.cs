@@ -1,5 +1,4 @@
 using FENDALIO.Formulas;
-using FENDALIO.Formulas.Interfaces;
 
 namespace FENDALIO.QuickKeys.FormulaParsing
 {
