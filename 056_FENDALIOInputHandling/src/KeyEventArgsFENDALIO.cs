@@ -23,7 +23,7 @@ namespace FENDALIO.InputHandling
             // shift below, PreviousKeyState is 0 or 1, and a value of 1 on a key-down means
             // auto-repeat.
             int previousState = Convert.ToInt32(lParam.ToInt64() & 0x40000000);
-            PreviousKeyState = Convert.ToInt32(previousState >> 30);
+            PreviousKeyState = (KeyEventKeyState)Convert.ToInt32(previousState >> 30);
 
             // Bits 16 to 23 of lParam hold the hardware scan code. For example, lParam 0x001E0001
             // gives 0x1E.
@@ -45,7 +45,7 @@ namespace FENDALIO.InputHandling
             get { return _scanCode; }
         }
 
-        public int PreviousKeyState { get; set; }
+        public KeyEventKeyState PreviousKeyState { get; set; }
 
         public bool EatKey
         {
