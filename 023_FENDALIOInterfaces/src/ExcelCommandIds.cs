@@ -211,6 +211,8 @@ namespace FENDALIO.Interfaces
         public const int LaunchScenarioManager = 204;
         public const int EditMITEZAChart = 205;
         public const int RefreshMITEZAChart = 206;
+        public const int EditChart = EditMITEZAChart;
+        public const int RefreshChart = RefreshMITEZAChart;
         public const int PasteValueAndNumberFormat = 207;
         public const int PasteValuesAndColumnWidth = 208;
         public const int PasteFormulasAndColumnWidth = 209;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
-using MITEZA.OfficeWrappers.Common;
 
 namespace FENDALIO.Interfaces
 {

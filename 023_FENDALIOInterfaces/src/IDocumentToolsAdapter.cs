@@ -2,7 +2,7 @@ using FENDALIO.OfficeWrappers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using static FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.Interfaces
 {

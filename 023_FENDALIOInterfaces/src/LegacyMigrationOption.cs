@@ -7,6 +7,8 @@ namespace FENDALIO.Interfaces
 	{
 		MigrationWithPrompt = 0,
 		MigrationWithoutPrompt = 1,
-		NoMigration = 2
+		NoMigration = 2,
+		Accept = 3,
+		Always = 4
 	}
 }

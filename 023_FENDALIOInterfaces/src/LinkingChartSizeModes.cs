@@ -9,6 +9,14 @@ namespace FENDALIO.Interfaces
 		FitToPowerPoint,
 		Source,
 		Destination,
-		SourceAspectRatio
+		SourceAspectRatio,
+		KeepOriginalSize,
+		OriginalSizeFitToSlideAspectRatio,
+		ExistingSize,
+		SourceSizeAdaptToAllottedSpace,
+		MaintainAspectRatio,
+		ExcelSize,
+		FromExistingImage,
+		Matched
 	}
 }

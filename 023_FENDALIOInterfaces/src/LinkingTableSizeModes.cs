@@ -7,6 +7,12 @@ namespace FENDALIO.Interfaces
 	{
 		Ratio,
 		Source,
-		Destination
+		Destination,
+		Adaptive,
+		SourceSize,
+		TargetSize,
+		MaintainAspectRatio,
+		ExcelSize,
+		FromExistingImage
 	}
 }

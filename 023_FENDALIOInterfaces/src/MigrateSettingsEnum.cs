@@ -7,6 +7,9 @@ namespace FENDALIO.Interfaces
     {
         False,
         True,
-        Later
+        Later,
+        DeclineSettingsMigration = False,
+        AcceptSettingsMigration = True,
+        RemindmeInTheFuture = Later
     }
 }

@@ -9,6 +9,11 @@ namespace FENDALIO.Interfaces
         QuickKey = 1,
         Cycle = 2,
         Style = 3,
-        Macro = 4
+        Macro = 4,
+        Unknown = Null,
+        QCLKeyMask = QuickKey,
+        QCLCycle = Cycle,
+        QCLStyle = Style,
+        QCLCustomMacro = Macro
     }       
 }

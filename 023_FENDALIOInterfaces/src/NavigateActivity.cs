@@ -8,6 +8,18 @@ namespace FENDALIO.Interfaces
         PreviousTextPlaceHolder,
         NextTextPlaceHolder,
         PreviousLinkedItem,
-        NextLinkedItem
+        NextLinkedItem,
+        GotoPreviousTextPlaceholder = PreviousTextPlaceHolder,
+        GotoNextTextPlaceholder = NextTextPlaceHolder,
+        Previous = PreviousTextPlaceHolder,
+        Next = NextTextPlaceHolder,
+        TabPrevious = PreviousTextPlaceHolder,
+        TabNext = NextTextPlaceHolder,
+        GotoPreviousLinkedItem = PreviousLinkedItem,
+        GotoNextLinkedItem = NextLinkedItem,
+        SelectPrevious = PreviousLinkedItem,
+        SelectNext = NextLinkedItem,
+        Backward = PreviousLinkedItem,
+        NavigateToNextLink = NextLinkedItem
     }
 }

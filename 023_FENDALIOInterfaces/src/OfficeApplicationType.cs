@@ -8,6 +8,9 @@ namespace FENDALIO.Interfaces
 	{
 		EXCEL,
 		POWERPOINT,
-		WORD
+		WORD,
+		Excel = EXCEL,
+		PowerPoint = POWERPOINT,
+		Word = WORD
 	}
 }

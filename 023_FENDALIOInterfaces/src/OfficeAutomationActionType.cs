@@ -13,6 +13,20 @@ namespace FENDALIO.Interfaces
         /// <summary>
         /// auto activates action at the desired time.
         /// </summary>
-        Other = 1
+        Other = 1,
+        TradingActivities = 2,
+        DirectCall = 3,
+        BlockingPreOperation = 4,
+        AddinUi = 5,
+        Excel = 6,
+        ExcelAction = 7,
+        ExcelAddin = 8,
+        MinimumTimeElapsed = 9,
+        Native = 10,
+        Ribbon = 11,
+        SHOW_DIALOG = 12,
+        Shortcut = 13,
+        SingleApplicationInstance = 14,
+        WorkbookScope = 15
     }
 }

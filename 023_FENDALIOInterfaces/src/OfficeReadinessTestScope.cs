@@ -7,6 +7,16 @@ namespace FENDALIO.Interfaces
 	{
 		None,
 		ExcelOnly,
-		All
+		All,
+		ExcelAutomationEnabled = ExcelOnly,
+		Local = 4,
+		Host = 8,
+		Standard = 16,
+		WhenActivePresentation = 32,
+		OfApplication = 64,
+		OfficeApplication = 128,
+		OfAnyPivotComActiveDocument = 256,
+		OfficeApplicatonIsReady = 512,
+		OfficeWindowIsActive = 1024
 	}
 }

@@ -19,6 +19,18 @@ namespace FENDALIO.Interfaces
         MIStaging,
         Production,
         MIProduction,
-        Release
+        Release,
+        Beta,
+        BetaProduction,
+        Intent,
+        IntentProduction,
+        RCProduction,
+        InsiderChannel,
+        InsiderProduction,
+        InsiderStaging,
+        ALL,
+        India,
+        Scotland,
+        United_Kingdom
     }
 }

@@ -15,6 +15,10 @@ namespace FENDALIO.Interfaces
 		Alignment = 8,
 		Indentation = 16,
 		LineSpacing = 32,
-		All = 63
+		All = 63,
+		Format = Font,
+		Size = FontSize,
+		Indent = Indentation,
+		Spacing = LineSpacing
 	}
 }

@@ -7,6 +7,8 @@ namespace FENDALIO.Interfaces
     {
 		PasteValueAndNumber,
 		PasteValuesAndColumnWidth,
-		PasteFormulasAndColumnWidth        
+		PasteFormulasAndColumnWidth,
+		ColumnWidthsAndValues,
+		PasteValueAndColumnWidth
     }
 }

@@ -1,4 +1,3 @@
-using FENDALIO.PowerPoint;
 using System.Collections.Generic;
 
 namespace FENDALIO.Interfaces

@@ -6,6 +6,8 @@ namespace FENDALIO.Interfaces
     public enum PptResizeAndDistribute
     {
         HorizontalResizeAndDistribute,
-        VerticalResizeAndDistribute
+        VerticalResizeAndDistribute,
+        Horizontal = HorizontalResizeAndDistribute,
+        Vertical = VerticalResizeAndDistribute
     }
 }

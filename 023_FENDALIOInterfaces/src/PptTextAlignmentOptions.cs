@@ -14,6 +14,18 @@ namespace FENDALIO.Interfaces
         BottomCentered = 6,
         TopRight = 7,
         MiddleRight = 8,
-        BottomRight = 9
+        BottomRight = 9,
+        none = Null,
+        TextTopLeft = TopLeft,
+        TextMiddleLeft = MiddleLeft,
+        TextBottomLeft = BottomLeft,
+        TextTopCenter = TopCentered,
+        TextMiddleCenter = MiddleCentered,
+        TextBottomCenter = BottomCentered,
+        TextTopRight = TopRight,
+        TextMiddleRight = MiddleRight,
+        TextBottomRight = BottomRight,
+        NoValue = 10,
+        Unknown = NoValue
     }
 }

@@ -8,6 +8,11 @@ namespace FENDALIO.Interfaces
         Null = 0,
         DoNotAutofit = 1,
         ShrinkTextOnOverflow = 2,
-        ResizeShapeOnOverflow = 3
+        ResizeShapeOnOverflow = 3,
+        none = Null,
+        ClipTextOnOverflow = DoNotAutofit,
+        ResizeShapeToFitText = ResizeShapeOnOverflow,
+        NoValue = 4,
+        Unknown = NoValue
     }
 }

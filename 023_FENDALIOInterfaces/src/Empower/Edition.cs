@@ -8,5 +8,6 @@ namespace FENDALIO.Interfaces.Empower
         Enterprise = 1,
 
         Branding = 2,
+        enterprise = Enterprise,
     }
 }

@@ -15,6 +15,10 @@ namespace FENDALIO.Interfaces.Empower
         /// Value 9 is unused, so numbering jumps from Images to FullLibrary.
         /// </summary>
         FullLibrary = 10,
-        Goto = 11
+        Goto = 11,
+        EmpowerPresentations = Presentations,
+        TextElements = TextElement,
+        AdvancedLibrary = FullLibrary,
+        LibraryGoTo = Goto
     }
 }

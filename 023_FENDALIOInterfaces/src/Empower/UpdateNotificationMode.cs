@@ -8,6 +8,11 @@ namespace FENDALIO.Interfaces.Empower
             ShowWizard = 1,
             ShowNotificationBar = 2,
             ChangeRibbonIcon = 3,
-            NoUpdateNotification = 4
+            NoUpdateNotification = 4,
+            ShowBar = ShowNotificationBar,
+            NoUpdate = NoUpdateNotification,
+            AlertImmediately = 5,
+            AlwaysRemind = 6,
+            NoNotification = NoUpdateNotification
         }
 }
