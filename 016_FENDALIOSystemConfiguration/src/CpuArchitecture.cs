@@ -10,6 +10,10 @@ namespace FENDALIO.SystemConfiguration
         /// </summary>
         X86 = 0,
 
-        X64
+        X64,
+
+        // Other spellings callers use
+        x86 = X86, CpuArchitecture32bit = X86,
+        x64 = X64, CpuArchitecture64bit = X64
     };
 }

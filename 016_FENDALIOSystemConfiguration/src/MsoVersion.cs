@@ -60,6 +60,16 @@ namespace FENDALIO.SystemConfiguration
         /// All versions. Enums start at 9 for the first version (Office 2000) to maintain a prior meaning
         /// (and why we care only presently about Office2010 and higher).
         /// </summary>
-        All = -1
+        All = -1,
+
+        /// <summary>
+        /// Other spellings of the same versions, as callers name them.
+        /// </summary>
+        MsoVersionUnknown = Undefined,
+        Office_2003 = Office2003,
+        MSO12 = Office2007, Office12 = Office2007, MsoVersion12 = Office2007, Version12 = Office2007,
+        MSO14 = Office2010, Version14 = Office2010, ver2010 = Office2010,
+        MSO15 = Office2013, Mso15 = Office2013, Office15 = Office2013,
+        MSO16 = Office16, MsoVersion16 = Office16
     }
 }

@@ -27,7 +27,14 @@ namespace FENDALIO.SystemConfiguration
             Win81,
             Win2012,
             Win2012R2,
-            Win10
+            Win10,
+
+            // Other spellings callers use
+            OSVersionUnknown = WinUndefined,
+            WindowsXP = WinXP,
+            WindowsVista = WinVista,
+            Windows7 = Win7,
+            Windows8 = Win8
         };
 
         #region Public Methods and Operators
