@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using FENDALIO.ComWrappers;
+using Xunit;
+
+namespace Suite.Tests.Core
+{
+    public class ComWrapperTests
+    {
+        // a wrapper built the way 081/026/102 build theirs, over a managed object as the Office stand-in gives
+        private class ShapeLikeWrapper : ComWrapper<List<int>>
+        {
+            private ShapeLikeWrapper(List<int> wrapped) : base(wrapped) { }
+
+            public static ShapeLikeWrapper CreateWrapper(List<int> wrapped)
+            {
+                ShapeLikeWrapper wrapper = WrapperPoolsManager.GetWrapper(typeof(ShapeLikeWrapper)) as ShapeLikeWrapper;
+                if (wrapper != null)
+                {
+                    wrapper.Initialize(wrapped);
+                }
+                else
+                {
+                    wrapper = new ShapeLikeWrapper(wrapped);
+                }
+                return wrapper;
+            }
+
+            public List<int> Inner { get { return WrappedObject; } }
+        }
+
+        private class Item : IDisposable
+        {
+            public bool IsDisposed;
+            public void Dispose() { IsDisposed = true; }
+        }
+
+        [Fact]
+        public void DisposedWrapperOfAManagedObjectIsPooledAndReused()
+        {
+            var first = new List<int> { 1 };
+            ShapeLikeWrapper wrapper = ShapeLikeWrapper.CreateWrapper(first);
+            wrapper.Dispose();
+            Assert.True(wrapper.Disposed);
+            wrapper.Dispose();
+
+            var second = new List<int> { 2 };
+            ShapeLikeWrapper again = ShapeLikeWrapper.CreateWrapper(second);
+            Assert.Same(wrapper, again);
+            Assert.Same(second, again.Inner);
+            // the second Dispose did not pool the wrapper twice
+            Assert.NotSame(again, ShapeLikeWrapper.CreateWrapper(new List<int>()));
+        }
+
+        [Fact]
+        public void PoolRefusesAWrapperThatStillHoldsItsObject()
+        {
+            ShapeLikeWrapper wrapper = ShapeLikeWrapper.CreateWrapper(new List<int>());
+            Assert.Throws<Exception>(() => WrapperPoolsManager.ReturnWrapper(wrapper));
+        }
+
+        [Fact]
+        public void ReleaseHelpersAcceptManagedObjects()
+        {
+            // 026 ApplicationWrapper/ShapesWrapper release their objects through a lifetime manager
+            var shape = new object();
+            using (var lifetime = new ComObjectLifetimeManager())
+            {
+                lifetime.Add(shape);
+                lifetime.Add(new List<int>());
+                lifetime.ReleaseAll();
+            }
+            Assert.Equal(-1, shape.SafeComRelease());
+            Assert.Equal(0, ComWrapperHelperFunctions.SafeComRelease(null));
+            Assert.Same(shape, shape.IncrementRuntimeCallableWrapperReferenceCount());
+        }
+
+        [Fact]
+        public void DisposeAndClearExceptSingleObjectKeepsThatOneUndisposed()
+        {
+            var keep = new Item();
+            var other = new Item();
+            var list = new List<Item> { other, null, keep };
+            DisposableListManager.DisposeAndClearExceptSingleObject(list, keep);
+            Assert.True(other.IsDisposed);
+            Assert.False(keep.IsDisposed);
+            Assert.Empty(list);
+        }
+    }
+}
