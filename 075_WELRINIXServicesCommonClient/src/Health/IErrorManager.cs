@@ -6,7 +6,6 @@ namespace WELRINIX.Services.Common.Client.Health
 
 	using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
-	using WELRINIX.Services.Common.Client.Logging;
 
 	/// <summary>
 	/// Dual interface, so both scripting callers through IDispatch and vtable callers can bind to
