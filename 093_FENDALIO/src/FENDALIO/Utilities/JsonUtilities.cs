@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
@@ -8,9 +11,54 @@ namespace FENDALIO.Utilities
 {
     public static class JsonUtilities
     {
-        public static string ToJson(this object value, bool camelCase = true, bool ignoreDefaultValues = false)
+        public static string ToJson(this object value, bool camelCasingNames = true, bool removeEmptyElements = false, bool indent = false, bool onlyVisibleProperties = false)
         {
-            return DynamicToJson(value, camelCase, ignoreDefaultValues);
+            if (indent || onlyVisibleProperties)
+            {
+                var settings = new JsonSerializerSettings();
+                settings.ContractResolver = onlyVisibleProperties ? new VisiblePropertiesContractResolver(camelCasingNames) : camelCasingNames ? new CamelCasePropertyNamesContractResolver() : null;
+                if (removeEmptyElements)
+                {
+                    settings.DefaultValueHandling = DefaultValueHandling.Ignore;
+                    settings.NullValueHandling = NullValueHandling.Ignore;
+                }
+                return JsonConvert.SerializeObject(value, indent ? Formatting.Indented : Formatting.None, settings);
+            }
+            return DynamicToJson(value, camelCasingNames, removeEmptyElements);
+        }
+
+        /// <summary>
+        /// Like ToJson, but dictionary keys are written as they are (ToJson camel-cases them along
+        /// with the property names), so a dictionary keyed by names reads back with the same keys.
+        /// </summary>
+        public static string DictionarySafeToJson(this object value)
+        {
+            var settings = new JsonSerializerSettings
+            {
+                ContractResolver = new DefaultContractResolver { NamingStrategy = new CamelCaseNamingStrategy { ProcessDictionaryKeys = false } }
+            };
+            return JsonConvert.SerializeObject(value, Formatting.None, settings);
+        }
+
+        /// <summary>
+        /// A deep copy made by writing the value to JSON and reading it back; members that are not
+        /// serialized (JsonIgnore) are not copied.
+        /// </summary>
+        public static T JsonClone<T>(this T value)
+        {
+            if (value == null)
+                return default(T);
+
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value));
+        }
+
+        /// <summary>
+        /// The values of a dictionary cloned into a list (a value collection can't be built on its
+        /// own).
+        /// </summary>
+        public static List<TValue> JsonClone<TKey, TValue>(this Dictionary<TKey, TValue>.ValueCollection values)
+        {
+            return JsonClone(new List<TValue>(values));
         }
 
         /// <summary>
@@ -54,6 +102,27 @@ namespace FENDALIO.Utilities
                 var serializer = new JsonSerializer { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore }; ;
                 var rtn = (T)serializer.Deserialize(reader, typeof(T));
                 return rtn;
+            }
+        }
+
+        /// <summary>
+        /// Writes only the properties that are not hidden with [Browsable(false)].
+        /// </summary>
+        private class VisiblePropertiesContractResolver : DefaultContractResolver
+        {
+            public VisiblePropertiesContractResolver(bool camelCasingNames)
+            {
+                if (camelCasingNames)
+                {
+                    NamingStrategy = new CamelCaseNamingStrategy { ProcessDictionaryKeys = true, OverrideSpecifiedNames = true };
+                }
+            }
+
+            protected override IList<JsonProperty> CreateProperties(System.Type type, MemberSerialization memberSerialization)
+            {
+                return base.CreateProperties(type, memberSerialization)
+                    .Where(p => p.AttributeProvider.GetAttributes(typeof(BrowsableAttribute), true).Cast<BrowsableAttribute>().All(b => b.Browsable))
+                    .ToList();
             }
         }
     }

@@ -6,6 +6,35 @@ namespace FENDALIO.Utilities
 {
 	public class XMLHelper
 	{
+		private const string XmlHeader = "<?xml version=\"1.0\" encoding=\"utf-16\"?>";
+
+		/// <summary>
+		/// Puts an XML declaration in front of an element's outer XML when it has none and reads it
+		/// with the XmlSerializer of T. Returns false, with result left default, when it can't be
+		/// read as a T.
+		/// </summary>
+		public static bool TryAddHeaderAndDeserializeXml<T>( string xml, out T result )
+		{
+			result = default( T );
+			if( string.IsNullOrEmpty( xml ) )
+				return false;
+
+			string document = xml.TrimStart().StartsWith( "<?xml" ) ? xml : XmlHeader + xml;
+			try
+			{
+				var serializer = new System.Xml.Serialization.XmlSerializer( typeof( T ) );
+				using( var reader = new System.IO.StringReader( document ) )
+				{
+					result = (T)serializer.Deserialize( reader );
+				}
+				return true;
+			}
+			catch( InvalidOperationException )
+			{
+				return false;
+			}
+		}
+
 		/// <summary>
 		/// Adapted from XmlDictionaryWriter.WriteNode, but removed writing children and end element
 		/// </summary>

@@ -19,6 +19,11 @@ namespace FENDALIO.Utilities.DiffEngine
 		/// <summary>
 		/// Only a hint; the edit may or may not have come from the clipboard.
 		/// </summary>
-		PossiblePasteReplace = 8 //guess whether it was a paste or not -- use as a hint
+		PossiblePasteReplace = 8, //guess whether it was a paste or not -- use as a hint
+		Unchanged = 0,
+		ContentCut = 9,
+		ContentInsert = 10,
+		ContentReplace = 11,
+		PasteInsert = 12
 	}
 }

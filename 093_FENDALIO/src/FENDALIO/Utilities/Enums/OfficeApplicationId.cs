@@ -10,5 +10,12 @@ namespace FENDALIO.Utilities.Enums
 		PowerPoint,
 		Word,
 		Outlook,
+		ExcelConsole = 4,
+		BdcVba = 5,
+		SdkUnknownDocument = 6,
+		None = -1,
+		ExcelPlugin = Excel,
+		EXCEL = Excel,
+		POWERPOINT11 = PowerPoint,
 	}
 }

@@ -13,6 +13,7 @@ namespace FENDALIO.Utilities.Enums
         Enabled = 1,
         Disabled = 2,
         UseHttp = 3,
-        ForceUseIESettings = 4
+        ForceUseIESettings = 4,
+        UseHttpCredentials = UseHttp
     }
 }

@@ -124,6 +124,27 @@ namespace FENDALIO.Utilities.Helper
       //PIABs needed but not installed
       public const string MISSING_PIABS_KEY_NAME = "IgnorePiabs";
 
+      //usage tracking identity of a user who has no profile yet
+      public const int ANONYMOUS_USER_KOU = -1;
+      public const string ANONYMOUS_USER_CLIENT_IP = "0.0.0.0";
+
+      //registry keys of the Office tools Excel add-in (64-bit view and the 32-bit view on 64-bit Windows)
+      public const string OFFICETOOLS_ADDINS_PATH = @"Software\Microsoft\Office\Excel\Addins\MITEZA.ExcelShell";
+      public const string OFFICETOOLS_ADDINS_WOW6432PATH = @"Software\Wow6432Node\Microsoft\Office\Excel\Addins\MITEZA.ExcelShell";
+
+      //ProgId of the WELRINIX Excel COM add-in (the UI add-in the Excel tools talk to)
+      public const string ExcelAddinName = "WELRINIX.Clients.Office.Excel.ExcelAddIn";
+
+      /// <summary>
+      /// Runtimes the tools need, by name, with the registry key (under HKLM) that shows each is
+      /// installed; RegistryOfficeSettings.PrerequisitesExisits checks them.
+      /// </summary>
+      public static readonly System.Collections.Generic.Dictionary<string, string> Prerequisites_SubPath = new System.Collections.Generic.Dictionary<string, string>
+      {
+         { "Microsoft .NET Framework 4.8", @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full" },
+         { "Visual Studio Tools for Office Runtime", @"SOFTWARE\Microsoft\VSTO Runtime Setup\v4R" }
+      };
+
       //application data directory constants
       public const string OLD_APPDATA_DIR = @"LanbeLio\Excel Plug-in";
       public const string OFFICE_APPDATA_DIR = @"LanbeLio\Office Plug-in";

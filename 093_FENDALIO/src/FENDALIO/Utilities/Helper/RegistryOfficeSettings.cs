@@ -1649,6 +1649,235 @@ namespace FENDALIO.Utilities.Helper
             }
         }
 
+        #region Properties: Quick keys, MELMEFEN add-in, Formula builder, Prerequisites
+
+        /// <summary>
+        /// Modes of the quick-key undo setting, read from "DisableQuickKeyUndoInExcel". Off (0) is
+        /// single-step quick-key undo, Disabled (1) turns it off, Multi (2) is the multi-step undo;
+        /// the other names are spellings of these three.
+        /// </summary>
+        public enum DisableQuickKeyUndoInExcelEnum
+        {
+            Off = 0,
+            Disabled = 1,
+            Multi = 2,
+            NotDisable = Off,
+            No = Off,
+            enabled = Off,
+            Show = Off,
+            UnLocked = Off,
+            Hide = Multi
+        }
+
+        public DisableQuickKeyUndoInExcelEnum DisableQuickKeyUndoInExcel
+        {
+            get { return (DisableQuickKeyUndoInExcelEnum)GetOrDefaultInt("DisableQuickKeyUndoInExcel", (int)DisableQuickKeyUndoInExcelEnum.Off); }
+            set { Save("DisableQuickKeyUndoInExcel", (int)value); }
+        }
+
+        /// <summary>
+        /// Reads a quick-key switch stored under its own name; the first read stores the default.
+        /// </summary>
+        public bool GetEnableOTKeyboardShortcuts(string name, bool @default)
+        {
+            return GetOrDefaultBool(name, @default);
+        }
+
+        public void SetEnableOTKeyboardShortcuts(string name, bool value)
+        {
+            SetBool(name, value);
+        }
+
+        /// <summary>
+        /// LegacyMigrationOption as a number: 0 migrates after a prompt.
+        /// </summary>
+        public int EnableMigration
+        {
+            get { return GetOrDefaultInt("EnableMigration", 0); }
+        }
+
+        /// <summary>
+        /// Milliseconds the background Excel automator waits before it is released.
+        /// </summary>
+        public int ExcelComAutomatorSleepBeforeDispose
+        {
+            get { return GetOrDefaultInt("ExcelComAutomatorSleepBeforeDispose", 0); }
+        }
+
+        public bool IsLoggingPerformanceStatistics
+        {
+            get { return GetOrDefaultBool("IsLoggingPerformanceStatistics", false); }
+        }
+
+        /// <summary>
+        /// Timeout in milliseconds of the settings web requests.
+        /// </summary>
+        public int SettingWebRequestTimeout
+        {
+            get { return GetOrDefaultInt("SettingWebRequestTimeout", 100000); }
+        }
+
+        public bool SP_IS_SAML_USER
+        {
+            get { return GetOrDefaultBool("SP_IS_SAML_USER", false); }
+        }
+
+        /// <summary>
+        /// Whether links are updated with the plugin loaded in the background Excel; the background
+        /// automator clears it while it runs without plugins and sets it back when it is disposed.
+        /// </summary>
+        public bool PluginEnabledForUpdateLinks
+        {
+            get { return GetOrDefaultBool("PluginEnabledForUpdateLinks", true); }
+            set { SetBool("PluginEnabledForUpdateLinks", value); }
+        }
+
+        /// <summary>
+        /// The installed Office tools version (HKLM "OfficeToolsVersion"); without it, the version of
+        /// this assembly.
+        /// </summary>
+        public string OfficeToolsVersion
+        {
+            get
+            {
+                string version = GetString("OfficeToolsVersion", Microsoft.Win32.Registry.LocalMachine);
+                return string.IsNullOrEmpty(version) ? Version.ToString() : version;
+            }
+        }
+
+        public bool IsMELMEFENPluginEnabled
+        {
+            get { return GetOrDefaultBool("MELMEFENPluginEnabled", false); }
+        }
+
+        public bool IsMELMEFENPluginEnabledCheck
+        {
+            get { return GetOrDefaultBool("MELMEFENPluginEnabledCheck", true); }
+        }
+
+        public bool IsMELMEFENQuickKeyEnabled
+        {
+            get { return GetOrDefaultBool("MELMEFENQuickKeyEnabled", false); }
+        }
+
+        /// <summary>
+        /// true when the legacy MELMEFEN COM add-in is set to load with Excel (LoadBehavior 3).
+        /// </summary>
+        public bool IsMelmefenAddinLoaded
+        {
+            get
+            {
+                object o = ReadRegistryKey(Registry.CurrentUser, @"Software\Microsoft\Office\Excel\Addins\MELMEFENAddin.Connect", "LoadBehavior");
+                return (o != null && Convert.ToInt32(o) == 0x3);
+            }
+        }
+
+        /// <summary>
+        /// Whether the MELMEFEN functions are enabled for the given Excel version ("16.0").
+        /// </summary>
+        public bool IsMelmefenFunctionEnabled(string excelVersion)
+        {
+            return GetOrDefaultBool("MelmefenFunctionEnabled_" + excelVersion, true);
+        }
+
+        public string FormulaBuilderDirectory
+        {
+            get
+            {
+                string dir = System.IO.Path.Combine(this.UserLocalAppDataDirectory, "FormulaBuilder");
+
+                if (!System.IO.Directory.Exists(dir))
+                    System.IO.Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public string FormulaBuilderMetadata
+        {
+            get
+            {
+                string dir = System.IO.Path.Combine(this.FormulaBuilderDirectory, "MetaData");
+
+                if (!System.IO.Directory.Exists(dir))
+                    System.IO.Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public string FormulaBuilderPermanentUserData
+        {
+            get
+            {
+                string dir = System.IO.Path.Combine(this.PermanentUserData, "FormulaBuilder");
+
+                if (!System.IO.Directory.Exists(dir))
+                    System.IO.Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        /// <summary>
+        /// true when the registry key that Constants.Prerequisites_SubPath gives for this
+        /// prerequisite exists under HKLM (or HKCU).
+        /// </summary>
+        public bool PrerequisitesExisits(string prerequisite)
+        {
+            string subPath;
+            if (!Constants.Prerequisites_SubPath.TryGetValue(prerequisite, out subPath))
+            {
+                return false;
+            }
+
+            foreach (RegistryKey baseKey in new[] { Registry.LocalMachine, Registry.CurrentUser })
+            {
+                using (RegistryKey key = baseKey.OpenSubKey(subPath))
+                {
+                    if (key != null)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Looks for the add-in file among the OPEN, OPEN1, OPEN2... values of the Excel options
+        /// key of this Excel version. Found: returns the value and gives its name. Not found:
+        /// returns null and gives the first free OPEN name, to write the add-in under.
+        /// </summary>
+        public static string GetExcelOptionsRegKey(string addInFileName, string excelVersion, ref string openKeyName, ref string openKeyPath)
+        {
+            openKeyPath = string.Format(@"Software\Microsoft\Office\{0}\Excel\Options", excelVersion);
+            openKeyName = "OPEN";
+
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(openKeyPath))
+            {
+                if (key == null)
+                {
+                    return null;
+                }
+
+                for (int i = 0; ; i++)
+                {
+                    string name = i == 0 ? "OPEN" : "OPEN" + i;
+                    object value = key.GetValue(name);
+                    if (value == null)
+                    {
+                        openKeyName = name;
+                        return null;
+                    }
+                    if (value.ToString().IndexOf(addInFileName, StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        openKeyName = name;
+                        return value.ToString();
+                    }
+                }
+            }
+        }
+
+        #endregion
+
         #region Private Members
 
         /// <summary>

@@ -101,6 +101,61 @@ namespace FENDALIO.Utilities.Helper
             return filePath;
         }
 
+        /// <summary>
+        /// The path of a temp file under its plain name (not hashed as in FilePathForName), for
+        /// files that another program writes, such as exported slide thumbnails.
+        /// </summary>
+        public string GetFilePathForName(string fileName)
+        {
+            return Path.Combine(_basePath, fileName);
+        }
+
+        /// <summary>
+        /// The file under its plain name as base64 text; empty when there is no such file.
+        /// </summary>
+        public string GetBase64ImageForName(string fileName)
+        {
+            string pathForFile = GetFilePathForName(fileName);
+            if (!File.Exists(pathForFile))
+            {
+                return string.Empty;
+            }
+            return Convert.ToBase64String(File.ReadAllBytes(pathForFile));
+        }
+
+        /// <summary>
+        /// A WPF image from base64 image text (as GetBase64ImageForName gives); null when there is
+        /// none or it is not base64.
+        /// </summary>
+        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageForWPF(string base64Image)
+        {
+            if (string.IsNullOrEmpty(base64Image))
+            {
+                return null;
+            }
+
+            byte[] bytes;
+            try
+            {
+                bytes = Convert.FromBase64String(base64Image);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+
+            var image = new System.Windows.Media.Imaging.BitmapImage();
+            using (var stream = new MemoryStream(bytes))
+            {
+                image.BeginInit();
+                image.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
+                image.StreamSource = stream;
+                image.EndInit();
+            }
+            image.Freeze();
+            return image;
+        }
+
         public void DeleteFile(string fileName)
         {
             string pathForFile = FilePathForName(fileName);
