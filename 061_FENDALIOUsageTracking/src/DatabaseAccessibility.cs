@@ -15,6 +15,7 @@ namespace FENDALIO.UsageTracking
     {
         DoesNotExist,
         Inaccessible,
-        Accessible
+        Accessible,
+        Corrupt
     }
 }

@@ -28,8 +28,8 @@ namespace FENDALIO.UsageTracking
             get
             {
                 // The field initialiser runs only on the first thread, so other threads start with
-                // null and return null until set.
-                string temp = _currentThreadTriggerType;
+                // null, which reads as the default.
+                string temp = _currentThreadTriggerType ?? _defaultValue;
                 _currentThreadTriggerType = _defaultValue;
 
                 return temp;

@@ -1,0 +1,3 @@
+INSERT INTO ActivityLogsToUpload (KeyRecord, Accessed, KeyLogSource, IP, WindowsVersion, CPU, Memory, MachineName, OfficeVersion, MAC, PlugInVersion, ActivityType, TriggerType, HostApp, Category, SubCategory, SessionId, NumberOfOperations, StatusValue, Duration, KeyOnlineUser, AdditionalMetrics)
+SELECT KeyRecord, Accessed, KeyLogSource, IP, WindowsVersion, CPU, Memory, MachineName, OfficeVersion, MAC, PlugInVersion, ActivityType, TriggerType, HostApp, Category, SubCategory, SessionId, NumberOfOperations, StatusValue, Duration, KeyOnlineUser, AdditionalMetrics
+FROM ActivityLogs WHERE SessionId = @SessionID;

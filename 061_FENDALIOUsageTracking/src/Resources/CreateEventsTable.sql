@@ -1,0 +1,26 @@
+CREATE TABLE ActivityLogs (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    KeyRecord TEXT NOT NULL,
+    Accessed DATETIME NOT NULL,
+    KeyLogSource INTEGER NOT NULL,
+    IP VARCHAR(45),
+    WindowsVersion VARCHAR(8),
+    CPU INTEGER,
+    Memory INTEGER,
+    MachineName VARCHAR(64),
+    OfficeVersion TEXT,
+    MAC VARCHAR(17),
+    PlugInVersion VARCHAR(16),
+    ActivityType TEXT NOT NULL,
+    TriggerType TEXT NOT NULL,
+    HostApp TEXT,
+    Category TEXT,
+    SubCategory TEXT,
+    SessionId TEXT NOT NULL,
+    NumberOfOperations INTEGER,
+    StatusValue TEXT,
+    Duration INTEGER,
+    KeyOnlineUser INTEGER,
+    AdditionalMetrics TEXT
+);
+CREATE INDEX IX_ActivityLogs_SessionId ON ActivityLogs (SessionId);

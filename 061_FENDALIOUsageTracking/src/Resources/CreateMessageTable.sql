@@ -1,0 +1,5 @@
+CREATE TABLE Messages (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    MessageTime DATETIME NOT NULL,
+    Message TEXT
+);

@@ -1,0 +1,4 @@
+CREATE TABLE Metadata (
+    Name TEXT PRIMARY KEY,
+    Value TEXT
+);

@@ -1,0 +1,1 @@
+SELECT DISTINCT SessionId FROM ActivityLogs;

@@ -1,0 +1,1 @@
+INSERT INTO Messages (MessageTime, Message) VALUES (@MessageTime, @Message);

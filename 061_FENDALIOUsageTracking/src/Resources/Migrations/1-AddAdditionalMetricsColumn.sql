@@ -1,0 +1,2 @@
+ALTER TABLE ActivityLogs ADD COLUMN AdditionalMetrics TEXT;
+ALTER TABLE ActivityLogsToUpload ADD COLUMN AdditionalMetrics TEXT;
