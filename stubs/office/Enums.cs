@@ -359,4 +359,178 @@ namespace Microsoft.Office.Core
         xlMonths = 1,
         xlYears = 2
     }
+
+    public enum MsoZOrderCmd
+    {
+        msoBringToFront = 0,
+        msoSendToBack = 1,
+        msoBringForward = 2,
+        msoSendBackward = 3,
+        msoBringInFrontOfText = 4,
+        msoSendBehindText = 5
+    }
+
+    public enum MsoPictureColorType
+    {
+        msoPictureMixed = -2,
+        msoPictureAutomatic = 1,
+        msoPictureGrayscale = 2,
+        msoPictureBlackAndWhite = 3,
+        msoPictureWatermark = 4
+    }
+
+    public enum MsoBevelType
+    {
+        msoBevelTypeMixed = -2,
+        msoBevelNone = 1
+    }
+
+    public enum MsoExtrusionColorType
+    {
+        msoExtrusionColorTypeMixed = -2,
+        msoExtrusionColorAutomatic = 1,
+        msoExtrusionColorCustom = 2
+    }
+
+    public enum MsoPresetCamera
+    {
+        msoPresetCameraMixed = -2
+    }
+
+    public enum MsoPresetExtrusionDirection
+    {
+        msoPresetExtrusionDirectionMixed = -2
+    }
+
+    public enum MsoLightRigType
+    {
+        msoLightRigMixed = -2
+    }
+
+    public enum MsoPresetLightingDirection
+    {
+        msoPresetLightingDirectionMixed = -2
+    }
+
+    public enum MsoPresetLightingSoftness
+    {
+        msoPresetLightingSoftnessMixed = -2
+    }
+
+    public enum MsoPresetMaterial
+    {
+        msoPresetMaterialMixed = -2
+    }
+
+    public enum MsoPresetThreeDFormat
+    {
+        msoPresetThreeDFormatMixed = -2
+    }
+
+    // Chart enums of the shared library (charts in PowerPoint and Word)
+
+    public enum XlChartType
+    {
+        xlPie = 5,
+        xlColumnClustered = 51
+    }
+
+    public enum XlRowCol
+    {
+        xlRows = 1,
+        xlColumns = 2
+    }
+
+    public enum XlChartElementPosition
+    {
+        xlChartElementPositionAutomatic = -4105,
+        xlChartElementPositionCustom = -4114
+    }
+
+    public enum XlLegendPosition
+    {
+        xlLegendPositionBottom = -4107,
+        xlLegendPositionCorner = 2,
+        xlLegendPositionCustom = -4161,
+        xlLegendPositionLeft = -4131,
+        xlLegendPositionRight = -4152,
+        xlLegendPositionTop = -4160
+    }
+
+    public enum XlCategoryType
+    {
+        xlCategoryScale = 2,
+        xlTimeScale = 3,
+        xlAutomaticScale = -4105
+    }
+
+    public enum XlAxisCrosses
+    {
+        xlAxisCrossesAutomatic = -4105,
+        xlAxisCrossesCustom = -4114,
+        xlAxisCrossesMaximum = 2,
+        xlAxisCrossesMinimum = 4
+    }
+
+    public enum XlDisplayUnit
+    {
+        xlHundreds = -2,
+        xlThousands = -3,
+        xlMillions = -6
+    }
+
+    public enum XlTickLabelPosition
+    {
+        xlTickLabelPositionHigh = -4127,
+        xlTickLabelPositionLow = -4134,
+        xlTickLabelPositionNextToAxis = 4,
+        xlTickLabelPositionNone = -4142
+    }
+
+    public enum XlTickLabelOrientation
+    {
+        xlTickLabelOrientationAutomatic = -4105,
+        xlTickLabelOrientationDownward = -4170,
+        xlTickLabelOrientationHorizontal = -4128,
+        xlTickLabelOrientationUpward = -4171,
+        xlTickLabelOrientationVertical = -4166
+    }
+
+    public enum XlColorIndex
+    {
+        xlColorIndexAutomatic = -4105,
+        xlColorIndexNone = -4142
+    }
+
+    public enum XlMarkerStyle
+    {
+        xlMarkerStyleAutomatic = -4105,
+        xlMarkerStyleNone = -4142
+    }
+
+    public enum XlDataLabelPosition
+    {
+        xlLabelPositionCenter = -4108,
+        xlLabelPositionAbove = 0,
+        xlLabelPositionBelow = 1,
+        xlLabelPositionLeft = -4131,
+        xlLabelPositionRight = -4152,
+        xlLabelPositionOutsideEnd = 2,
+        xlLabelPositionInsideEnd = 3,
+        xlLabelPositionInsideBase = 4,
+        xlLabelPositionBestFit = 5
+    }
+
+    public enum XlAxisType
+    {
+        xlCategory = 1,
+        xlSeriesAxis = 3,
+        xlValue = 2
+    }
+
+    public enum XlAxisGroup
+    {
+        xlPrimary = 1,
+        xlSecondary = 2
+    }
 }
