@@ -6,6 +6,8 @@ using FENDALIO.OfficeWrappers;
 using FENDALIO.PlatformInvoke;
 using MITEZA.Localization;
 using MITEZA.PubSub;
+using CustomTaskPane = Microsoft.Office.Tools.CustomTaskPane;
+using Message = MITEZA.PubSub.Message;
 
 namespace MITEZA.OfficeToolsTaskPane
 {
@@ -59,8 +61,12 @@ namespace MITEZA.OfficeToolsTaskPane
             return null;
         }
 
-        public void AddTaskPane(UserControl uc, string taskPaneKey, bool taskPaneVisible, int width = 400)
+        public void AddTaskPane(UserControl uc, string taskPaneKey, bool taskPaneVisible, int width = 400, bool isTrueClose = false)
         {
+            if (isTrueClose)
+            {
+                TrueCloseList.Add(taskPaneKey);
+            }
             // Panes are found only by Control.Name, so this name must stay unchanged while the
             // pane is in the collection.
             uc.Name = GetTaskPaneIdentifier(taskPaneKey);
