@@ -1,0 +1,134 @@
+// Stand-in for PowerPoint itself (Microsoft.Office.Interop.PowerPoint.ApplicationClass): an in-memory PowerPoint
+// with presentations, document windows, the selection of the active window and a clipboard of shapes and slides.
+// It raises WindowSelectionChange, SlideSelectionChanged and PresentationBeforeSave when its state changes.
+using System.Collections.Generic;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    public partial class ApplicationClass
+    {
+        private readonly PresentationsImpl presentations;
+        private DocumentWindowImpl activeWindow;
+        private readonly List<StandInObject> clipboard = new List<StandInObject>();
+        private int undoEntries;
+
+        public ApplicationClass()
+        {
+            App = this;
+            presentations = New<PresentationsImpl>();
+            Set(nameof(WindowState), PpWindowState.ppWindowNormal);
+            Set(nameof(DisplayAlerts), PpAlertLevel.ppAlertsAll);
+        }
+
+        public event EApplication_WindowSelectionChangeEventHandler WindowSelectionChange;
+        public event EApplication_SlideSelectionChangedEventHandler SlideSelectionChanged;
+        public event EApplication_PresentationBeforeSaveEventHandler PresentationBeforeSave;
+
+        public string Name => "Microsoft PowerPoint";
+
+        public string Version => "16.0";
+
+        public int HWND => 0;
+
+        public Presentations Presentations => presentations;
+
+        public Presentation ActivePresentation
+        {
+            get
+            {
+                if (activeWindow == null)
+                {
+                    throw Fail("Application.ActivePresentation : No active presentation.");
+                }
+                return activeWindow.PresentationImpl;
+            }
+        }
+
+        public DocumentWindow ActiveWindow
+        {
+            get
+            {
+                if (activeWindow == null)
+                {
+                    throw Fail("Application.ActiveWindow : No windows are open.");
+                }
+                return activeWindow;
+            }
+        }
+
+        public ProtectedViewWindow ActiveProtectedViewWindow => throw Fail("Application.ActiveProtectedViewWindow : No protected view windows are open.");
+
+        public DocumentWindows Windows
+        {
+            get
+            {
+                DocumentWindowsImpl windows = New<DocumentWindowsImpl>();
+                foreach (PresentationImpl presentation in presentations.Items)
+                {
+                    windows.Items.AddRange(presentation.WindowList);
+                }
+                return windows;
+            }
+        }
+
+        public SlideShowWindows SlideShowWindows => New<SlideShowWindowsImpl>();
+
+        public void Activate()
+        {
+            Set(nameof(Visible), MsoTriState.msoTrue);
+        }
+
+        public void Quit()
+        {
+            foreach (PresentationImpl presentation in new List<PresentationImpl>(presentations.Items))
+            {
+                presentation.Close();
+            }
+        }
+
+        /// <summary>Marks where the next undo step begins; the stand-in keeps no undo history beyond the count.</summary>
+        public void StartNewUndoEntry()
+        {
+            undoEntries++;
+        }
+
+        internal DocumentWindowImpl ActiveWindowImpl
+        {
+            get { return activeWindow; }
+            set
+            {
+                if (activeWindow != value)
+                {
+                    activeWindow = value;
+                    if (value != null)
+                    {
+                        RaiseSelectionChange(value.SelectionImpl);
+                    }
+                }
+            }
+        }
+
+        internal List<StandInObject> Clipboard => clipboard;
+
+        internal void RaiseSelectionChange(SelectionImpl selection)
+        {
+            if (selection.Window == activeWindow)
+            {
+                WindowSelectionChange?.Invoke(selection);
+            }
+        }
+
+        internal void RaiseSlideSelectionChanged(SlideRangeImpl slides)
+        {
+            SlideSelectionChanged?.Invoke(slides);
+        }
+
+        internal bool RaiseBeforeSave(PresentationImpl presentation)
+        {
+            bool cancel = false;
+            PresentationBeforeSave?.Invoke(presentation, ref cancel);
+            return cancel;
+        }
+    }
+}

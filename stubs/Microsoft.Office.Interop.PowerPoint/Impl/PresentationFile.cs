@@ -1,0 +1,117 @@
+// Stand-in for PowerPoint's file format (Microsoft.Office.Interop.PowerPoint): the stand-in saves a presentation's
+// slide size, slides, shapes (kind, name, position, size, text, alternative text) and tags as XML, and opens
+// such files again. A file in another format opens as a presentation without slides.
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    internal static class PresentationFile
+    {
+        internal static void Write(PresentationImpl presentation, string fileName)
+        {
+            XElement root = new XElement("presentation",
+                new XAttribute("width", Number(presentation.PageSetup.SlideWidth)),
+                new XAttribute("height", Number(presentation.PageSetup.SlideHeight)),
+                Tags(presentation.Tags),
+                presentation.SlidesImpl.Items.Select(slide => new XElement("slide",
+                    new XAttribute("name", slide.Name),
+                    new XAttribute("layout", slide.CustomLayout?.Name ?? ""),
+                    Tags(slide.Tags),
+                    slide.ShapesImpl.Items.Select(Shape))));
+            new XDocument(root).Save(fileName);
+        }
+
+        private static XElement Shape(ShapeImpl shape)
+        {
+            XElement element = new XElement("shape",
+                new XAttribute("type", (int)shape.Type),
+                new XAttribute("name", shape.Name),
+                new XAttribute("left", Number(shape.Left)),
+                new XAttribute("top", Number(shape.Top)),
+                new XAttribute("width", Number(shape.Width)),
+                new XAttribute("height", Number(shape.Height)),
+                new XAttribute("alt", shape.AlternativeText ?? ""),
+                Tags(shape.Tags));
+            if (shape.HasTextFrame == MsoTriState.msoTrue)
+            {
+                element.Add(new XElement("text", ((TextFrameImpl)shape.TextFrame).Text));
+            }
+            if (shape.Type == MsoShapeType.msoPlaceholder)
+            {
+                element.Add(new XAttribute("placeholder", (int)shape.PlaceholderFormat.Type));
+            }
+            return element;
+        }
+
+        private static XElement Tags(Tags tags)
+        {
+            return new XElement("tags", Enumerable.Range(1, tags.Count).Select(i =>
+                new XElement("tag", new XAttribute("name", tags.Name(i)), new XAttribute("value", tags.Value(i)))));
+        }
+
+        internal static void Load(PresentationImpl presentation, string fileName)
+        {
+            XElement root;
+            try
+            {
+                root = XDocument.Load(fileName).Root;
+            }
+            catch (System.Xml.XmlException)
+            {
+                return;
+            }
+            if (root == null || root.Name != "presentation")
+            {
+                return;
+            }
+            presentation.PageSetup.SlideWidth = Single(root, "width");
+            presentation.PageSetup.SlideHeight = Single(root, "height");
+            ReadTags(root, presentation.Tags);
+            CustomLayoutsImpl layouts = (CustomLayoutsImpl)presentation.SlideMaster.CustomLayouts;
+            foreach (XElement slideElement in root.Elements("slide"))
+            {
+                string layoutName = (string)slideElement.Attribute("layout");
+                CustomLayout layout = layouts.Items.FirstOrDefault(l => l.Name == layoutName) ?? layouts.Items.Last();
+                SlideImpl slide = presentation.SlidesImpl.New<SlideImpl>();
+                slide.Init(presentation.NextSlideId++, null);
+                slide.CustomLayout = layout;
+                slide.Name = (string)slideElement.Attribute("name");
+                presentation.SlidesImpl.Items.Add(slide);
+                ReadTags(slideElement, slide.Tags);
+                foreach (XElement shapeElement in slideElement.Elements("shape"))
+                {
+                    ShapeImpl shape = slide.ShapesImpl.Add((MsoShapeType)(int)shapeElement.Attribute("type"), "Shape",
+                        Single(shapeElement, "left"), Single(shapeElement, "top"), Single(shapeElement, "width"), Single(shapeElement, "height"));
+                    shape.Name = (string)shapeElement.Attribute("name");
+                    shape.AlternativeText = (string)shapeElement.Attribute("alt");
+                    XElement text = shapeElement.Element("text");
+                    if (text != null)
+                    {
+                        ((TextFrameImpl)shape.TextFrame).Text = text.Value;
+                    }
+                    XAttribute placeholder = shapeElement.Attribute("placeholder");
+                    if (placeholder != null)
+                    {
+                        ((PlaceholderFormatImpl)shape.PlaceholderFormat).Set(nameof(PlaceholderFormat.Type), (PpPlaceholderType)(int)placeholder);
+                    }
+                    ReadTags(shapeElement, shape.Tags);
+                }
+            }
+        }
+
+        private static void ReadTags(XElement owner, Tags tags)
+        {
+            foreach (XElement tag in owner.Elements("tags").Elements("tag"))
+            {
+                tags.Add((string)tag.Attribute("name"), (string)tag.Attribute("value"));
+            }
+        }
+
+        private static string Number(float value) => value.ToString(CultureInfo.InvariantCulture);
+
+        private static float Single(XElement element, string name) => float.Parse((string)element.Attribute(name), CultureInfo.InvariantCulture);
+    }
+}

@@ -1,0 +1,278 @@
+// Stand-in for PowerPoint's slides (Microsoft.Office.Interop.PowerPoint): the slides of a presentation, slide
+// ranges, and the copy/paste of slides through the stand-in's clipboard.
+using System.Collections;
+using System.Collections.Generic;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    public partial class SlidesImpl
+    {
+        internal readonly List<SlideImpl> Items = new List<SlideImpl>();
+
+        internal PresentationImpl PresentationImpl => (PresentationImpl)Owner;
+
+        public int Count => Items.Count;
+
+        public Slide this[object Index]
+        {
+            get
+            {
+                if (Index is string name)
+                {
+                    SlideImpl found = Items.Find(s => s.Name == name);
+                    if (found == null)
+                    {
+                        throw Fail("Slides.Item : Item " + name + " not found in the Slides collection.");
+                    }
+                    return found;
+                }
+                int index = ToIndex(Index);
+                if (index < 1 || index > Items.Count)
+                {
+                    throw Fail("Slides.Item : Integer out of range.");
+                }
+                return Items[index - 1];
+            }
+        }
+
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+
+        public Slide AddSlide(int Index, CustomLayout pCustomLayout)
+        {
+            if (Index < 1 || Index > Items.Count + 1)
+            {
+                throw Fail("Slides.AddSlide : Index out of bounds.");
+            }
+            SlideImpl slide = New<SlideImpl>();
+            slide.Init(PresentationImpl.NextSlideId++, pCustomLayout);
+            Items.Insert(Index - 1, slide);
+            return slide;
+        }
+
+        public Slide FindBySlideID(int SlideID)
+        {
+            SlideImpl found = Items.Find(s => s.SlideID == SlideID);
+            if (found == null)
+            {
+                throw Fail("Slides.FindBySlideID : Item not found.");
+            }
+            return found;
+        }
+
+        public SlideRange Paste(int Index = -1)
+        {
+            int at = Index == -1 ? Items.Count : Index - 1;
+            List<SlideImpl> pasted = new List<SlideImpl>();
+            foreach (StandInObject copied in App.Clipboard)
+            {
+                if (copied is SlideImpl source)
+                {
+                    SlideImpl slide = New<SlideImpl>();
+                    slide.Init(PresentationImpl.NextSlideId++, source.CustomLayout);
+                    slide.CopyFrom(source);
+                    Items.Insert(at++, slide);
+                    pasted.Add(slide);
+                }
+            }
+            if (pasted.Count == 0)
+            {
+                throw Fail("Slides.Paste : The clipboard holds no slides.");
+            }
+            return SlideRangeImpl.Of(this, pasted);
+        }
+    }
+
+    public partial class SlideImpl
+    {
+        private int slideId;
+        internal ShapesImpl ShapesImpl;
+
+        internal SlidesImpl SlidesImpl => Owner as SlidesImpl;
+
+        internal void Init(int id, CustomLayout layout)
+        {
+            slideId = id;
+            Name = "Slide" + id;
+            CustomLayout = layout;
+            Layout = PpSlideLayout.ppLayoutCustom;
+            ShapesImpl = New<ShapesImpl>();
+            // A slide starts with the placeholders its layout names: a title, a subtitle or a content body.
+            string layoutName = layout?.Name ?? "";
+            if (layoutName.Contains("Title"))
+            {
+                ShapesImpl.AddPlaceholder(layoutName == "Title Slide" ? PpPlaceholderType.ppPlaceholderCenterTitle : PpPlaceholderType.ppPlaceholderTitle);
+            }
+            if (layoutName == "Title Slide")
+            {
+                ShapesImpl.AddPlaceholder(PpPlaceholderType.ppPlaceholderSubtitle, -1, 300);
+            }
+            if (layoutName.Contains("Content"))
+            {
+                ShapesImpl.AddPlaceholder(PpPlaceholderType.ppPlaceholderBody, -1, 140, -1, 340);
+            }
+        }
+
+        internal void CopyFrom(SlideImpl source)
+        {
+            Layout = source.Layout;
+            ((TagsImpl)Tags).CopyFrom((TagsImpl)source.Tags);
+            foreach (ShapeImpl shape in source.ShapesImpl.Items)
+            {
+                ShapesImpl.PasteCopy(shape);
+            }
+        }
+
+        public int SlideID => slideId;
+
+        public int SlideIndex => SlidesImpl.Items.IndexOf(this) + 1;
+
+        public int SlideNumber => SlideIndex;
+
+        public object Parent => SlidesImpl.PresentationImpl;
+
+        public Shapes Shapes => ShapesImpl;
+
+        public void Delete()
+        {
+            SlidesImpl.Items.Remove(this);
+            Owner = null;
+        }
+
+        public void MoveTo(int toPos)
+        {
+            List<SlideImpl> items = SlidesImpl.Items;
+            if (toPos < 1 || toPos > items.Count)
+            {
+                throw Fail("Slide.MoveTo : Integer out of range.");
+            }
+            items.Remove(this);
+            items.Insert(toPos - 1, this);
+        }
+
+        public void Select()
+        {
+            SlidesImpl.PresentationImpl.WindowFor().SelectionImpl.SelectSlide(this);
+        }
+
+        public void Copy()
+        {
+            App.Clipboard.Clear();
+            App.Clipboard.Add(this);
+        }
+    }
+
+    public partial class PresentationImpl
+    {
+        /// <summary>The window in which selections are made: the active one if it shows this presentation.</summary>
+        internal DocumentWindowImpl WindowFor()
+        {
+            if (WindowList.Contains(App.ActiveWindowImpl))
+            {
+                return App.ActiveWindowImpl;
+            }
+            if (WindowList.Count == 0)
+            {
+                throw Fail("Selection : The presentation has no window, so nothing in it can be selected.");
+            }
+            return WindowList[0];
+        }
+    }
+
+    public partial class SlideRangeImpl
+    {
+        internal readonly List<SlideImpl> Items = new List<SlideImpl>();
+
+        internal static SlideRangeImpl Of(StandInObject owner, List<SlideImpl> slides)
+        {
+            SlideRangeImpl range = owner.New<SlideRangeImpl>();
+            range.Items.AddRange(slides);
+            return range;
+        }
+
+        public int Count => Items.Count;
+
+        public Slide this[object Index] => Items[ToIndex(Index) - 1];
+
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public partial class CustomLayoutsImpl
+    {
+        internal readonly List<CustomLayoutImpl> Items = new List<CustomLayoutImpl>();
+
+        public int Count => Items.Count;
+
+        public CustomLayout this[int Index] => Items[Index - 1];
+    }
+
+    public partial class CommentsImpl
+    {
+        internal readonly List<Comment> Items = new List<Comment>();
+
+        public int Count => Items.Count;
+
+        public Comment this[int Index] => Items[Index - 1];
+
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public partial class HyperlinksImpl
+    {
+        internal readonly List<Hyperlink> Items = new List<Hyperlink>();
+
+        public int Count => Items.Count;
+
+        public Hyperlink this[int Index] => Items[Index - 1];
+
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public partial class TagsImpl
+    {
+        private readonly List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();
+
+        public int Count => items.Count;
+
+        // PowerPoint keeps tag names in upper case.
+        public void Add(string Name, string Value)
+        {
+            string key = Name.ToUpperInvariant();
+            int at = items.FindIndex(p => p.Key == key);
+            if (at >= 0)
+            {
+                items[at] = new KeyValuePair<string, string>(key, Value);
+            }
+            else
+            {
+                items.Add(new KeyValuePair<string, string>(key, Value));
+            }
+        }
+
+        public void Delete(string Name)
+        {
+            string key = Name.ToUpperInvariant();
+            items.RemoveAll(p => p.Key == key);
+        }
+
+        public string Name(int Index) => items[Index - 1].Key;
+
+        public string Value(int Index) => items[Index - 1].Value;
+
+        public string this[string Name]
+        {
+            get
+            {
+                string key = Name.ToUpperInvariant();
+                int at = items.FindIndex(p => p.Key == key);
+                return at >= 0 ? items[at].Value : "";
+            }
+        }
+
+        internal void CopyFrom(TagsImpl other)
+        {
+            items.Clear();
+            items.AddRange(other.items);
+        }
+    }
+}
