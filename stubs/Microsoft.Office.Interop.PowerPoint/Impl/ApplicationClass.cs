@@ -3,6 +3,7 @@
 // It raises WindowSelectionChange, SlideSelectionChanged and PresentationBeforeSave when its state changes.
 using System.Collections.Generic;
 using Microsoft.Office.Core;
+using Microsoft.Office.Core.StandIn;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
@@ -12,11 +13,15 @@ namespace Microsoft.Office.Interop.PowerPoint
         private DocumentWindowImpl activeWindow;
         private readonly List<StandInObject> clipboard = new List<StandInObject>();
         private int undoEntries;
+        private readonly COMAddInsStandIn comAddIns;
+        private readonly CommandBarsStandIn commandBars;
 
         public ApplicationClass()
         {
             App = this;
             presentations = New<PresentationsImpl>();
+            comAddIns = new COMAddInsStandIn(this);
+            commandBars = new CommandBarsStandIn(this);
             Set(nameof(WindowState), PpWindowState.ppWindowNormal);
             Set(nameof(DisplayAlerts), PpAlertLevel.ppAlertsAll);
         }
@@ -32,6 +37,11 @@ namespace Microsoft.Office.Interop.PowerPoint
         public int HWND => 0;
 
         public Presentations Presentations => presentations;
+
+        /// <summary>The COM add-ins loaded into this PowerPoint; a host adds them as Office would load them.</summary>
+        public COMAddIns COMAddIns => comAddIns;
+
+        public CommandBars CommandBars => commandBars;
 
         public Presentation ActivePresentation
         {

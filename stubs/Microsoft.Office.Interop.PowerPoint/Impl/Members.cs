@@ -7,8 +7,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     public partial class ApplicationClass : StandInObject, Application
     {
-        public COMAddIns COMAddIns => Get<COMAddIns>(nameof(COMAddIns));
-        public CommandBars CommandBars => Get<CommandBars>(nameof(CommandBars));
         public PpAlertLevel DisplayAlerts { get => Get<PpAlertLevel>(nameof(DisplayAlerts)); set => Set(nameof(DisplayAlerts), value); }
         public bool IsSandboxed => Get<bool>(nameof(IsSandboxed));
         public MsoTriState Visible { get => Get<MsoTriState>(nameof(Visible)); set => Set(nameof(Visible), value); }
@@ -501,7 +499,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float MarginTop { get => Get<float>(nameof(MarginTop)); set => Set(nameof(MarginTop), value); }
         public MsoTextOrientation Orientation { get => Get<MsoTextOrientation>(nameof(Orientation)); set => Set(nameof(Orientation), value); }
         public object Parent => Owner;
-        public TextRange2 TextRange => Get<TextRange2>(nameof(TextRange));
         public ThreeDFormat ThreeD => (ThreeDFormat)Child<ThreeDFormatImpl>(nameof(ThreeD));
         public MsoVerticalAnchor VerticalAnchor { get => Get<MsoVerticalAnchor>(nameof(VerticalAnchor)); set => Set(nameof(VerticalAnchor), value); }
         public MsoPresetTextEffect WordArtFormat { get => Get<MsoPresetTextEffect>(nameof(WordArtFormat)); set => Set(nameof(WordArtFormat), value); }

@@ -22,7 +22,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class TextFrame2Impl
     {
-        public MsoTriState HasText => ((ShapeImpl)Owner).TextFrame.HasText;
+        private string Text => Owner is ShapeImpl shape ? ((TextFrameImpl)shape.TextFrame).Text : Get(nameof(Text), "");
+
+        public MsoTriState HasText => Text.Length > 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse;
+
+        public TextRange2 TextRange => new Microsoft.Office.Core.StandIn.TextRange2StandIn(App) { Text = Text };
     }
 
     public partial class TextRangeImpl
