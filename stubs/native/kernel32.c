@@ -1,0 +1,47 @@
+/*
+ * Stand-in for the Windows kernel32.dll on Linux (Mono maps "kernel32.dll" here through
+ * FENDALIO.PlatformInvoke.dll.config). Only the calls that a job's path makes:
+ * GetVersionEx answers as a plain Windows 10 desktop (a workstation, no service pack).
+ */
+#include <stdint.h>
+#include <string.h>
+
+typedef struct
+{
+    uint32_t dwOSVersionInfoSize;
+    uint32_t dwMajorVersion;
+    uint32_t dwMinorVersion;
+    uint32_t dwBuildNumber;
+    uint32_t dwPlatformId;
+    uint16_t szCSDVersion[128];
+    uint16_t wServicePackMajor;
+    uint16_t wServicePackMinor;
+    uint16_t wSuiteMask;
+    uint8_t wProductType;
+    uint8_t wReserved;
+} OSVERSIONINFOEXW;
+
+#define VER_PLATFORM_WIN32_NT 2
+#define VER_NT_WORKSTATION 1
+#define VER_SUITE_SINGLEUSERTS 0x0100
+
+int GetVersionExW(OSVERSIONINFOEXW *info)
+{
+    uint32_t size;
+
+    if (info == 0 || info->dwOSVersionInfoSize < sizeof(OSVERSIONINFOEXW))
+    {
+        return 0;
+    }
+
+    size = info->dwOSVersionInfoSize;
+    memset(info, 0, sizeof(OSVERSIONINFOEXW));
+    info->dwOSVersionInfoSize = size;
+    info->dwMajorVersion = 10;
+    info->dwMinorVersion = 0;
+    info->dwBuildNumber = 19045;
+    info->dwPlatformId = VER_PLATFORM_WIN32_NT;
+    info->wSuiteMask = VER_SUITE_SINGLEUSERTS;
+    info->wProductType = VER_NT_WORKSTATION;
+    return 1;
+}
