@@ -1,5 +1,4 @@
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using WELRINIX.Clients.Office.Common.Caching;
 using System.Threading;
 
 #pragma warning disable CS1591

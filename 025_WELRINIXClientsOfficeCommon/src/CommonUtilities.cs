@@ -2,8 +2,6 @@ using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using MITEZA.IPC;
-using WELRINIX.Clients.Office.Common.Caching;
 using WELRINIX.Services.Common.Client;
 using System;
 using System.Collections.Generic;

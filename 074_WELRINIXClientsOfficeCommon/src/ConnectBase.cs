@@ -2,7 +2,6 @@ using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Utilities;
 using System;
 using System.Linq;
-using Microsoft.OData.Client;
 using Extensibility;
 using Microsoft.Practices.Unity;
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using WELRINIX.Clients.Office.Common.Interfaces;
 using WELRINIX.Clients.Office.Common.Utilities;
 
 namespace WELRINIX.Clients.Office.Common.Encryption

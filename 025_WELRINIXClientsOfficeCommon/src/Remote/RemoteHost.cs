@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 
 using WELRINIX.Clients.Office.Common.Exceptions;
-using WELRINIX.Clients.Office.Common.Logging;
 using WELRINIX.Clients.Office.Common.Net;
-using WELRINIX.Services.Common.Client.ExceptionHandling;
 using WELRINIX.Services.Common.Client.Net;
-using WELRINIX.Services.Common.Client.Unity;
 
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;

@@ -14,10 +14,10 @@ namespace WELRINIX.Clients.Office.Common.Storage
         private readonly Dictionary<string, Mutex> mutexes;
         private readonly bool global;
 
-        public StorageLockManager(bool global)
+        public StorageLockManager(bool enableLockTypeLogging)
         {
             mutexes = new Dictionary<string, Mutex>();
-            this.global = global;
+            this.global = enableLockTypeLogging;
         }
 
         ~StorageLockManager()

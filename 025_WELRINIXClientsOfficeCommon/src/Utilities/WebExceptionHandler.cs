@@ -15,15 +15,15 @@ namespace WELRINIX.Clients.Office.Common.Utilities
 	/// In order to properly catch these we need to shim the exception
 	/// and catch it in our normal error handling
 	/// </summary>
-	internal class WebExceptionHandler : IExceptionHandler
+	public class ProxyCredentialsExceptionHandler : IExceptionHandler
 	{
 		public const string RequestUri = "RequestUri";
 
-		public WebExceptionHandler()
+		public ProxyCredentialsExceptionHandler()
 		{
 		}
 
-		public WebExceptionHandler(NameValueCollection unused)
+		public ProxyCredentialsExceptionHandler(NameValueCollection unused)
 		{
 		}
 

@@ -1,7 +1,6 @@
 namespace WELRINIX.Clients.Office.Common.Async
 {
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-    using WELRINIX.Clients.Office.Common.Exception;
     using WELRINIX.Clients.Office.Common.Properties;
     using WELRINIX.Clients.Office.Common.Views;
     using WELRINIX.Services.Common.Client.DataContract.Exceptions;

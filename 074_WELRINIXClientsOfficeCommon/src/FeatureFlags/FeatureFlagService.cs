@@ -6,7 +6,6 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
     using WELRINIX.Clients.Office.Common.Models;
     using WELRINIX.Clients.Office.Common.Models.Metadata;
     using WELRINIX.Clients.Office.Common.Net;
-    using WELRINIX.Clients.Office.Common.Services;
     using WELRINIX.Clients.Office.Common.Storage.Folder;
     using System.Threading.Tasks;
 

@@ -13,7 +13,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope", Justification = "The object is not exposed outside of this class and is disposed of before being set to null elsewhere.")]
         private ChannelFactory<IApiService> _channelFactory;
 
-        public OfficeToolsApiService() : base(isThreadSafe: true)
+        public OfficeToolsApiService() : base(useInfiniteLease: true)
         { 
         }
 

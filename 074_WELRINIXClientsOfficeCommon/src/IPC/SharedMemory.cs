@@ -5,7 +5,6 @@ using FENDALIO.IPC.SharedMemory;
 using Microsoft.Practices.Unity;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Threading;
 
 #nullable enable
 
@@ -129,7 +128,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
         (n) =>
         {
           var clipboardName = this.GetApiClipboardName(name, isGlobal);
-          var clipboard = new PubSubSharedMemoryClipboard(clipboardName, minClipboardSizeBytes, maxClipboardSizeBytes, timeout, SharedClipboardFormat.Text);
+          var clipboard = new PubSubSharedMemoryClipboard(clipboardName, minClipboardSizeBytes, maxClipboardSizeBytes, timeout, SharedClipboardFormat.String);
 
           // A setting below 50 ms, or missing and read as 0, is raised to 50 ms.
           var dataAvailableThrottle = Math.Max(this.MetadataManager!.GetObject<int>(MetadataType.Setting, "PubSubSharedClipboardThrottleMilliseconds"), minThrottle);

@@ -5,7 +5,6 @@ using FENDALIO.IPC.SharedMemory;
 using WELRINIX.Clients.Office.Common.Async;
 using WELRINIX.Clients.Office.Common.Dispose;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Threading;
 using WELRINIX.Clients.Office.Common.Views;
 
 #nullable enable

@@ -63,6 +63,14 @@ namespace WELRINIX.Clients.Office.Common.Interop
         int uEnable);
 
         /// <summary>
+        /// Win32 error codes that the registry calls return.
+        /// </summary>
+        internal enum Result
+        {
+            ERROR_SUCCESS = 0
+        }
+
+        /// <summary>
         /// Returns a Win32 error code rather than setting last error; zero means success, and a key
         /// opened here must be released with RegCloseKey.
         /// </summary>

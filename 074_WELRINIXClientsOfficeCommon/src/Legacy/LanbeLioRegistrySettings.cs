@@ -1,7 +1,6 @@
 using System;
 using WELRINIX.Clients.Office.Common.Interop;
 using Microsoft.Win32;
-using WELRINIX.Clients.Office.Common.Logging;
 using System.Reflection;
 using WELRINIX.Clients.Office.Common.Utilities;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using WELRINIX.Clients.Office.Common.Legacy.Models;
 using System.Threading;
 using Newtonsoft.Json;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
-using WELRINIX.Clients.Utilities.Logging;
 
 namespace WELRINIX.Clients.Office.Common.Legacy
 {

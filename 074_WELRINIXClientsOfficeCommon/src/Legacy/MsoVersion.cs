@@ -8,6 +8,7 @@ namespace WELRINIX.Clients.Office.Common.Legacy
     {
         All = -1,
         Undefined = 0,
+        NotInstalled = Undefined,
         Office2000 = 9,
         OfficeXP = Office2000 + 1,
         Office2003 = OfficeXP + 1,

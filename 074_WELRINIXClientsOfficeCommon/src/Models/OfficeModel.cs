@@ -23,6 +23,7 @@ using WELRINIX.Clients.Office.Common.Models.Legacy;
 using WELRINIX.Clients.Office.Common.Models.Messages;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Models.Registry;
+using IRegistryProvider = WELRINIX.Clients.Office.Common.Models.Registry.IRegistryProvider;
 using WELRINIX.Clients.Office.Common.Net;
 using WELRINIX.Clients.Office.Common.Remote;
 using WELRINIX.Clients.Office.Common.Security;
@@ -2258,7 +2259,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                                         if (!action.PreLoad)
                                         {
                                             Logger.Writer.WriteInfoMessage("Navigating to running host");
-                                            host.Navigate(new Uri(action.Uri), openMethodCall: true);
+                                            host.Navigate(new Uri(action.Uri), setUrl: true);
                                         }
 
                                         // A zero Hwnd means the host has no window yet.
@@ -2268,7 +2269,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                                             {
                                                 if (!action.AllowBackground)
                                                 {
-                                                    host.Show(new HandleProvider() { Handle = hwndActiveWindow });
+                                                    host.Show(new HandleProvider() { Handle = hwndActiveWindow }, false);
                                                 }
                                                 else
                                                 {
@@ -2305,7 +2306,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                             Logger.Writer.WriteInfoMessage("Created BrowserHost");
 
                             SetHostMetaData(action, host, isCritical);
-                            host.Navigate(new Uri(action.Uri), openMethodCall: true);
+                            host.Navigate(new Uri(action.Uri), setUrl: true);
 
                             if (action.Visible)
                             {
@@ -2861,7 +2862,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                 using (RegistryKey subKey = CommonUtilities.OpenOrCreateSubKey(Microsoft.Win32.Registry.CurrentUser, keyName, RegistryKeyPermissionCheck.ReadWriteSubTree))
                 {
                     string valueName = "EnableOfficeCustomRightClickMenu";
-                    this.registryProvider.SetValue(subKey.Name, valueName, enable ? 1 : 0, RegistryValueKind.DWord);
+                    this.registryProvider.SetValue(subKey.Name, valueName, enable ? 1 : 0, (int)RegistryValueKind.DWord);
                     EnableOfficeCustomRightClickMenu = enable;
                 }
                 return true;
@@ -2880,7 +2881,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                 using (RegistryKey subKey = CommonUtilities.OpenOrCreateSubKey(Microsoft.Win32.Registry.CurrentUser, keyName, RegistryKeyPermissionCheck.ReadWriteSubTree))
                 {
                     string valueName = "EnableRefreshProgressBar";
-                    this.registryProvider.SetValue(subKey.Name, valueName, enable ? 1 : 0, RegistryValueKind.DWord);
+                    this.registryProvider.SetValue(subKey.Name, valueName, enable ? 1 : 0, (int)RegistryValueKind.DWord);
                 }
                 return true;
             }
@@ -3036,7 +3037,7 @@ namespace WELRINIX.Clients.Office.Common.Models
                     return intValue != 0;
                 }
 
-                this.registryProvider.SetValue(subKey.Name, valueName, requestValue, RegistryValueKind.DWord);
+                this.registryProvider.SetValue(subKey.Name, valueName, requestValue, (int)RegistryValueKind.DWord);
                 return requestState;
             }
         }

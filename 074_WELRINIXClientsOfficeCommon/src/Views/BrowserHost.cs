@@ -14,13 +14,10 @@ using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.EnterpriseLibrary.Logging.TraceListeners;
 using WELRINIX.Clients.Office.Common.Activities;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Controllers.Interfaces;
 using WELRINIX.Clients.Office.Common.Interop;
 using WELRINIX.Clients.Office.Common.IPC;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Models.Actions;
-using WELRINIX.Clients.Office.Common.Models.Control;
-using WELRINIX.Clients.Office.Common.Models.Errors;
 using WELRINIX.Clients.Office.Common.Models.Files;
 using WELRINIX.Clients.Office.Common.Models.Legacy;
 using WELRINIX.Clients.Office.Common.Models.Messages;
@@ -486,7 +483,7 @@ namespace WELRINIX.Clients.Office.Common.Views
             return Model.ResetLocalStorage();
         }
 
-        public Task<object> InvokeScript(string methodName, object[] arguments)
+        public Task<object> InvokeScript(string methodName, params object[] arguments)
         {
             return scriptInvoker.Invoke(methodName, arguments);
         }

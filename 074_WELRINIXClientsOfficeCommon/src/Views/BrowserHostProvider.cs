@@ -4,6 +4,7 @@ namespace WELRINIX.Clients.Office.Common.Views
     using Models;
     using Models.Actions;
     using Models.Metadata;
+    using Diagnostics;
     using Remote;
     using Services.Common;
     using System;

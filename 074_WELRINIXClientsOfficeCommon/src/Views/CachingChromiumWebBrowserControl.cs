@@ -17,6 +17,7 @@ using WELRINIX.Clients.Office.Common.Models.Metadata;
 
 namespace WELRINIX.Clients.Office.Common.Views
 {
+  using WebView2 = Microsoft.Web.WebView2.WinForms.WebView2;
   /// <summary>
   /// COM-visible so script and native callers can reach it through IBrowser.
   /// </summary>
@@ -67,7 +68,7 @@ namespace WELRINIX.Clients.Office.Common.Views
 
       InitializeComponent();
 
-      this.browserInitializedDeferred = new Deferred<object>();
+      this.browserInitializedDeferred = new Deferred<object>(System.Threading.CancellationToken.None);
       BrowserInitialized = this.browserInitializedDeferred.Promise;
 
       webBrowser.NavigationCompleted += OnNavigated;

@@ -149,7 +149,7 @@ namespace WELRINIX.Clients.Office.Common.Views
                                        .ContinueWith(appCacheTask => { appCacheTask.Result.Commit(clientVersion); }, TaskContinuationOptions.OnlyOnRanToCompletion);
                         }
                     }
-                }).HandleExceptions(rethrowException: false);
+                }).HandleExceptions(false);
         }
 
         public IBrowserHost Host
@@ -193,7 +193,7 @@ namespace WELRINIX.Clients.Office.Common.Views
         public void InvokeMethod(String methodName, Object[] arguments)
         {
             var browserHost = (BrowserHost)Host;
-            ((Task)browserHost.InvokeScript(methodName, arguments)).HandleExceptions(rethrowException: false);
+            ((Task)browserHost.InvokeScript(methodName, arguments)).HandleExceptions(false);
         }
 
         public void CheckFocus(IntPtr handle)

@@ -60,7 +60,7 @@ namespace WELRINIX.Clients.Office.Common.Views
         /// <summary>Invokes the method with the given name on the current document and with the given parameters given by arguments.</summary>
         /// <param name="methodName">Name of the method.</param>
         /// <param name="arguments">The arguments.</param>
-        void InvokeMethod(string methodName, object[] arguments);
+        void InvokeMethod(string methodName, params object[] arguments);
 
         /// <summary>Registers the service with browser.</summary>
         /// <param name="serviceName">Name of the service.</param>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using WELRINIX.Clients.Office.Common.Async;
 using WELRINIX.Clients.Office.Common.Models;
@@ -26,6 +27,14 @@ namespace WELRINIX.Clients.Office.Common.Views
         private readonly CustomTaskPane taskPane;
 
         protected abstract int ApplicationHwnd { get; }
+
+        protected TaskPaneBrowserHost(string id, string actionName, IBrowser browser, OfficeModel officeModel, HostModel hostModel, FocusMessageHook focusMessageHook, CustomTaskPane taskPane)
+            : base(id, actionName, browser, officeModel, hostModel, focusMessageHook)
+        {
+            this.taskPane = taskPane;
+            this.closeEnabled = new Deferred<object>(CancellationToken.None);
+            this.taskPane.VisibleStateChange += this.TaskPaneVisibleChanged;
+        }
 
         public override string Title => taskPane.Title;
 

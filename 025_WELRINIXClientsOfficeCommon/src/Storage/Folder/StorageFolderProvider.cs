@@ -11,9 +11,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common.Exceptions;
-using WELRINIX.Clients.Office.Common.Extensions;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Services.Logging;
 
 namespace WELRINIX.Clients.Office.Common.Storage.Folder
 {

@@ -8,7 +8,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Actions
     /// limits by UpdateEnabled.
     /// </summary>
     [Serializable]
-    [XmlRoot("action", Namespace = "http://www.welrinix.example/applications/office")]
+    [XmlRoot("action", Namespace = "http://www.vendor.example/applications/office")]
     public class ActionDescriptor
     {
         [XmlAttribute("name")]

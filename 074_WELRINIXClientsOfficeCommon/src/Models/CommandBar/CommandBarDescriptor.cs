@@ -8,7 +8,7 @@ namespace WELRINIX.Clients.Office.Common.Models.CommandBar
     /// maximum version.
     /// </summary>
     [Serializable]
-    [XmlRoot("commandBarControl", Namespace = "http://www.welrinix.example/applications/office")]
+    [XmlRoot("commandBarControl", Namespace = "http://www.vendor.example/applications/office")]
     public class CommandBarControlDescriptor
     {
         [XmlAttribute("id")]
@@ -89,7 +89,7 @@ namespace WELRINIX.Clients.Office.Common.Models.CommandBar
     /// items in Controls.
     /// </summary>
     [Serializable]
-    [XmlRoot("commandBar", Namespace = "http://www.welrinix.example/applications/office")]
+    [XmlRoot("commandBar", Namespace = "http://www.vendor.example/applications/office")]
     public class CommandBarDescriptor
     {
         [XmlAttribute("id")]
@@ -128,8 +128,8 @@ namespace WELRINIX.Clients.Office.Common.Models.CommandBar
         /// <summary>
         /// Controls stays null when the manifest has no commandBarControls element.
         /// </summary>
-        [XmlArray("commandBarControls", Namespace = "http://www.welrinix.example/applications/office")]
-        [XmlArrayItem("commandBarControl", Namespace = "http://www.welrinix.example/applications/office")]
+        [XmlArray("commandBarControls", Namespace = "http://www.vendor.example/applications/office")]
+        [XmlArrayItem("commandBarControl", Namespace = "http://www.vendor.example/applications/office")]
         public CommandBarControlDescriptor[] Controls;
 
         public CommandBarDescriptor()

@@ -13,7 +13,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Controls
     [System.Runtime.InteropServices.Guid("7FF77FEB-BA87-40D6-893E-0E74335F4FDD")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComDefaultInterface(typeof(IControlModel))]
-    [XmlRoot("control", Namespace = "http://www.welrinix.example/applications/office")]
+    [XmlRoot("control", Namespace = "http://www.vendor.example/applications/office")]
     public class ControlModel : IControlModel
     {
         private bool enabled;

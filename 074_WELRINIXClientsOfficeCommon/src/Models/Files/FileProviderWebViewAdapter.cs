@@ -1,7 +1,6 @@
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Newtonsoft.Json;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Resolution.Containers;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;
 using System.Runtime.InteropServices;

@@ -1,7 +1,6 @@
 using Microsoft.Practices.Unity;
 using WELRINIX.Clients.Office.Common.Async;
 using WELRINIX.Clients.Office.Common.Legacy;
-using WELRINIX.Clients.Office.Common.Resolution.Containers;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;

@@ -1,4 +1,5 @@
 using Microsoft.Practices.Unity;
+using WELRINIX.Clients.Office.Common.Async;
 using WELRINIX.Clients.Office.Common.Legacy;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using WELRINIX.Clients.Office.Common.Views;

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELRINIX.Services.Common.Client;
-using WELRINIX.Clients.Office.Common.Logging;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;
-using WELRINIX.Services.Proxies.ProductQuery;
 using WELRINIX.Clients.Office.Common.Proxies;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Results;
 using WELRINIX.Clients.Office.Common.Dispose;
-using WELRINIX.Services.Common.Client.Logging;
-using WELRINIX.Services.Common.HostInterfaces;
-using ProductQueryClient = WELRINIX.Clients.Office.Common.Proxies.ProductQueryClient;
+using ProductQueryClient = WELRINIX.Clients.Office.Common.Proxies.ProductQueryServiceClient;
 
 
 namespace WELRINIX.Clients.Office.Common.Models.ProductQuery

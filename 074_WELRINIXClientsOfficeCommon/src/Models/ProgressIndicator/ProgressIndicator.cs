@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using WELRINIX.Clients.Office.Common.Logging;
 using WELRINIX.Clients.Office.Common.Properties;
 using WELRINIX.Clients.Office.Common.Views;
 

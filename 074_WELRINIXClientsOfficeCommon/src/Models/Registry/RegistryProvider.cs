@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Remote.Servers;
 
 
 namespace WELRINIX.Clients.Office.Common.Models.Registry

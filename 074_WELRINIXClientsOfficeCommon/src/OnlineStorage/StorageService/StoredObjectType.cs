@@ -1,5 +1,5 @@
 namespace WELRINIX.Clients.Office.Common.OnlineStorage.StorageService {
-    using Microsoft.OData.Client;
+    using global::Microsoft.OData.Client;
     
     
     /// <summary>

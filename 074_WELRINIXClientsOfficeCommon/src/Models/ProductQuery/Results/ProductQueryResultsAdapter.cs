@@ -144,7 +144,7 @@ namespace WELRINIX.Clients.Office.Common.Models.ProductQuery.Results
                     {
                         // Errors are handled here and not thrown, so the remote host is still
                         // disposed.
-                        this.HandleException(exception, false, false);
+                        exception.HandleException(false, false);
                     }
 
                     try
@@ -153,7 +153,7 @@ namespace WELRINIX.Clients.Office.Common.Models.ProductQuery.Results
                     }
                     catch (Exception exception)
                     {
-                        this.HandleException(exception, false, false);
+                        exception.HandleException(false, false);
                     }
 
                     results = null;
@@ -168,7 +168,7 @@ namespace WELRINIX.Clients.Office.Common.Models.ProductQuery.Results
                 }
                 catch (Exception exception)
                 {
-                    this.HandleException(exception, false, false);
+                    exception.HandleException(false, false);
                 }
             }
 
