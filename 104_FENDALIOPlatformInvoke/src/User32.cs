@@ -134,6 +134,22 @@ namespace FENDALIO.PlatformInvoke
         public static extern bool IsWindowEnabled(IntPtr hWnd);
 
         [DllImport(User32Dll)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool IsIconic(IntPtr hWnd);
+
+        /// <summary>
+        /// Whether the window is minimized (iconic).
+        /// </summary>
+        public static bool IsWindowMinimized(IntPtr hWnd)
+        {
+            return IsIconic(hWnd);
+        }
+
+        [DllImport(User32Dll)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+
+        [DllImport(User32Dll)]
         public static extern IntPtr GetAncestor(IntPtr hwnd, GetAncestorFlags gaFlags);
 
         [DllImport(User32Dll, SetLastError = true)]

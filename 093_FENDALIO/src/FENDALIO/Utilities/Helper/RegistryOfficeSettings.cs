@@ -2201,7 +2201,7 @@ namespace FENDALIO.Utilities.Helper
         /// <param name="subKey">sub key to retrieve the value from</param>
         /// <param name="name">name of the value to retrieve from the key</param>
         /// <returns>the value read from the registry</returns>
-        public object ReadRegistryKey(Microsoft.Win32.RegistryKey baseKey, string subKey, string name)
+        public static object ReadRegistryKey(Microsoft.Win32.RegistryKey baseKey, string subKey, string name)
         {
             object result = null;
             // A missing subkey yields null rather than an exception, and callers treat that the
