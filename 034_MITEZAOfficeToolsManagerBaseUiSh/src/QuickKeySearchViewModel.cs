@@ -10,7 +10,7 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 using MITEZA.OfficeToolsManagerBaseUi.Behaviors;
 using static MITEZA.OfficeToolsManagerBaseUi.Behaviors.KeyTranslationBehavior;
-using static MITEZA.Settings.QuickKeySettings;
+using MITEZA.Settings.QuickKeySettings;
 
 namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
 {

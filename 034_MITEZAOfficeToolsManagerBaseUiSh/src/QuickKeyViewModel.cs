@@ -1,7 +1,7 @@
 using FENDALIO.Interfaces;
 using MITEZA.OfficeUi;
 using MITEZA.Localization;
-using static MITEZA.Settings.QuickKeySettings;
+using MITEZA.Settings.QuickKeySettings;
 
 namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
 {

@@ -4,7 +4,6 @@ using FENDALIO.Utilities;
 using Newtonsoft.Json;
 
 using MITEZA.Localization;
-using MITEZA.OfficeToolsManagerBaseUi.CyclesTabViewModels;
 using MITEZA.OfficeToolsManagerBaseUi.Designer;
 using MITEZA.OfficeToolsManagerBaseUi.SharedBaseViewModels;
 using MITEZA.OfficeUi;

@@ -3,6 +3,7 @@ using MITEZA.PubSub;
 using System;
 using System.Windows;
 using System.Windows.Forms;
+using Message = MITEZA.PubSub.Message;
 
 namespace MITEZA.OfficeToolsManagerBaseUi.SharedBaseViewModels
 {
