@@ -23,6 +23,10 @@ namespace FENDALIO.IPC.ServiceModel
     {
         Unset,
         Com,
-        Json
+        Json,
+
+        // Other spellings callers use
+        COM = Com,
+        JSON = Json
     }
 }

@@ -14,6 +14,11 @@ namespace FENDALIO.IPC.SharedMemory
         Xml,
         Binary,
         Json,
-        String
+        String,
+
+        // Other spellings callers use for the text format (both ends of a channel must agree)
+        Text = String,
+        Bool = String,
+        Custom = String
     }
 }
