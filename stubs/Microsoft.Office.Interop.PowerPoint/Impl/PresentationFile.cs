@@ -37,7 +37,8 @@ namespace Microsoft.Office.Interop.PowerPoint
                 Tags(shape.Tags));
             if (shape.HasTextFrame == MsoTriState.msoTrue)
             {
-                element.Add(new XElement("text", ((TextFrameImpl)shape.TextFrame).Text));
+                // Paragraph marks are kept as elements: XML would turn a carriage return in text into a line feed.
+                element.Add(new XElement("text", ((TextFrameImpl)shape.TextFrame).Text.Split('\r').Select(p => new XElement("p", p))));
             }
             if (shape.Type == MsoShapeType.msoPlaceholder)
             {
@@ -90,7 +91,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                     XElement text = shapeElement.Element("text");
                     if (text != null)
                     {
-                        ((TextFrameImpl)shape.TextFrame).Text = text.Value;
+                        ((TextFrameImpl)shape.TextFrame).Text = string.Join("\r", text.Elements("p").Select(p => p.Value));
                     }
                     XAttribute placeholder = shapeElement.Attribute("placeholder");
                     if (placeholder != null)

@@ -1,0 +1,106 @@
+// Stand-in for Word itself (Microsoft.Office.Interop.Word.ApplicationClass): an in-memory Word with documents,
+// one window per document and its selection, and a clipboard of text. It raises WindowSelectionChange when the
+// selection of the active window changes.
+using System.Collections.Generic;
+using Microsoft.Office.Core;
+using Microsoft.Office.Core.StandIn;
+
+namespace Microsoft.Office.Interop.Word
+{
+    public partial class ApplicationClass
+    {
+        private readonly DocumentsImpl documents;
+        private readonly COMAddInsStandIn comAddIns;
+        private readonly CommandBarsStandIn commandBars;
+        internal WindowImpl ActiveWindowImpl;
+        internal string Clipboard;
+        private readonly List<string> undoRecords = new List<string>();
+
+        public ApplicationClass()
+        {
+            App = this;
+            documents = New<DocumentsImpl>();
+            comAddIns = new COMAddInsStandIn(this);
+            commandBars = new CommandBarsStandIn(this);
+            Set(nameof(DisplayAlerts), WdAlertLevel.wdAlertsAll);
+            Set(nameof(ScreenUpdating), true);
+            Set(nameof(Caption), "Word");
+        }
+
+        public event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange;
+
+        public string Name => "Microsoft Word";
+
+        public string Version => "16.0";
+
+        public Documents Documents => documents;
+
+        /// <summary>The COM add-ins loaded into this Word; a host adds them as Office would load them.</summary>
+        public COMAddIns COMAddIns => comAddIns;
+
+        public CommandBars CommandBars => commandBars;
+
+        public FileDialog get_FileDialog(MsoFileDialogType FileDialogType) => new FileDialogStandIn(this, FileDialogType);
+
+        public Document ActiveDocument => ActiveWindowImpl?.DocumentImpl ?? throw Fail("Application.ActiveDocument : This command is not available because no document is open.");
+
+        public Window ActiveWindow => ActiveWindowImpl ?? throw Fail("Application.ActiveWindow : This command is not available because no document is open.");
+
+        public Selection Selection => ActiveWindowImpl?.SelectionImpl ?? throw Fail("Application.Selection : This command is not available because no document is open.");
+
+        public ProtectedViewWindow ActiveProtectedViewWindow => throw Fail("Application.ActiveProtectedViewWindow : No protected view window is open.");
+
+        public Windows Windows
+        {
+            get
+            {
+                WindowsImpl windows = New<WindowsImpl>();
+                foreach (DocumentImpl document in documents.Items)
+                {
+                    windows.Items.Add(document.WindowImpl);
+                }
+                return windows;
+            }
+        }
+
+        public void Activate()
+        {
+            Visible = true;
+        }
+
+        public void ScreenRefresh()
+        {
+            // The stand-in draws nothing, so there is nothing to refresh.
+        }
+
+        /// <summary>The names of the custom undo records started so far.</summary>
+        internal List<string> UndoRecords => undoRecords;
+
+        internal void RaiseSelectionChange(SelectionImpl selection)
+        {
+            if (selection.Window == ActiveWindowImpl)
+            {
+                WindowSelectionChange?.Invoke(selection);
+            }
+        }
+    }
+
+    public partial class UndoRecordImpl
+    {
+        private string current;
+
+        public void StartCustomRecord(string Name = "")
+        {
+            current = Name;
+        }
+
+        public void EndCustomRecord()
+        {
+            if (current != null)
+            {
+                App.UndoRecords.Add(current);
+                current = null;
+            }
+        }
+    }
+}

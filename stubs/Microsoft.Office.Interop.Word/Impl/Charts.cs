@@ -1,0 +1,186 @@
+// Stand-in for Word's chart object model (Microsoft.Office.Interop.Word): a chart keeps its series,
+// axes, chart groups, points and labels as objects that keep the values set on them.
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.Word
+{
+    public partial class ChartImpl
+    {
+        public object Application => App;
+
+        public object Axes(object Type = null, object AxisGroup = null)
+        {
+            return Child<AxisImpl>("Axis " + System.Convert.ToInt32(Type ?? 1) + " " + System.Convert.ToInt32(AxisGroup ?? 1));
+        }
+
+        public SeriesCollection SeriesCollection(object Index = null) => (SeriesCollection)Child<SeriesCollectionImpl>(nameof(SeriesCollection));
+
+        public object get_ChartGroups(object Index = null) => Child<ChartGroupsImpl>("ChartGroups");
+
+        public void Refresh()
+        {
+            // The stand-in draws nothing, so there is nothing to redraw.
+        }
+
+        public void SetElement(MsoChartElementType Element)
+        {
+            Set(nameof(SetElement), Element);
+        }
+
+        public void SetSourceData(string Source, object PlotBy = null)
+        {
+            Set(nameof(SetSourceData), Source);
+            if (PlotBy != null)
+            {
+                this.PlotBy = (XlRowCol)System.Convert.ToInt32(PlotBy);
+            }
+        }
+
+        public void SaveChartTemplate(string FileName)
+        {
+            File.WriteAllText(FileName, ((int)ChartType).ToString());
+        }
+
+        public void ApplyChartTemplate(string FileName)
+        {
+            ChartType = (XlChartType)int.Parse(File.ReadAllText(FileName));
+        }
+    }
+
+    public partial class SeriesCollectionImpl
+    {
+        private readonly List<SeriesImpl> items = new List<SeriesImpl>();
+
+        public int Count => items.Count;
+
+        public Series Item(int Index) => items[Index - 1];
+
+        public Series NewSeries()
+        {
+            SeriesImpl series = New<SeriesImpl>();
+            series.Name = "Series" + (items.Count + 1);
+            items.Add(series);
+            return series;
+        }
+
+        internal void Remove(SeriesImpl series) => items.Remove(series);
+
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    public partial class SeriesImpl
+    {
+        public object Points(object Index = null)
+        {
+            return Child<PointImpl>("Point " + System.Convert.ToInt32(Index));
+        }
+
+        public object DataLabels(object Index = null)
+        {
+            if (Index == null || Index == System.Type.Missing)
+            {
+                return Child<DataLabelsImpl>(nameof(DataLabels));
+            }
+            return Child<DataLabelImpl>("DataLabel " + System.Convert.ToInt32(Index));
+        }
+
+        public void Delete()
+        {
+            ((SeriesCollectionImpl)Owner).Remove(this);
+        }
+    }
+
+    public partial class DataLabelsImpl
+    {
+        public int Count => (((SeriesImpl)Owner).Values as System.Array)?.Length ?? 0;
+
+        public IEnumerator GetEnumerator()
+        {
+            for (int i = 1; i <= Count; i++)
+            {
+                yield return ((SeriesImpl)Owner).DataLabels(i);
+            }
+        }
+    }
+
+    public partial class LegendImpl
+    {
+        public object LegendEntries(object Index = null)
+        {
+            if (Index == null || Index == System.Type.Missing)
+            {
+                return Child<LegendEntriesImpl>(nameof(LegendEntries));
+            }
+            return Child<LegendEntryImpl>("LegendEntry " + System.Convert.ToInt32(Index));
+        }
+    }
+
+    public partial class LegendEntriesImpl
+    {
+        private ChartImpl Chart => (ChartImpl)((LegendImpl)Owner).Owner;
+
+        public int Count => Chart.SeriesCollection().Count;
+
+        public IEnumerator GetEnumerator()
+        {
+            for (int i = 1; i <= Count; i++)
+            {
+                yield return ((LegendImpl)Owner).LegendEntries(i);
+            }
+        }
+    }
+
+    public partial class LegendEntryImpl
+    {
+        public void Delete()
+        {
+            Set("Deleted", true);
+        }
+    }
+
+    public partial class AxisImpl
+    {
+        public void Delete()
+        {
+            Set("Deleted", true);
+        }
+    }
+
+    public partial class PointImpl
+    {
+        public void Select()
+        {
+            Set("Selected", true);
+        }
+    }
+
+    public partial class ChartGroupsImpl
+    {
+        public int Count => 1;
+
+        public ChartGroup Item(int Index)
+        {
+            if (Index != 1)
+            {
+                throw Fail("ChartGroups.Item : Integer out of range.");
+            }
+            return (ChartGroup)Child<ChartGroupImpl>("ChartGroup");
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            yield return Item(1);
+        }
+    }
+
+    public partial class ChartDataImpl
+    {
+        public void Activate()
+        {
+            Set("Activated", true);
+        }
+    }
+}
