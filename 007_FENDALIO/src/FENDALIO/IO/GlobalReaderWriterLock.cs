@@ -11,6 +11,19 @@ namespace FENDALIO.IO
         private Semaphore _s;
         private int _maxReaders;
 
+        /// <summary>
+        /// UserLocal: one lock per user name, with one reader at a time.
+        /// </summary>
+        public enum LockType
+        {
+            UserLocal
+        }
+
+        public GlobalReaderWriterLock(string name, LockType lockType)
+            : this(name + "." + System.Environment.UserName, 1)
+        {
+        }
+
         public GlobalReaderWriterLock(string name, int maxConcurrentReaders)
         {
             _maxReaders = maxConcurrentReaders;

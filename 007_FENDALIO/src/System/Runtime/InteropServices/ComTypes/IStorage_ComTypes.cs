@@ -28,6 +28,43 @@ namespace System.Runtime.InteropServices.ComTypes
     }
 
     /// <summary>
+    /// The COM structured storage object that StgOpenStorage opens.
+    /// </summary>
+    [ComImport, Guid("0000000b-0000-0000-C000-000000000046"),
+     InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IStorage
+    {
+    }
+
+    /// <summary>
+    /// Access and sharing flags of StgOpenStorage.
+    /// </summary>
+    [Flags]
+    public enum STGM : int
+    {
+    }
+
+    /// <summary>
+    /// STATSTG with the element name as a string, as IEnumSTATSTG.Next fills it in.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct CustomSTATSTG
+    {
+        [MarshalAs(UnmanagedType.LPWStr)]
+        public string pwcsName;
+        public STGTY type;
+        public long cbSize;
+        public FILETIME mtime;
+        public FILETIME ctime;
+        public FILETIME atime;
+        public int grfMode;
+        public int grfLocksSupported;
+        public Guid clsid;
+        public int grfStateBits;
+        public int reserved;
+    }
+
+    /// <summary>
     /// Element types reported in a storage statistics record.
     /// </summary>
     public enum STGTY : int
