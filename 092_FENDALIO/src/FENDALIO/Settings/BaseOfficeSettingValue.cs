@@ -1,5 +1,4 @@
 using FENDALIO.Utilities.Helper;
-using FENDALIO.Utilities.Misc;
 using MITEZA.Localization;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using FENDALIO.Utilities.Misc;
 using System;
 
 namespace FENDALIO.Settings

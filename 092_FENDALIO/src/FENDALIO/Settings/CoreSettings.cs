@@ -20,13 +20,14 @@ namespace FENDALIO.Settings
 
     using WELRINIX.Clients.Office.Common.Security;
     using WELRINIX.Clients.Office.Common.Storage.Folder;
-    using WELRINIX.Clients.Office.Common.Storage.Isolated;
 
     using MITEZA.Settings;
     using MITEZA.PubSub;
 
     using Microsoft.Practices.ServiceLocation;
+    using RegistryView = Microsoft.Win32.RegistryView;
     using FENDALIO.OfficeWrappers;
+    using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
     public class CoreSettings
     {
@@ -860,8 +861,23 @@ namespace FENDALIO.Settings
 
         public event VoidEventHandler SettingsImported;
 
+        /// <summary>
+        /// Set when imported settings replace the stored ones; the QuickKey action maps rebuild
+        /// their cycles and clear it.
+        /// </summary>
+        public bool IsQuickKeySettingsCacheOutdated { get; set; }
+
+        /// <summary>
+        /// The auto-colour cycle as the defaults resource holds it, for the settings UI to show.
+        /// </summary>
+        public string GetDefaultAutoColorCycleSettingsJsonForUI()
+        {
+            return JsonConvert.DeserializeObject<Dictionary<string, string>>(GetResourceAsString("Resources.DefaultSettings.json"))["autoColorSettings"];
+        }
+
         internal void OnSettingsImported()
         {
+            IsQuickKeySettingsCacheOutdated = true;
             if (SettingsImported != null)
             {
                 SettingsImported();

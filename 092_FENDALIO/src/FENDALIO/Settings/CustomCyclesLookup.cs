@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
-using MITEZA.Interfaces;
-using MITEZA.OfficeWrappers;
 
 namespace FENDALIO.Settings
 {
@@ -47,7 +45,7 @@ namespace FENDALIO.Settings
                         {
                             // Steps are synced against the current cell style map before the cycle
                             // is indexed, so a loaded cycle reflects styles present now.
-                            cycle.SyncStepsAfterLoad(StylesManager.Instance.ExcelCellStylesMap);
+                            cycle.SyncStylesAfterLoad();
 
                             // Indexer assignment means a duplicate Id in storage keeps the last
                             // cycle read instead of throwing.

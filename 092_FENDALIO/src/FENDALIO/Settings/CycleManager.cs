@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FENDALIO.Interfaces;
 using JetBrains.Annotations;
-using MITEZA.OfficeWrappers;
 using MITEZA.PubSub;
 using Newtonsoft.Json;
 

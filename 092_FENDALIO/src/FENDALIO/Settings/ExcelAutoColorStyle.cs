@@ -1,4 +1,5 @@
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

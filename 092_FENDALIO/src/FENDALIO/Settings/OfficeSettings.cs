@@ -13,10 +13,9 @@ using FENDALIO.Utilities.Helper;
 using System.Windows.Forms;
 using System.ComponentModel;
 using FENDALIO.OfficeWrappers;
-using Office = Microsoft.Office.Interop.Excel;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using MITEZA.Localization;
 using Microsoft.Win32;
-using MITEZA.Logging;
 using FENDALIO.Collections;
 
 namespace FENDALIO.Settings
@@ -1813,7 +1812,7 @@ namespace FENDALIO.Settings
         [Obsolete("We use coresettings now.")]
         public OfficeWrapperEnums.ExcelPictureAppearance CopyType
         {
-            get { return GetEnumValue(SettingId.CopyType, Office.XlPictureAppearance.xlScreen); }
+            get { return GetEnumValue(SettingId.CopyType, OfficeWrapperEnums.ExcelPictureAppearance.Screen); }
             set
             {
                 if (ContainsKey(SettingId.CopyType))

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.Settings
 {

@@ -8,8 +8,7 @@ using MITEZA.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static FENDALIO.Interfaces.OfficeInterfaceEnums;
-using static FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.Settings
 {

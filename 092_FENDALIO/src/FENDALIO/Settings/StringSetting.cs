@@ -1,7 +1,6 @@
 using System;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
-using FENDALIO.Utilities.Misc;
 using Microsoft.Win32;
 
 namespace FENDALIO.Settings
