@@ -6,6 +6,7 @@ using MITEZA.Localization;
 using FENDALIO.Settings;
 using FENDALIO.Utilities.Helper;
 using FENDALIO.Utilities;
+using Enums = FENDALIO.Utilities.Enums;
 
 namespace FENDALIO.Notification
 {

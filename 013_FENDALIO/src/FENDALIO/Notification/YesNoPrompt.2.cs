@@ -17,7 +17,20 @@ namespace FENDALIO.Notification
         /// <summary>
         /// Donotshowagain/Cancel
         /// </summary>
-        DoNotShowAgain = 2
+        DoNotShowAgain = 2,
+        /// <summary>
+        /// The answers as the prompts' callers name them: the button, with or without the box ticked
+        /// </summary>
+        Continue = Yes,
+        ok = Yes,
+        notChecked = No,
+        YesAndDoNotShowAgain = Yes | DoNotShowAgain,
+        YesDontShowAgain = Yes | DoNotShowAgain,
+        ContinueAndDisable = Yes | DoNotShowAgain,
+        dontShowAgainAnswerYes = Yes | DoNotShowAgain,
+        NoAndDoNotShowAgain = No | DoNotShowAgain,
+        CancelAndDisable = No | DoNotShowAgain,
+        dontShowAgainAnswerNo = No | DoNotShowAgain
     }
 
     /// <summary>

@@ -28,6 +28,11 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
             _commandId = commandId;
         }
 
+        public string Error()
+        {
+            return string.Empty;
+        }
+
         public string Validate(object objectToValidate, string propertyName)
         {
             string validationError = string.Empty;

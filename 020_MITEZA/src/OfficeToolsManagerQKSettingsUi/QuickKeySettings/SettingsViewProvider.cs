@@ -55,9 +55,13 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
     }
 
     /// <summary>
-    /// Adds nothing to the base provider, so CreateCycleSettingsView returns null for Word.
+    /// Word has no settings views, so both views are null for Word.
     /// </summary>
     class WordSettingsViewProvider : SettingsViewProvider
     {
+        public override BaseOfficeWPFHost CreateSettingsView(QuickKeyViewModel selectedQuickKey, List<QuickKeyViewModel> quickKeysList, IOfficeToolsManagerAdapter adapter, PubSubManager navigator, OTMPageViewModel.CloseDelegate onClose)
+        {
+            return null;
+        }
     }
 }
