@@ -22,6 +22,7 @@ Namespace Microsoft.Office.Interop.Excel
     Public Delegate Sub AppEvents_WorkbookBeforeSaveEventHandler(Wb As Workbook, SaveAsUI As Boolean, ByRef Cancel As Boolean)
     Public Delegate Sub AppEvents_WorkbookAfterSaveEventHandler(Wb As Workbook, Success As Boolean)
     Public Delegate Sub AppEvents_WindowActivateEventHandler(Wb As Workbook, Wn As Window)
+    Public Delegate Sub AppEvents_WindowDeactivateEventHandler(Wb As Workbook, Wn As Window)
 
     Public Interface AppEvents_Event
         Event NewWorkbook As AppEvents_NewWorkbookEventHandler
@@ -36,6 +37,7 @@ Namespace Microsoft.Office.Interop.Excel
         Event WorkbookBeforeSave As AppEvents_WorkbookBeforeSaveEventHandler
         Event WorkbookAfterSave As AppEvents_WorkbookAfterSaveEventHandler
         Event WindowActivate As AppEvents_WindowActivateEventHandler
+        Event WindowDeactivate As AppEvents_WindowDeactivateEventHandler
     End Interface
 
     Public Delegate Sub DocEvents_ChangeEventHandler(Target As Range)
@@ -189,6 +191,7 @@ Namespace Microsoft.Office.Interop.Excel
         Function IsNumber(Arg1 As Object) As Boolean
         Function IsText(Arg1 As Object) As Boolean
         Function Proper(Arg1 As String) As String
+        Function Text(Arg1 As Object, Arg2 As Object) As String
     End Interface
 
     ' Workbooks
@@ -895,6 +898,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property TextFrame2 As TextFrame2
     End Interface
 
+    <ComImport, Guid("000208D6-0000-0000-C000-000000000046")>
     Public Interface _Chart
         ReadOnly Property Application As Application
         ReadOnly Property Parent As Object
@@ -909,6 +913,8 @@ Namespace Microsoft.Office.Interop.Excel
         Property PlotBy As Object
         Property PlotVisibleOnly As Boolean
         Property Visible As XlSheetVisibility
+        ReadOnly Property HasAxis(Optional Index1 As Object = Nothing, Optional Index2 As Object = Nothing) As Object
+        Function Axes(Optional Type As Object = Nothing, Optional AxisGroup As XlAxisGroup = XlAxisGroup.xlPrimary) As Object
         Sub Activate()
         Sub ApplyChartTemplate(Filename As String)
         Function ChartGroups(Optional Index As Object = Nothing) As Object
@@ -997,6 +1003,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Interface Axis
         Property AxisBetweenCategories As Boolean
+        Property CategoryNames As Object
         ReadOnly Property AxisTitle As AxisTitle
         Property BaseUnit As XlTimeUnit
         Property BaseUnitIsAuto As Boolean

@@ -374,6 +374,13 @@ Namespace Microsoft.Office.Interop.Excel
             Return TypeOf FirstValue(Arg1) Is String
         End Function
 
+        ''' <summary>TEXT(value, format): the value shown in the number format.</summary>
+        Public Function Text(Arg1 As Object, Arg2 As Object) As String Implements WorksheetFunction.Text
+            Dim cell As New CellData() With {.NumberFormat = CStr(Arg2)}
+            RangeClass.Assign(cell, FirstValue(Arg1))
+            Return RangeClass.FormatValue(cell)
+        End Function
+
         Public Function Proper(Arg1 As String) As String Implements WorksheetFunction.Proper
             Dim chars = If(Arg1, "").ToLower(CultureInfo.CurrentCulture).ToCharArray()
             For i = 0 To chars.Length - 1
@@ -494,7 +501,10 @@ Namespace Microsoft.Office.Interop.Excel
             Dim old = _active
             _active = book
             If Not EnableEvents Then Return
-            If old IsNot Nothing Then RaiseEvent WorkbookDeactivate(old)
+            If old IsNot Nothing Then
+                RaiseEvent WindowDeactivate(old, old.WindowObject)
+                RaiseEvent WorkbookDeactivate(old)
+            End If
             RaiseEvent WorkbookActivate(book)
             RaiseEvent WindowActivate(book, book.WindowObject)
         End Sub
@@ -549,6 +559,7 @@ Namespace Microsoft.Office.Interop.Excel
         Public Event WorkbookBeforeSave As AppEvents_WorkbookBeforeSaveEventHandler Implements AppEvents_Event.WorkbookBeforeSave
         Public Event WorkbookAfterSave As AppEvents_WorkbookAfterSaveEventHandler Implements AppEvents_Event.WorkbookAfterSave
         Public Event WindowActivate As AppEvents_WindowActivateEventHandler Implements AppEvents_Event.WindowActivate
+        Public Event WindowDeactivate As AppEvents_WindowDeactivateEventHandler Implements AppEvents_Event.WindowDeactivate
 
         ' _Application
 

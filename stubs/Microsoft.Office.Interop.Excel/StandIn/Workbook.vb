@@ -244,15 +244,22 @@ Namespace Microsoft.Office.Interop.Excel
 
         Private ReadOnly _workbook As WorkbookClass
         Private ReadOnly _charts As Boolean
+        Private ReadOnly _group As List(Of WorksheetClass)
 
         Public Sub New(workbook As WorkbookClass, charts As Boolean)
             _workbook = workbook
             _charts = charts
         End Sub
 
+        ''' <summary>A group of sheets picked by name, as Sheets(Array("A", "B")).</summary>
+        Public Sub New(workbook As WorkbookClass, group As List(Of WorksheetClass))
+            _workbook = workbook
+            _group = group
+        End Sub
+
         Private ReadOnly Property List As List(Of WorksheetClass)
             Get
-                Return If(_charts, New List(Of WorksheetClass)(), _workbook.SheetList)
+                Return If(_group, If(_charts, New List(Of WorksheetClass)(), _workbook.SheetList))
             End Get
         End Property
 
@@ -270,6 +277,9 @@ Namespace Microsoft.Office.Interop.Excel
 
         Default Public ReadOnly Property Item(Index As Object) As Object Implements Sheets.Item
             Get
+                If TypeOf Index Is Array Then
+                    Return New SheetsClass(_workbook, DirectCast(Index, Array).Cast(Of Object)().Select(Function(x) DirectCast(Item(x), WorksheetClass)).ToList())
+                End If
                 If TypeOf Index Is String Then
                     Dim s = List.FirstOrDefault(Function(x) String.Equals(x.Name, CStr(Index), StringComparison.OrdinalIgnoreCase))
                     If s Is Nothing Then Throw New COMException("Invalid index. (Exception from HRESULT: 0x8002000B (DISP_E_BADINDEX))", &H8002000B)
