@@ -393,6 +393,12 @@ namespace Microsoft.Office.Core
         float Spacing { get; set; }
     }
 
+    public interface TextFrame2 : _IMsoDispObj
+    {
+        TextRange2 TextRange { get; }
+        TextColumn2 Column { get; }
+    }
+
     // Themes
 
     public interface ThemeColor : _IMsoDispObj

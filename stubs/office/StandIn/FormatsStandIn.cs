@@ -310,6 +310,18 @@ namespace Microsoft.Office.Core.StandIn
         public float Spacing { get; set; }
     }
 
+    public class TextFrame2StandIn : OfficeObject, TextFrame2
+    {
+        public TextFrame2StandIn(object application) : base(application)
+        {
+            this.TextRange = new TextRange2StandIn(application);
+            this.Column = new TextColumn2StandIn(application);
+        }
+
+        public TextRange2 TextRange { get; private set; }
+        public TextColumn2 Column { get; private set; }
+    }
+
     public class ThemeColorStandIn : OfficeObject, ThemeColor
     {
         public ThemeColorStandIn(object application, MsoThemeColorSchemeIndex index, int rgb) : base(application)
