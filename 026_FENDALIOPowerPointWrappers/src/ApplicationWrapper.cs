@@ -55,6 +55,11 @@ namespace FENDALIO.PowerPointWrappers
             return wrap;
         }
 
+        private ApplicationWrapper(Application wrappedObject)
+            : base(wrappedObject)
+        {
+        }
+
         /// <summary>
         /// Initialize the reset parameters 
         /// </summary>
@@ -63,6 +68,9 @@ namespace FENDALIO.PowerPointWrappers
             base.Initialize();
             _version = null;
             CloseOnDispose = false;
+            WrappedObject.WindowSelectionChange += OnSelectionChange;
+            WrappedObject.SlideSelectionChanged += OnSlideSelectionChange;
+            WrappedObject.PresentationBeforeSave += PresentationBeforeSave;
         }
 
         #endregion Ctor
@@ -132,7 +140,7 @@ namespace FENDALIO.PowerPointWrappers
         /// <summary>
         /// Handlers receive cancel by value, so they cannot cancel the save through this event.
         /// </summary>
-        private void PresentationBeforeSave(Presentation presentation, ref bool cancel)
+        private void PresentationBeforeSave(Microsoft.Office.Interop.PowerPoint.Presentation presentation, ref bool cancel)
         {
             if (null != PresentationBeforeSaveEvent)
             {
@@ -813,6 +821,12 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public override void Dispose()
         {
+            if (null != WrappedObject)
+            {
+                WrappedObject.WindowSelectionChange -= OnSelectionChange;
+                WrappedObject.SlideSelectionChanged -= OnSlideSelectionChange;
+                WrappedObject.PresentationBeforeSave -= PresentationBeforeSave;
+            }
             if (CloseOnDispose && null != WrappedObject)
             {
                 Algorithm.Try(new Action(Quit));

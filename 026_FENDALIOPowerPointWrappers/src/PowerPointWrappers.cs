@@ -589,7 +589,7 @@ namespace FENDALIO.PowerPointWrappers
             set { WrappedObject.Size = value; }
         }
     }
-    public class GroupShapesWrapper : ComWrapper<PPT.GroupShapes>, IEnumerableComWrapper<ShapeWrapper>
+    public class GroupShapesWrapper : ComWrapper<PPT.GroupShapes>, IEnumerable<ShapeWrapper>, IEnumerableComWrapper<ShapeWrapper>
     {
         public static GroupShapesWrapper CreateWrapper(PPT.GroupShapes wrappedObject)
         {
@@ -675,7 +675,7 @@ namespace FENDALIO.PowerPointWrappers
             get { return ChartBorderWrapper.CreateWrapper( WrappedObject.Border ); }
         }
     }
-    public class HyperlinksWrapper : ComWrapper<PPT.Hyperlinks> ,IEnumerableComWrapper<HyperlinkWrapper>
+    public class HyperlinksWrapper : ComWrapper<PPT.Hyperlinks> ,IEnumerable<HyperlinkWrapper>, IEnumerableComWrapper<HyperlinkWrapper>
     {
         public static HyperlinksWrapper CreateWrapper(PPT.Hyperlinks wrappedObject)
         {

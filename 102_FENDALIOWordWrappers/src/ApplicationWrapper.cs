@@ -45,6 +45,26 @@ namespace FENDALIO.WordWrappers
          return result;
       }
 
+      private ApplicationWrapper(Word.Application wrappedObject)
+         : base(wrappedObject)
+      {
+      }
+
+      protected override void Initialize()
+      {
+         base.Initialize();
+         WrappedObject.WindowSelectionChange += OnSelectionChange;
+      }
+
+      public override void Dispose()
+      {
+         if (null != WrappedObject)
+         {
+            WrappedObject.WindowSelectionChange -= OnSelectionChange;
+         }
+         base.Dispose();
+      }
+
       #endregion Factory Method
 
       #region Events

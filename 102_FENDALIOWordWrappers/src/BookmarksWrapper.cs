@@ -76,6 +76,16 @@ namespace FENDALIO.WordWrappers
 
       #region IEnumerable<BookmarkWrapper> Members
 
+      public BookmarkWrapper this[int index]
+      {
+         get { return BookmarkWrapper.CreateWrapper(WrappedObject[index + 1]); }
+      }
+
+      public BookmarkWrapper this[string name]
+      {
+         get { return BookmarkWrapper.CreateWrapper(WrappedObject[name]); }
+      }
+
       public IEnumerator<BookmarkWrapper> GetEnumerator()
       {
          // Each enumerated wrapper is pooled and should be disposed by the consumer.

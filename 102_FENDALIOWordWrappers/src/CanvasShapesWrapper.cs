@@ -51,6 +51,11 @@ namespace FENDALIO.WordWrappers
 
       #region IEnumerable<FloatingShapeWrapper> Members
 
+      public FloatingShapeWrapper this[int index]
+      {
+         get { return FloatingShapeWrapper.CreateWrapper(WrappedObject[index + 1]); }
+      }
+
       public IEnumerator<FloatingShapeWrapper> GetEnumerator()
       {
          // Each yielded wrapper comes from the pool and should be disposed by the consumer.

@@ -40,6 +40,11 @@ namespace FENDALIO.WordWrappers
       }
     }
 
+    public ContentControlWrapper this[int index]
+    {
+      get { return ContentControlWrapper.CreateWrapper(WrappedObject[index + 1]); }
+    }
+
     public new IEnumerator<ContentControlWrapper> GetEnumerator()
     {
       return new ComWrapperEnumerator<ContentControlWrapper>(this);

@@ -90,6 +90,11 @@ namespace FENDALIO.WordWrappers
         , missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing));
     }
 
+    public DocumentWrapper this[int index]
+    {
+      get { return DocumentWrapper.CreateWrapper(WrappedObject[index + 1]); }
+    }
+
     public new IEnumerator<DocumentWrapper> GetEnumerator()
     {
       return new ComWrapperEnumerator<DocumentWrapper>(this);

@@ -51,6 +51,11 @@ namespace FENDALIO.WordWrappers
 
         #region IEnumerable<FloatingShapeWrapper> Members
 
+        public FloatingShapeWrapper this[int index]
+        {
+            get { return FloatingShapeWrapper.CreateWrapper(WrappedObject[index + 1]); }
+        }
+
         /// <inheritdoc cref="IEnumerable{T}"/>
         public IEnumerator<FloatingShapeWrapper> GetEnumerator()
         {

@@ -103,6 +103,11 @@ namespace FENDALIO.WordWrappers
 
         #region IEnumerable<FloatingShapeWrapper> Members
 
+        public FloatingShapeWrapper this[int index]
+        {
+            get { return FloatingShapeWrapper.CreateWrapper(WrappedObject[index + 1]); }
+        }
+
         public IEnumerator<FloatingShapeWrapper> GetEnumerator()
         {
             return new ComWrapperEnumerator<FloatingShapeWrapper>(this);

@@ -36,6 +36,11 @@ namespace FENDALIO.WordWrappers
 
       #region Implementation of IEnumerable
 
+      public HyperlinkWrapper this[int index]
+      {
+         get { return HyperlinkWrapper.CreateWrapper(WrappedObject[index + 1]); }
+      }
+
       public IEnumerator<HyperlinkWrapper> GetEnumerator()
       {
          // The items come from ComWrapperEnumerator, which is given this collection.

@@ -27,6 +27,11 @@ namespace FENDALIO.WordWrappers
         }
         public int Count => WrappedObject.Count;
 
+        public StyleWrapper this[int index]
+        {
+            get { return StyleWrapper.CreateWrapper(WrappedObject[index + 1]); }
+        }
+
         public IEnumerator<StyleWrapper> GetEnumerator()
         {
             // Yields a StyleWrapper for each style; each yielded wrapper is the caller's to

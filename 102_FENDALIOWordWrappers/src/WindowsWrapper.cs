@@ -49,6 +49,11 @@ namespace FENDALIO.WordWrappers
             get { return WrappedObject.Count; }
         }
 
+        public WindowWrapper this[int index]
+        {
+            get { return WindowWrapper.CreateWrapper(WrappedObject[index + 1]); }
+        }
+
         public IEnumerator<WindowWrapper> GetEnumerator()
         {
             // ComWrapperEnumerator walks this collection and produces a WindowWrapper for each

@@ -64,4 +64,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public enum PpUpdateOption { ppUpdateOptionMixed = -2, ppUpdateOptionManual = 1, ppUpdateOptionAutomatic = 2 }
 
     public enum PpMouseActivation { ppMouseClick = 1, ppMouseOver = 2 }
+
+    public enum PpColorSchemeIndex { ppSchemeColorMixed = -2, ppNotSchemeColor = 0 }
 }
