@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.Remoting;
 using System.Threading;
+using System.Threading.Tasks;
 using WELRINIX.Clients.Office.Common.Diagnostics;
 using WELRINIX.Clients.Office.Common.Exceptions;
 using WELRINIX.Clients.Office.Common.LegacyStorage;
@@ -79,7 +80,14 @@ namespace WELRINIX.Clients.Office.Common.Remote
                         ChildProcessTracker.AddProcess(p);
                     }
 
-                    CommonUtilities.WaitWithMessagePump(signal, cancellationToken, null);
+                    if (RemoteUtilities.NamedEventsCrossProcesses)
+                    {
+                        CommonUtilities.WaitWithMessagePump(signal, cancellationToken, null);
+                    }
+                    else
+                    {
+                        Task.Run(() => RemoteUtilities.WaitForRemoteHost(url, p, cancellationToken)).WaitWithMessagePump(cancellationToken);
+                    }
 
                     // Hook up the remote host to this instance for callbacks, error handling, etc...
                     IRemoteHost remoteHost = (IRemoteHost) Activator.GetObject(typeof(IRemoteHost), url);

@@ -1,10 +1,13 @@
 using System;
+using System.Diagnostics;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
+using System.Threading;
+using WELRINIX.Clients.Office.Common.Exceptions;
 
 namespace WELRINIX.Clients.Office.Common.Remote
 {
@@ -98,6 +101,48 @@ namespace WELRINIX.Clients.Office.Common.Remote
                 clientSinkProvider,
                 serverSinkProvider),
                 false);
+        }
+
+        /// <summary>
+        /// Whether a named event set in the host process is seen here. Under Mono named events
+        /// stay inside their process, so the ready signal has to be read from the channel instead.
+        /// </summary>
+        public static bool NamedEventsCrossProcesses => Type.GetType("Mono.Runtime") == null;
+
+        /// <summary>
+        /// Waits until the host process answers on its channel, as its ready event would tell;
+        /// fails when the process ends first.
+        /// </summary>
+        public static void WaitForRemoteHost(string url, Process process, CancellationToken cancellationToken)
+        {
+            while (true)
+            {
+                cancellationToken.ThrowIfCancellationRequested();
+                if (process.HasExited)
+                {
+                    throw new OfficeException("Remote host process exited before it was ready");
+                }
+
+                try
+                {
+                    var remoteHost = (IRemoteHost)Activator.GetObject(typeof(IRemoteHost), url);
+                    if (!remoteHost.Disposing)
+                    {
+                        return;
+                    }
+                }
+                catch (RemotingException)
+                {
+                }
+                catch (System.IO.IOException)
+                {
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                }
+
+                Thread.Sleep(50);
+            }
         }
 
         #endregion // Channel Management
