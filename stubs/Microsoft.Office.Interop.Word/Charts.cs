@@ -53,6 +53,7 @@ namespace Microsoft.Office.Interop.Word
     {
         FillFormat Fill { get; }
         LineFormat Line { get; }
+        TextFrame2 TextFrame2 { get; }
     }
 
     public interface PlotArea

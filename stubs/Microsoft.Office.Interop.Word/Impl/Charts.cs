@@ -176,6 +176,23 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
+    public partial class ChartFormatImpl
+    {
+        public TextFrame2 TextFrame2
+        {
+            get
+            {
+                TextFrame2 frame = Get<TextFrame2>(nameof(TextFrame2));
+                if (frame == null)
+                {
+                    frame = new Microsoft.Office.Core.StandIn.TextFrame2StandIn(App);
+                    Set(nameof(TextFrame2), frame);
+                }
+                return frame;
+            }
+        }
+    }
+
     public partial class ChartDataImpl
     {
         public void Activate()
