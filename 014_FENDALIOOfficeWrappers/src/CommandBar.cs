@@ -72,8 +72,8 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.BarPosition Position
         {
-            get { return this.WrappedObject.Position; }
-            set { this.WrappedObject.Position = value; }
+            get { return (OfficeWrapperEnums.BarPosition)this.WrappedObject.Position; }
+            set { this.WrappedObject.Position = (MsoBarPosition)value; }
         }
 
         public int Top
@@ -129,6 +129,17 @@ namespace FENDALIO.OfficeWrappers
         {
             // Searches by control id only; returns null when nothing matches.
             Microsoft.Office.Core.CommandBarControl control = this.WrappedObject.FindControl(Type.Missing, id, Type.Missing, Type.Missing, Type.Missing);
+            if (control != null)
+            {
+                return CommandBarControl.CreateWrapper(control);
+            }
+
+            return null;
+        }
+
+        public CommandBarControl FindControl(OfficeWrapperEnums.ControlType type, int id, bool recursive)
+        {
+            Microsoft.Office.Core.CommandBarControl control = this.WrappedObject.FindControl((MsoControlType)type, id, Type.Missing, Type.Missing, recursive);
             if (control != null)
             {
                 return CommandBarControl.CreateWrapper(control);

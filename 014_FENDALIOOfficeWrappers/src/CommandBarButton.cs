@@ -53,8 +53,8 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.ButtonStyle Style
         {
-            get { return (this.WrappedObject as _CommandBarButton).Style; }
-            set { (this.WrappedObject as _CommandBarButton).Style = value; }
+            get { return (OfficeWrapperEnums.ButtonStyle)(this.WrappedObject as _CommandBarButton).Style; }
+            set { (this.WrappedObject as _CommandBarButton).Style = (MsoButtonStyle)value; }
         }
 
         public event CommandBarButtonClickEventDelegate CommandBarButton_ClickEvent; //CommandBarButton::Click

@@ -51,8 +51,8 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.ComboStyle Style 
         {
-            get { return (this.WrappedObject as _CommandBarComboBox).Style; }
-            set { (this.WrappedObject as _CommandBarComboBox).Style = value; }
+            get { return (OfficeWrapperEnums.ComboStyle)(this.WrappedObject as _CommandBarComboBox).Style; }
+            set { (this.WrappedObject as _CommandBarComboBox).Style = (MsoComboStyle)value; }
         }
  
         public string Text

@@ -73,7 +73,7 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.ControlType Type
         {
-            get { return this.WrappedObject.Type; }
+            get { return (OfficeWrapperEnums.ControlType)this.WrappedObject.Type; }
         }
 
         public bool Visible

@@ -35,6 +35,22 @@ namespace FENDALIO.OfficeWrappers
         {
         }
 
+        protected override void Initialize()
+        {
+            base.Initialize();
+            this.WrappedObject.VisibleStateChange += wrappedObject_VisibleStateChange;
+        }
+
+        public override void Dispose()
+        {
+            if (this.WrappedObject != null)
+            {
+                this.WrappedObject.VisibleStateChange -= wrappedObject_VisibleStateChange;
+            }
+
+            base.Dispose();
+        }
+
         /// <summary>
         /// Forwards the pane's visibility change to subscribers, passing the raw Office pane rather
         /// than this wrapper.
@@ -52,18 +68,14 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.CTPDockPosition DockPosition 
         {
-            get { return (this.WrappedObject as _CustomTaskPane).DockPosition; }
-            set { (this.WrappedObject as _CustomTaskPane).DockPosition = value; } 
+            get { return (OfficeWrapperEnums.CTPDockPosition)(this.WrappedObject as _CustomTaskPane).DockPosition; }
+            set { (this.WrappedObject as _CustomTaskPane).DockPosition = (MsoCTPDockPosition)value; } 
         }
 
-        /// <summary>
-        /// Get reads DockPosition while set writes DockPositionRestrict, so reading back does not
-        /// return the value just written.
-        /// </summary>
         public OfficeWrapperEnums.CTPDocPositionRestrict DockPositionRestrict 
         { 
-            get { return (this.WrappedObject as _CustomTaskPane).DockPosition; }
-            set { (this.WrappedObject as _CustomTaskPane).DockPositionRestrict = value; } 
+            get { return (OfficeWrapperEnums.CTPDocPositionRestrict)(this.WrappedObject as _CustomTaskPane).DockPositionRestrict; }
+            set { (this.WrappedObject as _CustomTaskPane).DockPositionRestrict = (MsoCTPDockPositionRestrict)value; } 
         }
 
         public bool Visible 

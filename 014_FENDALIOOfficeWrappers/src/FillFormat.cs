@@ -205,8 +205,8 @@ namespace FENDALIO.OfficeWrappers
         /// </summary>
         public OfficeWrapperEnums.TriState Visible
         {
-            get { return WrappedObject.Visible; }
-            set { WrappedObject.Visible = value; }
+            get { return (OfficeWrapperEnums.TriState)WrappedObject.Visible; }
+            set { WrappedObject.Visible = (MsoTriState)value; }
         }
 
         /// <summary>

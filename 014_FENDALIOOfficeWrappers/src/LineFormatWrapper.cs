@@ -33,8 +33,8 @@ namespace FENDALIO.OfficeWrappers
         /// </summary>
         public OfficeWrapperEnums.LineStyle LineStyle
         {
-            get { return  WrappedObject.Style; }
-            set { WrappedObject.Style = value; }
+            get { return  (OfficeWrapperEnums.LineStyle)WrappedObject.Style; }
+            set { WrappedObject.Style = (MsoLineStyle)value; }
         }
 
         /// <summary>
@@ -43,14 +43,14 @@ namespace FENDALIO.OfficeWrappers
         /// </summary>
         public OfficeWrapperEnums.LineDashStyle DashStyle
         {
-            get { return WrappedObject.DashStyle; }
-            set { WrappedObject.DashStyle = value; }
+            get { return (OfficeWrapperEnums.LineDashStyle)WrappedObject.DashStyle; }
+            set { WrappedObject.DashStyle = (MsoLineDashStyle)value; }
         }
 
         public OfficeWrapperEnums.TriState Visible
         {
-            get { return WrappedObject.Visible; }
-            set { WrappedObject.Visible = value; }
+            get { return (OfficeWrapperEnums.TriState)WrappedObject.Visible; }
+            set { WrappedObject.Visible = (MsoTriState)value; }
         }
 
         public ColorFormat ForeColor

@@ -50,8 +50,8 @@ namespace FENDALIO.OfficeWrappers
         /// </summary>
         public OfficeWrapperEnums.TriState Obscured
         {
-            get { return WrappedObject.Obscured; }
-            set { WrappedObject.Obscured = value; }
+            get { return (OfficeWrapperEnums.TriState)WrappedObject.Obscured; }
+            set { WrappedObject.Obscured = (MsoTriState)value; }
         }
 
         public float OffsetX
@@ -85,8 +85,8 @@ namespace FENDALIO.OfficeWrappers
 
         public OfficeWrapperEnums.TriState Visible
         {
-            get { return WrappedObject.Visible; }
-            set { WrappedObject.Visible = value; }
+            get { return (OfficeWrapperEnums.TriState)WrappedObject.Visible; }
+            set { WrappedObject.Visible = (MsoTriState)value; }
         }
 
 
@@ -118,8 +118,8 @@ namespace FENDALIO.OfficeWrappers
         /// </summary>
         public OfficeWrapperEnums.TriState RotateWithShape
         {
-            get { return WrappedObject.RotateWithShape; }
-            set { WrappedObject.RotateWithShape = value; }
+            get { return (OfficeWrapperEnums.TriState)WrappedObject.RotateWithShape; }
+            set { WrappedObject.RotateWithShape = (MsoTriState)value; }
         }
 
 

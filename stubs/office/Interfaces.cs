@@ -2,6 +2,7 @@
 // event interfaces and delegates the code calls, with the names and shapes its callers use.
 // The classes behind them are in StandIn/.
 using System.Collections;
+using System.Runtime.InteropServices;
 using stdole;
 
 namespace Microsoft.Office.Core
@@ -30,8 +31,8 @@ namespace Microsoft.Office.Core
         CommandBar ActiveMenuBar { get; }
         int Count { get; }
         CommandBar this[object Index] { get; }
-        CommandBar Add(object Name, object Position, object MenuBar, object Temporary);
-        CommandBarControl FindControl(object Type, object Id, object Tag, object Visible);
+        CommandBar Add([Optional] object Name, [Optional] object Position, [Optional] object MenuBar, [Optional] object Temporary);
+        CommandBarControl FindControl([Optional] object Type, [Optional] object Id, [Optional] object Tag, [Optional] object Visible);
         void ExecuteMso(string idMso);
         bool GetEnabledMso(string idMso);
         bool GetVisibleMso(string idMso);
@@ -59,7 +60,7 @@ namespace Microsoft.Office.Core
         bool Enabled { get; set; }
         object Parent { get; }
         void Delete();
-        CommandBarControl FindControl(object Type, object Id, object Tag, object Visible, object Recursive);
+        CommandBarControl FindControl([Optional] object Type, [Optional] object Id, [Optional] object Tag, [Optional] object Visible, [Optional] object Recursive);
     }
 
     public interface CommandBarControls : _IMsoDispObj, IEnumerable
@@ -67,7 +68,7 @@ namespace Microsoft.Office.Core
         int Count { get; }
         CommandBar Parent { get; }
         CommandBarControl this[object Index] { get; }
-        CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary);
+        CommandBarControl Add([Optional] object Type, [Optional] object Id, [Optional] object Parameter, [Optional] object Before, [Optional] object Temporary);
     }
 
     public interface CommandBarControl : _IMsoOleAccDispObj
@@ -84,9 +85,9 @@ namespace Microsoft.Office.Core
         MsoControlType Type { get; }
         bool Visible { get; set; }
         CommandBar Parent { get; }
-        void Delete(object Temporary);
+        void Delete([Optional] object Temporary);
         void Execute();
-        CommandBarControl Move(object Bar, object Before);
+        CommandBarControl Move([Optional] object Bar, [Optional] object Before);
         void SetFocus();
     }
 
@@ -124,7 +125,7 @@ namespace Microsoft.Office.Core
 
     public interface _CommandBarComboBox : CommandBarControl
     {
-        void AddItem(string Text, object Index);
+        void AddItem(string Text, [Optional] object Index);
         void Clear();
         string get_List(int Index);
         int ListCount { get; }
@@ -211,7 +212,7 @@ namespace Microsoft.Office.Core
 
     public interface ICTPFactory
     {
-        CustomTaskPane CreateCTP(string CTPAxID, string CTPTitle, object CTPParentWindow);
+        CustomTaskPane CreateCTP(string CTPAxID, string CTPTitle, [Optional] object CTPParentWindow);
     }
 
     public interface ICustomTaskPaneConsumer
@@ -237,7 +238,7 @@ namespace Microsoft.Office.Core
     {
         int Count { get; }
         DocumentProperty this[object Index] { get; }
-        DocumentProperty Add(string Name, bool LinkToContent, object Type, object Value, object LinkSource);
+        DocumentProperty Add(string Name, bool LinkToContent, [Optional] object Type, [Optional] object Value, [Optional] object LinkSource);
     }
 
     public interface FileDialogSelectedItems : IEnumerable
