@@ -341,6 +341,9 @@ namespace FENDALIO.PlatformInvoke
         public static extern IntPtr SetClipboardViewer(IntPtr hWndNewViewer);
 
         [DllImport(User32Dll, SetLastError = true)]
+        public static extern int SetClipboardViewer(int hWndNewViewer);
+
+        [DllImport(User32Dll, SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
 

@@ -14,7 +14,7 @@ using FENDALIO.Utilities.Helper;
 using FENDALIO.PlatformInvoke;
 using FENDALIO.PlatformInvoke.Constants;
 using FENDALIO.PlatformInvoke.Types;
-using FENDALIO.WindowsHelper.ClipboardState;
+using static FENDALIO.WindowsHelper.ClipboardState;
 
 using MITEZA.Localization;
 
@@ -125,12 +125,12 @@ namespace MITEZA.WindowsHelper
         }
 
         /// <summary>
-        /// Short bounded retry: at most 5 attempts, 10 ms apart, within 100 ms; the predicate keeps
+        /// Short bounded retry: at most 5 attempts, 10 ms apart; the predicate keeps
         /// retrying while the open returns false.
         /// </summary>
         private static bool TryOpenClipboard(IntPtr handle)
         {
-            return Algorithm.Retry(() => OpenClipboard(handle), retryDelayInMilliseconds: 10, maxMillisecondsTimeout: 100, maxNumberOfRetries: 5, predicate: opened=> !opened);
+            return Algorithm.Retry(() => OpenClipboard(handle), minDelay: 10, maxDelay: 10, maxRetries: 5, failCondition: opened=> !opened);
         }
 
         public static IntPtr GetClipboardData(uint uFormat)
@@ -418,10 +418,10 @@ namespace MITEZA.WindowsHelper
                         //Fix: added a retry logic.
                         bool clipboardHasData = Algorithm.Retry(
                             () => TryGetEmfHandleFromClipboard(out EmfHandle),
-                            retryDelayInMilliseconds: 10,
-                            maxMillisecondsTimeout: 100,
-                            maxNumberOfRetries: 5,
-                            predicate: result => !result);
+                            minDelay: 10,
+                            maxDelay: 10,
+                            maxRetries: 5,
+                            failCondition: result => !result);
 
                         // The Win32 error reported here is whatever GetLastWin32Error holds after
                         // the final retry.
