@@ -377,7 +377,23 @@ namespace FENDALIO.OfficeWrappers.OfficeWrapperEnums
     {
         xlNormalView = 1,
         xlPageBreakPreview = 2,
-        xlPageLayoutView = 3
+        xlPageLayoutView = 3,
+
+        // Values the wrappers use besides Excel's views: not read/restored, no valid view, a chart sheet window
+        NoChange = -1,
+        InvalidView = 0,
+        ChartsheetView = 1000
+    }
+
+    public enum ExcelInsertShiftDirection
+    {
+        xlShiftDown = -4121,
+        xlShiftToRight = -4161,
+
+        // Other spellings callers use
+        Down = xlShiftDown,
+        Right = xlShiftToRight,
+        ToTheRight = xlShiftToRight
     }
 
     public enum ExcelCommentDisplayMode
