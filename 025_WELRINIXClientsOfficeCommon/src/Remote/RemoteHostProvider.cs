@@ -32,7 +32,7 @@ namespace WELRINIX.Clients.Office.Common.Remote
             #pragma warning restore 612
             if (path.StartsWith("file:///"))
             {
-                path = path.Substring("file:///".Length);
+                path = new Uri(path).LocalPath;
             }
 
             remoteHostPath = Path.Combine(Path.GetDirectoryName(path), "WELRINIX.Clients.Office.Host.exe");

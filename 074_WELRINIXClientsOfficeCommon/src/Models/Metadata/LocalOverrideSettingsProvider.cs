@@ -27,7 +27,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Metadata
 
             try
             {
-                string callingAssembly = assembly.CodeBase.Substring("file:///".Length);
+                string callingAssembly = new Uri(assembly.CodeBase).LocalPath;
                 // The override file sits beside the assembly, with ".settings" added to its full
                 // file name.
                 string customConfigFileName = callingAssembly + ".settings";
