@@ -7,7 +7,7 @@ namespace FENDALIO.WordWrappers
     /// <summary>
     /// Wraps the Word.Windows class
     /// </summary>
-    public class WindowsWrapper : ComWrapper<Microsoft.Office.Interop.Word.Windows>, IEnumerableComWrapper<WindowWrapper>
+    public class WindowsWrapper : ComWrapper<Microsoft.Office.Interop.Word.Windows>, IEnumerable<WindowWrapper>, IEnumerableComWrapper<WindowWrapper>
     {
         /// <summary>
         /// Create or reuse a wrapper for Microsoft.Office.Interop.Word.Windows

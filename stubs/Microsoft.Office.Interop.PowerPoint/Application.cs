@@ -26,6 +26,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         bool IsSandboxed { get; }
         string Name { get; }
         Presentations Presentations { get; }
+        ProtectedViewWindows ProtectedViewWindows { get; }
         void Quit();
         SlideShowWindows SlideShowWindows { get; }
         void StartNewUndoEntry();
@@ -72,6 +73,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface DocumentWindows : System.Collections.IEnumerable
     {
+        object _Index(int Index);
         int Count { get; }
         DocumentWindow this[int Index] { get; }
     }
@@ -91,6 +93,12 @@ namespace Microsoft.Office.Interop.PowerPoint
         PpViewType ViewType { get; set; }
         PpWindowState WindowState { get; set; }
         Presentation Presentation { get; }
+    }
+
+    public interface ProtectedViewWindows : System.Collections.IEnumerable
+    {
+        object _Index(int Index);
+        int Count { get; }
     }
 
     public interface ProtectedViewWindow

@@ -24,6 +24,7 @@ namespace Microsoft.Office.Interop.Word
         int Move(ref object Unit, ref object Count);
         Range Next(ref object Unit, ref object Count);
         Range NextStoryRange { get; }
+        PageSetup PageSetup { get; }
         ParagraphFormat ParagraphFormat { get; set; }
         void Paste();
         void PasteAndFormat(WdRecoveryType Type);

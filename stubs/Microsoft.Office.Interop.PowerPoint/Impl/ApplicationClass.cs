@@ -84,6 +84,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public SlideShowWindows SlideShowWindows => New<SlideShowWindowsImpl>();
 
+        public ProtectedViewWindows ProtectedViewWindows => New<ProtectedViewWindowsImpl>();
+
         public void Activate()
         {
             Set(nameof(Visible), MsoTriState.msoTrue);

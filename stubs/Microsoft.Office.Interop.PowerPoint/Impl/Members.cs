@@ -42,6 +42,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         public PpWindowState WindowState { get => Get<PpWindowState>(nameof(WindowState)); set => Set(nameof(WindowState), value); }
     }
 
+    public partial class ProtectedViewWindowsImpl : StandInObject, ProtectedViewWindows
+    {
+    }
+
     public partial class ProtectedViewWindowImpl : StandInObject, ProtectedViewWindow
     {
         public string Caption => Get<string>(nameof(Caption));

@@ -207,6 +207,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
 
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
+
+        public object _Index(int Index) => this[Index];
     }
 
     public partial class DocumentWindowImpl
@@ -325,6 +327,16 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             slide = target;
         }
+    }
+
+    /// <summary>The stand-in opens every presentation for editing, so no window is in protected view.</summary>
+    public partial class ProtectedViewWindowsImpl
+    {
+        public int Count => 0;
+
+        public object _Index(int Index) => throw Fail("ProtectedViewWindows.Item : Integer out of range.");
+
+        public IEnumerator GetEnumerator() => new List<ProtectedViewWindow>().GetEnumerator();
     }
 
     public partial class SlideShowWindowsImpl

@@ -214,6 +214,8 @@ namespace Microsoft.Office.Interop.Word
 
         public Sections Sections => DocumentImpl.Sections;
 
+        public PageSetup PageSetup => DocumentImpl.PageSetup;
+
         public Cells Cells => Story.Table != null ? Story.Table.CellsOf(this) : throw Fail("Range.Cells : The range is not in a table.");
 
         public Columns Columns => Story.Table != null ? Story.Table.Columns : throw Fail("Range.Columns : The range is not in a table.");
