@@ -27,7 +27,7 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
 
         public NumberFormatViewModel(Dictionary<string, string> quickKeyStyles, string settingsTitle,
             string defaultStyle, QuickKeyViewModel selectedQuickKeyViewModel, IOfficeToolsManagerAdapter adapter, PubSubManager navigator, CloseDelegate onClose)
-            : base(selectedQuickKeyViewModel, adapter, isQuickKeyStyle: false, navigator, onClose)
+            : base(selectedQuickKeyViewModel, adapter, loadCycleData: false, navigator, onClose)
         {
             // The last value is the custom option's label; a selected step equal to it means the
             // user chose custom input.

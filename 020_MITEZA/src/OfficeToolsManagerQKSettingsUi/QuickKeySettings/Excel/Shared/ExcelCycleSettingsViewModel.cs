@@ -163,7 +163,7 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Shared
             settingsVM.Description = SelectedQuickKeyViewModel.Description;
             settingsVM.Category = SelectedQuickKeyViewModel.CategoryCaption;
             settingsVM.KeyMask = QuickKeyManager.GetParsedAndFormattedKeyCombination(SelectedQuickKeyViewModel.KeyCombination.KeyMask
-              , " + ", showAbbreviatedModifierKeys: true, keyMaskPrefixedWithNullChar: false);
+              , " + ", true, false);
             // Stable sort that puts enabled steps first and keeps the stored order within each
             // group. For example, with steps A(off), B(on), C(on) the result is B, C, A.
             settingsVM.CycleSteps = new System.Collections.ObjectModel.ObservableCollection<CycleSettingStepViewModel>
@@ -235,7 +235,7 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Shared
                 List<FormatChange> formatChangesForSelectedStep = new List<FormatChange>();
                 // Custom text counts only while IsCustomInputEnabled is false and the text is not
                 // blank.
-                bool bIsCustomInput = cycleStep.IsCustomInputEnabled == false && !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
+                bool bIsCustomInput = cycleStep.IsCustomInputEnabled != System.Windows.Visibility.Visible && !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
 
                 // When the step property is itself the text value, the custom text replaces the
                 // standard change instead of adding a second entry.

@@ -94,8 +94,8 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Zoom
             QuickKeyViewModel second = increaseZoomQuickkey;
             SaveZoomSettingsCommand = new OfficeUi.Commands.RelayCommand<System.Windows.Media.Visual>(SaveZoomSettings);
             CancelZoomSettingsCommand = new OfficeUi.Commands.RelayCommand<System.Windows.Media.Visual>(CancelZoomSettings);
-            IncreaseZoomKeyMask = QuickKeyManager.GetParsedAndFormattedKeyCombination(increaseZoomQuickkey.KeyCombination.KeyMask, " + ", showAbbreviatedModifierKeys: true, keyMaskPrefixedWithNullChar: false);
-            DecreaseZoomKeyMask = QuickKeyManager.GetParsedAndFormattedKeyCombination(decreaseZoomQuickkey.KeyCombination.KeyMask, " + ", showAbbreviatedModifierKeys: true, keyMaskPrefixedWithNullChar: false);
+            IncreaseZoomKeyMask = QuickKeyManager.GetParsedAndFormattedKeyCombination(increaseZoomQuickkey.KeyCombination.KeyMask, " + ", true, false);
+            DecreaseZoomKeyMask = QuickKeyManager.GetParsedAndFormattedKeyCombination(decreaseZoomQuickkey.KeyCombination.KeyMask, " + ", true, false);
             Description = first.Description + "\n" + second.Description;
             Category = first.Category.ToString();
         }
