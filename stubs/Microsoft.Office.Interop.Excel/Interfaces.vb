@@ -3,6 +3,7 @@
 ' interfaces that have properties with arguments are [ComImport] so C# callers may index them
 ' (range.Offset[1, 0]); the classes behind them are in StandIn/.
 Imports System.Collections
+Imports System.Runtime.CompilerServices
 Imports System.Runtime.InteropServices
 Imports Microsoft.Office.Core
 
@@ -82,7 +83,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property ActiveCell As Range
         ReadOnly Property ActiveChart As Chart
         Property ActivePrinter As String
-        ReadOnly Property ActiveSheet As Object
+        <Dynamic> ReadOnly Property ActiveSheet As Object
         ReadOnly Property ActiveWindow As Window
         ReadOnly Property ActiveWorkbook As Workbook
         ReadOnly Property AddIns As AddIns
@@ -112,7 +113,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Range(Cell1 As Object, Optional Cell2 As Object = Nothing) As Range
         ReadOnly Property Rows As Range
         Property ScreenUpdating As Boolean
-        ReadOnly Property Selection As Object
+        <Dynamic> ReadOnly Property Selection As Object
         Property StandardFont As String
         Property StandardFontSize As Double
         Property StatusBar As Object
@@ -131,7 +132,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property VBE As Global.Microsoft.Vbe.Interop.VBE
         Sub Calculate()
         Sub CalculateFull()
-        Function Evaluate(Name As Object) As Object
+        Function Evaluate(Name As Object) As <Dynamic> Object
         Function GetSaveAsFilename(Optional InitialFilename As Object = Nothing, Optional FileFilter As Object = Nothing, Optional FilterIndex As Object = Nothing, Optional Title As Object = Nothing, Optional ButtonText As Object = Nothing) As Object
         Sub [Goto](Optional Reference As Object = Nothing, Optional Scroll As Object = Nothing)
         Function Intersect(Arg1 As Range, Arg2 As Range, Optional Arg3 As Object = Nothing, Optional Arg4 As Object = Nothing) As Range
@@ -139,7 +140,7 @@ Namespace Microsoft.Office.Interop.Excel
         Sub OnKey(Key As String, Optional Procedure As Object = Nothing)
         Sub OnUndo(Text As String, Procedure As String)
         Sub Quit()
-        Function Run(Optional Macro As Object = Nothing, Optional Arg1 As Object = Nothing, Optional Arg2 As Object = Nothing, Optional Arg3 As Object = Nothing, Optional Arg4 As Object = Nothing, Optional Arg5 As Object = Nothing) As Object
+        Function Run(Optional Macro As Object = Nothing, Optional Arg1 As Object = Nothing, Optional Arg2 As Object = Nothing, Optional Arg3 As Object = Nothing, Optional Arg4 As Object = Nothing, Optional Arg5 As Object = Nothing) As <Dynamic> Object
         Sub SendKeys(Keys As Object, Optional Wait As Object = Nothing)
         Sub Undo()
         Sub Volatile(Optional Volatile As Object = Nothing)
@@ -208,8 +209,8 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("000208DA-0000-0000-C000-000000000046")>
     Public Interface _Workbook
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
-        ReadOnly Property ActiveSheet As Object
+        <Dynamic> ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property ActiveSheet As Object
         ReadOnly Property Charts As Sheets
         Property DisplayDrawingObjects As XlDisplayDrawingObjects
         ReadOnly Property Excel8CompatibilityMode As Boolean
@@ -231,7 +232,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Theme As OfficeTheme
         ReadOnly Property Windows As Windows
         ReadOnly Property Worksheets As Sheets
-        ReadOnly Property CustomDocumentProperties As Object
+        <Dynamic> ReadOnly Property CustomDocumentProperties As Object
         ReadOnly Property VBProject As Global.Microsoft.Vbe.Interop.VBProject
         Property Colors(Optional Index As Object = Nothing) As Object
         Sub Activate()
@@ -252,10 +253,10 @@ Namespace Microsoft.Office.Interop.Excel
     Public Interface Sheets
         Inherits IEnumerable
         ReadOnly Property Count As Integer
-        ReadOnly Property Parent As Object
-        Default ReadOnly Property Item(Index As Object) As Object
+        <Dynamic> ReadOnly Property Parent As Object
+        <Dynamic> Default ReadOnly Property Item(Index As Object) As Object
         Property Visible As Object
-        Function Add(Optional Before As Object = Nothing, Optional After As Object = Nothing, Optional Count As Object = Nothing, Optional Type As Object = Nothing) As Object
+        Function Add(Optional Before As Object = Nothing, Optional After As Object = Nothing, Optional Count As Object = Nothing, Optional Type As Object = Nothing) As <Dynamic> Object
         Sub [Select](Optional Replace As Object = Nothing)
     End Interface
 
@@ -268,7 +269,7 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("000208D8-0000-0000-C000-000000000046")>
     Public Interface _Worksheet
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         ReadOnly Property AutoFilter As AutoFilter
         Property AutoFilterMode As Boolean
         ReadOnly Property Cells As Range
@@ -283,8 +284,8 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property ListObjects As ListObjects
         Property Name As String
         ReadOnly Property Names As Names
-        ReadOnly Property [Next] As Object
-        ReadOnly Property Previous As Object
+        <Dynamic> ReadOnly Property [Next] As Object
+        <Dynamic> ReadOnly Property Previous As Object
         ReadOnly Property Outline As Outline
         ReadOnly Property PageSetup As PageSetup
         ReadOnly Property ProtectContents As Boolean
@@ -297,15 +298,17 @@ Namespace Microsoft.Office.Interop.Excel
         Property Visible As XlSheetVisibility
         Sub Activate()
         Sub ClearArrows()
-        Function ChartObjects(Optional Index As Object = Nothing) As Object
+        Function ChartObjects(Optional Index As Object = Nothing) As <Dynamic> Object
         Sub Copy(Optional Before As Object = Nothing, Optional After As Object = Nothing)
         Sub Delete()
-        Function OLEObjects(Optional Index As Object = Nothing) As Object
+        Function OLEObjects(Optional Index As Object = Nothing) As <Dynamic> Object
         Sub Paste(Optional Destination As Object = Nothing, Optional Link As Object = Nothing)
-        Function Pictures(Optional Index As Object = Nothing) As Object
-        Function PivotTables(Optional Index As Object = Nothing) As Object
+        Function Buttons(Optional Index As Object = Nothing) As <Dynamic> Object
+        Function Evaluate(Name As Object) As <Dynamic> Object
+        Function Pictures(Optional Index As Object = Nothing) As <Dynamic> Object
+        Function PivotTables(Optional Index As Object = Nothing) As <Dynamic> Object
         Sub Protect(Optional Password As Object = Nothing, Optional DrawingObjects As Object = Nothing, Optional Contents As Object = Nothing, Optional Scenarios As Object = Nothing, Optional UserInterfaceOnly As Object = Nothing, Optional AllowFormattingCells As Object = Nothing, Optional AllowFormattingColumns As Object = Nothing, Optional AllowFormattingRows As Object = Nothing, Optional AllowInsertingColumns As Object = Nothing, Optional AllowInsertingRows As Object = Nothing, Optional AllowInsertingHyperlinks As Object = Nothing, Optional AllowDeletingColumns As Object = Nothing, Optional AllowDeletingRows As Object = Nothing, Optional AllowSorting As Object = Nothing, Optional AllowFiltering As Object = Nothing, Optional AllowUsingPivotTables As Object = Nothing)
-        Function Scenarios(Optional Index As Object = Nothing) As Object
+        Function Scenarios(Optional Index As Object = Nothing) As <Dynamic> Object
         Sub [Select](Optional Replace As Object = Nothing)
         Sub ShowAllData()
         Sub Unprotect(Optional Password As Object = Nothing)
@@ -360,7 +363,7 @@ Namespace Microsoft.Office.Interop.Excel
     Public Interface Range
         Inherits IEnumerable
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Property AddIndent As Object
         ReadOnly Property Address(Optional RowAbsolute As Object = Nothing, Optional ColumnAbsolute As Object = Nothing, Optional ReferenceStyle As XlReferenceStyle = XlReferenceStyle.xlA1, Optional External As Object = Nothing, Optional RelativeTo As Object = Nothing) As String
         ReadOnly Property AddressLocal(Optional RowAbsolute As Object = Nothing, Optional ColumnAbsolute As Object = Nothing, Optional ReferenceStyle As XlReferenceStyle = XlReferenceStyle.xlA1, Optional External As Object = Nothing, Optional RelativeTo As Object = Nothing) As String
@@ -396,7 +399,8 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Hyperlinks As Hyperlinks
         Property IndentLevel As Object
         ReadOnly Property Interior As Interior
-        Default ReadOnly Property Item(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object
+        <Dynamic> Default ReadOnly Property _Default(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object
+        <Dynamic> ReadOnly Property Item(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object
         ReadOnly Property Left As Object
         Property Locked As Object
         ReadOnly Property MergeArea As Range
@@ -573,7 +577,7 @@ Namespace Microsoft.Office.Interop.Excel
     Public Interface Hyperlinks
         Inherits IEnumerable
         ReadOnly Property Count As Integer
-        Function Add(Anchor As Object, Address As String, Optional SubAddress As Object = Nothing, Optional ScreenTip As Object = Nothing, Optional TextToDisplay As Object = Nothing) As Object
+        Function Add(Anchor As Object, Address As String, Optional SubAddress As Object = Nothing, Optional ScreenTip As Object = Nothing, Optional TextToDisplay As Object = Nothing) As <Dynamic> Object
         Sub Delete()
     End Interface
 
@@ -601,7 +605,7 @@ Namespace Microsoft.Office.Interop.Excel
         Property ShortcutKey As String
         Property Value As String
         Property Visible As Boolean
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Sub Delete()
     End Interface
 
@@ -629,7 +633,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Interface Window
         ReadOnly Property Application As Application
-        ReadOnly Property ActiveSheet As Object
+        <Dynamic> ReadOnly Property ActiveSheet As Object
         ReadOnly Property ActiveCell As Range
         Property Caption As Object
         Property DisplayGridlines As Boolean
@@ -637,7 +641,7 @@ Namespace Microsoft.Office.Interop.Excel
         Property Height As Double
         ReadOnly Property Index As Integer
         ReadOnly Property SelectedSheets As Sheets
-        ReadOnly Property Selection As Object
+        <Dynamic> ReadOnly Property Selection As Object
         Property Split As Boolean
         Property SplitRow As Integer
         Property View As XlWindowView
@@ -656,7 +660,8 @@ Namespace Microsoft.Office.Interop.Excel
     Public Interface Windows
         Inherits IEnumerable
         ReadOnly Property Count As Integer
-        Default ReadOnly Property Item(Index As Object) As Window
+        Default ReadOnly Property _Default(Index As Object) As Window
+        ReadOnly Property Item(Index As Object) As Window
         Function Arrange(Optional ArrangeStyle As XlArrangeStyle = XlArrangeStyle.xlArrangeStyleTiled, Optional ActiveWorkbook As Object = Nothing, Optional SyncHorizontal As Object = Nothing, Optional SyncVertical As Object = Nothing) As Object
     End Interface
 
@@ -703,11 +708,11 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Interface Shape
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Property AlternativeText As String
         ReadOnly Property Chart As Chart
         ReadOnly Property ControlFormat As ControlFormat
-        ReadOnly Property DrawingObject As Object
+        <Dynamic> ReadOnly Property DrawingObject As Object
         ReadOnly Property Fill As FillFormat
         ReadOnly Property HasChart As MsoTriState
         Property Height As Single
@@ -734,7 +739,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property HasChart As MsoTriState
         ReadOnly Property ID As Integer
         Property LockAspectRatio As MsoTriState
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Function Item(Index As Object) As Shape
         Sub [Select](Optional Replace As Object = Nothing)
     End Interface
@@ -743,7 +748,7 @@ Namespace Microsoft.Office.Interop.Excel
     Public Interface Shapes
         Inherits IEnumerable
         ReadOnly Property Count As Integer
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         ReadOnly Property Range(Index As Object) As ShapeRange
         Function AddChart(Optional XlChartType As Object = Nothing, Optional Left As Object = Nothing, Optional Top As Object = Nothing, Optional Width As Object = Nothing, Optional Height As Object = Nothing) As Shape
         Function AddPicture(Filename As String, LinkToFile As MsoTriState, SaveWithDocument As MsoTriState, Left As Single, Top As Single, Width As Single, Height As Single) As Shape
@@ -755,11 +760,11 @@ Namespace Microsoft.Office.Interop.Excel
         Inherits IEnumerable
         ReadOnly Property Count As Integer
         ReadOnly Property ShapeRange As ShapeRange
-        Function Item(Index As Object) As Object
+        Function Item(Index As Object) As <Dynamic> Object
     End Interface
 
     Public Interface Picture
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Property Height As Double
         Property Left As Double
         Property Locked As Boolean
@@ -773,7 +778,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Interface TextBox
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Property Height As Double
         Property Left As Double
         ReadOnly Property ShapeRange As ShapeRange
@@ -782,8 +787,27 @@ Namespace Microsoft.Office.Interop.Excel
         Function Delete() As Object
     End Interface
 
+    Public Interface Button
+        Property AutoSize As Boolean
+        Property Height As Double
+        Property Left As Double
+        Property Name As String
+        Property OnAction As String
+        Property Text As String
+        Property Top As Double
+        Property Width As Double
+        Function Delete() As Object
+    End Interface
+
+    Public Interface Buttons
+        Inherits IEnumerable
+        ReadOnly Property Count As Integer
+        Function Add(Left As Double, Top As Double, Width As Double, Height As Double) As Button
+        Function Item(Index As Object) As Button
+    End Interface
+
     Public Interface _OLEObject
-        ReadOnly Property [Object] As Object
+        <Dynamic> ReadOnly Property [Object] As Object
         Function Activate() As Object
     End Interface
 
@@ -867,7 +891,7 @@ Namespace Microsoft.Office.Interop.Excel
         Property Hidden As Boolean
         Property Locked As Boolean
         Property Name As String
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         ReadOnly Property Values(Optional Index As Object = Nothing) As Object
         Function Delete() As Object
         Function Show() As Object
@@ -901,7 +925,7 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("000208D6-0000-0000-C000-000000000046")>
     Public Interface _Chart
         ReadOnly Property Application As Application
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         ReadOnly Property ChartArea As ChartArea
         ReadOnly Property ChartTitle As ChartTitle
         Property ChartType As XlChartType
@@ -914,17 +938,17 @@ Namespace Microsoft.Office.Interop.Excel
         Property PlotVisibleOnly As Boolean
         Property Visible As XlSheetVisibility
         ReadOnly Property HasAxis(Optional Index1 As Object = Nothing, Optional Index2 As Object = Nothing) As Object
-        Function Axes(Optional Type As Object = Nothing, Optional AxisGroup As XlAxisGroup = XlAxisGroup.xlPrimary) As Object
+        Function Axes(Optional Type As Object = Nothing, Optional AxisGroup As XlAxisGroup = XlAxisGroup.xlPrimary) As <Dynamic> Object
         Sub Activate()
         Sub ApplyChartTemplate(Filename As String)
-        Function ChartGroups(Optional Index As Object = Nothing) As Object
+        Function ChartGroups(Optional Index As Object = Nothing) As <Dynamic> Object
         Function CopyPicture(Optional Appearance As XlPictureAppearance = XlPictureAppearance.xlScreen, Optional Format As XlCopyPictureFormat = XlCopyPictureFormat.xlPicture, Optional Size As Object = Nothing) As Object
         Sub GetChartElement(x As Integer, y As Integer, ByRef ElementID As Integer, ByRef Arg1 As Integer, ByRef Arg2 As Integer)
         Function Location(Where As XlChartLocation, Optional Name As Object = Nothing) As Chart
         Sub Refresh()
         Sub SaveChartTemplate(Filename As String)
         Sub [Select](Optional Replace As Object = Nothing)
-        Function SeriesCollection(Optional Index As Object = Nothing) As Object
+        Function SeriesCollection(Optional Index As Object = Nothing) As <Dynamic> Object
         Sub SetElement(Element As MsoChartElementType)
         Sub SetSourceData(Source As Range, Optional PlotBy As Object = Nothing)
     End Interface
@@ -937,7 +961,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Format As ChartFormat
         Property Height As Double
         Property Left As Double
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         Property Top As Double
         Property Width As Double
         Function Clear() As Object
@@ -955,7 +979,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Chart As Chart
         Property Height As Double
         Property Name As String
-        ReadOnly Property Parent As Object
+        <Dynamic> ReadOnly Property Parent As Object
         ReadOnly Property ShapeRange As ShapeRange
         ReadOnly Property TopLeftCell As Range
         Property Width As Double
@@ -971,7 +995,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property ShapeRange As ShapeRange
         Function Add(Left As Double, Top As Double, Width As Double, Height As Double) As ChartObject
         Function Copy() As Object
-        Function Item(Index As Object) As Object
+        Function Item(Index As Object) As <Dynamic> Object
     End Interface
 
     Public Interface ChartGroup
@@ -1056,7 +1080,7 @@ Namespace Microsoft.Office.Interop.Excel
         Property Position As XlLegendPosition
         Property Top As Double
         Property Width As Double
-        Function LegendEntries(Optional Index As Object = Nothing) As Object
+        Function LegendEntries(Optional Index As Object = Nothing) As <Dynamic> Object
     End Interface
 
     Public Interface LegendEntry
@@ -1140,9 +1164,9 @@ Namespace Microsoft.Office.Interop.Excel
         Property Name As String
         Property Values As Object
         Property XValues As Object
-        Function DataLabels(Optional Index As Object = Nothing) As Object
+        Function DataLabels(Optional Index As Object = Nothing) As <Dynamic> Object
         Function Delete() As Object
-        Function Points(Optional Index As Object = Nothing) As Object
+        Function Points(Optional Index As Object = Nothing) As <Dynamic> Object
     End Interface
 
     Public Interface SeriesCollection

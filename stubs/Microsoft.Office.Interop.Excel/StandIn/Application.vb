@@ -194,7 +194,13 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Default Public ReadOnly Property Item(Index As Object) As Window Implements Windows.Item
+        Default Public ReadOnly Property _Default(Index As Object) As Window Implements Windows._Default
+            Get
+                Return Item(Index)
+            End Get
+        End Property
+
+        Public ReadOnly Property Item(Index As Object) As Window Implements Windows.Item
             Get
                 If TypeOf Index Is String Then Return _items.First(Function(w) String.Equals(CStr(w.Caption), CStr(Index), StringComparison.OrdinalIgnoreCase))
                 Return _items(Convert.ToInt32(Index) - 1)
@@ -391,6 +397,7 @@ Namespace Microsoft.Office.Interop.Excel
     End Class
 
     Public Class ApplicationClass
+        Inherits LateBoundObject
         Implements Application
 
         Private Shared _nextHwnd As Integer = &H20000
@@ -722,7 +729,7 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public ReadOnly Property Cells As Range Implements _Application.Cells
             Get
-                Return _active?.ActiveSheetObject.AllCells
+                Return _active?.ActiveSheetObject.Cells
             End Get
         End Property
 

@@ -14,6 +14,7 @@ Imports System.Text.RegularExpressions
 Namespace Microsoft.Office.Interop.Excel
 
     Public Class RangeClass
+        Inherits LateBoundObject
         Implements Range
 
         Friend ReadOnly Sheet As WorksheetClass
@@ -52,7 +53,7 @@ Namespace Microsoft.Office.Interop.Excel
         ''' <summary>Stored cells inside the range (whole rows or columns are never walked cell by cell).</summary>
         Friend Function StoredCells() As List(Of Tuple(Of Integer, Integer, CellData))
             Dim result As New List(Of Tuple(Of Integer, Integer, CellData))()
-            For Each kv In Sheet.Cells.OrderBy(Function(k) k.Key)
+            For Each kv In Sheet.CellMap.OrderBy(Function(k) k.Key)
                 Dim r = CInt(kv.Key >> 16), c = CInt(kv.Key And &HFFFF)
                 If AreaList.Any(Function(a) a.Contains(r, c)) Then result.Add(Tuple.Create(r, c, kv.Value))
             Next
@@ -408,7 +409,14 @@ Namespace Microsoft.Office.Interop.Excel
         End Property
 
         ''' <summary>Cells(i) / Cells(row, col), relative to the first cell; on .Rows / .Columns the i-th row or column.</summary>
-        Default Public ReadOnly Property Item(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object Implements Range.Item
+        Default Public ReadOnly Property _Default(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object Implements Range._Default
+            Get
+                If IsMissing(RowIndex) Then Return Value2
+                Return Item(RowIndex, ColumnIndex)
+            End Get
+        End Property
+
+        Public ReadOnly Property Item(RowIndex As Object, Optional ColumnIndex As Object = Nothing) As Object Implements Range.Item
             Get
                 Dim a = First
                 If IsMissing(ColumnIndex) Then
@@ -474,7 +482,7 @@ Namespace Microsoft.Office.Interop.Excel
                         r += dr : c += dc
                     End While
                 Else
-                    Dim stored = Sheet.Cells.Where(Function(kv) Not kv.Value.IsEmpty).Select(Function(kv) Tuple.Create(CInt(kv.Key >> 16), CInt(kv.Key And &HFFFF)))
+                    Dim stored = Sheet.CellMap.Where(Function(kv) Not kv.Value.IsEmpty).Select(Function(kv) Tuple.Create(CInt(kv.Key >> 16), CInt(kv.Key And &HFFFF)))
                     Dim ahead = stored.Where(Function(t) (dr <> 0 AndAlso t.Item2 = c AndAlso Math.Sign(t.Item1 - r) = dr) OrElse (dc <> 0 AndAlso t.Item1 = r AndAlso Math.Sign(t.Item2 - c) = dc)).
                         OrderBy(Function(t) Math.Abs(t.Item1 - r) + Math.Abs(t.Item2 - c)).ToList()
                     If ahead.Count > 0 Then
@@ -954,7 +962,7 @@ Namespace Microsoft.Office.Interop.Excel
         Private Sub RemoveCells(which As Func(Of CellData, Boolean))
             Sheet.CheckUnprotected()
             For Each t In StoredCells()
-                If which(t.Item3) Then Sheet.Cells.Remove(WorksheetClass.Key(t.Item1, t.Item2))
+                If which(t.Item3) Then Sheet.CellMap.Remove(WorksheetClass.Key(t.Item1, t.Item2))
             Next
         End Sub
 
@@ -963,15 +971,15 @@ Namespace Microsoft.Office.Interop.Excel
             Dim up = a.Cols = A1.MaxCols OrElse (Not IsMissing(Shift) AndAlso Convert.ToInt32(Shift) = XlDeleteShiftDirection.xlShiftUp) OrElse (IsMissing(Shift) AndAlso a.Rows <= a.Cols AndAlso a.Rows <> A1.MaxRows)
             RemoveCells(Function(c) True)
             Dim moved As New Dictionary(Of Long, CellData)()
-            For Each kv In Sheet.Cells.ToList()
+            For Each kv In Sheet.CellMap.ToList()
                 Dim r = CInt(kv.Key >> 16), c = CInt(kv.Key And &HFFFF)
                 If up AndAlso c >= a.Col1 AndAlso c <= a.Col2 AndAlso r > a.Row2 Then
-                    Sheet.Cells.Remove(kv.Key) : moved(WorksheetClass.Key(r - a.Rows, c)) = kv.Value
+                    Sheet.CellMap.Remove(kv.Key) : moved(WorksheetClass.Key(r - a.Rows, c)) = kv.Value
                 ElseIf Not up AndAlso r >= a.Row1 AndAlso r <= a.Row2 AndAlso c > a.Col2 Then
-                    Sheet.Cells.Remove(kv.Key) : moved(WorksheetClass.Key(r, c - a.Cols)) = kv.Value
+                    Sheet.CellMap.Remove(kv.Key) : moved(WorksheetClass.Key(r, c - a.Cols)) = kv.Value
                 End If
             Next
-            For Each kv In moved : Sheet.Cells(kv.Key) = kv.Value : Next
+            For Each kv In moved : Sheet.CellMap(kv.Key) = kv.Value : Next
             NotifyChange()
             Return True
         End Function
@@ -981,15 +989,15 @@ Namespace Microsoft.Office.Interop.Excel
             Dim a = First
             Dim down = a.Cols = A1.MaxCols OrElse (Not IsMissing(Shift) AndAlso Convert.ToInt32(Shift) = XlInsertShiftDirection.xlShiftDown) OrElse (IsMissing(Shift) AndAlso a.Rows <= a.Cols AndAlso a.Rows <> A1.MaxRows)
             Dim moved As New Dictionary(Of Long, CellData)()
-            For Each kv In Sheet.Cells.ToList()
+            For Each kv In Sheet.CellMap.ToList()
                 Dim r = CInt(kv.Key >> 16), c = CInt(kv.Key And &HFFFF)
                 If down AndAlso c >= a.Col1 AndAlso c <= a.Col2 AndAlso r >= a.Row1 Then
-                    Sheet.Cells.Remove(kv.Key) : If r + a.Rows <= A1.MaxRows Then moved(WorksheetClass.Key(r + a.Rows, c)) = kv.Value
+                    Sheet.CellMap.Remove(kv.Key) : If r + a.Rows <= A1.MaxRows Then moved(WorksheetClass.Key(r + a.Rows, c)) = kv.Value
                 ElseIf Not down AndAlso r >= a.Row1 AndAlso r <= a.Row2 AndAlso c >= a.Col1 Then
-                    Sheet.Cells.Remove(kv.Key) : If c + a.Cols <= A1.MaxCols Then moved(WorksheetClass.Key(r, c + a.Cols)) = kv.Value
+                    Sheet.CellMap.Remove(kv.Key) : If c + a.Cols <= A1.MaxCols Then moved(WorksheetClass.Key(r, c + a.Cols)) = kv.Value
                 End If
             Next
-            For Each kv In moved : Sheet.Cells(kv.Key) = kv.Value : Next
+            For Each kv In moved : Sheet.CellMap(kv.Key) = kv.Value : Next
             NotifyChange()
             Return True
         End Function
@@ -1134,7 +1142,7 @@ Namespace Microsoft.Office.Interop.Excel
             For Each a In AreaList
                 For c = a.Col1 To a.Col2
                     Dim col = c
-                    Dim longest = Sheet.Cells.Where(Function(kv) CInt(kv.Key And &HFFFF) = col).Select(Function(kv) FormatValue(kv.Value).Length).DefaultIfEmpty(0).Max()
+                    Dim longest = Sheet.CellMap.Where(Function(kv) CInt(kv.Key And &HFFFF) = col).Select(Function(kv) FormatValue(kv.Value).Length).DefaultIfEmpty(0).Max()
                     Sheet.ColumnWidths(c) = If(longest = 0, WorksheetClass.StandardColumnWidth, longest + 0.71R)
                 Next
             Next
@@ -1284,7 +1292,7 @@ Namespace Microsoft.Office.Interop.Excel
 
         Friend Function DirectDependentAreas() As List(Of CellArea)
             Dim result As New List(Of CellArea)()
-            For Each kv In Sheet.Cells
+            For Each kv In Sheet.CellMap
                 If kv.Value.Formula Is Nothing Then Continue For
                 Dim r = CInt(kv.Key >> 16), c = CInt(kv.Key And &HFFFF)
                 Dim refs = Sheet.MakeRange(New CellArea(r, c, r, c)).DirectPrecedentAreas()

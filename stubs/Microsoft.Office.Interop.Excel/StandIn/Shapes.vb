@@ -109,7 +109,8 @@ Namespace Microsoft.Office.Interop.Excel
     End Class
 
     Public Class ShapeClass
-        Implements Shape, Picture, TextBox
+        Inherits LateBoundObject
+        Implements Shape, Picture, TextBox, Button
 
         Friend ReadOnly Owner As ShapesClass
         Private ReadOnly _type As MsoShapeType
@@ -246,7 +247,7 @@ Namespace Microsoft.Office.Interop.Excel
 
         ' Picture and TextBox (drawing objects) views of the same shape
 
-        Private Property PictureHeight As Double Implements Picture.Height, TextBox.Height
+        Private Property PictureHeight As Double Implements Picture.Height, TextBox.Height, Button.Height
             Get
                 Return Height
             End Get
@@ -255,7 +256,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Set
         End Property
 
-        Private Property PictureLeft As Double Implements Picture.Left, TextBox.Left
+        Private Property PictureLeft As Double Implements Picture.Left, TextBox.Left, Button.Left
             Get
                 Return Left
             End Get
@@ -264,7 +265,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Set
         End Property
 
-        Private Property PictureTop As Double Implements Picture.Top, TextBox.Top
+        Private Property PictureTop As Double Implements Picture.Top, TextBox.Top, Button.Top
             Get
                 Return Top
             End Get
@@ -273,7 +274,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Set
         End Property
 
-        Private Property PictureWidth As Double Implements Picture.Width, TextBox.Width
+        Private Property PictureWidth As Double Implements Picture.Width, TextBox.Width, Button.Width
             Get
                 Return Width
             End Get
@@ -297,7 +298,43 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Private Function PictureDelete() As Object Implements Picture.Delete, TextBox.Delete
+        ' A Forms button (Buttons.Add) is a shape too: its caption is the shape's text.
+
+        Public Property OnAction As String = "" Implements Button.OnAction
+
+        Public Property Text As String Implements Button.Text
+            Get
+                Return _text.Text
+            End Get
+            Set(v As String)
+                _text.Text = If(v, "")
+            End Set
+        End Property
+
+        ''' <summary>Turned on, the button takes the size its caption needs (7 points a character, one line).</summary>
+        Public Property AutoSize As Boolean Implements Button.AutoSize
+            Get
+                Return _text.AutoSize
+            End Get
+            Set(v As Boolean)
+                _text.AutoSize = v
+                If v Then
+                    Width = Math.Max(1, _text.Text.Length) * 7.0F + 8.0F
+                    Height = WorksheetClass.StandardRowHeight + 4.0F
+                End If
+            End Set
+        End Property
+
+        Private Property ButtonName As String Implements Button.Name
+            Get
+                Return Name
+            End Get
+            Set(v As String)
+                Name = v
+            End Set
+        End Property
+
+        Private Function PictureDelete() As Object Implements Picture.Delete, TextBox.Delete, Button.Delete
             Delete()
             Return True
         End Function
@@ -397,7 +434,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Private Function AddNew(type As MsoShapeType, baseName As String, left As Single, top As Single, width As Single, height As Single) As ShapeClass
+        Friend Function AddNew(type As MsoShapeType, baseName As String, left As Single, top As Single, width As Single, height As Single) As ShapeClass
             Dim id = _nextId
             _nextId += 1
             Dim shape As New ShapeClass(Me, type, id, baseName & " " & id, left, top, width, height)
@@ -431,6 +468,46 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public Function GetEnumerator() As IEnumerator Implements IEnumerable.GetEnumerator
             Return ShapeList.ToList().GetEnumerator()
+        End Function
+    End Class
+End Namespace
+
+Namespace Microsoft.Office.Interop.Excel
+
+    ''' <summary>The Forms buttons on a sheet (shapes of type form control).</summary>
+    Public Class ButtonsClass
+        Inherits LateBoundObject
+        Implements Buttons
+
+        Private ReadOnly _shapes As ShapesClass
+
+        Public Sub New(shapes As ShapesClass)
+            _shapes = shapes
+        End Sub
+
+        Private ReadOnly Property List As List(Of ShapeClass)
+            Get
+                Return _shapes.ShapeList.Where(Function(s) s.Type = MsoShapeType.msoFormControl).ToList()
+            End Get
+        End Property
+
+        Public ReadOnly Property Count As Integer Implements Buttons.Count
+            Get
+                Return List.Count
+            End Get
+        End Property
+
+        Public Function Add(Left As Double, Top As Double, Width As Double, Height As Double) As Button Implements Buttons.Add
+            Return _shapes.AddNew(MsoShapeType.msoFormControl, "Button", CSng(Left), CSng(Top), CSng(Width), CSng(Height))
+        End Function
+
+        Public Function Item(Index As Object) As Button Implements Buttons.Item
+            If TypeOf Index Is String Then Return List.First(Function(s) String.Equals(s.Name, CStr(Index), StringComparison.OrdinalIgnoreCase))
+            Return List(Convert.ToInt32(Index) - 1)
+        End Function
+
+        Public Function GetEnumerator() As IEnumerator Implements IEnumerable.GetEnumerator
+            Return List.GetEnumerator()
         End Function
     End Class
 End Namespace

@@ -573,6 +573,7 @@ Namespace Microsoft.Office.Interop.Excel
     End Class
 
     Public Class DrawingObjectsClass
+        Inherits LateBoundObject
         Implements DrawingObjects
 
         Private ReadOnly _shapes As List(Of ShapeClass)

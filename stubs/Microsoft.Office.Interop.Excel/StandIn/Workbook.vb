@@ -240,6 +240,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     ''' <summary>The sheets of a workbook (also its Worksheets; Charts is always empty here).</summary>
     Public Class SheetsClass
+        Inherits LateBoundObject
         Implements Worksheets
 
         Private ReadOnly _workbook As WorkbookClass
@@ -327,6 +328,7 @@ Namespace Microsoft.Office.Interop.Excel
     End Class
 
     Public Class WorkbookClass
+        Inherits LateBoundObject
         Implements Workbook
 
         ' Excel's default 56-colour palette (0xBBGGRR).
@@ -592,7 +594,7 @@ Namespace Microsoft.Office.Interop.Excel
         Public Sub BreakLink(Name As String, Type As XlLinkType) Implements _Workbook.BreakLink
             Dim pattern = "[" & System.IO.Path.GetFileName(Name) & "]"
             For Each sheet In SheetList
-                For Each cell In sheet.Cells.Values.Where(Function(c) c.Formula IsNot Nothing AndAlso c.Formula.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) >= 0)
+                For Each cell In sheet.CellMap.Values.Where(Function(c) c.Formula IsNot Nothing AndAlso c.Formula.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) >= 0)
                     cell.Formula = Nothing
                 Next
             Next
@@ -614,7 +616,7 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public Sub DeleteNumberFormat(NumberFormat As String) Implements _Workbook.DeleteNumberFormat
             For Each sheet In SheetList
-                For Each cell In sheet.Cells.Values.Where(Function(c) c.NumberFormat = NumberFormat)
+                For Each cell In sheet.CellMap.Values.Where(Function(c) c.NumberFormat = NumberFormat)
                     cell.NumberFormat = "General"
                 Next
             Next
@@ -678,7 +680,7 @@ Namespace Microsoft.Office.Interop.Excel
             Dim root As New XElement("workbook")
             For Each sheet In SheetList
                 Dim s As New XElement("sheet", New XAttribute("name", sheet.Name), New XAttribute("visible", CInt(sheet.Visible)))
-                For Each kv In sheet.Cells.OrderBy(Function(k) k.Key)
+                For Each kv In sheet.CellMap.OrderBy(Function(k) k.Key)
                     Dim c = kv.Value
                     If c.IsEmpty AndAlso c.NumberFormat = "General" Then Continue For
                     Dim e As New XElement("c", New XAttribute("r", A1.CellAddress(CInt(kv.Key >> 16), CInt(kv.Key And &HFFFF), False, False)))
@@ -737,6 +739,7 @@ Namespace Microsoft.Office.Interop.Excel
     End Class
 
     Public Class WorkbooksClass
+        Inherits LateBoundObject
         Implements Workbooks
 
         Private ReadOnly _app As ApplicationClass

@@ -9,13 +9,14 @@ Imports System.Runtime.InteropServices
 Namespace Microsoft.Office.Interop.Excel
 
     Public Class WorksheetClass
+        Inherits LateBoundObject
         Implements Worksheet
 
         Public Const StandardRowHeight As Double = 15.0R
         Public Const StandardColumnWidth As Double = 8.43R
         Public Const PointsPerWidthUnit As Double = 48.0R / 8.43R
 
-        Friend ReadOnly Cells As New Dictionary(Of Long, CellData)()
+        Friend ReadOnly CellMap As New Dictionary(Of Long, CellData)()
         Friend ReadOnly RowHeights As New Dictionary(Of Integer, Double)()
         Friend ReadOnly ColumnWidths As New Dictionary(Of Integer, Double)()
         Friend ReadOnly HiddenRows As New HashSet(Of Integer)()
@@ -60,16 +61,16 @@ Namespace Microsoft.Office.Interop.Excel
 
         Friend Function GetCell(row As Integer, col As Integer) As CellData
             Dim c As CellData = Nothing
-            Cells.TryGetValue(Key(row, col), c)
+            CellMap.TryGetValue(Key(row, col), c)
             Return c
         End Function
 
         Friend Function CellFor(row As Integer, col As Integer) As CellData
             Dim k = Key(row, col)
             Dim c As CellData = Nothing
-            If Not Cells.TryGetValue(k, c) Then
+            If Not CellMap.TryGetValue(k, c) Then
                 c = New CellData()
-                Cells(k) = c
+                CellMap(k) = c
             End If
             Return c
         End Function
@@ -111,7 +112,7 @@ Namespace Microsoft.Office.Interop.Excel
         End Function
 
         Friend Function UsedArea() As CellArea?
-            Dim used = Cells.Where(Function(kv) Not kv.Value.IsEmpty OrElse kv.Value.NumberFormat <> "General" OrElse kv.Value.Borders.Count > 0).Select(Function(kv) kv.Key).ToList()
+            Dim used = CellMap.Where(Function(kv) Not kv.Value.IsEmpty OrElse kv.Value.NumberFormat <> "General" OrElse kv.Value.Borders.Count > 0).Select(Function(kv) kv.Key).ToList()
             If used.Count = 0 Then Return Nothing
             Dim rows = used.Select(Function(k) CInt(k >> 16)).ToList()
             Dim cols = used.Select(Function(k) CInt(k And &HFFFF)).ToList()
@@ -190,7 +191,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Set
         End Property
 
-        Public ReadOnly Property AllCells As Range Implements _Worksheet.Cells
+        Public ReadOnly Property Cells As Range Implements _Worksheet.Cells
             Get
                 Return MakeRange(New CellArea(1, 1, A1.MaxRows, A1.MaxCols))
             End Get
@@ -200,13 +201,13 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public ReadOnly Property Columns As Range Implements _Worksheet.Columns
             Get
-                Return AllCells.Columns
+                Return Cells.Columns
             End Get
         End Property
 
         Public ReadOnly Property Comments As Comments Implements _Worksheet.Comments
             Get
-                Return New CommentsClass(Cells.Values.Where(Function(c) c.Comment IsNot Nothing).Select(Function(c) c.Comment).ToList())
+                Return New CommentsClass(CellMap.Values.Where(Function(c) c.Comment IsNot Nothing).Select(Function(c) c.Comment).ToList())
             End Get
         End Property
 
@@ -262,7 +263,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Public ReadOnly Property NextSheet As Object Implements _Worksheet.Next
+        Public ReadOnly Property [Next] As Object Implements _Worksheet.Next
             Get
                 Dim i = Index
                 Return If(i < Workbook.SheetList.Count, Workbook.SheetList(i), Nothing)
@@ -313,7 +314,7 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public ReadOnly Property Rows As Range Implements _Worksheet.Rows
             Get
-                Return AllCells.Rows
+                Return Cells.Rows
             End Get
         End Property
 
@@ -348,8 +349,8 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public Sub Copy(Optional Before As Object = Nothing, Optional After As Object = Nothing) Implements _Worksheet.Copy
             Dim copy As New WorksheetClass(Workbook, Workbook.UniqueSheetName(_name))
-            For Each kv In Cells
-                copy.Cells(kv.Key) = kv.Value.Clone(True, True)
+            For Each kv In CellMap
+                copy.CellMap(kv.Key) = kv.Value.Clone(True, True)
             Next
             For Each kv In RowHeights : copy.RowHeights(kv.Key) = kv.Value : Next
             For Each kv In ColumnWidths : copy.ColumnWidths(kv.Key) = kv.Value : Next
@@ -371,6 +372,22 @@ Namespace Microsoft.Office.Interop.Excel
             Dim target = If(TypeOf Destination Is RangeClass, DirectCast(Destination, RangeClass), MakeRange(SelectionAreas))
             target.PasteSpecial(XlPasteType.xlPasteAll)
         End Sub
+
+        Public Function Buttons(Optional Index As Object = Nothing) As Object Implements _Worksheet.Buttons
+            Dim all As New ButtonsClass(_shapes)
+            If RangeClass.IsMissing(Index) Then Return all
+            Return all.Item(Index)
+        End Function
+
+        ''' <summary>As Application.Evaluate, with this sheet's cells and names.</summary>
+        Public Function Evaluate(Name As Object) As Object Implements _Worksheet.Evaluate
+            Dim text = CStr(Name).Trim().TrimStart("="c).Trim()
+            Try
+                Return ParseAddress(text)
+            Catch ex As COMException
+                Return Workbook.App.Evaluate(text)
+            End Try
+        End Function
 
         Public Function Pictures(Optional Index As Object = Nothing) As Object Implements _Worksheet.Pictures
             Dim pics As New DrawingObjectsClass(_shapes.ShapeList.Where(Function(s) s.Type = Global.Microsoft.Office.Core.MsoShapeType.msoPicture).ToList())
