@@ -150,6 +150,8 @@ namespace Microsoft.Office.Core
         object Parent { get; }
     }
 
+    // [ComImport] as in Office's library: callers pass Item's index without ref.
+    [ComImport, Guid("000C0339-0000-0000-C000-000000000046")]
     public interface COMAddIns : _IMsoDispObj, IEnumerable
     {
         int Count { get; }

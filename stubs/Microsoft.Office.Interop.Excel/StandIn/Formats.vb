@@ -568,6 +568,12 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        Default Public ReadOnly Property Item(Index As Integer) As Comment Implements Comments.Item
+            Get
+                Return _items(Index - 1)
+            End Get
+        End Property
+
         Public Function GetEnumerator() As IEnumerator Implements IEnumerable.GetEnumerator
             Return _items.GetEnumerator()
         End Function
@@ -591,6 +597,12 @@ Namespace Microsoft.Office.Interop.Excel
         Public ReadOnly Property Count As Integer Implements Hyperlinks.Count
             Get
                 Return _range.StoredCells().Where(Function(t) t.Item3.Hyperlink IsNot Nothing).Count()
+            End Get
+        End Property
+
+        Default Public ReadOnly Property Item(Index As Object) As Hyperlink Implements Hyperlinks.Item
+            Get
+                Return _range.StoredCells().Where(Function(t) t.Item3.Hyperlink IsNot Nothing).Select(Function(t) New HyperlinkClass With {.Address = t.Item3.Hyperlink}).ElementAt(Convert.ToInt32(Index) - 1)
             End Get
         End Property
 

@@ -282,6 +282,17 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        Default Public ReadOnly Property Item(Index As Object) As ListObject Implements ListObjects.Item
+            Get
+                If TypeOf Index Is String Then
+                    Dim t = Items.FirstOrDefault(Function(x) String.Equals(x.Name, CStr(Index), StringComparison.OrdinalIgnoreCase))
+                    If t Is Nothing Then Throw New COMException("Invalid index.", &H8002000B)
+                    Return t
+                End If
+                Return Items(Convert.ToInt32(Index) - 1)
+            End Get
+        End Property
+
         Public Function Add(Optional SourceType As XlListObjectSourceType = XlListObjectSourceType.xlSrcRange, Optional Source As Object = Nothing, Optional LinkSource As Object = Nothing, Optional XlListObjectHasHeaders As XlYesNoGuess = XlYesNoGuess.xlGuess, Optional Destination As Object = Nothing, Optional TableStyleName As Object = Nothing) As ListObject Implements ListObjects.Add
             If SourceType <> XlListObjectSourceType.xlSrcRange Then Throw New COMException("Only tables over a range are held by the stand-in.", &H800A03EC)
             Dim range = If(TypeOf Source Is RangeClass, DirectCast(Source, RangeClass), DirectCast(_sheet.UsedRange, RangeClass))
@@ -329,10 +340,13 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Public ReadOnly Property [Operator] As XlAutoFilterOperator Implements Filter.Operator
+        Public Property [Operator] As XlAutoFilterOperator Implements Filter.Operator
             Get
                 Return OperatorValue
             End Get
+            Set(v As XlAutoFilterOperator)
+                OperatorValue = v
+            End Set
         End Property
 
         ''' <summary>Whether a shown text passes the filter: "=x" or "x" equal, "<>x" different; a list of texts with xlFilterValues.</summary>
