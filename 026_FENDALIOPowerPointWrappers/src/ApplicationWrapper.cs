@@ -370,8 +370,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public EnumsWrapper.MsoTriState Visible
         {
-            get { return WrappedObject.Visible; }
-            set { WrappedObject.Visible = value; }
+            get { return (EnumsWrapper.MsoTriState)WrappedObject.Visible; }
+            set { WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value; }
         }
         /// <summary>
         /// Disable or enable the visual refresh of the powerpoint application
@@ -530,8 +530,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public EnumsWrapper.PPTAlertLevel DisplayAlerts
         {
-            get { return WrappedObject.DisplayAlerts; }
-            set { WrappedObject.DisplayAlerts = value; }
+            get { return (EnumsWrapper.PPTAlertLevel)WrappedObject.DisplayAlerts; }
+            set { WrappedObject.DisplayAlerts = (Microsoft.Office.Interop.PowerPoint.PpAlertLevel)value; }
         }
         /// <summary>
         /// Name of the Application object.
@@ -545,8 +545,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public EnumsWrapper.PPTWindowState WindowState
         {
-            get { return WrappedObject.WindowState; }
-            set { WrappedObject.WindowState = value; }
+            get { return (EnumsWrapper.PPTWindowState)WrappedObject.WindowState; }
+            set { WrappedObject.WindowState = (Microsoft.Office.Interop.PowerPoint.PpWindowState)value; }
         }
         /// <summary>
         /// Returns the collection of slide show windows that are currently open.

@@ -3,6 +3,7 @@ using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.PowerPoint;
 using System;
 using MITEZA.Localization;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -94,8 +95,8 @@ namespace FENDALIO.PowerPointWrappers
         /// <returns>XlChartElementPosition</returns>
         public OfficeWrappers.OfficeWrapperEnums.XlChartElementPosition Position
         {
-            get { return WrappedObject.Position; }
-            set { WrappedObject.Position = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.XlChartElementPosition)WrappedObject.Position; }
+            set { WrappedObject.Position = (Microsoft.Office.Core.XlChartElementPosition)value; }
         }
         #endregion Properties
     }

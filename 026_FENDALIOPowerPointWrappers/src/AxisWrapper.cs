@@ -164,16 +164,16 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public ExcelCategoryType XlCategoryType
         {
-            get { return WrappedObject.CategoryType; }
-            set { WrappedObject.CategoryType = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelCategoryType)WrappedObject.CategoryType; }
+            set { WrappedObject.CategoryType = (Microsoft.Office.Core.XlCategoryType)value; }
         }
         /// <summary>
         ///  Xl constants that specifies the valid units for value axes.
         /// </summary>
         public ExcelDisplayUnit XlDisplayUnit
         {
-            get { return WrappedObject.DisplayUnit; }
-            set { WrappedObject.DisplayUnit = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelDisplayUnit)WrappedObject.DisplayUnit; }
+            set { WrappedObject.DisplayUnit = (Microsoft.Office.Core.XlDisplayUnit)value; }
         }
         /// <summary>
         /// Returns or sets the display unit of the value axis explicitly. Read/write Double.
@@ -189,8 +189,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public EnumsWrapper.ExcelCategoryType CategoryType
         {
-            get { return WrappedObject.CategoryType; }
-            set { WrappedObject.CategoryType = value; }
+            get { return (EnumsWrapper.ExcelCategoryType)WrappedObject.CategoryType; }
+            set { WrappedObject.CategoryType = (Microsoft.Office.Core.XlCategoryType)value; }
         }
 
         /// <summary>
@@ -198,8 +198,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public ExcelTickLabelPosition XlTickLabelPosition
         {
-            get { return WrappedObject.TickLabelPosition; }
-            set { WrappedObject.TickLabelPosition = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelTickLabelPosition)WrappedObject.TickLabelPosition; }
+            set { WrappedObject.TickLabelPosition = (Microsoft.Office.Core.XlTickLabelPosition)value; }
         }
 
 
@@ -208,8 +208,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public ExcelTickLabelPosition TickLabelPosition
         {
-            get { return WrappedObject.TickLabelPosition; }
-            set { WrappedObject.TickLabelPosition = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelTickLabelPosition)WrappedObject.TickLabelPosition; }
+            set { WrappedObject.TickLabelPosition = (Microsoft.Office.Core.XlTickLabelPosition)value; }
         }
 
         /// <summary>
@@ -289,8 +289,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public OfficeWrappers.OfficeWrapperEnums.XlAxisCrosses AxisCrosses
         {
-            get { return WrappedObject.Crosses; }
-            set { WrappedObject.Crosses = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.XlAxisCrosses)WrappedObject.Crosses; }
+            set { WrappedObject.Crosses = (Microsoft.Office.Core.XlAxisCrosses)value; }
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return LineFormatWrapper.CreateWrapper(WrappedObject[BorderType]);
+                return LineFormatWrapper.CreateWrapper(WrappedObject[(Microsoft.Office.Interop.PowerPoint.PpBorderType)BorderType]);
             }
         }
         #endregion Props

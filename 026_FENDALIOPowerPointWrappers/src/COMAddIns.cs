@@ -53,14 +53,16 @@ namespace FENDALIO.PowerPointWrappers
             }
 
             // COM items are 1-based, so index 0 maps to Item(1).
-            return COMAddIn.CreateWrapper(WrappedObject.Item(index+1));
+            object item = index + 1;
+            return COMAddIn.CreateWrapper(WrappedObject.Item(ref item));
          }
       }
 
       public COMAddIn GetByProgId(string progId)
       {
          // Looks the add-in up by ProgID string; an unknown ProgID fails inside COM, not here.
-         return COMAddIn.CreateWrapper(WrappedObject.Item(progId));
+         object item = progId;
+         return COMAddIn.CreateWrapper(WrappedObject.Item(ref item));
       }
 
       #region IEnumerable Implementation

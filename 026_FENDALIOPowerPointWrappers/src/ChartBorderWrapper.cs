@@ -2,6 +2,7 @@ using System;
 using FENDALIO.ComWrappers;
 using Microsoft.Office.Interop.PowerPoint;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {

@@ -4,6 +4,7 @@ using FENDALIO.ComWrappers;
 using Microsoft.Office.Interop.PowerPoint;
 using Constants = Microsoft.Office.Interop.Excel.Constants;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {

@@ -188,11 +188,11 @@ namespace FENDALIO.PowerPointWrappers
          }
       }
 
-      public EnumsWrapper.ExcelChartType XlChartType
+      public ExcelChartType XlChartType
       {
          get
          {
-            return (EnumsWrapper.ExcelChartType)_wrappedObject.ChartType;
+            return (ExcelChartType)_wrappedObject.ChartType;
          }
 
          set
@@ -259,6 +259,11 @@ namespace FENDALIO.PowerPointWrappers
          return AxisWrapper.CreateWrapper(_wrappedObject.Axes((Microsoft.Office.Core.XlAxisType)xlAxisType, (Microsoft.Office.Core.XlAxisGroup)xlAxisGroup) as Microsoft.Office.Interop.PowerPoint.Axis);
       }
 
+      public bool HasAxis(ExcelAxisType xlAxisType, ExcelAxisGroup xlAxisGroup)
+      {
+         return Convert.ToBoolean(_wrappedObject.get_HasAxis((Microsoft.Office.Core.XlAxisType)xlAxisType, (Microsoft.Office.Core.XlAxisGroup)xlAxisGroup));
+      }
+
       public ILegend Legend
       {
          get
@@ -301,7 +306,7 @@ namespace FENDALIO.PowerPointWrappers
       {
          get
          {
-            return _wrappedObject.PlotBy;
+            return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelRowCol)_wrappedObject.PlotBy;
          }
 
          set
@@ -310,7 +315,7 @@ namespace FENDALIO.PowerPointWrappers
             // unchanged.
             try
             {
-               _wrappedObject.PlotBy = value;
+               _wrappedObject.PlotBy = (Microsoft.Office.Core.XlRowCol)value;
             }
             catch (System.Runtime.InteropServices.COMException exp)
             {
@@ -327,16 +332,16 @@ namespace FENDALIO.PowerPointWrappers
          get
          {
             // Only the primary category axis is read and written.
-            using (AxisWrapper axis = (AxisWrapper)Axes(EnumsWrapper.ExcelAxisType.xlCategory, EnumsWrapper.ExcelAxisGroup.xlPrimary))
+            using (AxisWrapper axis = (AxisWrapper)Axes(ExcelAxisType.xlCategory, ExcelAxisGroup.xlPrimary))
             {
-               return axis.CategoryType;
+               return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelCategoryType)axis.CategoryType;
             }
          }
          set
          {
-            using (AxisWrapper axis = (AxisWrapper)Axes(EnumsWrapper.ExcelAxisType.xlCategory, EnumsWrapper.ExcelAxisGroup.xlPrimary))
+            using (AxisWrapper axis = (AxisWrapper)Axes(ExcelAxisType.xlCategory, ExcelAxisGroup.xlPrimary))
             {
-               axis.CategoryType = value;
+               axis.CategoryType = (EnumsWrapper.ExcelCategoryType)value;
             }
          }
       }

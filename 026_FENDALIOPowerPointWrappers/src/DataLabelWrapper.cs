@@ -6,6 +6,7 @@ using FENDALIO.Logging;
 using System;
 
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {

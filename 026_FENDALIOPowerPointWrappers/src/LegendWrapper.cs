@@ -6,6 +6,7 @@ using Microsoft.Office.Core;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -42,11 +43,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.Position;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelLegendPosition)this.WrappedObject.Position;
             }
             set
             {
-                this.WrappedObject.Position = value;
+                this.WrappedObject.Position = (Microsoft.Office.Core.XlLegendPosition)value;
             }
         }
 

@@ -4,6 +4,7 @@ using Microsoft.Office.Core;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -40,11 +41,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.Style;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.LineStyle)this.WrappedObject.Style;
             }
             set
             {
-                this.WrappedObject.Style = value;
+                this.WrappedObject.Style = (Microsoft.Office.Core.MsoLineStyle)value;
             }
         }
 
@@ -52,11 +53,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.DashStyle;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.LineDashStyle)this.WrappedObject.DashStyle;
             }
             set
             {
-                this.WrappedObject.DashStyle = value;
+                this.WrappedObject.DashStyle = (Microsoft.Office.Core.MsoLineDashStyle)value;
             }
         }
 
@@ -68,11 +69,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.Visible;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.Visible;
             }
             set
             {
-                this.WrappedObject.Visible = value;
+                this.WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
 

@@ -54,11 +54,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.AutoUpdate;
+                return (EnumsWrapper.PPTUpdateOption)this.WrappedObject.AutoUpdate;
             }
             set
             {
-                this.WrappedObject.AutoUpdate = value;
+                this.WrappedObject.AutoUpdate = (Microsoft.Office.Interop.PowerPoint.PpUpdateOption)value;
             }
         }
         #endregion Public Members

@@ -104,7 +104,7 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.ViewType;
+                return (EnumsWrapper.PPTViewType)this.WrappedObject.ViewType;
             }
         }
 

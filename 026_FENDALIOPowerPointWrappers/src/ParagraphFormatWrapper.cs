@@ -4,6 +4,7 @@ using Microsoft.Office.Core;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -41,11 +42,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.LineRuleWithin;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.LineRuleWithin;
             }
             set
             {
-                this.WrappedObject.LineRuleWithin = value;
+                this.WrappedObject.LineRuleWithin = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
 

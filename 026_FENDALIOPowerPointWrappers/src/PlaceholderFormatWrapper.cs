@@ -40,7 +40,7 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.Type;
+                return (EnumsWrapper.PPTPlaceholderType)this.WrappedObject.Type;
             }
         }
     }

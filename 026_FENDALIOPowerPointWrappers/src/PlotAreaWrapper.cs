@@ -4,6 +4,7 @@ using Microsoft.Office.Core;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -99,11 +100,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.Position;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.XlChartElementPosition)this.WrappedObject.Position;
             }
             set
             {
-                this.WrappedObject.Position = value;
+                this.WrappedObject.Position = (Microsoft.Office.Core.XlChartElementPosition)value;
             }
         }
     }

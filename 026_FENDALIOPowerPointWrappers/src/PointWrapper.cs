@@ -6,6 +6,7 @@ using Microsoft.Office.Core;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -45,11 +46,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return this.WrappedObject.MarkerStyle;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelMarkerStyle)this.WrappedObject.MarkerStyle;
             }
             set
             {
-                this.WrappedObject.MarkerStyle = value;
+                this.WrappedObject.MarkerStyle = (Microsoft.Office.Core.XlMarkerStyle)value;
             }
         }
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using MITEZA.Localization;
-using MITEZA.Logging;
 using Excel=Microsoft.Office.Interop.Excel;
 using PPT=Microsoft.Office.Interop.PowerPoint;
 using Office = Microsoft.Office.Core;
@@ -12,6 +11,7 @@ using Microsoft.Office.Core;
 using FENDALIO.ComWrappers;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -809,7 +809,7 @@ namespace FENDALIO.PowerPointWrappers
             // numbers rather than boxed objects. This expects ColorIndex to hold a number; a
             // DBNull value cannot be converted, which is why IsColorIndexNull exists as a separate
             // check.
-            return Convert.ToInt32( WrappedObject.ColorIndex ) == Convert.ToInt32( Excel.XlColorIndex.xlColorIndexNone );
+            return Convert.ToInt32( WrappedObject.ColorIndex ) == Convert.ToInt32( Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexNone );
         }
         public bool IsColorIndexNull()
         {

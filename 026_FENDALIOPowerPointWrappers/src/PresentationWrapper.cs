@@ -6,6 +6,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Utilities;
 using PPT = Microsoft.Office.Interop.PowerPoint;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 #endregion
 
@@ -104,7 +105,7 @@ namespace FENDALIO.PowerPointWrappers
 			get { return MasterWrapper.CreateWrapper(WrappedObject.SlideMaster); }
 		}
 
-		public OfficeWrapperEnums.TriState ReadOnly { get { return WrappedObject.ReadOnly; } }
+		public OfficeWrapperEnums.TriState ReadOnly { get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.ReadOnly; } }
 		public bool Final { get { return WrappedObject.Final; } }
 
 		public bool CanCheckIn()

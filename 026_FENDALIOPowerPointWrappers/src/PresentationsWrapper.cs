@@ -12,6 +12,7 @@ using DocumentFormat.OpenXml;
 using MITEZA.Utilities;
 
 using FENDALIO.ComWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -118,7 +119,7 @@ namespace FENDALIO.PowerPointWrappers
             // Runs first so that encrypted or locked files raise typed exceptions instead of a COM
             // error or a password prompt.
             CheckIfPasswordProtected(fileName);
-            return PresentationWrapper.CreateWrapper(this.WrappedObject.Open(fileName, readOnly, Untitled, withWindow));
+            return PresentationWrapper.CreateWrapper(this.WrappedObject.Open(fileName, (Microsoft.Office.Core.MsoTriState)readOnly, (Microsoft.Office.Core.MsoTriState)Untitled, (Microsoft.Office.Core.MsoTriState)withWindow));
         }
 
         /// <summary>
@@ -212,7 +213,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public PresentationWrapper Add(EnumsWrapper.MsoTriState visible)
         {
-            return PresentationWrapper.CreateWrapper(WrappedObject.Add(visible));
+            return PresentationWrapper.CreateWrapper(WrappedObject.Add((Microsoft.Office.Core.MsoTriState)visible));
         }
 
         public IEnumerator<PresentationWrapper> GetEnumerator()

@@ -31,6 +31,6 @@ namespace FENDALIO.PowerPointWrappers
 		/// Each read gives a new wrapper, which the caller must dispose.
 		/// </summary>
 		public PrintRangesWrapper Ranges { get { return PrintRangesWrapper.CreateWrapper(WrappedObject.Ranges); } }
-		public EnumsWrapper.PPTPrintRangeType RangeType { get => WrappedObject.RangeType; set => WrappedObject.RangeType = value; }
+		public EnumsWrapper.PPTPrintRangeType RangeType { get => (EnumsWrapper.PPTPrintRangeType)WrappedObject.RangeType; set => WrappedObject.RangeType = (Microsoft.Office.Interop.PowerPoint.PpPrintRangeType)value; }
 	}
 }

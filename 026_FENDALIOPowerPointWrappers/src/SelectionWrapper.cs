@@ -6,6 +6,7 @@ using FENDALIO.OfficeWrappers;
 using System.Runtime.InteropServices;
 using PPT = Microsoft.Office.Interop.PowerPoint;
 using Office = Microsoft.Office.Core;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 #endregion
 
@@ -37,7 +38,7 @@ namespace FENDALIO.PowerPointWrappers
 		public TextRangeWrapper TextRange { get => TextRangeWrapper.CreateWrapper(WrappedObject.TextRange); }
 		public ApplicationWrapper Application { get => ApplicationWrapper.CreateWrapper(WrappedObject.Application); }
 		public ShapeRangeWrapper ChildShapeRange { get => ShapeRangeWrapper.CreateWrapper(WrappedObject.ChildShapeRange); }
-		public EnumsWrapper.PPTSelectionType Type { get => WrappedObject.Type; }
+		public EnumsWrapper.PPTSelectionType Type { get => (EnumsWrapper.PPTSelectionType)WrappedObject.Type; }
 
 		public bool HasShapeRange()
 		{

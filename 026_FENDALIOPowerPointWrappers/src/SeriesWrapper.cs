@@ -3,14 +3,12 @@ using System.Reflection;
 using System;
 using MITEZA.WindowsHelper;
 using System.Linq;
-using MITEZA.IO;
-using MITEZA.Logging;
 using FENDALIO.ComWrappers;
 using Microsoft.Office.Core;
 using Point = Microsoft.Office.Interop.PowerPoint.Point;
 using FENDALIO.OfficeWrappers;
-using MITEZA.PlatformInvoke;
 using MITEZA.Localization;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -54,11 +52,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return WrappedObject.ChartType;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelChartType)WrappedObject.ChartType;
             }
             set
             {
-                WrappedObject.ChartType = value;
+                WrappedObject.ChartType = (Microsoft.Office.Core.XlChartType)value;
             }
         }
 
@@ -67,8 +65,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public OfficeWrapperEnums.ExcelAxisGroup AxisGroup
         {
-            get { return WrappedObject.AxisGroup; }
-            set { WrappedObject.AxisGroup = value;  }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelAxisGroup)WrappedObject.AxisGroup; }
+            set { WrappedObject.AxisGroup = (Microsoft.Office.Core.XlAxisGroup)value;  }
         }
 
         /// <summary>
@@ -76,8 +74,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public OfficeWrapperEnums.ExcelChartType ChartType
         {
-            get { return WrappedObject.ChartType; }
-            set { WrappedObject.ChartType = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelChartType)WrappedObject.ChartType; }
+            set { WrappedObject.ChartType = (Microsoft.Office.Core.XlChartType)value; }
         }
 
         /// <summary>
@@ -205,12 +203,12 @@ namespace FENDALIO.PowerPointWrappers
             {
                 // A failed read falls back to xlColorIndexNone instead of throwing. Setting is not
                 // guarded, so the setter may still throw.
-                try { return WrappedObject.MarkerForegroundColorIndex; } catch (Exception) { }
+                try { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelColorIndex)WrappedObject.MarkerForegroundColorIndex; } catch (Exception) { }
                 return OfficeWrapperEnums.ExcelColorIndex.xlColorIndexNone;
             }
             set
             {
-                WrappedObject.MarkerForegroundColorIndex = value;
+                WrappedObject.MarkerForegroundColorIndex = (Microsoft.Office.Core.XlColorIndex)value;
             }
         }
 
@@ -320,7 +318,7 @@ namespace FENDALIO.PowerPointWrappers
         /// Sets the postion of the datalabel in the series.
         /// </summary>
         /// <param name="Position">The position.</param>
-        public void SetDataLabelPosition(object DataLabelIndex, OfficeWrapperEnums.ExcelDataLabelPosition Position) { if (Position == OfficeWrapperEnums.ExcelDataLabelPosition.xlLabelPositionRight || Position == OfficeWrapperEnums.ExcelDataLabelPosition.xlLabelPositionLeft) (WrappedObject.DataLabels(DataLabelIndex) as DataLabel).Position = Position; }
+        public void SetDataLabelPosition(object DataLabelIndex, OfficeWrapperEnums.ExcelDataLabelPosition Position) { if (Position == OfficeWrapperEnums.ExcelDataLabelPosition.xlLabelPositionRight || Position == OfficeWrapperEnums.ExcelDataLabelPosition.xlLabelPositionLeft) (WrappedObject.DataLabels(DataLabelIndex) as DataLabel).Position = (Microsoft.Office.Core.XlDataLabelPosition)Position; }
 
         /// <summary>
         /// Sets the text of the data label in a series.
@@ -361,8 +359,8 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public OfficeWrapperEnums.ExcelMarkerStyle MarkerStyle
         {
-            get { return WrappedObject.MarkerStyle; }
-            set { WrappedObject.MarkerStyle = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelMarkerStyle)WrappedObject.MarkerStyle; }
+            set { WrappedObject.MarkerStyle = (Microsoft.Office.Core.XlMarkerStyle)value; }
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using FENDALIO.ComWrappers;
 using Presentation = Microsoft.Office.Interop.PowerPoint.Presentation;
 using Slide = Microsoft.Office.Interop.PowerPoint.Slide;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -131,7 +132,7 @@ namespace FENDALIO.PowerPointWrappers
 
         public OfficeWrapperEnums.ShapeType Type
         {
-            get { return WrappedObject.Type; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType)WrappedObject.Type; }
         }
 
         public PlaceholderFormatWrapper PlaceholderFormat
@@ -146,7 +147,7 @@ namespace FENDALIO.PowerPointWrappers
 
         public void Distribute(OfficeWrapperEnums.PPTDistributeCmd distributeCmd, OfficeWrapperEnums.TriState relativeTo)
         {
-            WrappedObject.Distribute(distributeCmd, relativeTo);
+            WrappedObject.Distribute((Microsoft.Office.Core.MsoDistributeCmd)distributeCmd, (Microsoft.Office.Core.MsoTriState)relativeTo);
         }
 
         public void Group()

@@ -192,7 +192,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public PowerPointWrapperEnums.MsoTriState Child
         {
-            get { return WrappedObject.Child; }
+            get { return (EnumsWrapper.MsoTriState)WrappedObject.Child; }
         }
 
         public string AlternativeText
@@ -486,11 +486,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return WrappedObject.LockAspectRatio;
+                return (EnumsWrapper.MsoTriState)WrappedObject.LockAspectRatio;
             }
             set
             {
-                WrappedObject.LockAspectRatio = value;
+                WrappedObject.LockAspectRatio = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
 
@@ -576,7 +576,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public void ZOrder(OfficeWrapperEnums.ZOrderCmd zOrderCmd)
         {
-            WrappedObject.ZOrder(zOrderCmd);
+            WrappedObject.ZOrder((Microsoft.Office.Core.MsoZOrderCmd)zOrderCmd);
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public void Select(OfficeWrapperEnums.TriState replace)
         {
-            WrappedObject.Select(replace);
+            WrappedObject.Select((Microsoft.Office.Core.MsoTriState)replace);
         }
 
         /// <summary>
@@ -649,11 +649,11 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                return WrappedObject.Visible;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.Visible;
             }
             set
             {
-                WrappedObject.Visible = value;
+                WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
 
@@ -752,7 +752,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public void ScaleHeight(float factor, PowerPointWrapperEnums.MsoTriState relativeToOriginalSize, PowerPointWrapperEnums.MsoScaleFrom scalePosition)
         {
-            WrappedObject.ScaleHeight(factor, relativeToOriginalSize, scalePosition);
+            WrappedObject.ScaleHeight(factor, (Microsoft.Office.Core.MsoTriState)relativeToOriginalSize, (Microsoft.Office.Core.MsoScaleFrom)scalePosition);
         }
 
         /// <summary>
@@ -760,7 +760,7 @@ namespace FENDALIO.PowerPointWrappers
         /// </summary>
         public void ScaleWidth(float factor, PowerPointWrapperEnums.MsoTriState relativeToOriginalSize, PowerPointWrapperEnums.MsoScaleFrom scalePosition)
         {
-            WrappedObject.ScaleWidth(factor, relativeToOriginalSize, scalePosition);
+            WrappedObject.ScaleWidth(factor, (Microsoft.Office.Core.MsoTriState)relativeToOriginalSize, (Microsoft.Office.Core.MsoScaleFrom)scalePosition);
         }
 
 

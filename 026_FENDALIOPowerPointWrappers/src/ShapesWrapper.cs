@@ -7,6 +7,7 @@ using System;
 using FENDALIO.ComWrappers;
 using Table = Microsoft.Office.Interop.PowerPoint.Table;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers
 {
@@ -89,7 +90,7 @@ namespace FENDALIO.PowerPointWrappers
 		/// <returns>The shape added.</returns>
 		public ShapeWrapper AddTextbox(OfficeWrapperEnums.MsoTextOrientation Orientation, float Left, float Top, float Width, float Height)
 		{
-			return ShapeWrapper.CreateWrapper(WrappedObject.AddTextbox(Orientation, Left, Top, Width, Height));
+			return ShapeWrapper.CreateWrapper(WrappedObject.AddTextbox((Microsoft.Office.Core.MsoTextOrientation)Orientation, Left, Top, Width, Height));
 		}
 
 		/// <summary>
@@ -194,20 +195,20 @@ namespace FENDALIO.PowerPointWrappers
 			}
 			else
 			{
-				return ShapeWrapper.CreateWrapper(WrappedObject.AddChart(chartType, left, top, width, height));
+				return ShapeWrapper.CreateWrapper(WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, left, top, width, height));
 			}
 		}
 
 		public ShapeWrapper AddChart(OfficeWrapperEnums.ExcelChartType chartType, float width, float height)
 		{
 			// A value of -1 for left and top leaves the placement up to PowerPoint.
-			return ShapeWrapper.CreateWrapper(WrappedObject.AddChart(chartType, -1, -1, width, height));
+			return ShapeWrapper.CreateWrapper(WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, -1, -1, width, height));
 		}
 
 		public ShapeWrapper AddShape(OfficeWrapperEnums.AutoShapeType shapeType, float left, float top, float width, float height)
 		{
 			return ShapeWrapper.CreateWrapper(
-				WrappedObject.AddShape(shapeType, left, top, width, height));
+				WrappedObject.AddShape((Microsoft.Office.Core.MsoAutoShapeType)shapeType, left, top, width, height));
 		}
 
 		public ShapeRangeWrapper Paste()
@@ -227,7 +228,7 @@ namespace FENDALIO.PowerPointWrappers
 
 		public ShapeWrapper AddPlaceholder(EnumsWrapper.PPTPlaceholderType placeholderType, float left, float top, float width, float height)
 		{
-			return ShapeWrapper.CreateWrapper(WrappedObject.AddPlaceholder(placeholderType, left, top, width, height));
+			return ShapeWrapper.CreateWrapper(WrappedObject.AddPlaceholder((Microsoft.Office.Interop.PowerPoint.PpPlaceholderType)placeholderType, left, top, width, height));
 		}
 	}
 }

@@ -35,11 +35,11 @@ namespace FENDALIO.PowerPointWrappers
             get
             {
                 // Tri-state value that tells whether the slide is skipped during the slide show.
-                return this.WrappedObject.Hidden;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.Hidden;
             }
             set
             {
-                this.WrappedObject.Hidden = value;
+                this.WrappedObject.Hidden = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
     }

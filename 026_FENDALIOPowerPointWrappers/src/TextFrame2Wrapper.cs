@@ -35,7 +35,7 @@ namespace FENDALIO.PowerPointWrappers
         /// <summary>
         /// Each read returns a new pooled wrapper, which the caller disposes.
         /// </summary>
-        public TextRange2Wrapper TextRange { get { return TextRange2Wrapper.CreateWrapper(this.WrappedObject.TextRange); } }
+        public FENDALIO.OfficeWrappers.TextRange2 TextRange { get { return FENDALIO.OfficeWrappers.TextRange2.CreateWrapper(this.WrappedObject.TextRange); } }
         public MsoAutoSize AutoSize 
         {
             get { return this.WrappedObject.AutoSize; }
@@ -44,11 +44,11 @@ namespace FENDALIO.PowerPointWrappers
 
         public TriState WordWrap 
         {
-            get { return this.WrappedObject.WordWrap; } 
-            set { this.WrappedObject.WordWrap = value; } 
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.WordWrap; } 
+            set { this.WrappedObject.WordWrap = (Microsoft.Office.Core.MsoTriState)value; } 
         }
-        public FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoPresetTextEffect WordArtFormat { get { return this.WrappedObject.WordArtFormat; } }
-        public MsoTriState HasText { get { return this.WrappedObject.HasText; } }
+        public FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoPresetTextEffect WordArtFormat { get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoPresetTextEffect)this.WrappedObject.WordArtFormat; } }
+        public Microsoft.Office.Core.MsoTriState HasText { get { return this.WrappedObject.HasText; } }
         public TextColumn2Wrapper TextColumn2 { get { return TextColumn2Wrapper.CreateWrapper(this.WrappedObject.Column); } }
 
         /// <summary>
@@ -71,8 +71,8 @@ namespace FENDALIO.PowerPointWrappers
 
         public FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoTextOrientation TextOrientation
         {
-            get { return this.WrappedObject.Orientation; }
-            set { this.WrappedObject.Orientation = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoTextOrientation)this.WrappedObject.Orientation; }
+            set { this.WrappedObject.Orientation = (Microsoft.Office.Core.MsoTextOrientation)value; }
         }
 
         /// <summary>

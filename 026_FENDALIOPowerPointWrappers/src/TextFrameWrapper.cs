@@ -45,13 +45,13 @@ namespace FENDALIO.PowerPointWrappers
 
         public EnumsWrapper.PPTAutoSize AutoSize
         {
-            get { return this.WrappedObject.AutoSize; }
-            set { this.WrappedObject.AutoSize = value; }
+            get { return (EnumsWrapper.PPTAutoSize)this.WrappedObject.AutoSize; }
+            set { this.WrappedObject.AutoSize = (Microsoft.Office.Interop.PowerPoint.PpAutoSize)value; }
         }
 
         public TriState WordWrap {
-            get { return this.WrappedObject.WordWrap; }
-            set { this.WrappedObject.WordWrap = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.WordWrap; }
+            set { this.WrappedObject.WordWrap = (Microsoft.Office.Core.MsoTriState)value; }
         }
 
 
@@ -71,7 +71,7 @@ namespace FENDALIO.PowerPointWrappers
 
         public TriState HasText
         {
-            get { return this.WrappedObject.HasText; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.HasText; }
         }
 
         /// <summary>

@@ -95,8 +95,8 @@ namespace FENDALIO.PowerPointWrappers
 
         public TriState Perspective
         {
-            get { return this.WrappedObject.Perspective; }
-            set { this.WrappedObject.Perspective = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.Perspective; }
+            set { this.WrappedObject.Perspective = (Microsoft.Office.Core.MsoTriState)value; }
         }
 
         /// <summary>
@@ -129,8 +129,8 @@ namespace FENDALIO.PowerPointWrappers
 
         public TriState Visible
         {
-            get { return this.WrappedObject.Visible; }
-            set { this.WrappedObject.Visible = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)this.WrappedObject.Visible; }
+            set { this.WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value; }
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace FENDALIO.PowerPointWrappers
             set { this.WrappedObject.Z = value; }
         }
 
-        public MsoTriState ProjectText
+        public Microsoft.Office.Core.MsoTriState ProjectText
         {
             get { return this.WrappedObject.ProjectText; }
             set { this.WrappedObject.ProjectText = value; }

@@ -79,7 +79,7 @@ namespace FENDALIO.PowerPointWrappers
             {
                 if (value != Orientation)
                 {
-                    WrappedObject.Orientation = (XlTickLabelOrientation)value;
+                    WrappedObject.Orientation = (Microsoft.Office.Core.XlTickLabelOrientation)value;
                 }
             }
         }

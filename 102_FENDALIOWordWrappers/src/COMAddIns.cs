@@ -46,7 +46,8 @@ namespace FENDALIO.WordWrappers
         }
 
         // The underlying collection is one-based, so index 0 maps to item 1.
-        return COMAddIn.CreateWrapper(this.WrappedObject.Item(index + 1));
+        object item = index + 1;
+        return COMAddIn.CreateWrapper(this.WrappedObject.Item(ref item));
       }
     }
 
@@ -55,7 +56,8 @@ namespace FENDALIO.WordWrappers
     /// </summary>
     public COMAddIn GetByProgId(String progId)
     {
-      return COMAddIn.CreateWrapper(this.WrappedObject.Item(progId));
+      object item = progId;
+      return COMAddIn.CreateWrapper(this.WrappedObject.Item(ref item));
     }
 
     public new IEnumerator<COMAddIn> GetEnumerator()

@@ -7,7 +7,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface Chart
     {
         string AlternativeText { get; set; }
-        object Application { get; }
+        Application Application { get; }
         void ApplyChartTemplate(string FileName);
         object Axes(object Type = null, object AxisGroup = null);
         ChartArea ChartArea { get; }
@@ -15,6 +15,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         ChartGroups ChartGroups(object Index = null);
         ChartTitle ChartTitle { get; }
         XlChartType ChartType { get; set; }
+        object get_HasAxis(object Index1 = null, object Index2 = null);
         bool HasLegend { get; set; }
         bool HasTitle { get; set; }
         Legend Legend { get; }
@@ -123,7 +124,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface AxisTitle
     {
-        object Application { get; }
+        Application Application { get; }
         double Left { get; set; }
         XlChartElementPosition Position { get; set; }
         string Text { get; set; }
@@ -133,7 +134,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface TickLabels
     {
         string NumberFormat { get; set; }
-        string NumberFormatLocal { get; set; }
+        object NumberFormatLocal { get; set; }
         XlTickLabelOrientation Orientation { get; set; }
     }
 

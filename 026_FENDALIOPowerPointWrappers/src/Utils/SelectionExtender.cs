@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.PowerPointWrappers.Utils
 {
@@ -308,7 +309,7 @@ namespace FENDALIO.PowerPointWrappers.Utils
                         {
                             using (TextFrame2Wrapper textFrame2 = shape.TextFrame2)
                             {
-                                if (textFrame2.WordArtFormat != Microsoft.Office.Core.MsoPresetTextEffect.msoTextEffectMixed)
+                                if (textFrame2.WordArtFormat != OfficeWrapperEnums.MsoPresetTextEffect.msoTextEffectMixed)
                                 {
                                     return true;
                                 }

@@ -11,11 +11,18 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public object Parent => Owner;
 
-        public object Application => App;
+
 
         public object Axes(object Type = null, object AxisGroup = null)
         {
             return Child<AxisImpl>("Axis " + System.Convert.ToInt32(Type ?? 1) + " " + System.Convert.ToInt32(AxisGroup ?? 1));
+        }
+
+        /// <summary>Whether the chart shows the axis: a pie has none; other charts have the primary category and value axes.</summary>
+        public object get_HasAxis(object Index1 = null, object Index2 = null)
+        {
+            int type = System.Convert.ToInt32(Index1 ?? 1), group = System.Convert.ToInt32(Index2 ?? 1);
+            return Get("HasAxis " + type + " " + group, ChartType != XlChartType.xlPie && group == 1 && type != 3);
         }
 
         public SeriesCollection SeriesCollection(object Index = null) => (SeriesCollection)Child<SeriesCollectionImpl>(nameof(SeriesCollection));

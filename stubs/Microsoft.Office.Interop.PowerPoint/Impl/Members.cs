@@ -153,6 +153,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class ChartImpl : StandInObject, Chart
     {
         public string AlternativeText { get => Get<string>(nameof(AlternativeText)); set => Set(nameof(AlternativeText), value); }
+        public Application Application => App;
         public ChartArea ChartArea => (ChartArea)Child<ChartAreaImpl>(nameof(ChartArea));
         public ChartData ChartData => (ChartData)Child<ChartDataImpl>(nameof(ChartData));
         public ChartTitle ChartTitle => (ChartTitle)Child<ChartTitleImpl>(nameof(ChartTitle));
@@ -254,7 +255,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class AxisTitleImpl : StandInObject, AxisTitle
     {
-        public object Application => Get<object>(nameof(Application));
+        public Application Application => App;
         public double Left { get => Get<double>(nameof(Left)); set => Set(nameof(Left), value); }
         public XlChartElementPosition Position { get => Get<XlChartElementPosition>(nameof(Position)); set => Set(nameof(Position), value); }
         public string Text { get => Get<string>(nameof(Text)); set => Set(nameof(Text), value); }
@@ -264,7 +265,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class TickLabelsImpl : StandInObject, TickLabels
     {
         public string NumberFormat { get => Get<string>(nameof(NumberFormat)); set => Set(nameof(NumberFormat), value); }
-        public string NumberFormatLocal { get => Get<string>(nameof(NumberFormatLocal)); set => Set(nameof(NumberFormatLocal), value); }
+        public object NumberFormatLocal { get => Get<object>(nameof(NumberFormatLocal)); set => Set(nameof(NumberFormatLocal), value); }
         public XlTickLabelOrientation Orientation { get => Get<XlTickLabelOrientation>(nameof(Orientation)); set => Set(nameof(Orientation), value); }
     }
 

@@ -93,11 +93,11 @@ namespace MITEZA.PowerPointWrappers
         {
             get
             {
-                return WrappedObject.Visible;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.Visible;
             }
             set
             {
-                WrappedObject.Visible = value;
+                WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
         
@@ -105,11 +105,11 @@ namespace MITEZA.PowerPointWrappers
         {
             get
             {
-                return WrappedObject.Type;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.PPTShadowType)WrappedObject.Type;
             }
             set
             {
-                WrappedObject.Type = value;
+                WrappedObject.Type = (Microsoft.Office.Core.MsoShadowType)value;
             }
         }
         
