@@ -10,6 +10,7 @@ using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.ConfirmationDialog;
 using MITEZA.OfficeUi.Core;
 using MITEZA.PubSub;
+using Message = MITEZA.PubSub.Message;
 using MITEZA.StylesAndCyclesUi.Cycles.Validators;
 using MITEZA.StylesAndCyclesUi.Shared;
 using MITEZA.StylesAndCyclesUi.Styles;

@@ -2,6 +2,7 @@ namespace MITEZA.StylesAndCyclesUi.Styles
 {
     using FENDALIO.Interfaces;
     using FENDALIO.OfficeWrappers;
+    using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
     using FENDALIO.Settings;
     using FENDALIO.Utilities;
     using System.Collections.Generic;

@@ -11,7 +11,6 @@ using MITEZA.OfficeUi.Validation;
 using MITEZA.StylesAndCyclesUi.Styles.Validators;
 using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
 using FENDALIO.Utilities;
-using MITEZA.Logging;
 
 namespace MITEZA.StylesAndCyclesUi.Styles
 {

@@ -3,10 +3,8 @@ using Newtonsoft.Json;
 using MITEZA.Localization;
 using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
 using MITEZA.OfficeUi;
-using MITEZA.OfficeUi.Dialogs;
 using MITEZA.OfficeWrappers;
 using MITEZA.StylesAndCyclesUi.Shared;
-using MITEZA.StylesAndCyclesUi.Shared.Dialogs.SpellCheck;
 using System.Runtime.CompilerServices;
 
 namespace MITEZA.StylesAndCyclesUi.Styles

@@ -12,7 +12,6 @@ using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.Core;
-using MITEZA.OfficeUi.ValidationControlWrapper;
 using MITEZA.OfficeWrappers;
 using MITEZA.PubSub;
 using MITEZA.StylesAndCyclesUi.Shared;

@@ -1,6 +1,5 @@
 using FENDALIO.Interfaces;
 using MITEZA.Localization;
-using MITEZA.OfficeUi.Resources.Animations;
 using MITEZA.OfficeUi.Validation;
 using MITEZA.StylesAndCyclesUi.Resources;
 using MITEZA.StylesAndCyclesUi.Shared;
