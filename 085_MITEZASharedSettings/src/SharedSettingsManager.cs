@@ -104,6 +104,14 @@ namespace MITEZA.SharedSettings
                 MySharingGroups = JsonConvert.DeserializeObject<List<GroupInfo>>(response);
         }
 
+        /// <summary>
+        /// Drops the cached sharing groups, so the next read asks the service again.
+        /// </summary>
+        public void ResetCachedGroups()
+        {
+            MySharingGroups = null;
+        }
+
         public List<GroupInfo> GetMyGroupWithNotification()
         {
             // The groups are fetched once and cached. A failed fetch leaves the field null, so the
@@ -574,10 +582,13 @@ namespace MITEZA.SharedSettings
             }
             return null;
         }
-        public string GetSharedSettingsConfigDetails(String oid)
+        public string GetServerSettingsConfigDetails(String oid, bool showProgress)
         {
-            ProgressDialogueManager.Instance.SetStatus(ResourceStrings.SharedSettings_AcquiringSettingDetails);
-            ProgressDialogueManager.Instance.Start();
+            if (showProgress)
+            {
+                ProgressDialogueManager.Instance.SetStatus(ResourceStrings.SharedSettings_AcquiringSettingDetails);
+                ProgressDialogueManager.Instance.Start();
+            }
             try
             {
                 var sharedOfficeSetting = GetSharedOfficeSettingFromDatabase(oid);
@@ -612,7 +623,10 @@ namespace MITEZA.SharedSettings
             }
             finally
             {
-                ProgressDialogueManager.Instance.Stop();
+                if (showProgress)
+                {
+                    ProgressDialogueManager.Instance.Stop();
+                }
             }
             return null;
         }

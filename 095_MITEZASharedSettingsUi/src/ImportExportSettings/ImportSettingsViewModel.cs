@@ -100,7 +100,7 @@ namespace MITEZA.SharedSettingsUi.ImportExportSettings
                 //filter ApplicationDtatable to not include settings if appropriate.
                 //filter Settings(Categories) Datatable to not include settings as appropriate.
 
-                var settingsString = Adapter.GetSharedSettingsConfigDetails(_file.Oid);
+                var settingsString = Adapter.GetServerSettingsConfigDetails(_file.Oid);
                 // A null response means the shared set holds no settings: every application and
                 // category is disabled and import is blocked.
                 if (settingsString == null)
