@@ -182,12 +182,76 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public Property ValueOf(Optional RangeValueDataType As Object = Nothing) As Object Implements Range.Value
             Get
+                If IsXmlSpreadsheet(RangeValueDataType) Then Return ToXmlSpreadsheet()
                 Return Value2
             End Get
             Set(v As Object)
-                Value2 = v
+                If IsXmlSpreadsheet(RangeValueDataType) Then
+                    FromXmlSpreadsheet(CStr(v))
+                Else
+                    Value2 = v
+                End If
             End Set
         End Property
+
+        Private Shared Function IsXmlSpreadsheet(type As Object) As Boolean
+            Return Not IsMissing(type) AndAlso Convert.ToInt32(type) = XlRangeValueDataType.xlRangeValueXMLSpreadsheet
+        End Function
+
+        Private Shared ReadOnly Ss As System.Xml.Linq.XNamespace = "urn:schemas-microsoft-com:office:spreadsheet"
+
+        ''' <summary>The first area's cells as XML Spreadsheet data: a table of rows of cells with formula, type, value and number format.</summary>
+        Private Function ToXmlSpreadsheet() As String
+            Dim a = First
+            Dim table As New System.Xml.Linq.XElement(Ss + "Table")
+            For r = a.Row1 To a.Row2
+                Dim row As New System.Xml.Linq.XElement(Ss + "Row")
+                For c = a.Col1 To a.Col2
+                    Dim cell = Sheet.GetCell(r, c)
+                    Dim e As New System.Xml.Linq.XElement(Ss + "Cell")
+                    If cell IsNot Nothing Then
+                        If cell.Formula IsNot Nothing Then e.Add(New System.Xml.Linq.XAttribute(Ss + "Formula", cell.Formula))
+                        If cell.NumberFormat <> "General" Then e.Add(New System.Xml.Linq.XAttribute(Ss + "NumberFormat", cell.NumberFormat))
+                        If cell.Value IsNot Nothing Then
+                            Dim kind = If(TypeOf cell.Value Is Double, "Number", If(TypeOf cell.Value Is Boolean, "Boolean", "String"))
+                            e.Add(New System.Xml.Linq.XElement(Ss + "Data", New System.Xml.Linq.XAttribute(Ss + "Type", kind), Convert.ToString(cell.Value, CultureInfo.InvariantCulture)))
+                        End If
+                    End If
+                    row.Add(e)
+                Next
+                table.Add(row)
+            Next
+            Return New System.Xml.Linq.XElement(Ss + "Workbook", New System.Xml.Linq.XElement(Ss + "Worksheet", table)).ToString()
+        End Function
+
+        ''' <summary>Writes XML Spreadsheet data back into the cells from the first cell on.</summary>
+        Private Sub FromXmlSpreadsheet(xml As String)
+            Sheet.CheckUnprotected()
+            Dim table = System.Xml.Linq.XElement.Parse(xml).Descendants(Ss + "Table").First()
+            Dim r = First.Row1
+            For Each rowElement As System.Xml.Linq.XElement In table.Elements(Ss + "Row")
+                Dim c = First.Col1
+                For Each e In rowElement.Elements(Ss + "Cell")
+                    Dim cell = Sheet.CellFor(r, c)
+                    Dim data = e.Element(Ss + "Data")
+                    cell.Formula = CStr(e.Attribute(Ss + "Formula"))
+                    cell.ArrayFormula = False
+                    cell.NumberFormat = If(CStr(e.Attribute(Ss + "NumberFormat")), "General")
+                    If data Is Nothing Then
+                        cell.Value = Nothing
+                    Else
+                        Select Case CStr(data.Attribute(Ss + "Type"))
+                            Case "Number" : cell.Value = Double.Parse(data.Value, CultureInfo.InvariantCulture)
+                            Case "Boolean" : cell.Value = Boolean.Parse(data.Value)
+                            Case Else : cell.Value = data.Value
+                        End Select
+                    End If
+                    c += 1
+                Next
+                r += 1
+            Next
+            NotifyChange()
+        End Sub
 
         ''' <summary>Value without arguments, for late-bound callers.</summary>
         Public Property Value As Object
