@@ -1,5 +1,6 @@
 ' Stand-in for Excel (part of the in-memory Excel behind the interop interfaces): what one cell
 ' holds — its value, its formula as text, its number format and its formats.
+Imports System.Collections
 Imports System.Collections.Generic
 
 Namespace Microsoft.Office.Interop.Excel
@@ -39,9 +40,12 @@ Namespace Microsoft.Office.Interop.Excel
         Public ThemeColor As Object = Nothing
         Public TintAndShade As Object = 0.0R
         Public InvertIfNegative As Object = False
+        Public Gradient As GradientClass
 
         Public Function Clone() As CellInterior
-            Return DirectCast(MemberwiseClone(), CellInterior)
+            Dim c = DirectCast(MemberwiseClone(), CellInterior)
+            c.Gradient = Gradient?.Clone()
+            Return c
         End Function
     End Class
 
@@ -126,6 +130,78 @@ Namespace Microsoft.Office.Interop.Excel
                 c.Validation = Validation
             End If
             Return c
+        End Function
+    End Class
+
+    Public Class ColorStopClass
+        Implements ColorStop
+
+        Public Property Color As Object = 0.0R Implements ColorStop.Color
+        Public Property Position As Double Implements ColorStop.Position
+        Public Property ThemeColor As Integer Implements ColorStop.ThemeColor
+        Public Property TintAndShade As Object = 0.0R Implements ColorStop.TintAndShade
+    End Class
+
+    Public Class ColorStopsClass
+        Implements ColorStops
+
+        Friend ReadOnly Items As New List(Of ColorStopClass)()
+
+        Public ReadOnly Property Count As Integer Implements ColorStops.Count
+            Get
+                Return Items.Count
+            End Get
+        End Property
+
+        Default Public ReadOnly Property Item(Index As Object) As ColorStop Implements ColorStops.Item
+            Get
+                Return Items(Convert.ToInt32(Index) - 1)
+            End Get
+        End Property
+
+        ''' <summary>Adds a stop at a position from 0 to 1, kept in order of position.</summary>
+        Public Function Add(Position As Double) As ColorStop Implements ColorStops.Add
+            If Position < 0 OrElse Position > 1 Then Throw New System.Runtime.InteropServices.COMException("Add method of ColorStops class failed", &H800A03EC)
+            Dim stop_ As New ColorStopClass() With {.Position = Position}
+            Dim at = Items.FindIndex(Function(x) x.Position > Position)
+            If at < 0 Then Items.Add(stop_) Else Items.Insert(at, stop_)
+            Return stop_
+        End Function
+
+        Public Sub Clear() Implements ColorStops.Clear
+            Items.Clear()
+        End Sub
+
+        Public Function GetEnumerator() As IEnumerator Implements IEnumerable.GetEnumerator
+            Return Items.ToList().GetEnumerator()
+        End Function
+    End Class
+
+    ''' <summary>A cell's gradient fill: linear (by degree) or rectangular (by its centre rectangle).</summary>
+    Public Class GradientClass
+        Implements LinearGradient, RectangularGradient
+
+        Private _stops As New ColorStopsClass()
+
+        Public ReadOnly Property ColorStops As ColorStops Implements LinearGradient.ColorStops, RectangularGradient.ColorStops
+            Get
+                Return _stops
+            End Get
+        End Property
+
+        Public Property Degree As Double Implements LinearGradient.Degree
+        Public Property RectangleBottom As Double Implements RectangularGradient.RectangleBottom
+        Public Property RectangleLeft As Double Implements RectangularGradient.RectangleLeft
+        Public Property RectangleRight As Double Implements RectangularGradient.RectangleRight
+        Public Property RectangleTop As Double Implements RectangularGradient.RectangleTop
+
+        Public Function Clone() As GradientClass
+            Dim g = DirectCast(MemberwiseClone(), GradientClass)
+            g._stops = New ColorStopsClass()
+            For Each s In _stops.Items
+                g._stops.Items.Add(New ColorStopClass() With {.Color = s.Color, .Position = s.Position, .ThemeColor = s.ThemeColor, .TintAndShade = s.TintAndShade})
+            Next
+            Return g
         End Function
     End Class
 End Namespace

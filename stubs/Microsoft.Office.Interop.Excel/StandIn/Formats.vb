@@ -235,9 +235,11 @@ Namespace Microsoft.Office.Interop.Excel
             End Set
         End Property
 
+        ''' <summary>The first cell's gradient, where its pattern is a gradient.</summary>
         Public ReadOnly Property Gradient As Object Implements Interior.Gradient
             Get
-                Return Nothing
+                Dim first = _range.AreaList(0)
+                Return _range.Sheet.GetCell(first.Row1, first.Col1)?.Interior.Gradient
             End Get
         End Property
 
@@ -255,7 +257,19 @@ Namespace Microsoft.Office.Interop.Excel
                 Return [Get](Function(i) i.Pattern)
             End Get
             Set(v As Object)
-                [Set](Sub(i) i.Pattern = Convert.ToInt32(v))
+                Dim pattern = Convert.ToInt32(v)
+                Dim gradient = pattern = XlPattern.xlPatternLinearGradient OrElse pattern = XlPattern.xlPatternRectangularGradient
+                [Set](Sub(i)
+                          i.Pattern = pattern
+                          If Not gradient Then
+                              i.Gradient = Nothing
+                          ElseIf i.Gradient Is Nothing Then
+                              ' A new gradient starts with two stops: white, then the cell's colour.
+                              i.Gradient = New GradientClass()
+                              i.Gradient.ColorStops.Add(0).Color = 16777215.0R
+                              i.Gradient.ColorStops.Add(1).Color = i.Color
+                          End If
+                      End Sub)
             End Set
         End Property
 
