@@ -47,7 +47,7 @@ namespace MITEZA.ExcelFormattingUi
             // mask; otherwise KBShortcut stays null.
             if (MITEZA.Settings.QuickKeySettings.ExcelQuickKeyManager.Instance.KeyBindingsByCommandId.TryGetValue(60, out value) && !string.IsNullOrEmpty(value.KeyMask))
             {
-                KBShortcut = MITEZA.Settings.QuickKeySettings.QuickKeyManager.GetParsedAndFormattedKeyCombination(value.KeyMask, "+", upperCase: true, useImageForModifierSeparator: false);
+                KBShortcut = MITEZA.Settings.QuickKeySettings.QuickKeyManager.GetParsedAndFormattedKeyCombination(value.KeyMask, "+", true, false);
             }            
             OpenCleanPromptCommand = new RelayCommand<OfficeUi.Core.BaseOfficeWPFHost>(OpenCleanPrompt);
             CancelCommand = new RelayCommand<OfficeUi.Core.BaseOfficeWPFHost>(Cancel);
