@@ -10,14 +10,13 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PlatformInvoke;
-using FENDALIO.Settings;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.WindowsHelper;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public partial class Application : ComWrapper<Excel.Application>, IOfficeApplication, IWin32Window
     {
         private Boolean _closeOnDispose;
@@ -969,6 +968,60 @@ namespace FENDALIO.ExcelWrappers
             }
         }
 
+
+        /// <summary>
+        /// Subscribes to Excel's application events and re-raises them as the wrapper's events;
+        /// StableSelectionChangeEvent follows once the selection has not changed for throttle
+        /// milliseconds.
+        /// </summary>
+        public void EnableWrapperEventHooks(int throttle)
+        {
+            if (_eventsEnabled)
+            {
+                return;
+            }
+
+            _stableSelectionChangeTimer = new Timer();
+            _stableSelectionChangeTimer.Interval = throttle;
+            _stableSelectionChangeTimer.Tick += OnStableSelectionChange;
+
+            WrappedObject.SheetSelectionChange += OnSelectionChangeUndo;
+            WrappedObject.SheetSelectionChange += OnSelectionChange;
+            WrappedObject.SheetChange += SheetChange;
+            WrappedObject.SheetActivate += OnSheetActivate;
+            WrappedObject.SheetDeactivate += OnSheetDeactivate;
+            WrappedObject.WorkbookOpen += OnWorkbookOpen;
+            WrappedObject.WorkbookActivate += OnWorkbookActivate;
+            WrappedObject.WorkbookBeforeClose += WorkbookBeforeClose;
+            WrappedObject.WorkbookBeforeSave += OnWorkbookBeforeSave;
+            WrappedObject.WorkbookAfterSave += OnWorkbookAfterSave;
+            _eventsEnabled = true;
+        }
+
+        public void DisableWrapperEventHooks()
+        {
+            if (!_eventsEnabled)
+            {
+                return;
+            }
+
+            WrappedObject.SheetSelectionChange -= OnSelectionChangeUndo;
+            WrappedObject.SheetSelectionChange -= OnSelectionChange;
+            WrappedObject.SheetChange -= SheetChange;
+            WrappedObject.SheetActivate -= OnSheetActivate;
+            WrappedObject.SheetDeactivate -= OnSheetDeactivate;
+            WrappedObject.WorkbookOpen -= OnWorkbookOpen;
+            WrappedObject.WorkbookActivate -= OnWorkbookActivate;
+            WrappedObject.WorkbookBeforeClose -= WorkbookBeforeClose;
+            WrappedObject.WorkbookBeforeSave -= OnWorkbookBeforeSave;
+            WrappedObject.WorkbookAfterSave -= OnWorkbookAfterSave;
+
+            _stableSelectionChangeTimer.Stop();
+            _stableSelectionChangeTimer.Tick -= OnStableSelectionChange;
+            _stableSelectionChangeTimer.Dispose();
+            _stableSelectionChangeTimer = null;
+            _eventsEnabled = false;
+        }
         bool _eventsEnabled = false;
 
         //Timer for mouse up events

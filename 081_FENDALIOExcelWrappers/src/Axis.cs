@@ -72,6 +72,26 @@ namespace FENDALIO.ExcelWrappers
                 return ExcelWrappers.AxisTitle.CreateWrapper(WrappedObject.AxisTitle);
             }
         }
+        /// <summary>
+        /// The category names of the axis; null when any of them is not text.
+        /// </summary>
+        public string[] CategoryNames
+        {
+            get
+            {
+                var names = (System.Array)WrappedObject.CategoryNames;
+                var result = new string[names.Length];
+                int i = 0;
+                foreach (object name in names)
+                {
+                    if (!(name is string))
+                        return null;
+                    result[i++] = (string)name;
+                }
+                return result;
+            }
+        }
+
         public ExcelCategoryType XlCategoryType
         {
             get

@@ -2,7 +2,7 @@ using System;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using Microsoft.Office.Interop.Excel;
-using FENDALIO.ExcelWrappers.Utils.NativeImports;
+using static FENDALIO.ExcelWrappers.Utils.NativeImports;
 using FENDALIO.Utilities;
 using FENDALIO.ComWrappers;
 

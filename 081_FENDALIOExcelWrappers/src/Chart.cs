@@ -128,7 +128,7 @@ namespace FENDALIO.ExcelWrappers
                 {
                     // Retry count and delays come from registry settings, so behaviour can differ
                     // per machine.
-                    Algorithm.Retry(() => (WrappedObject as _Chart).CopyPicture(copyType, xlpicture, size),
+                    Algorithm.Retry(() => (WrappedObject as _Chart).CopyPicture((Microsoft.Office.Interop.Excel.XlPictureAppearance)copyType, (Microsoft.Office.Interop.Excel.XlCopyPictureFormat)xlpicture, size),
                                     exTypeToRetry, 10, 100,
                                     RegistryOfficeSettings.Default.RetryCopyMax);
                 }
@@ -219,11 +219,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return (WrappedObject as _Chart).ChartType;
+                return (OfficeWrapperEnums.ExcelChartType)(WrappedObject as _Chart).ChartType;
             }
             set
             {
-                (WrappedObject as _Chart).ChartType = value;
+                (WrappedObject as _Chart).ChartType = (Microsoft.Office.Interop.Excel.XlChartType)value;
             }
         }
 
@@ -264,6 +264,24 @@ namespace FENDALIO.ExcelWrappers
         public void SetSourceData(Range chartRange)
         {
             (WrappedObject as _Chart).SetSourceData(chartRange == null ? null : chartRange.GetUnsafeRange(), Type.Missing);
+        }
+
+        /// <summary>
+        /// The source data for a chart, given by its address (e.g. "Sheet1!$A$1:$B$4")
+        /// </summary>
+        public void SetSourceData(string address)
+        {
+            (WrappedObject as _Chart).SetSourceData(WrappedObject.Application.get_Range(address, Type.Missing), Type.Missing);
+        }
+
+        public IAxis Axes(OfficeWrapperEnums.ExcelAxisType type, OfficeWrapperEnums.ExcelAxisGroup group)
+        {
+            return ExcelWrappers.Axis.CreateWrapper((Microsoft.Office.Interop.Excel.Axis)(WrappedObject as _Chart).Axes((Microsoft.Office.Interop.Excel.XlAxisType)type, (Microsoft.Office.Interop.Excel.XlAxisGroup)group));
+        }
+
+        public bool HasAxis(OfficeWrapperEnums.ExcelAxisType xlAxisType, OfficeWrapperEnums.ExcelAxisGroup xlAxisGroup)
+        {
+            return Convert.ToBoolean((WrappedObject as _Chart).get_HasAxis((Microsoft.Office.Interop.Excel.XlAxisType)xlAxisType, (Microsoft.Office.Interop.Excel.XlAxisGroup)xlAxisGroup));
         }
 
         /// <summary>
@@ -371,11 +389,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return (WrappedObject as _Chart).ChartType;
+                return (OfficeWrapperEnums.ExcelChartType)(WrappedObject as _Chart).ChartType;
             }
             set
             {
-                (WrappedObject as _Chart).ChartType = value;
+                (WrappedObject as _Chart).ChartType = (Microsoft.Office.Interop.Excel.XlChartType)value;
             }
         }
 
@@ -408,7 +426,7 @@ namespace FENDALIO.ExcelWrappers
 
         public void SetChartType(Microsoft.Office.Interop.Excel.XlChartType type)
         {
-            ChartType = type;
+            ChartType = (ExcelChartType)type;
         }
 
         public void SetChartType(ExcelChartType type)
@@ -447,7 +465,7 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return (WrappedObject as _Chart).PlotBy;
+                return (ExcelRowCol)(WrappedObject as _Chart).PlotBy;
             }
             set
             {
@@ -664,7 +682,7 @@ namespace FENDALIO.ExcelWrappers
         {
             // Moving a chart returns a different COM chart, so the caller must use and dispose the
             // returned wrapper.
-            return CreateWrapper((WrappedObject as _Chart).Location(location, name));
+            return CreateWrapper((WrappedObject as _Chart).Location((Microsoft.Office.Interop.Excel.XlChartLocation)location, name));
         }
         
         public bool PlotVisibleOnly

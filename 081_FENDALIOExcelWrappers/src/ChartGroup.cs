@@ -2,10 +2,10 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class ChartGroup : ComWrapper<Excel.ChartGroup>
 	{

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class ChartObjects : ComWrapper<Excel.ChartObjects>, IEnumerable<ChartObject>, IEnumerableComWrapper<ChartObject>
 	{

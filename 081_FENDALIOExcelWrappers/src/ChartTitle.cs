@@ -1,10 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class ChartTitle : ComWrapper<Excel.ChartTitle>, IChartTitle
 	{

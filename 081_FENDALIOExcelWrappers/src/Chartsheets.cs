@@ -4,10 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class Chartsheets : ComWrapper<Excel.Sheets>, IEnumerable<Chartsheet>, IEnumerableComWrapper<Chartsheet>
 	{

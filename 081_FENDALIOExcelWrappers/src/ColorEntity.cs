@@ -21,6 +21,18 @@ namespace FENDALIO.ExcelWrappers
 				ColorEntityType.NoColorEntity,
 			};
 
+		public ColorEntity(Color color, ColorEntityType itemType)
+			: this(color, itemType, 0.0)
+		{
+		}
+
+		public ColorEntity(Color color, ColorEntityType itemType, double tintAndShade)
+		{
+			Color = color;
+			ItemType = itemType;
+			TintAndShade = tintAndShade;
+		}
+
 		public Color Color { get; private set; }
 		public ColorEntityType ItemType { get; private set; }
 		public double TintAndShade { get; private set; }

@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class ColorFormat : ComWrapper<Excel.ColorFormat>
 	{

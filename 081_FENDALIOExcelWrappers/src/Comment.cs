@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using FENDALIO.ComWrappers;
-using Excel = FENDALIO.ExcelWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = FENDALIO.ExcelWrappers;
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public class Comment : ComWrapper<Microsoft.Office.Interop.Excel.Comment>
 	{

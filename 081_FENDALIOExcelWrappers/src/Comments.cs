@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using MITEZA.Localization;
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class Comments: ComWrapper<Excel.Comments>, System.Collections.Generic.IEnumerable<Comment>, System.Collections.IEnumerable, IEnumerableComWrapper<Comment>
 	{
 		/// <summary>

@@ -1,10 +1,10 @@
 using System;
 using System.Reflection;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	/// <summary>
 	/// Wraps Excel.CustomProperties to provide access to CustomProperties on Excel.Worksheets.
 	/// </summary>

@@ -1,9 +1,9 @@
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public class DataLabel : ComWrapper<Excel.DataLabel>,  IDataLabel
     {
 
@@ -54,8 +54,8 @@ namespace FENDALIO.ExcelWrappers
         {
             get { return (OfficeWrappers.OfficeWrapperEnums.ExcelDataLabelPosition)WrappedObject.Position; }
             // The cast between enums relies on the wrapper enum having the same numeric values as
-            // XlLabelPosition.
-            set { WrappedObject.Position = (Excel.XlLabelPosition)value; }
+            // XlDataLabelPosition.
+            set { WrappedObject.Position = (Excel.XlDataLabelPosition)value; }
         }
 
         public IInterior Interior

@@ -1,9 +1,9 @@
 using System;
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class Dialog: ComWrapper<Excel.Dialog>
 	{
 

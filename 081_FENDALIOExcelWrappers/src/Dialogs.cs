@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using MITEZA.Localization;
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class Dialogs: ComWrapper<Excel.Dialogs>, System.Collections.Generic.IEnumerable<Dialog>, System.Collections.IEnumerable, IEnumerableComWrapper<Dialog>
 	{
 		public static Dialogs CreateWrapper(Excel.Dialogs wrappedObject)

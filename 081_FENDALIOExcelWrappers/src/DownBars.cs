@@ -1,8 +1,8 @@
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class DownBars : ComWrapper<Excel.DownBars>
 	{
 		public static DownBars CreateWrapper(Excel.DownBars wrappedObject)

@@ -2,11 +2,11 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using MITEZA.Localization;
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class DrawingObjects: ComWrapper<Excel.DrawingObjects>
 	{
 		public static DrawingObjects CreateWrapper(Excel.DrawingObjects wrappedObject)

@@ -1,9 +1,9 @@
 using System;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public static class EnumExtensions
     {
         #region CASTS

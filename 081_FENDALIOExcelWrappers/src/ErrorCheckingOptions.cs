@@ -1,8 +1,8 @@
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+	using Excel = Microsoft.Office.Interop.Excel;
 	public class ErrorCheckingOptions: ComWrapper<Excel.ErrorCheckingOptions>
 	{
 		public static ErrorCheckingOptions CreateWrapper(Excel.ErrorCheckingOptions wrappedObject)

@@ -270,10 +270,7 @@ namespace FENDALIO.ExcelWrappers
             {
                 // Every other failure is logged as a warning and the method returns null, so
                 // callers must handle a null range.
-                using (Logger logger = Logger.Default)
-                {
-                    logger.Warn(e);
-                }
+                Logger.Default.Warn(e);
             }
             finally
             {

@@ -1,6 +1,5 @@
 using System;
 using FENDALIO.ComWrappers;
-using FENDALIO.ExceptionManagement;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Logging;
 

@@ -4,7 +4,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using Microsoft.Office.Interop.Excel;
-using MITEZA.Exceptions;
+using FENDALIO.Exceptions;
 using MITEZA.Localization;
 
 namespace FENDALIO.ExcelWrappers

@@ -2,7 +2,7 @@ using System;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Excel;
-using MITEZA.Exceptions;
+using FENDALIO.Exceptions;
 using MITEZA.Localization;
 
 namespace FENDALIO.ExcelWrappers

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Excel;
-using MITEZA.Exceptions;
+using FENDALIO.Exceptions;
 using MITEZA.Localization;
 using xl=Microsoft.Office.Interop.Excel;
 

@@ -3,7 +3,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using Microsoft.Office.Interop.Excel;
-using MITEZA.Exceptions;
+using FENDALIO.Exceptions;
 using MITEZA.Localization;
 using System.Drawing;
 

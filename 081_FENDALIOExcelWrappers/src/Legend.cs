@@ -46,11 +46,11 @@ namespace FENDALIO.ExcelWrappers
             // it rejects surfaces as its own exception.
             get
             {
-                return WrappedObject.Position;
+                return (OfficeWrapperEnums.ExcelLegendPosition)WrappedObject.Position;
             }
             set
             {
-                WrappedObject.Position = value;
+                WrappedObject.Position = (Microsoft.Office.Interop.Excel.XlLegendPosition)value;
             }
         }
         /// <summary>

@@ -65,11 +65,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return WrappedObject.Visible;
+                return (OfficeWrapperEnums.TriState)WrappedObject.Visible;
             }
             set
             {
-                WrappedObject.Visible = value;
+                WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value;
             }
         }
 

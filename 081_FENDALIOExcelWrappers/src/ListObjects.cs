@@ -10,7 +10,7 @@ namespace FENDALIO.ExcelWrappers
     /// <summary>
     /// Wraps a Microsoft.Office.Interop.Excel.ListObjects
     /// </summary>
-    public class ListObjects : ComWrapper<Microsoft.Office.Interop.Excel.ListObjects>, IEnumerableComWrapper<ListObject>
+    public class ListObjects : ComWrapper<Microsoft.Office.Interop.Excel.ListObjects>, IEnumerableComWrapper<ListObject>, IEnumerable<ListObject>
     {
         /// <summary>
         /// Create a wrapper for the Microsoft.Office.Interop.Excel.ListObjects object
@@ -132,9 +132,9 @@ namespace FENDALIO.ExcelWrappers
         /// <param name="range">new range for first usage of auto filtering</param>
         /// <param name="guess">declares whether the table has a header.</param>
         /// <returns>the new list object</returns>
-        public ListObject Add(Range range, ExcelYesNoGuess guess)
+        public ListObject Add(Range range, OfficeWrapperEnums.ExcelYesNoGuess guess)
         {
-            return Add(XlListObjectSourceType.xlSrcRange, range, guess);
+            return Add(XlListObjectSourceType.xlSrcRange, range, (XlYesNoGuess)guess);
         }
 
         /// <summary>

@@ -230,11 +230,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return WrappedObject.MacroType;
+                return (OfficeWrapperEnums.ExcelXLMMacroType)WrappedObject.MacroType;
             }
             set
             {
-                WrappedObject.MacroType = value;
+                WrappedObject.MacroType = (Microsoft.Office.Interop.Excel.XlXLMMacroType)value;
             }
         }
 

@@ -14,7 +14,7 @@ namespace FENDALIO.ExcelWrappers
     /// Wraps a Excel::Names object.
     /// </summary>
     [ComVisible(true)]
-    public class Names : ComWrapper<Microsoft.Office.Interop.Excel.Names>, IEnumerableComWrapper<Name>
+    public class Names : ComWrapper<Microsoft.Office.Interop.Excel.Names>, IEnumerableComWrapper<Name>, IEnumerable<Name>
     {
         /// <summary>
         /// The regex matches every character outside ASCII letters, digits and underscore, so those

@@ -134,11 +134,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return WrappedObject.PrintComments;
+                return (OfficeWrapperEnums.ExcelPrintLocation)WrappedObject.PrintComments;
             }
             set
             {
-                WrappedObject.PrintComments = value;
+                WrappedObject.PrintComments = (int)value;
             }
         }
 
@@ -146,11 +146,11 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                return WrappedObject.Orientation;
+                return (OfficeWrapperEnums.ExcelPageOrientation)WrappedObject.Orientation;
             }
             set
             {
-                WrappedObject.Orientation = value;
+                WrappedObject.Orientation = (Microsoft.Office.Interop.Excel.XlPageOrientation)value;
             }
         }
 

@@ -1,10 +1,10 @@
 using FENDALIO.ComWrappers;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public class Picture : ComWrapper<Excel.Picture>
     {
         public static Picture CreateWrapper(Excel.Picture wrappedObject)

@@ -66,8 +66,8 @@ namespace FENDALIO.ExcelWrappers
 		/// </summary>
 		public OfficeWrapperEnums.XlChartElementPosition Position
 		{
-			get { return WrappedObject.Position; }
-			set { WrappedObject.Position = value; }
+			get { return (OfficeWrapperEnums.XlChartElementPosition)WrappedObject.Position; }
+			set { WrappedObject.Position = (Microsoft.Office.Interop.Excel.XlChartElementPosition)value; }
 		}
 		#endregion
 	}

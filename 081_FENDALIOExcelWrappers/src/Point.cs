@@ -37,8 +37,8 @@ namespace FENDALIO.ExcelWrappers
 
 		public OfficeWrapperEnums.ExcelMarkerStyle MarkerStyle
 		{
-			get { return WrappedObject.MarkerStyle; }
-			set { WrappedObject.MarkerStyle = value; }
+			get { return (OfficeWrapperEnums.ExcelMarkerStyle)WrappedObject.MarkerStyle; }
+			set { WrappedObject.MarkerStyle = (Microsoft.Office.Interop.Excel.XlMarkerStyle)value; }
 		}
 
 		public int MarkerSize

@@ -33,6 +33,24 @@ namespace FENDALIO.ExcelWrappers
         /// <summary>
         /// Single cell
         /// </summary>
-        SingleCell
+        SingleCell,
+        /// <summary>
+        /// A row line (row heights and row outline)
+        /// </summary>
+        Line,
+        // The names the commands use for the same kinds
+        None = Undefined,
+        Cell = Cells,
+        CellsRange = Cells,
+        RANGE = Cells,
+        Row = Rows,
+        EntireRow = Rows,
+        ENTIRE_ROW = Rows,
+        RowsRange = Rows,
+        Column = Columns,
+        EntireColumn = Columns,
+        ENTIRE_COLUMN = Columns,
+        ColumnsRange = Columns,
+        ExcelWorksheet = WorkSheet
     }
 }

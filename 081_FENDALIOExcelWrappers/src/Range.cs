@@ -23,7 +23,6 @@ using FENDALIO.Exceptions;
 using FENDALIO.Logging;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities;
-using FENDALIO.ComWrappers.ExcelExtensions;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Text;
 using FENDALIO.ExcelWrappers.Utils;
@@ -2244,7 +2243,7 @@ namespace FENDALIO.ExcelWrappers
                     string aFormatterId = format;
                     // The format is normalized before it is written. Null and empty formats are
                     // skipped.
-                    NumberFormatHelper.NormalizeNumberFormat(format, ref aFormatterId);
+                    NumberFormatHelper.NormalizeNumberFormat(format, out aFormatterId);
                     WrappedObject.NumberFormat = (aFormatterId);
                 }
             }
@@ -2361,6 +2360,43 @@ namespace FENDALIO.ExcelWrappers
         public Cell End(ExcelDirection direction)
         {
             return Cell.CreateWrapper(WrappedObject.get_End((XlDirection)direction));
+        }
+
+        /// <summary>
+        /// The first cell after the given one (or after the range's first cell) that holds what is
+        /// looked for; null when there is none.
+        /// </summary>
+        public Cell Find(string what, Range after, OfficeWrapperEnums.ExcelFindLookIn lookIn, OfficeWrapperEnums.ExcelLookAt lookAt, OfficeWrapperEnums.ExcelSearchOrder searchOrder, OfficeWrapperEnums.ExcelSearchDirection searchDirection, bool matchCase)
+        {
+            Microsoft.Office.Interop.Excel.Range cell = WrappedObject.Find(what, after == null ? Type.Missing : after.WrappedObject,
+                (XlFindLookIn)lookIn, (XlLookAt)lookAt, (XlSearchOrder)searchOrder, (XlSearchDirection)searchDirection, matchCase, Type.Missing, Type.Missing);
+            return cell != null ? Cell.CreateWrapper(cell) : null;
+        }
+
+        public Cell Find(string what, OfficeWrapperEnums.ExcelFindLookIn lookIn, OfficeWrapperEnums.ExcelLookAt lookAt, OfficeWrapperEnums.ExcelSearchOrder searchOrder, OfficeWrapperEnums.ExcelSearchDirection searchDirection, bool matchCase)
+        {
+            return Find(what, null, lookIn, lookAt, searchOrder, searchDirection, matchCase);
+        }
+
+        /// <summary>
+        /// The cells of the range of the given kind; null when there are none.
+        /// </summary>
+        public Range SpecialCells(OfficeWrapperEnums.ExcelCellType type, object value)
+        {
+            try
+            {
+                return CreateWrapper(WrappedObject.SpecialCells((XlCellType)type, value));
+            }
+            catch (COMException)
+            {
+                // Excel reports "No cells were found." as an error.
+                return null;
+            }
+        }
+
+        public Range SpecialCells(OfficeWrapperEnums.ExcelCellType type)
+        {
+            return SpecialCells(type, Type.Missing);
         }
 
         public Cell FindNext(Range cellAfter)

@@ -7,7 +7,7 @@ namespace FENDALIO.ExcelWrappers
     /// <summary>
     /// Excel application class for collection of scenarios
     /// </summary>
-    public class Scenarios : ComWrapper<Microsoft.Office.Interop.Excel.Scenarios>, IEnumerableComWrapper<Scenario>
+    public class Scenarios : ComWrapper<Microsoft.Office.Interop.Excel.Scenarios>, IEnumerableComWrapper<Scenario>, System.Collections.Generic.IEnumerable<Scenario>
     {
         /// <summary>
         /// Pooled factory; the returned wrapper should be disposed by the caller.

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// Captures the active sheet and the selected sheet names so that a grouped selection can be
     /// put back later. Sheets are held by name, not by COM object.

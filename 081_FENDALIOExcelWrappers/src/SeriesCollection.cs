@@ -7,7 +7,7 @@ namespace FENDALIO.ExcelWrappers
     /// <summary>
     /// Excel application object class wrapper for COM interop
     /// </summary>
-    public class SeriesCollection : ComWrapper<Microsoft.Office.Interop.Excel.SeriesCollection>, ISeriesCollection, IEnumerableComWrapper<Series>
+    public class SeriesCollection : ComWrapper<Microsoft.Office.Interop.Excel.SeriesCollection>, ISeriesCollection, IEnumerableComWrapper<Series>, IEnumerable<Series>
     {
         public static SeriesCollection CreateWrapper(Microsoft.Office.Interop.Excel.SeriesCollection wrappedObject)
         {

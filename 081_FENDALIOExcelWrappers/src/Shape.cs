@@ -1,6 +1,5 @@
 using System;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using Oxc = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using Core = Microsoft.Office.Core;
 using FENDALIO.OfficeWrappers;
@@ -11,6 +10,7 @@ using System.Runtime.InteropServices;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary> Wrapps Excel.Shape type</summary>
     public class Shape : ComWrapper<Excel.Shape>, IShape<Chart>
     {
@@ -45,8 +45,8 @@ namespace FENDALIO.ExcelWrappers
         }
         public Oxc.ExcelPlacement Placement
         {
-            get { return WrappedObject.Placement; }
-            set { WrappedObject.Placement = value; }
+            get { return (OfficeWrapperEnums.ExcelPlacement)WrappedObject.Placement; }
+            set { WrappedObject.Placement = (Microsoft.Office.Interop.Excel.XlPlacement)value; }
         }
         public float Left
         {
@@ -158,7 +158,7 @@ namespace FENDALIO.ExcelWrappers
         {
             WrappedObject.Select();
         }
-        public Oxc.ExcelShapeType Type { get { return WrappedObject.Type; } }
+        public Oxc.ExcelShapeType Type { get { return (OfficeWrapperEnums.ExcelShapeType)WrappedObject.Type; } }
         public void Delete()
         {
             WrappedObject.Delete();

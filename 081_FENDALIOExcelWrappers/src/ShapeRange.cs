@@ -1,6 +1,5 @@
 using System;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.ComWrappers;
 using System.Collections.Generic;
@@ -8,6 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM ShapeRange wrapper.
     /// </summary>
@@ -52,7 +52,7 @@ namespace FENDALIO.ExcelWrappers
             }
         }
         public int Count { get { return this.WrappedObject.Count; } }
-        public OfficeWrapperEnums.TriState HasChart { get { return this.WrappedObject.HasChart; } }
+        public OfficeWrapperEnums.TriState HasChart { get { return (OfficeWrapperEnums.TriState)this.WrappedObject.HasChart; } }
         public void Select()
         {
             this.WrappedObject.Select();
@@ -60,8 +60,8 @@ namespace FENDALIO.ExcelWrappers
         public int ID { get { return this.WrappedObject.ID; } }
         public OfficeWrapperEnums.TriState LockAspectRatio
         {
-            get { return this.WrappedObject.LockAspectRatio; }
-            set { this.WrappedObject.LockAspectRatio = value; }
+            get { return (OfficeWrapperEnums.TriState)this.WrappedObject.LockAspectRatio; }
+            set { this.WrappedObject.LockAspectRatio = (Microsoft.Office.Core.MsoTriState)value; }
         }
 
         public IEnumerator<Shape> GetEnumerator()

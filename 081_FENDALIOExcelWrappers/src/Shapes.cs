@@ -1,12 +1,12 @@
 using System;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.OfficeWrappers;
 using Core= Microsoft.Office.Core;
 using System.Collections.Generic;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM Shapes wrapper.
     /// </summary>

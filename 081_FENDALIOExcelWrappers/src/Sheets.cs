@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.OfficeWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
 
     /// <summary>
     /// COM Sheets wrapper.

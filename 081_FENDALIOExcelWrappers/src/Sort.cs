@@ -1,10 +1,10 @@
 using Office = Microsoft.Office.Core;
-using Excel = Microsoft.Office.Interop.Excel;
 using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM Sort wrapper. 
     /// </summary>
@@ -37,8 +37,8 @@ namespace FENDALIO.ExcelWrappers
         /// </summary>
         public Xv.ExcelYesNoGuess Header
         {
-            get { return WrappedObject.Header; }
-            set { WrappedObject.Header = value; }
+            get { return (OfficeWrapperEnums.ExcelYesNoGuess)WrappedObject.Header; }
+            set { WrappedObject.Header = (Microsoft.Office.Interop.Excel.XlYesNoGuess)value; }
         }
 
         public bool MatchCase
@@ -52,14 +52,14 @@ namespace FENDALIO.ExcelWrappers
         /// </summary>
         public Xv.ExcelSortOrientation Orientation
         {
-            get { return WrappedObject.Orientation; }
-            set { WrappedObject.Orientation = value; }
+            get { return (OfficeWrapperEnums.ExcelSortOrientation)WrappedObject.Orientation; }
+            set { WrappedObject.Orientation = (Microsoft.Office.Interop.Excel.XlSortOrientation)value; }
         }
 
         public Xv.ExcelSortMethod SortMethod
         {
-            get { return WrappedObject.SortMethod; }
-            set { WrappedObject.SortMethod = value; }
+            get { return (OfficeWrapperEnums.ExcelSortMethod)WrappedObject.SortMethod; }
+            set { WrappedObject.SortMethod = (Microsoft.Office.Interop.Excel.XlSortMethod)value; }
         }
 
         public SortFields SortFields

@@ -1,10 +1,10 @@
 using System;
-using Excel = Microsoft.Office.Interop.Excel;
 using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM SortField wrapper. 
     /// </summary>
@@ -33,20 +33,20 @@ namespace FENDALIO.ExcelWrappers
 
         public Xv.ExcelSortDataOption DataOption
         {
-            get { return WrappedObject.DataOption; }
-            set { WrappedObject.DataOption = value; }
+            get { return (OfficeWrapperEnums.ExcelSortDataOption)WrappedObject.DataOption; }
+            set { WrappedObject.DataOption = (Microsoft.Office.Interop.Excel.XlSortDataOption)value; }
         }
 
         public Xv.ExcelSortOrder Order
         {
-            get { return WrappedObject.Order; }
-            set { WrappedObject.Order = value; }
+            get { return (OfficeWrapperEnums.ExcelSortOrder)WrappedObject.Order; }
+            set { WrappedObject.Order = (Microsoft.Office.Interop.Excel.XlSortOrder)value; }
         }
 
         public Xv.ExcelSortOn SortOn
         {
-            get { return WrappedObject.SortOn; }
-            set { WrappedObject.SortOn = value; }
+            get { return (OfficeWrapperEnums.ExcelSortOn)WrappedObject.SortOn; }
+            set { WrappedObject.SortOn = (Microsoft.Office.Interop.Excel.XlSortOn)value; }
         }
 
         public Range Key

@@ -1,12 +1,12 @@
 using System;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 using System.Collections.Generic;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM SortFields wrapper. 
     /// </summary>

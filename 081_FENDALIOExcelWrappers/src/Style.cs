@@ -1,9 +1,9 @@
 using System;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.ComWrappers;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM Style wrapper. 
     /// </summary>

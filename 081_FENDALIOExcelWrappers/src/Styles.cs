@@ -1,11 +1,11 @@
 using System;
 using MITEZA.Localization;
-using Excel = Microsoft.Office.Interop.Excel;
 using FENDALIO.ComWrappers;
 using System.Collections.Generic;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// COM Styles wrapper. 
     /// </summary>

@@ -1,7 +1,7 @@
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.ExcelWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public class TextBox : FENDALIO.ComWrappers.ComWrapper<Excel.TextBox>
     {
         

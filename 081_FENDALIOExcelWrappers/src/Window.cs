@@ -2,7 +2,6 @@ using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using System;
 using System.Runtime.InteropServices;
-using MITEZA.Settings;
 using MITEZA.WindowsHelper;
 
 namespace FENDALIO.ExcelWrappers
@@ -135,11 +134,11 @@ namespace FENDALIO.ExcelWrappers
                 // The window is activated before its state is read, so reading this property
                 // changes the active window.
                 WrappedObject.Activate();
-                return WrappedObject.WindowState;
+                return (OfficeWrapperEnums.ExcelWindowState)WrappedObject.WindowState;
             }
             set
             {
-                WrappedObject.WindowState = value;
+                WrappedObject.WindowState = (Microsoft.Office.Interop.Excel.XlWindowState)value;
             }
         }
 
@@ -149,7 +148,7 @@ namespace FENDALIO.ExcelWrappers
             {
                 try
                 {
-                    return WrappedObject.View;
+                    return (OfficeWrapperEnums.ExcelWindowView)WrappedObject.View;
                 }
                 catch (COMException ex)
                 {
@@ -173,7 +172,7 @@ namespace FENDALIO.ExcelWrappers
                 // a value read as unsupported does nothing.
                 if (value != OfficeWrapperEnums.ExcelWindowView.InvalidView)
                 {
-                    WrappedObject.View = value;
+                    WrappedObject.View = (Microsoft.Office.Interop.Excel.XlWindowView)value;
                 }
             }
         }

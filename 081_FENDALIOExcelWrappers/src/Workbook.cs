@@ -531,6 +531,18 @@ namespace FENDALIO.ExcelWrappers
             WrappedObject.Close(saveChanges, fileNameIfNotAlready.FullName, Type.Missing);
         }
 
+        /// <summary>
+        /// Starts raising BeforeCloseEvent when Excel is about to close this workbook.
+        /// </summary>
+        public void ActivateWorkbookCloseEventListener()
+        {
+            if (!_runWorkbookCloseEventListener)
+            {
+                WrappedObject.BeforeClose += WorkbookCloseEventHandler;
+                _runWorkbookCloseEventListener = true;
+            }
+        }
+
         private void OnBeforeClose(ref bool cancel)
         {
             if (BeforeCloseEvent != null)

@@ -14,7 +14,6 @@ using FENDALIO.Localization;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.PlatformInvoke;
-using FENDALIO.Settings;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities;
 using Microsoft.Office.Interop.Excel;
@@ -117,6 +116,27 @@ namespace FENDALIO.ExcelWrappers
                 }
             }
         }
+
+        /// <summary>
+        /// Starts raising WorksheetChangeEvent for changes of this sheet's cells.
+        /// </summary>
+        public void EnableEvents()
+        {
+            if (!_enableWorksheetChangeEvent)
+            {
+                WrappedObject.Change += OnWorksheetChange;
+                _enableWorksheetChangeEvent = true;
+            }
+        }
+
+        public void DisableEvents()
+        {
+            if (_enableWorksheetChangeEvent)
+            {
+                WrappedObject.Change -= OnWorksheetChange;
+                _enableWorksheetChangeEvent = false;
+            }
+        }
         #endregion
 
         private Worksheet(Microsoft.Office.Interop.Excel.Worksheet wrappedObject)
@@ -165,8 +185,8 @@ namespace FENDALIO.ExcelWrappers
 
         public ExcelSheetVisibility Visible
         {
-            get { return WrappedObject.Visible; }
-            set { WrappedObject.Visible = value; }
+            get { return (OfficeWrapperEnums.ExcelSheetVisibility)WrappedObject.Visible; }
+            set { WrappedObject.Visible = (Microsoft.Office.Interop.Excel.XlSheetVisibility)value; }
         }
 
         /// <summary>
@@ -373,7 +393,7 @@ namespace FENDALIO.ExcelWrappers
             Cell cellResult = null;
             try
             {
-                cellResult = Cell.CreateWrapper(WrappedObject.Cells[row, column]);
+                cellResult = Cell.CreateWrapper((Microsoft.Office.Interop.Excel.Range)WrappedObject.Cells[row, column]);
             }
             catch (COMException ex)
             {
@@ -555,8 +575,8 @@ namespace FENDALIO.ExcelWrappers
 
         public XlEnableSelection EnableSelection
         {
-            get => WrappedObject.EnableSelection;
-            set => WrappedObject.EnableSelection = value;
+            get => (OfficeWrapperEnums.XlEnableSelection)WrappedObject.EnableSelection;
+            set => WrappedObject.EnableSelection = (Microsoft.Office.Interop.Excel.XlEnableSelection)value;
         }
 
         /// <summary>
@@ -879,7 +899,7 @@ namespace FENDALIO.ExcelWrappers
             try
             {
                 var resultRange = Range.CreateWrapper(WrappedObject.Cells.Find(What, After, LookIn, LookAt, SearchOrder,
-                    SearchDirection, MatchCase, MatchByte, SearchFormat));
+                    (Microsoft.Office.Interop.Excel.XlSearchDirection)SearchDirection, MatchCase, MatchByte, SearchFormat));
                 return resultRange;
             }
             catch

@@ -14,7 +14,14 @@ namespace FENDALIO.ExcelWrappers.Utils
         /// <summary>
         /// Columns mode
         /// </summary>
-        Columns
+        Columns,
+        // The names callers use for the same modes
+        Row = Rows,
+        ROWS = Rows,
+        RowMode = Rows,
+        Column = Columns,
+        Cols = Columns,
+        ColumnMode = Columns
     }
 
     /// <summary>
