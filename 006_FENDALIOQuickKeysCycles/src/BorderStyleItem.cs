@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using FENDALIO.Utils;
 
 namespace FENDALIO.QuickKeysCycles
 {

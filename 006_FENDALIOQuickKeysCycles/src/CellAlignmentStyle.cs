@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using FENDALIO.Utils;
 
 namespace FENDALIO.QuickKeysCycles
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using FENDALIO.OfficeWrappers.WorksheetWrapper;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using MITEZA.Localization;
 using FENDALIO.ExcelWrappers;

@@ -1,4 +1,3 @@
-using FENDALIO.Utils;
 
 namespace FENDALIO.QuickKeysCycles
 {

@@ -1,4 +1,3 @@
-using FENDALIO.OfficeWrappers.WorksheetWrapper;
 using MITEZA.Localization;
 
 namespace FENDALIO.QuickKeysCycles

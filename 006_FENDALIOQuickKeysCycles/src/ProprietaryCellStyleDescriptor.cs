@@ -1,4 +1,3 @@
-using FENDALIO.OfficeWrappers.WorksheetWrapper;
 
 namespace FENDALIO.QuickKeysCycles
 {

@@ -58,7 +58,7 @@ namespace FENDALIO.ExcelUndo
                     // The last column is index + consecutiveColumns - 1; e.g. index 3 with 2
                     // columns gives C through D.
                     _columnName2 = ExcelAddinUtils.GetExcelColumnName(index + consecutiveColumns - 1);
-                    var range = worksheet.GetEntireColumn(_columnName, _columnName2);
+                    var range = ExcelHelper.GetEntireColumn(worksheet, _columnName, _columnName2);
                     // Contents are captured before the delete, because after it the columns no
                     // longer exist.
                     _serializedRange = new SerializedRange(range, true, true);
@@ -81,7 +81,7 @@ namespace FENDALIO.ExcelUndo
                 {
                     // Blank columns are inserted at the old place first, so the cells to the right
                     // move back to where they were.
-                    persistedWorksheet.GetEntireColumn(_columnName, _columnName2)
+                    ExcelHelper.GetEntireColumn(persistedWorksheet, _columnName, _columnName2)
                         .Columns.Insert(ExcelInsertShiftDirection.ToTheRight);
                     // Restore values from serialized range
                     var result = persistedWorksheet.GetRange(_serializedRange.SerializedRangeAddress).EntireColumn;

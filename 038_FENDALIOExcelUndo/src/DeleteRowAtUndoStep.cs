@@ -163,7 +163,7 @@ namespace FENDALIO.ExcelUndo
                 {
                     this._rowIndex = index;
                     _consecutiveRows = consecutiveRows;
-                    var entireRow = FENDALIO.ExcelWrappers.ExcelHelper.GetEntireRow(worksheet, _rowIndex, _rowIndex + (_consecutiveRows - 1));
+                    var entireRow = ExcelHelper.GetEntireRow(worksheet, _rowIndex, _rowIndex + (_consecutiveRows - 1));
                     this._serializedRange = new SerializedRange(entireRow, true, true);
                     // Capture AutoFilter state if present
                     // If an autofilter is present, restoring serialized columns will unnecessarily create an autofilter

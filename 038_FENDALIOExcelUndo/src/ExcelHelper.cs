@@ -36,7 +36,7 @@ namespace FENDALIO.ExcelUndo
         /// </summary>
         /// <param name="range">range of cells</param>
         /// <returns>address of range of cells</returns>
-        internal static string GetRangeAddress(Range range)
+        internal static string GetRangeAddress(this Range range)
         {
             return range.GetAddressLocal(false, false, ExcelReferenceStyle.xlA1);
         }

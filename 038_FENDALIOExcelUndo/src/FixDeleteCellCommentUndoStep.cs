@@ -1,5 +1,5 @@
 using FENDALIO.ExcelWrappers;
-using FENDALIO.ExcelWrappers.Utils.NativeImports;
+using static FENDALIO.ExcelWrappers.Utils.NativeImports;
 using FENDALIO.Logging;
 using FENDALIO.ExcelUndo;
 using System;
@@ -64,7 +64,7 @@ namespace FENDALIO.ExcelUndo
 										// Returning true keeps the enumeration going over the
 										// remaining cells.
 										return true;
-									}, callWithWrappers: false);
+									});
 								}
 							}
 						}
@@ -91,7 +91,7 @@ namespace FENDALIO.ExcelUndo
 						Text = cmt.Text(),
 						Height = shape.Height,
 						Width = shape.Width,
-						CellAddress = (String)c.Address,
+						CellAddress = c.Address,
 						Visible = cmt.Visible
 					};
 

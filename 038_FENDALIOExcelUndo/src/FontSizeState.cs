@@ -1,6 +1,6 @@
 using FENDALIO.ExcelWrappers;
 using FENDALIO.ExcelWrappers.Utils;
-using FENDALIO.ExcelWrappers.Utils.NativeImports;
+using static FENDALIO.ExcelWrappers.Utils.NativeImports;
 using System;
 
 namespace FENDALIO.ExcelUndo

@@ -1,4 +1,5 @@
 using FENDALIO.ExcelWrappers;
+using FENDALIO.Exceptions;
 using FENDALIO.Logging;
 using System;
 

@@ -3,6 +3,7 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using System;
 using System.Windows;
+using Application = FENDALIO.ExcelWrappers.Application;
 
 namespace FENDALIO.ExcelUndo
 {

@@ -1,4 +1,4 @@
-using MITEZA.Interfaces;
+using FENDALIO.Interfaces;
 using System;
 
 namespace FENDALIO.ExcelUndo

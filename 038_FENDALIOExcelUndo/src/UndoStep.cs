@@ -3,7 +3,7 @@ using FENDALIO.Exceptions;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WindowsHelper;
-using MITEZA.Interfaces;
+using FENDALIO.Interfaces;
 using MITEZA.Localization;
 using System;
 using System.Collections.Generic;
