@@ -2,7 +2,6 @@ namespace WELRINIX.Clients.Office.Excel
 {
     using System.CodeDom.Compiler;
     using System.Configuration;
-    using WELRINIX.Clients.Office.Common.Models.HealthCheck;
 
     public class ExcelSettings : Common.SettingsBase
 	{

@@ -5,7 +5,6 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.Unity;
 using Newtonsoft.Json;
-using WELRINIX.Clients.Office.Common.LoggerExtensions;
 using WELRINIX.Clients.Office.Common.Modeling;
 using Application = Microsoft.Office.Interop.Excel.Application;
 

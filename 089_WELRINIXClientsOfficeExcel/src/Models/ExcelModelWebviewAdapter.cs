@@ -1,13 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using WELRINIX.Clients.Office.Common.Controls.Json.Adapters;
-using WELRINIX.Clients.Office.Common.Json;
 using WELRINIX.Clients.Office.Common.Models;
-using WELRINIX.Clients.Office.Common.Models.DataFetch;
-using WELRINIX.Clients.Office.Common.Models.Json;
-using WELRINIX.Clients.Office.Common.Models.Json.DataFetch;
-using WELRINIX.Clients.Office.Common.Models.Json.Office;
-using WELRINIX.Clients.Office.Common.Models.Jsons;
 using WELRINIX.Services.Common.Client.Json;
 
 namespace WELRINIX.Clients.Office.Excel.Models

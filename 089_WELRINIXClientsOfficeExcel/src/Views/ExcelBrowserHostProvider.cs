@@ -7,6 +7,8 @@ namespace WELRINIX.Clients.Office.Excel.Views
 
     public partial class ExcelBrowserHostProvider : BrowserHostProvider
     {
+        private ExcelModel excelModel;
+
         public ExcelBrowserHostProvider()
             : base()
         {
@@ -22,6 +24,22 @@ namespace WELRINIX.Clients.Office.Excel.Views
             // Stored as the Excel model so each created host gets the typed model; a non-Excel
             // model makes this cast throw.
             this.excelModel = (ExcelModel)officeModel;
+        }
+
+        /// <summary>
+        /// The Excel window with the given handle, which a task pane is created in; null (the
+        /// active window) when no window has it.
+        /// </summary>
+        protected override object GetWindowObject(int hwnd)
+        {
+            foreach (Microsoft.Office.Interop.Excel.Window window in this.excelModel.Excel.Windows)
+            {
+                if (window.Hwnd == hwnd)
+                {
+                    return window;
+                }
+            }
+            return null;
         }
 
         protected override TaskPaneBrowserHost CreateTaskPaneBrowserHost(

@@ -19,7 +19,7 @@ namespace WELRINIX.Clients.Office.Excel.Views
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IExcelBrowserHost))]
-    public class ExcelDialogFormBrowserHost : ExcelBrowserHost, IExcelBrowserHost
+    public partial class ExcelDialogFormBrowserHost : ExcelBrowserHost, IExcelBrowserHost
     {
         private readonly DialogForm form;
 

@@ -19,7 +19,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy.Results
     DataContract, Serializable,
     ProtoInclude(30, typeof (Parameter)), 
     ]
-    public abstract class BaseParameter : IParameter
+    public abstract class BaseParameter : IParameter, IFormulaToken, ICloneable
     {
         private readonly int _tokenStart;
 

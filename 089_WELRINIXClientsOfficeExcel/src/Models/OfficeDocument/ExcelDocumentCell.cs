@@ -4,7 +4,6 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
 
     using System;
 
-    using WELRINIX.Clients.Office.Common.OfficeDocument;
     using WELRINIX.Clients.Office.Common.Remote;
 
     using Microsoft.Office.Interop.Excel;

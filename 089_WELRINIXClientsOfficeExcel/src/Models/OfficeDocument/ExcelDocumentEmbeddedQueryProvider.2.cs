@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions.PersistedQueries;
+using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQueries;
 using WELRINIX.Clients.Office.Common.Remote;
 using WELRINIX.Clients.Office.Common.Utilities;
 using WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy;

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using WELRINIX.Clients.Office.Excel.Models.Export;
 using System;
 using System.Globalization;
 using System.Linq;

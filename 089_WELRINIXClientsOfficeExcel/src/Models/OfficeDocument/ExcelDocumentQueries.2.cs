@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELRINIX.Clients.Office.Common.Exceptions;
-using WELRINIX.Clients.Office.Common.Extensions;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.OnlineStorage;
 using WELRINIX.Clients.Office.Common.OnlineStorage.StorageService;

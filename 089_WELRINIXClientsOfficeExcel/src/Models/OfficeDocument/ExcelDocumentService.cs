@@ -9,28 +9,16 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.Unity;
-using WELRINIX.Clients.Office.Common.Models.Licensing;
 using WELRINIX.Clients.Office.Common;
-using WELRINIX.Clients.Office.Common.Debug;
-using WELRINIX.Clients.Office.Common.Extensions;
-using WELRINIX.Clients.Office.Common.Models.Profiles;
 using WELRINIX.Clients.Office.Common.Models;
-using WELRINIX.Clients.Office.Common.OfficeTransactionScope;
 using WELRINIX.Clients.Office.Common.OnlineStorage;
 using WELRINIX.Clients.Office.Common.Remote;
 using WELRINIX.Clients.Office.Common.ServiceProxies;
-using WELRINIX.Clients.Office.Common.Settings;
 using WELRINIX.Clients.Office.Common.Storage;
-using WELRINIX.Clients.Office.Common.Utilities.Caching;
 using WELRINIX.Clients.Office.Common.Utilities;
-using WELRINIX.Clients.Office.Common.Web;
-using WELRINIX.Clients.Office.Excel.Models.Export;
-using WELRINIX.Clients.Office.Excel.Models.Functions;
-using WELRINIX.Clients.Office.Excel.Models.Query;
 using WELRINIX.Services.Common.Client.Json;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
-using WELRINIX.Clients.Office.Common.Models.Menus;
 
 namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument {
 	using Excel = Microsoft.Office.Interop.Excel;

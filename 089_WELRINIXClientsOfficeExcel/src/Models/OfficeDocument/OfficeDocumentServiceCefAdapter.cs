@@ -1,6 +1,5 @@
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Json;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;
 using System;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Models;
-using WELRINIX.Clients.Office.Common.Models.DataTypes;
 using WELRINIX.Clients.Office.Common.Proxies;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;

@@ -1,14 +1,10 @@
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Async.Events;
-using WELRINIX.Clients.Office.Common.ClientContext;
-using WELRINIX.Clients.Office.Common.Models.Cell;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Results;
 using WELRINIX.Clients.Office.Common.Proxies;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Threading;
 using WELRINIX.Clients.Office.Common.Utilities;
 using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results;
 using WELRINIX.Services.Common.Client.Json;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Models.Cell;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Results;
 using WELRINIX.Clients.Office.Common.Proxies;

@@ -7,6 +7,7 @@ using Microsoft.Office.Interop.Excel;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions.PersistedQueries;
+using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQueries;
 using WELRINIX.Clients.Office.Common.Utilities;
 using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions;
 using PersistedQueriesDataSourceExcelWorkbookPersistedQuery =

@@ -4,7 +4,6 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.Utility;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Interop;
-using WELRINIX.Clients.Office.Common.Logging;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions.PersistedQueries;
 using WELRINIX.Clients.Office.Common.Utilities;

@@ -9,7 +9,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
     public class ExcelFunctionModel : FunctionModel
     {
-        public Excel.Application Application { get; private set; }
+        public Microsoft.Office.Interop.Excel.Application Application { get; private set; }
 
         #region methods
 

@@ -21,7 +21,6 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
   using WELRINIX.Clients.Office.Common.Models.Metadata;
   using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions.PersistedFormulas;
   using WELRINIX.Clients.Office.Common.Models.Registry;
-  using WELRINIX.Clients.Office.Common.Models.Settings;
   using WELRINIX.Clients.Office.Common.Security;
   using WELRINIX.Clients.Office.Common.ServiceProxies;
   using WELRINIX.Clients.Office.Common.Storage.Folder;

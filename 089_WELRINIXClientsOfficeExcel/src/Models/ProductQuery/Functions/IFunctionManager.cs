@@ -1,7 +1,5 @@
 using System;
-using WELRINIX.Clients.Office.Common.Utils.Logging;
 using System.Runtime.InteropServices;
-using WELRINIX.Clients.Office.Common.Api;
 
 namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 {

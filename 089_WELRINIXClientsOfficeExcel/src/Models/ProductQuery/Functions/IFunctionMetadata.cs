@@ -1,9 +1,7 @@
 using System;
 using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.Descriptors;
-using WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.Metadata;
 using System.Runtime.InteropServices;
 using WELRINIX.Clients.Office.Common.Interop;
-using WELRINIX.Clients.Office.Common.Enums;
 
 namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 {

@@ -4,11 +4,9 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Globalization;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Results;
 using WELRINIX.Clients.Office.Common.Remote;
-using WELRINIX.Clients.Office.Common.Remote.Http;
 using WELRINIX.Clients.Office.Excel.Models.OfficeDocument;
 using WELRINIX.Services.Common.Client.Json;
 

@@ -1,7 +1,6 @@
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Async;
-using WELRINIX.Clients.Office.Common.Integration.MemberExtensionLogging.Logging.Behaviors;
 using WELRINIX.Clients.Office.Common.Models.OfficeDocument;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Results;
 using WELRINIX.Clients.Office.Excel.Models.OfficeDocument;

@@ -7,7 +7,6 @@ using WELRINIX.Clients.Office.Common.Remote;
 using WELRINIX.Clients.Office.Common.ServiceProxies;
 using WELRINIX.Clients.Office.Excel.Models.OfficeDocument;
 using WELRINIX.Services.Common.Client.DataContract;
-using WELRINIX.Services.Common.Client.Serialization;
 
 namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 {

@@ -4,7 +4,6 @@ using WELRINIX.Services.Common.Client.DataContract;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WELRINIX.Services.Common.Client.Query.DTO.Data;
 using System.Text.RegularExpressions;
 using System.Text;
 using System.Threading;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using WELRINIX.Clients.Office.Common.Models.ProductQuery.Functions.PersistedQueries;
 using WELRINIX.Clients.Office.Common.Models;
-using WELRINIX.Clients.Office.Common.Messages;
 using WELRINIX.Clients.Office.Common.Utilities;
 
 namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQueries
