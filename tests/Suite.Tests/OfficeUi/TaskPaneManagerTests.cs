@@ -1,0 +1,57 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using FENDALIO.OfficeWrappers;
+using Microsoft.Office.Tools;
+using CustomTaskPane = Microsoft.Office.Tools.CustomTaskPane;
+using MITEZA.OfficeToolsTaskPane;
+using Xunit;
+
+namespace Suite.Tests.OfficeUi
+{
+    public class TaskPaneManagerTests
+    {
+        private sealed class MainWindow : IOfficeApplication
+        {
+            public MainWindow(int handle) { Handle = new IntPtr(handle); }
+            public IntPtr Handle { get; }
+            public bool CloseOnDispose { get; set; }
+            public bool SoftKill { get; set; }
+            public void Activate() { }
+            public void Undo() { }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void PaneAddedUnderKeyIsFoundForItsWindowOnly()
+        {
+            // as ExcelApi startup and BaseOfficeWPFHost.ShowOfficeFormInTaskPane use it
+            var panes = new CustomTaskPaneCollectionStandIn(() => null);
+            TaskPaneManager.Instance.Initialize(panes, new MainWindow(4242));
+            TaskPaneManager.Instance.AddTaskPane(new UserControl(), "OpenLayoutsTool", true, 300);
+
+            Assert.True(TaskPaneManager.Instance.TryGetExistingTaskPane("OpenLayoutsTool", out CustomTaskPane pane));
+            Assert.True(pane.Visible);
+            Assert.Equal(300, pane.Width);
+            Assert.False(TaskPaneManager.Instance.TryGetExistingTaskPane("LaunchTracePrecedents", out _));
+
+            TaskPaneManager.Instance.Initialize(panes, new MainWindow(777));
+            Assert.False(TaskPaneManager.Instance.TryGetExistingTaskPane("OpenLayoutsTool", out _));
+        }
+
+        [Fact]
+        public void TrueClosePaneIsRemovedWhenClosed()
+        {
+            // the document tools pane (057) is added as truly closed
+            var panes = new CustomTaskPaneCollectionStandIn(() => null);
+            TaskPaneManager.Instance.Initialize(panes, new MainWindow(5150));
+            TaskPaneManager.Instance.AddTaskPane(new UserControl(), "LaunchDocumentTools", true, 400, isTrueClose: true);
+            TaskPaneManager.Instance.AddTaskPane(new UserControl(), "Other", true);
+
+            TaskPaneManager.Instance.CloseTaskPane("LaunchDocumentTools");
+
+            Assert.False(TaskPaneManager.Instance.TryGetExistingTaskPane("LaunchDocumentTools", out _));
+            Assert.Equal(new[] { "Other5150" }, panes.Select(p => p.Control.Name).ToArray());
+        }
+    }
+}
