@@ -77,7 +77,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     ' Application
 
-    <ComImport, Guid("000208D5-0000-0000-C000-000000000046")>
+    <ComImport, Guid("3F429229-3FF6-4D51-A8BD-AFFFECC8D7B6")>
     Public Interface _Application
         ReadOnly Property Application As Application
         ReadOnly Property ActiveCell As Range
@@ -147,7 +147,7 @@ Namespace Microsoft.Office.Interop.Excel
         Function Wait(Time As Object) As Boolean
     End Interface
 
-    <ComImport, Guid("000208D5-0000-0000-C000-000000000046"), CoClass(GetType(ApplicationClass))>
+    <ComImport, Guid("F9EFEDA8-8E13-450F-BA2E-A0F13AE5D892"), CoClass(GetType(ApplicationClass))>
     Public Interface Application
         Inherits _Application, AppEvents_Event
     End Interface
@@ -206,7 +206,7 @@ Namespace Microsoft.Office.Interop.Excel
         Function Open(Filename As String, Optional UpdateLinks As Object = Nothing, Optional [ReadOnly] As Object = Nothing, Optional Format As Object = Nothing, Optional Password As Object = Nothing, Optional WriteResPassword As Object = Nothing, Optional IgnoreReadOnlyRecommended As Object = Nothing, Optional Origin As Object = Nothing, Optional Delimiter As Object = Nothing, Optional Editable As Object = Nothing, Optional Notify As Object = Nothing, Optional Converter As Object = Nothing, Optional AddToMru As Object = Nothing, Optional Local As Object = Nothing, Optional CorruptLoad As Object = Nothing) As Workbook
     End Interface
 
-    <ComImport, Guid("000208DA-0000-0000-C000-000000000046")>
+    <ComImport, Guid("8016E60C-F5F7-4757-8DBD-9A92A01637B3")>
     Public Interface _Workbook
         ReadOnly Property Application As Application
         <Dynamic> ReadOnly Property Parent As Object
@@ -245,7 +245,7 @@ Namespace Microsoft.Office.Interop.Excel
         Sub SaveCopyAs(Optional Filename As Object = Nothing)
     End Interface
 
-    <ComImport, Guid("000208DA-0000-0000-C000-000000000046")>
+    <ComImport, Guid("264CC0C7-5757-4C87-AB88-D4C8B9FB8847")>
     Public Interface Workbook
         Inherits _Workbook, WorkbookEvents_Event
     End Interface
@@ -266,7 +266,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     ' Worksheets
 
-    <ComImport, Guid("000208D8-0000-0000-C000-000000000046")>
+    <ComImport, Guid("301CC5B9-9B06-467D-80FB-45DE4166D015")>
     Public Interface _Worksheet
         ReadOnly Property Application As Application
         <Dynamic> ReadOnly Property Parent As Object
@@ -314,7 +314,7 @@ Namespace Microsoft.Office.Interop.Excel
         Sub Unprotect(Optional Password As Object = Nothing)
     End Interface
 
-    <ComImport, Guid("000208D8-0000-0000-C000-000000000046")>
+    <ComImport, Guid("C6B03784-CC67-4210-8647-D64FC164496E")>
     Public Interface Worksheet
         Inherits _Worksheet, DocEvents_Event
     End Interface
@@ -359,7 +359,7 @@ Namespace Microsoft.Office.Interop.Excel
 
     ' Ranges
 
-    <ComImport, Guid("00020846-0000-0000-C000-000000000046")>
+    <ComImport, Guid("152EF0E5-79D8-4057-878F-61FAE002D395")>
     Public Interface Range
         Inherits IEnumerable
         ReadOnly Property Application As Application
@@ -659,7 +659,7 @@ Namespace Microsoft.Office.Interop.Excel
         Function SmallScroll(Optional Down As Object = Nothing, Optional Up As Object = Nothing, Optional ToRight As Object = Nothing, Optional ToLeft As Object = Nothing) As Object
     End Interface
 
-    <ComImport, Guid("00020892-0000-0000-C000-000000000046")>
+    <ComImport, Guid("98626AF4-9D65-40B0-894C-7497720EAED3")>
     Public Interface Windows
         Inherits IEnumerable
         ReadOnly Property Count As Integer
@@ -747,7 +747,7 @@ Namespace Microsoft.Office.Interop.Excel
         Sub [Select](Optional Replace As Object = Nothing)
     End Interface
 
-    <ComImport, Guid("0002443A-0000-0000-C000-000000000046")>
+    <ComImport, Guid("666A5E44-7CBF-4E6C-9A5E-225E0F7D9732")>
     Public Interface Shapes
         Inherits IEnumerable
         ReadOnly Property Count As Integer
@@ -888,7 +888,7 @@ Namespace Microsoft.Office.Interop.Excel
         Sub ApplyFilter()
     End Interface
 
-    <ComImport, Guid("00020897-0000-0000-C000-000000000046")>
+    <ComImport, Guid("CF502A31-67A7-45AA-8B6D-2F45CFBD5D90")>
     Public Interface Scenario
         ReadOnly Property ChangingCells As Range
         Property Comment As String
@@ -926,7 +926,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property TextFrame2 As TextFrame2
     End Interface
 
-    <ComImport, Guid("000208D6-0000-0000-C000-000000000046")>
+    <ComImport, Guid("118EEA2D-30E0-4546-B0F9-AA289D01D93C")>
     Public Interface _Chart
         ReadOnly Property Application As Application
         <Dynamic> ReadOnly Property Parent As Object

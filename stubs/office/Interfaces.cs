@@ -151,7 +151,7 @@ namespace Microsoft.Office.Core
     }
 
     // [ComImport] as in Office's library: callers pass Item's index without ref.
-    [ComImport, Guid("000C0339-0000-0000-C000-000000000046")]
+    [ComImport, Guid("6DBC74BC-4199-4559-9BA9-2F9BD212687D")]
     public interface COMAddIns : _IMsoDispObj, IEnumerable
     {
         int Count { get; }
