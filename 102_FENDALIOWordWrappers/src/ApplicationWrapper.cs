@@ -18,6 +18,7 @@ namespace FENDALIO.WordWrappers
    using Core = Microsoft.Office.Core;
    using Office = Microsoft.Office.Core;
    using Word = Microsoft.Office.Interop.Word;
+   using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
    ///<summary>
    /// Wrapper class for Microsoft.Office.Interop.Word.Application
@@ -353,8 +354,8 @@ namespace FENDALIO.WordWrappers
 
       public WordEnums.WordAlertLevel DisplayAlerts
       {
-         get { return WrappedObject.DisplayAlerts; }
-         set { WrappedObject.DisplayAlerts = value; }
+         get { return (WordEnums.WordAlertLevel)WrappedObject.DisplayAlerts; }
+         set { WrappedObject.DisplayAlerts = (Microsoft.Office.Interop.Word.WdAlertLevel)value; }
       }
 
       public string Caption
@@ -390,7 +391,7 @@ namespace FENDALIO.WordWrappers
 
       public FENDALIO.OfficeWrappers.FileDialog GetFileDialog(OfficeWrapperEnums.FileDialogType fileDialogType)
       {
-         return FENDALIO.OfficeWrappers.FileDialog.CreateWrapper(WrappedObject.get_FileDialog(fileDialogType));
+         return FENDALIO.OfficeWrappers.FileDialog.CreateWrapper(WrappedObject.get_FileDialog((Microsoft.Office.Core.MsoFileDialogType)fileDialogType));
       }
 
       public void ScreenRefresh()
@@ -518,11 +519,11 @@ namespace FENDALIO.WordWrappers
       {
          get
          {
-            return WrappedObject.WindowState;
+            return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordWindowState)WrappedObject.WindowState;
          }
          set
          {
-            WrappedObject.WindowState = value;
+            WrappedObject.WindowState = (Microsoft.Office.Interop.Word.WdWindowState)value;
          }
       }
       #endregion Public Properties

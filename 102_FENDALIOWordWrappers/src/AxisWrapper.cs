@@ -1,13 +1,16 @@
 namespace FENDALIO.WordWrappers
 {
    using System;
+   using System.Linq;
 
    using FENDALIO.ComWrappers;
    using FENDALIO.OfficeWrappers;
+   using FENDALIO.SystemConfiguration;
    using MITEZA.Localization;
 
    using Office = Microsoft.Office.Core;
    using Word = Microsoft.Office.Interop.Word;
+   using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
    /// <summary>
    /// Wraps a chart axis title. Setters write only when the value changes, which avoids needless
@@ -92,7 +95,7 @@ namespace FENDALIO.WordWrappers
          {
             using (ApplicationWrapper excelWrapper = Application)
             {
-               if (excelWrapper.MsoVersion >= MsoVersion.Office14)
+               if (excelWrapper.MsoVersion >= MsoVersion.Office2010)
                {
                   return WrappedObject.Width;
                }
@@ -239,6 +242,14 @@ namespace FENDALIO.WordWrappers
             {
                return AxisTitleWrapper.CreateWrapper(WrappedObject.AxisTitle);
             }
+         }
+      }
+
+      public string[] CategoryNames
+      {
+         get
+         {
+            return ((Array)WrappedObject.CategoryNames).Cast<string>().ToArray();
          }
       }
 

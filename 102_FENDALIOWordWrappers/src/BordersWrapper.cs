@@ -58,7 +58,7 @@ namespace FENDALIO.WordWrappers
       {
          get
          {
-            return BorderWrapper.CreateWrapper(WrappedObject[borderType]);
+            return BorderWrapper.CreateWrapper(WrappedObject[(Microsoft.Office.Interop.Word.WdBorderType)borderType]);
          }
       }
 

@@ -1,12 +1,11 @@
 using FENDALIO.ComWrappers;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.WindowsHelper;
-using FENDALIO.WordWrappers.Exceptions;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace FENDALIO.WordWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// Class wrapping <see cref="Microsoft.Office.Interop.Word.ChartData"/> interop class.
     /// </summary>

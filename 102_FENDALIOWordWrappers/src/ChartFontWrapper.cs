@@ -3,11 +3,11 @@ using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using System;
 using System.Drawing;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace FENDALIO.WordWrappers
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     /// <summary>
     /// Class wrapping Word.ChartFont interop class
     /// </summary>

@@ -269,6 +269,16 @@ namespace FENDALIO.WordWrappers
             return this.Axes((WordEnums.ExcelAxisType)xlAxisType, (WordEnums.ExcelAxisGroup)xlAxisGroup);
         }
 
+        public AxisWrapper Axes(WordEnums.ExcelAxisType xlAxisType, WordEnums.ExcelAxisGroup xlAxisGroup)
+        {
+            return AxisWrapper.CreateWrapper(WrappedObject.Axes(xlAxisType, xlAxisGroup) as Word.Axis);
+        }
+
+        public bool HasAxis(ExcelAxisType xlAxisType, ExcelAxisGroup xlAxisGroup)
+        {
+            return Convert.ToBoolean(WrappedObject.get_HasAxis((Microsoft.Office.Core.XlAxisType)xlAxisType, (Microsoft.Office.Core.XlAxisGroup)xlAxisGroup));
+        }
+
         /// <summary>
         /// Saves chart as a file. The template can be applied to another chart.
         /// </summary>

@@ -2,7 +2,7 @@ using Microsoft.Office.Interop.Word;
 using Word = Microsoft.Office.Interop.Word;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
-using WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -58,7 +58,7 @@ namespace FENDALIO.WordWrappers
 
     public void SetWidth(float columnWidth, WordRulerStyle rulerStyle)
     {
-      WrappedObject.SetWidth(columnWidth, rulerStyle);
+      WrappedObject.SetWidth(columnWidth, (Microsoft.Office.Interop.Word.WdRulerStyle)rulerStyle);
     }
 
     public float Width

@@ -5,7 +5,7 @@ using Word = Microsoft.Office.Interop.Word;
 using System.Collections;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
-using WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -80,11 +80,11 @@ namespace FENDALIO.WordWrappers
     {
       get
       {
-        return WrappedObject.PreferredWidthType;
+        return (WordEnums.WordPreferredWidthType)WrappedObject.PreferredWidthType;
       }
       set
       {
-        WrappedObject.PreferredWidthType = value;
+        WrappedObject.PreferredWidthType = (Microsoft.Office.Interop.Word.WdPreferredWidthType)value;
       }
     }
 

@@ -86,11 +86,11 @@ namespace FENDALIO.WordWrappers
       {
         // The Word and Excel label-position enums are converted in both directions; the values are
         // assumed to line up.
-        return this.WrappedObject.Position;
+        return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelDataLabelPosition)this.WrappedObject.Position;
       }
       set
       {
-        this.WrappedObject.Position = (OfficeWrapperEnums.WordDataLabelPosition)value;
+        this.WrappedObject.Position = (Microsoft.Office.Interop.Word.XlDataLabelPosition)(OfficeWrapperEnums.WordDataLabelPosition)value;
       }
     }
 

@@ -9,6 +9,7 @@ using MITEZA.Localization;
 using FENDALIO.Utilities;
 using Microsoft.Office.Interop.Word;
 using WdInformation = Microsoft.Office.Interop.Word.WdInformation;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 
 namespace FENDALIO.WordWrappers
@@ -201,7 +202,7 @@ namespace FENDALIO.WordWrappers
 
         public int ComputeStatistics(WordEnums.WordStatistic statistic, bool includeFootnotesAndEndnotes)
         {
-            return WrappedObject.ComputeStatistics(statistic, includeFootnotesAndEndnotes);
+            return WrappedObject.ComputeStatistics((Microsoft.Office.Interop.Word.WdStatistic)statistic, includeFootnotesAndEndnotes);
         }
 
         public void Close(WdSaveOptions saveOptions)
@@ -250,7 +251,7 @@ namespace FENDALIO.WordWrappers
             }
         }
 
-        public WordEnums.WordProtectionType ProtectionType => WrappedObject.ProtectionType;
+        public WordEnums.WordProtectionType ProtectionType => (WordEnums.WordProtectionType)WrappedObject.ProtectionType;
 
         public bool ReadOnly => WrappedObject.ReadOnly;
 
@@ -276,6 +277,15 @@ namespace FENDALIO.WordWrappers
         /// Start and end are character positions. They are boxed because the interop signature
         /// takes them by ref as object.
         /// </summary>
+        public RangeWrapper GoTo(WordEnums.WordGoToItem what, WordEnums.WordGoToDirection which, int count)
+        {
+            object whatArg = (WdGoToItem)what;
+            object whichArg = (WdGoToDirection)which;
+            object countArg = count;
+            object name = Type.Missing;
+            return RangeWrapper.CreateWrapper(WrappedObject.GoTo(ref whatArg, ref whichArg, ref countArg, ref name));
+        }
+
         public RangeWrapper Range(int start, int end)
         {
             object startIndex = start;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Word = Microsoft.Office.Interop.Word;
 using System.Collections;
 using FENDALIO.ComWrappers;
-using MITEZA.Logging;
 using System.IO;
 using MITEZA.Localization;
 

@@ -4,6 +4,7 @@ using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using FillFormat = Microsoft.Office.Interop.Word.FillFormat;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 
 namespace FENDALIO.WordWrappers
@@ -52,8 +53,8 @@ namespace FENDALIO.WordWrappers
 
         public OfficeWrapperEnums.TriState Visible
         {
-            get => WrappedObject.Visible;
-            set => WrappedObject.Visible = value;
+            get => (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.Visible;
+            set => WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value;
         }
 
         public ColorFormatWrapper ForeColor
@@ -119,7 +120,7 @@ namespace FENDALIO.WordWrappers
             WrappedObject.Solid();
         }
 
-        public OfficeWrapperEnums.MsoFillType Type => WrappedObject.Type;
+        public OfficeWrapperEnums.MsoFillType Type => (FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoFillType)WrappedObject.Type;
 
         public MsoPatternType Pattern => WrappedObject.Pattern;
 

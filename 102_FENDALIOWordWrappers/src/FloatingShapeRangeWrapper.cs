@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Word;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 
 namespace FENDALIO.WordWrappers
@@ -72,6 +73,6 @@ namespace FENDALIO.WordWrappers
         }
         #endregion
 
-        public OfficeWrapperEnums.ShapeType Type => WrappedObject.Type;
+        public OfficeWrapperEnums.ShapeType Type => (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType)WrappedObject.Type;
     }
 }

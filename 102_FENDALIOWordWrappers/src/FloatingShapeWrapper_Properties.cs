@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Word;
 using WordEnums = FENDALIO.WordWrappers.WordEnums;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -119,8 +120,8 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public OfficeWrapperEnums.TriState LockAspectRatio
         {
-            get => WrappedObject.LockAspectRatio;
-            set => WrappedObject.LockAspectRatio = value;
+            get => (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.LockAspectRatio;
+            set => WrappedObject.LockAspectRatio = (Microsoft.Office.Core.MsoTriState)value;
         }
 
         /// <summary>
@@ -160,7 +161,7 @@ namespace FENDALIO.WordWrappers
 
                 // Reached for every type except text box, and for text boxes whose text range
                 // could be read. In both cases Word's own type is returned.
-                return type;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType)type;
             }
         }
 

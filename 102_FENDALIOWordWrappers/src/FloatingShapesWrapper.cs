@@ -7,6 +7,7 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Word;
 using WordEnums = FENDALIO.WordWrappers.WordEnums;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 
 namespace FENDALIO.WordWrappers
@@ -61,7 +62,7 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public FloatingShapeWrapper AddChart(OfficeWrapperEnums.ExcelChartType chartType, float left, float top, float width, float height)
         {
-            return FloatingShapeWrapper.CreateWrapper(WrappedObject.AddChart(chartType, left, top, width, height));
+            return FloatingShapeWrapper.CreateWrapper(WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, left, top, width, height));
         }
 
         /// <summary>
@@ -72,7 +73,7 @@ namespace FENDALIO.WordWrappers
         {
             // Passing Type.Missing for left and top lets Word place the chart at its default
             // position.
-            return FloatingShapeWrapper.CreateWrapper(WrappedObject.AddChart(chartType, Type.Missing, Type.Missing, width, height));
+            return FloatingShapeWrapper.CreateWrapper(WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, Type.Missing, Type.Missing, width, height));
         }
 
         /// <summary>

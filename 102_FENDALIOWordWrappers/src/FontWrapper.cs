@@ -70,6 +70,6 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public float Size { get { return (this.WrappedObject as DocWord._Font).Size; } set { (this.WrappedObject as DocWord._Font).Size = value; } }
         public int StrikeThrough { get { return (this.WrappedObject as DocWord._Font).StrikeThrough; } set { (this.WrappedObject as DocWord._Font).StrikeThrough = value; } }
-        public WordEnums.WordUnderline Underline { get { return (this.WrappedObject as DocWord._Font).Underline; } set { (this.WrappedObject as DocWord._Font).Underline = value; } }
+        public WordEnums.WordUnderline Underline { get { return (WordEnums.WordUnderline)(this.WrappedObject as DocWord._Font).Underline; } set { (this.WrappedObject as DocWord._Font).Underline = (Microsoft.Office.Interop.Word.WdUnderline)value; } }
     }
 }

@@ -35,7 +35,7 @@ namespace FENDALIO.WordWrappers
             {
                 // The enum value is passed through unchanged, so no zero-to-one index shift
                 // happens here.
-                return HeaderFooterWrapper.CreateWrapper(this.WrappedObject[index]);
+                return HeaderFooterWrapper.CreateWrapper(this.WrappedObject[(Microsoft.Office.Interop.Word.WdHeaderFooterIndex)index]);
             }
         }
         public int Count { get { return WrappedObject.Count; } }

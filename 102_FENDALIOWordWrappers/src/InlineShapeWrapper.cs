@@ -3,6 +3,7 @@ using System;
 using DocWord = Microsoft.Office.Interop.Word;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -87,7 +88,7 @@ namespace FENDALIO.WordWrappers
       // Overriding public bool InEndnote because there is strange behaviour in Word regarding endnotes
       // Sometimes it returns true even when there is no Endnote
       public override bool InEndnote { get { using (var range = this.Range) { return range.InFootnote; } } }
-      public WordEnums.WordInlineShapeType Type { get { return this.WrappedObject.Type; } }
+      public WordEnums.WordInlineShapeType Type { get { return (WordEnums.WordInlineShapeType)this.WrappedObject.Type; } }
       public float Width { get { return WrappedObject.Width; } set { this.WrappedObject.Width = value; } }
       public float Height { get { return WrappedObject.Height; } set { this.WrappedObject.Height = value; } }
 
@@ -130,11 +131,11 @@ namespace FENDALIO.WordWrappers
       {
          get
          {
-            return WrappedObject.LockAspectRatio;
+            return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.LockAspectRatio;
          }
          set
          {
-            WrappedObject.LockAspectRatio = value;
+            WrappedObject.LockAspectRatio = (Microsoft.Office.Core.MsoTriState)value;
          }
       }
 

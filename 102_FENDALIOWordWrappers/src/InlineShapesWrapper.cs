@@ -7,6 +7,7 @@ using MITEZA.Localization;
 using DocWord = Microsoft.Office.Interop.Word;
 using FENDALIO.OfficeWrappers;
 using System.Reflection;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -57,7 +58,7 @@ namespace FENDALIO.WordWrappers
       public InlineShapeWrapper AddChart(OfficeWrapperEnums.ExcelChartType chartType, RangeWrapper range = null)
       {
          // When no range is given, Type.Missing is passed so Word chooses where to put the chart.
-         return InlineShapeWrapper.CreateWrapper(range == null ? WrappedObject.AddChart(chartType, Type.Missing) : WrappedObject.AddChart(chartType, range.GetUnsafeRange()));
+         return InlineShapeWrapper.CreateWrapper(range == null ? WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, Type.Missing) : WrappedObject.AddChart((Microsoft.Office.Core.XlChartType)chartType, range.GetUnsafeRange()));
       }
 
       /// <summary>

@@ -5,6 +5,7 @@ using DocWord = Microsoft.Office.Interop.Word;
 using FENDALIO.OfficeWrappers;
 using System.Drawing;
 using MITEZA.Utilities;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {

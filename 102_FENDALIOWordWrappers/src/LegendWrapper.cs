@@ -1,6 +1,7 @@
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using DocWord = Microsoft.Office.Interop.Word;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -29,7 +30,7 @@ namespace FENDALIO.WordWrappers
         {
         }
 
-        public OfficeWrapperEnums.ExcelLegendPosition Position { get => WrappedObject.Position; set => WrappedObject.Position = value; }
+        public OfficeWrapperEnums.ExcelLegendPosition Position { get => (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelLegendPosition)WrappedObject.Position; set => WrappedObject.Position = (Microsoft.Office.Core.XlLegendPosition)value; }
         public double Left { get => WrappedObject.Left; set => WrappedObject.Left = value; }
         public double Top { get => WrappedObject.Top; set => WrappedObject.Top = value; }
         public double Height { get => WrappedObject.Height; set => WrappedObject.Height = value; }

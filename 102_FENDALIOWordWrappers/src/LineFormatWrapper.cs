@@ -3,6 +3,7 @@ using FENDALIO.ComWrappers;
 using DocWord = Microsoft.Office.Interop.Word;
 using FENDALIO.OfficeWrappers;
 using MITEZA.Utilities;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -35,13 +36,13 @@ namespace FENDALIO.WordWrappers
       /// Color and ForeColor both wrap the same ForeColor object and return separate wrappers.
       /// </summary>
       public ColorFormatWrapper Color { get { return ColorFormatWrapper.CreateWrapper(this.WrappedObject.ForeColor); } }
-      public OfficeWrapperEnums.LineDashStyle DashStyle { get { return WrappedObject.DashStyle; } set { WrappedObject.DashStyle = value; } }
-      public OfficeWrapperEnums.LineStyle Style { get { return WrappedObject.Style; } set { WrappedObject.Style = value; } }
+      public OfficeWrapperEnums.LineDashStyle DashStyle { get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.LineDashStyle)WrappedObject.DashStyle; } set { WrappedObject.DashStyle = (Microsoft.Office.Core.MsoLineDashStyle)value; } }
+      public OfficeWrapperEnums.LineStyle Style { get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.LineStyle)WrappedObject.Style; } set { WrappedObject.Style = (Microsoft.Office.Core.MsoLineStyle)value; } }
 
       /// <summary>
       /// Visible uses a tri-state, so it can also report a mixed value.
       /// </summary>
-      public OfficeWrapperEnums.TriState Visible { get { return WrappedObject.Visible; } set { WrappedObject.Visible = value; } }
+      public OfficeWrapperEnums.TriState Visible { get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState)WrappedObject.Visible; } set { WrappedObject.Visible = (Microsoft.Office.Core.MsoTriState)value; } }
 
       public float Weight { get { return WrappedObject.Weight; } set { WrappedObject.Weight = value; } }
 

@@ -35,8 +35,8 @@ namespace FENDALIO.WordWrappers
         #region Properties
         public WordEnums.WordWrapTypeMerged PictureWrapType
         {
-            get { return WrappedObject.PictureWrapType; }
-            set { WrappedObject.PictureWrapType = value; }
+            get { return (WordEnums.WordWrapTypeMerged)WrappedObject.PictureWrapType; }
+            set { WrappedObject.PictureWrapType = (Microsoft.Office.Interop.Word.WdWrapTypeMerged)value; }
         }
 
         /// <summary>

@@ -68,9 +68,9 @@ namespace FENDALIO.WordWrappers
 
         public XlChartElementPosition Position
         {
-            get { return WrappedObject.Position; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.XlChartElementPosition)WrappedObject.Position; }
             // Same compare-before-write guard as Left, skipping redundant writes to the chart.
-            set { if (value != Position) { WrappedObject.Position = value; } }
+            set { if (value != Position) { WrappedObject.Position = (Microsoft.Office.Core.XlChartElementPosition)value; } }
         }
         #endregion
     }

@@ -42,8 +42,8 @@ namespace FENDALIO.WordWrappers
 
         public ExcelMarkerStyle MarkerStyle
         {
-            get { return WrappedObject.MarkerStyle; }
-            set { WrappedObject.MarkerStyle = value; }
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelMarkerStyle)WrappedObject.MarkerStyle; }
+            set { WrappedObject.MarkerStyle = (Microsoft.Office.Interop.Word.XlMarkerStyle)value; }
         }
 
         public int MarkerSize

@@ -92,7 +92,7 @@ namespace FENDALIO.WordWrappers
 
         public string Text { get { return WrappedObject.Text; } set { WrappedObject.Text = value; } }
 
-        public WordEnums.WordStoryType StoryType { get { return WrappedObject.StoryType; } }
+        public WordEnums.WordStoryType StoryType { get { return (WordEnums.WordStoryType)WrappedObject.StoryType; } }
 
         public SectionsWrapper Sections { get { return SectionsWrapper.CreateWrapper(WrappedObject.Sections); } }
 
@@ -221,7 +221,7 @@ namespace FENDALIO.WordWrappers
             GlobalSettings.Instance.DisableEventHandling();
             try
             {
-                return WrappedObject.get_Information(type);
+                return WrappedObject.get_Information((Microsoft.Office.Interop.Word.WdInformation)type);
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace FENDALIO.WordWrappers
                 rangeToSelect.WrappedObject.Select();
                 // After selecting in a header or footer, the special split pane is closed so the
                 // document is not left split; Panes[1] is the second pane.
-                if (InHeaderFooter && activeView.SplitSpecial != Microsoft.Office.Interop.Word.WdSpecialPane.wdPaneNone)
+                if (InHeaderFooter && (Microsoft.Office.Interop.Word.WdSpecialPane)activeView.SplitSpecial != Microsoft.Office.Interop.Word.WdSpecialPane.wdPaneNone)
                 {
                     using (PanesWrapper wrappers = activeWindow.Panes)
                     using (PaneWrapper pane = wrappers[1])
@@ -374,7 +374,7 @@ namespace FENDALIO.WordWrappers
 
         public void PasteAndFormat(WordEnums.WordRecoveryType wdRecoveryType)
         {
-            WrappedObject.PasteAndFormat(wdRecoveryType);
+            WrappedObject.PasteAndFormat((Microsoft.Office.Interop.Word.WdRecoveryType)wdRecoveryType);
         }
 
         public void Paste()

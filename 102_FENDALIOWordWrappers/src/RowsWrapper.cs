@@ -91,8 +91,8 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public WordEnums.WordRowHeightRule HightRule
         {
-            get { return WrappedObject.HeightRule; }
-            set { WrappedObject.HeightRule = value; }
+            get { return (WordEnums.WordRowHeightRule)WrappedObject.HeightRule; }
+            set { WrappedObject.HeightRule = (Microsoft.Office.Interop.Word.WdRowHeightRule)value; }
         }
         #endregion
 

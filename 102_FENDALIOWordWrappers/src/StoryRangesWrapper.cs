@@ -30,7 +30,7 @@ namespace FENDALIO.WordWrappers
             {
                 try
                 {
-                    return RangeWrapper.CreateWrapper(WrappedObject[index]);
+                    return RangeWrapper.CreateWrapper(WrappedObject[(Microsoft.Office.Interop.Word.WdStoryType)index]);
                 }
                 catch (COMException cex)
                 {

@@ -34,7 +34,7 @@ namespace FENDALIO.WordWrappers
         }
 
         public TableStyleWrapper Table => TableStyleWrapper.CreateWrapper(WrappedObject.Table);
-        public WordEnums.WordStyleType Type => WrappedObject.Type;
+        public WordEnums.WordStyleType Type => (WordEnums.WordStyleType)WrappedObject.Type;
 
         /// <summary>
         /// Returns the raw COM style, bypassing the wrapper's lifetime handling, so the wrapper

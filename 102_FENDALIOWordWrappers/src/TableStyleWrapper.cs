@@ -34,8 +34,8 @@ namespace FENDALIO.WordWrappers
 
         public WordEnums.WordRowAlignment Alignment
         {
-            get { return WrappedObject.Alignment; }
-            set { WrappedObject.Alignment = value; }
+            get { return (WordEnums.WordRowAlignment)WrappedObject.Alignment; }
+            set { WrappedObject.Alignment = (Microsoft.Office.Interop.Word.WdRowAlignment)value; }
         }
         public int AllowBreakAcrossPage
         {
@@ -89,8 +89,8 @@ namespace FENDALIO.WordWrappers
         }
         public WordEnums.WordTableDirection TableDirection
         {
-            get { return WrappedObject.TableDirection; }
-            set { WrappedObject.TableDirection = value; }
+            get { return (WordEnums.WordTableDirection)WrappedObject.TableDirection; }
+            set { WrappedObject.TableDirection = (Microsoft.Office.Interop.Word.WdTableDirection)value; }
         }
         public float TopPadding
         {
@@ -103,7 +103,7 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public ConditionalStyleWrapper Condition(WordEnums.WordConditionCode conditionCode)
         {
-            return ConditionalStyleWrapper.CreateWrapper(WrappedObject.Condition(conditionCode));
+            return ConditionalStyleWrapper.CreateWrapper(WrappedObject.Condition((Microsoft.Office.Interop.Word.WdConditionCode)conditionCode));
         }
     }
 }

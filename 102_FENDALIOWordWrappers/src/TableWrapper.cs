@@ -434,7 +434,7 @@ namespace FENDALIO.WordWrappers
 
         public void AutoFitBehavior(WordEnums.WordAutoFitBehavior autoFitBehavior)
         {
-            this.WrappedObject.AutoFitBehavior(autoFitBehavior);
+            this.WrappedObject.AutoFitBehavior((Microsoft.Office.Interop.Word.WdAutoFitBehavior)autoFitBehavior);
         }
 
         public void Delete()

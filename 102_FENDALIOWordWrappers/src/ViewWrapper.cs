@@ -5,6 +5,7 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Word;
 using static FENDALIO.WordWrappers.WordEnums;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers
 {
@@ -34,8 +35,8 @@ namespace FENDALIO.WordWrappers
 
         public WordSeekView SeekView
         {
-            get { return WrappedObject.SeekView; }
-            set { WrappedObject.SeekView = value; }
+            get { return (WordEnums.WordSeekView)WrappedObject.SeekView; }
+            set { WrappedObject.SeekView = (Microsoft.Office.Interop.Word.WdSeekView)value; }
         }
 
         public bool FullScreen
@@ -51,14 +52,14 @@ namespace FENDALIO.WordWrappers
 
         public WordSpecialPane SplitSpecial
         {
-            get { return WrappedObject.SplitSpecial; }
-            set { WrappedObject.SplitSpecial = value; }
+            get { return (WordEnums.WordSpecialPane)WrappedObject.SplitSpecial; }
+            set { WrappedObject.SplitSpecial = (Microsoft.Office.Interop.Word.WdSpecialPane)value; }
         }
 
         public WordViewType Type 
         {
-            get { return WrappedObject.Type; }
-            set { WrappedObject.Type = value; }
+            get { return (WordEnums.WordViewType)WrappedObject.Type; }
+            set { WrappedObject.Type = (Microsoft.Office.Interop.Word.WdViewType)value; }
         }
 
         /// <summary>

@@ -4,9 +4,9 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.PlatformInvoke;
 using Microsoft.Office.Interop.Word;
-using FENDALIO.WordWrappers.Utils;
 using Selection = Microsoft.Office.Interop.Word.Selection;
 using static FENDALIO.WindowsHelper.OfficeApplicationWindow;
+using FENDALIO.WordWrappers.Utils;
 #pragma warning disable 618
 
 namespace FENDALIO.WordWrappers

@@ -45,8 +45,8 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public WordWrapType Type
         {
-            get { return WrappedObject.Type; }
-            set { WrappedObject.Type = value; }
+            get { return (WordEnums.WordWrapType)WrappedObject.Type; }
+            set { WrappedObject.Type = (Microsoft.Office.Interop.Word.WdWrapType)value; }
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public WordWrapSideType Side
         {
-            get { return WrappedObject.Side; }
-            set { WrappedObject.Side = value; }
+            get { return (WordEnums.WordWrapSideType)WrappedObject.Side; }
+            set { WrappedObject.Side = (Microsoft.Office.Interop.Word.WdWrapSideType)value; }
         }
 
         public bool AllowOverlap 

@@ -61,6 +61,7 @@ namespace Microsoft.Office.Interop.Word
         Fields Fields { get; }
         bool Final { get; set; }
         Footnotes Footnotes { get; }
+        Range GoTo(ref object What, ref object Which, ref object Count, ref object Name);
         InlineShapes InlineShapes { get; }
         string Name { get; }
         PageSetup PageSetup { get; }
@@ -68,7 +69,7 @@ namespace Microsoft.Office.Interop.Word
         WdProtectionType ProtectionType { get; }
         Range Range(ref object Start, ref object End);
         bool ReadOnly { get; }
-        void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding, ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks);
+        void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding, ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks, ref object CompatibilityMode);
         bool Saved { get; set; }
         Sections Sections { get; }
         void Select();

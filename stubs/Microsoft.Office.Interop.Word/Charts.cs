@@ -13,7 +13,8 @@ namespace Microsoft.Office.Interop.Word
         ChartData ChartData { get; }
         object get_ChartGroups(object Index = null);
         ChartTitle ChartTitle { get; }
-        XlChartType ChartType { get; set; }
+        Microsoft.Office.Core.XlChartType ChartType { get; set; }
+        object get_HasAxis(object Index1 = null, object Index2 = null);
         bool HasLegend { get; set; }
         bool HasTitle { get; set; }
         Legend Legend { get; }
@@ -102,11 +103,11 @@ namespace Microsoft.Office.Interop.Word
         XlTimeUnit BaseUnit { get; set; }
         bool BaseUnitIsAuto { get; set; }
         object CategoryNames { get; set; }
-        XlCategoryType CategoryType { get; set; }
-        XlAxisCrosses Crosses { get; set; }
+        WdCategoryType CategoryType { get; set; }
+        WdAxisCrosses Crosses { get; set; }
         double CrossesAt { get; set; }
         void Delete();
-        XlDisplayUnit DisplayUnit { get; set; }
+        WdDisplayUnit DisplayUnit { get; set; }
         double DisplayUnitCustom { get; set; }
         bool HasDisplayUnitLabel { get; set; }
         bool HasMajorGridlines { get; set; }
@@ -119,7 +120,7 @@ namespace Microsoft.Office.Interop.Word
         double MinimumScale { get; set; }
         bool MinimumScaleIsAuto { get; set; }
         bool ReversePlotOrder { get; set; }
-        XlTickLabelPosition TickLabelPosition { get; set; }
+        WdTickLabelPosition TickLabelPosition { get; set; }
         TickLabels TickLabels { get; }
         bool TickLabelSpacingIsAuto { get; set; }
     }
@@ -136,15 +137,15 @@ namespace Microsoft.Office.Interop.Word
     public interface TickLabels
     {
         string NumberFormat { get; set; }
-        string NumberFormatLocal { get; set; }
+        object NumberFormatLocal { get; set; }
         XlTickLabelOrientation Orientation { get; set; }
     }
 
     public interface SeriesCollection : System.Collections.IEnumerable
     {
         int Count { get; }
-        Series Item(int Index);
         Series NewSeries();
+        Series this[int Index] { get; }
     }
 
     public interface Series
@@ -245,7 +246,7 @@ namespace Microsoft.Office.Interop.Word
     public interface ChartGroups : System.Collections.IEnumerable
     {
         int Count { get; }
-        ChartGroup Item(int Index);
+        ChartGroup this[int Index] { get; }
     }
 
     public interface ChartGroup

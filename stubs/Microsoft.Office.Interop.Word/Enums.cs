@@ -187,4 +187,34 @@ namespace Microsoft.Office.Interop.Word
     public enum WdLineSpacing { wdLineSpaceSingle = 0, wdLineSpace1pt5 = 1, wdLineSpaceDouble = 2, wdLineSpaceAtLeast = 3, wdLineSpaceExactly = 4, wdLineSpaceMultiple = 5 }
 
     public enum XlRowCol { xlRows = 1, xlColumns = 2 }
+
+    public enum XlChartType { xlPie = 5, xlColumnClustered = 51 }
+
+    public enum XlAxisGroup { xlPrimary = 1, xlSecondary = 2 }
+
+    public enum XlColorIndex { xlColorIndexAutomatic = -4105, xlColorIndexNone = -4142 }
+
+    public enum XlDataLabelPosition { xlLabelPositionCenter = -4108 }
+
+    public enum XlMarkerStyle { xlMarkerStyleNone = -4142 }
+
+    public enum XlTickLabelOrientation { xlTickLabelOrientationAutomatic = -4105 }
+
+    public enum WdCategoryType { wdAutomaticScale = -4105, wdCategoryScale = 2, wdTimeScale = 3 }
+
+    public enum WdDisplayUnit { wdNone = -4142 }
+
+    public enum WdTickLabelPosition { wdTickLabelPositionHigh = -4127, wdTickLabelPositionLow = -4134, wdTickLabelPositionNextToAxis = 4, wdTickLabelPositionNone = -4142 }
+
+    public enum WdAxisCrosses { wdAxisCrossesAutomatic = -4105 }
+
+    public enum WdGoToItem
+    {
+        wdGoToBookmark = -1, wdGoToComment = 6, wdGoToEndnote = 5, wdGoToEquation = 10, wdGoToField = 7, wdGoToFootnote = 4, wdGoToGrammaticalError = 14, wdGoToGraphic = 8, wdGoToHeading = 11, wdGoToLine = 3, wdGoToObject = 9, wdGoToPage = 1, wdGoToPercent = 12, wdGoToProofReadingError = 15, wdGoToSection = 0, wdGoToSpellingError = 13, wdGoToTable = 2
+    }
+
+    public enum WdGoToDirection
+    {
+        wdGoToAbsolute = 1, wdGoToFirst = 1, wdGoToLast = -1, wdGoToNext = 2, wdGoToPrevious = 3, wdGoToRelative = 2
+    }
 }

@@ -185,6 +185,10 @@ namespace Microsoft.Office.Interop.Word
         WdStyleType Type { get; }
     }
 
+    public interface _Font : Font
+    {
+    }
+
     public interface Font
     {
         int AllCaps { get; set; }

@@ -104,7 +104,7 @@ namespace Microsoft.Office.Interop.Word
     public interface TableStyle
     {
         WdRowAlignment Alignment { get; set; }
-        bool AllowBreakAcrossPage { get; set; }
+        int AllowBreakAcrossPage { get; set; }
         bool AllowPageBreaks { get; set; }
         Borders Borders { get; set; }
         float BottomPadding { get; set; }
@@ -135,7 +135,7 @@ namespace Microsoft.Office.Interop.Word
 
     public interface InlineShapes : System.Collections.IEnumerable
     {
-        InlineShape AddChart(XlChartType Type, object Range = null);
+        InlineShape AddChart(Microsoft.Office.Core.XlChartType Type, object Range = null);
         InlineShape AddPicture(string FileName, object LinkToFile = null, object SaveWithDocument = null, object Range = null);
         int Count { get; }
         InlineShape this[int Index] { get; }
@@ -148,7 +148,7 @@ namespace Microsoft.Office.Interop.Word
         Chart Chart { get; }
         Shape ConvertToShape();
         void Delete();
-        bool HasChart { get; }
+        MsoTriState HasChart { get; }
         float Height { get; set; }
         MsoTriState LockAspectRatio { get; set; }
         object Parent { get; }
@@ -166,7 +166,7 @@ namespace Microsoft.Office.Interop.Word
 
     public interface Shapes : System.Collections.IEnumerable
     {
-        Shape AddChart(XlChartType Type, object Left = null, object Top = null, object Width = null, object Height = null, object Anchor = null);
+        Shape AddChart(Microsoft.Office.Core.XlChartType Type, object Left = null, object Top = null, object Width = null, object Height = null, object Anchor = null);
         Shape AddPicture(string FileName, object LinkToFile = null, object SaveWithDocument = null, object Left = null, object Top = null, object Width = null, object Height = null, object Anchor = null);
         int Count { get; }
         object Parent { get; }

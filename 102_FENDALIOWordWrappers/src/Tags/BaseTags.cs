@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using FENDALIO.ComWrappers;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers.Tags
 {

@@ -2,6 +2,7 @@ using System;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using MITEZA.Localization;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.WordWrappers.Tags
 {

@@ -1,6 +1,5 @@
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
-using FENDALIO.Utility;
 
 namespace FENDALIO.WordWrappers.Tags
 {

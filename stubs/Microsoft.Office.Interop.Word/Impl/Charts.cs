@@ -16,6 +16,13 @@ namespace Microsoft.Office.Interop.Word
             return Child<AxisImpl>("Axis " + System.Convert.ToInt32(Type ?? 1) + " " + System.Convert.ToInt32(AxisGroup ?? 1));
         }
 
+        /// <summary>Whether the chart shows the axis: a pie has none; other charts have the primary category and value axes.</summary>
+        public object get_HasAxis(object Index1 = null, object Index2 = null)
+        {
+            int type = System.Convert.ToInt32(Index1 ?? 1), group = System.Convert.ToInt32(Index2 ?? 1);
+            return Get("HasAxis " + type + " " + group, ChartType != Microsoft.Office.Core.XlChartType.xlPie && group == 1 && type != 3);
+        }
+
         public SeriesCollection SeriesCollection(object Index = null) => (SeriesCollection)Child<SeriesCollectionImpl>(nameof(SeriesCollection));
 
         public object get_ChartGroups(object Index = null) => Child<ChartGroupsImpl>("ChartGroups");
@@ -46,7 +53,7 @@ namespace Microsoft.Office.Interop.Word
 
         public void ApplyChartTemplate(string FileName)
         {
-            ChartType = (XlChartType)int.Parse(File.ReadAllText(FileName));
+            ChartType = (Microsoft.Office.Core.XlChartType)int.Parse(File.ReadAllText(FileName));
         }
     }
 
@@ -56,7 +63,7 @@ namespace Microsoft.Office.Interop.Word
 
         public int Count => items.Count;
 
-        public Series Item(int Index) => items[Index - 1];
+        public Series this[int Index] => items[Index - 1];
 
         public Series NewSeries()
         {
@@ -161,18 +168,21 @@ namespace Microsoft.Office.Interop.Word
     {
         public int Count => 1;
 
-        public ChartGroup Item(int Index)
+        public ChartGroup this[int Index]
         {
-            if (Index != 1)
+            get
             {
-                throw Fail("ChartGroups.Item : Integer out of range.");
+                if (Index != 1)
+                {
+                    throw Fail("ChartGroups.Item : Integer out of range.");
+                }
+                return (ChartGroup)Child<ChartGroupImpl>("ChartGroup");
             }
-            return (ChartGroup)Child<ChartGroupImpl>("ChartGroup");
         }
 
         public IEnumerator GetEnumerator()
         {
-            yield return Item(1);
+            yield return this[1];
         }
     }
 

@@ -151,7 +151,7 @@ namespace Microsoft.Office.Interop.Word
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
-    public partial class FontImpl
+    public partial class FontImpl : _Font
     {
         public Font Duplicate
         {

@@ -182,7 +182,7 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
-        public void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding, ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks)
+        public void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding, ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks, ref object CompatibilityMode)
         {
             string fullName = System.IO.Path.GetFullPath((string)FileName);
             if (App.Documents.Cast<DocumentImpl>().Any(d => d != this && d.FullName == fullName))
@@ -213,6 +213,32 @@ namespace Microsoft.Office.Interop.Word
                 App.ActiveWindowImpl = null;
                 documents.Items.LastOrDefault()?.Activate();
             }
+        }
+
+        /// <summary>The start of a page: pages are counted by the page breaks in the text, relative moves from the selection's page.</summary>
+        public Range GoTo(ref object What, ref object Which, ref object Count, ref object Name)
+        {
+            WdGoToItem what = What is WdGoToItem item ? item : (WdGoToItem)System.Convert.ToInt32(What);
+            if (what != WdGoToItem.wdGoToPage)
+            {
+                throw Fail("Document.GoTo : The stand-in goes to pages only.");
+            }
+            int which = Which == null || Which == System.Type.Missing ? (int)WdGoToDirection.wdGoToAbsolute : System.Convert.ToInt32(Which);
+            int count = Count == null || Count == System.Type.Missing ? 1 : System.Convert.ToInt32(Count);
+            string text = Main.Text;
+            int pages = 1 + text.Count(ch => ch == '\f');
+            int current = 1 + text.Substring(0, WindowImpl.SelectionImpl.RangeImpl.Story == Main ? WindowImpl.SelectionImpl.RangeImpl.Start : 0).Count(ch => ch == '\f');
+            int page = which == (int)WdGoToDirection.wdGoToNext ? current + count
+                : which == (int)WdGoToDirection.wdGoToPrevious ? current - count
+                : which == (int)WdGoToDirection.wdGoToLast ? pages
+                : count;
+            page = System.Math.Max(1, System.Math.Min(page, pages));
+            int at = 0;
+            for (int p = 1; p < page; p++)
+            {
+                at = text.IndexOf('\f', at) + 1;
+            }
+            return RangeImpl.Over(this, Main, at, at);
         }
 
         internal Range NextStory(Story story)

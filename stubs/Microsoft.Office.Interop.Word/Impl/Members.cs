@@ -90,7 +90,7 @@ namespace Microsoft.Office.Interop.Word
         public ChartArea ChartArea => (ChartArea)Child<ChartAreaImpl>(nameof(ChartArea));
         public ChartData ChartData => (ChartData)Child<ChartDataImpl>(nameof(ChartData));
         public ChartTitle ChartTitle => (ChartTitle)Child<ChartTitleImpl>(nameof(ChartTitle));
-        public XlChartType ChartType { get => Get<XlChartType>(nameof(ChartType)); set => Set(nameof(ChartType), value); }
+        public Microsoft.Office.Core.XlChartType ChartType { get => Get<Microsoft.Office.Core.XlChartType>(nameof(ChartType)); set => Set(nameof(ChartType), value); }
         public bool HasLegend { get => Get<bool>(nameof(HasLegend)); set => Set(nameof(HasLegend), value); }
         public bool HasTitle { get => Get<bool>(nameof(HasTitle)); set => Set(nameof(HasTitle), value); }
         public Legend Legend => (Legend)Child<LegendImpl>(nameof(Legend));
@@ -169,10 +169,10 @@ namespace Microsoft.Office.Interop.Word
         public XlTimeUnit BaseUnit { get => Get<XlTimeUnit>(nameof(BaseUnit)); set => Set(nameof(BaseUnit), value); }
         public bool BaseUnitIsAuto { get => Get<bool>(nameof(BaseUnitIsAuto)); set => Set(nameof(BaseUnitIsAuto), value); }
         public object CategoryNames { get => Get<object>(nameof(CategoryNames)); set => Set(nameof(CategoryNames), value); }
-        public XlCategoryType CategoryType { get => Get<XlCategoryType>(nameof(CategoryType)); set => Set(nameof(CategoryType), value); }
-        public XlAxisCrosses Crosses { get => Get<XlAxisCrosses>(nameof(Crosses)); set => Set(nameof(Crosses), value); }
+        public WdCategoryType CategoryType { get => Get<WdCategoryType>(nameof(CategoryType)); set => Set(nameof(CategoryType), value); }
+        public WdAxisCrosses Crosses { get => Get<WdAxisCrosses>(nameof(Crosses)); set => Set(nameof(Crosses), value); }
         public double CrossesAt { get => Get<double>(nameof(CrossesAt)); set => Set(nameof(CrossesAt), value); }
-        public XlDisplayUnit DisplayUnit { get => Get<XlDisplayUnit>(nameof(DisplayUnit)); set => Set(nameof(DisplayUnit), value); }
+        public WdDisplayUnit DisplayUnit { get => Get<WdDisplayUnit>(nameof(DisplayUnit)); set => Set(nameof(DisplayUnit), value); }
         public double DisplayUnitCustom { get => Get<double>(nameof(DisplayUnitCustom)); set => Set(nameof(DisplayUnitCustom), value); }
         public bool HasDisplayUnitLabel { get => Get<bool>(nameof(HasDisplayUnitLabel)); set => Set(nameof(HasDisplayUnitLabel), value); }
         public bool HasMajorGridlines { get => Get<bool>(nameof(HasMajorGridlines)); set => Set(nameof(HasMajorGridlines), value); }
@@ -185,7 +185,7 @@ namespace Microsoft.Office.Interop.Word
         public double MinimumScale { get => Get<double>(nameof(MinimumScale)); set => Set(nameof(MinimumScale), value); }
         public bool MinimumScaleIsAuto { get => Get<bool>(nameof(MinimumScaleIsAuto)); set => Set(nameof(MinimumScaleIsAuto), value); }
         public bool ReversePlotOrder { get => Get<bool>(nameof(ReversePlotOrder)); set => Set(nameof(ReversePlotOrder), value); }
-        public XlTickLabelPosition TickLabelPosition { get => Get<XlTickLabelPosition>(nameof(TickLabelPosition)); set => Set(nameof(TickLabelPosition), value); }
+        public WdTickLabelPosition TickLabelPosition { get => Get<WdTickLabelPosition>(nameof(TickLabelPosition)); set => Set(nameof(TickLabelPosition), value); }
         public TickLabels TickLabels => (TickLabels)Child<TickLabelsImpl>(nameof(TickLabels));
         public bool TickLabelSpacingIsAuto { get => Get<bool>(nameof(TickLabelSpacingIsAuto)); set => Set(nameof(TickLabelSpacingIsAuto), value); }
     }
@@ -202,7 +202,7 @@ namespace Microsoft.Office.Interop.Word
     public partial class TickLabelsImpl : StandInObject, TickLabels
     {
         public string NumberFormat { get => Get<string>(nameof(NumberFormat)); set => Set(nameof(NumberFormat), value); }
-        public string NumberFormatLocal { get => Get<string>(nameof(NumberFormatLocal)); set => Set(nameof(NumberFormatLocal), value); }
+        public object NumberFormatLocal { get => Get<object>(nameof(NumberFormatLocal)); set => Set(nameof(NumberFormatLocal), value); }
         public XlTickLabelOrientation Orientation { get => Get<XlTickLabelOrientation>(nameof(Orientation)); set => Set(nameof(Orientation), value); }
     }
 
@@ -550,7 +550,7 @@ namespace Microsoft.Office.Interop.Word
     public partial class TableStyleImpl : StandInObject, TableStyle
     {
         public WdRowAlignment Alignment { get => Get<WdRowAlignment>(nameof(Alignment)); set => Set(nameof(Alignment), value); }
-        public bool AllowBreakAcrossPage { get => Get<bool>(nameof(AllowBreakAcrossPage)); set => Set(nameof(AllowBreakAcrossPage), value); }
+        public int AllowBreakAcrossPage { get => Get<int>(nameof(AllowBreakAcrossPage)); set => Set(nameof(AllowBreakAcrossPage), value); }
         public bool AllowPageBreaks { get => Get<bool>(nameof(AllowPageBreaks)); set => Set(nameof(AllowPageBreaks), value); }
         public Borders Borders { get => (Borders)Child<BordersImpl>(nameof(Borders)); set => Set(nameof(Borders), value); }
         public float BottomPadding { get => Get<float>(nameof(BottomPadding)); set => Set(nameof(BottomPadding), value); }

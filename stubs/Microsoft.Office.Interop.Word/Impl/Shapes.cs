@@ -62,7 +62,7 @@ namespace Microsoft.Office.Interop.Word
             return shape;
         }
 
-        public InlineShape AddChart(XlChartType Type, object Range = null)
+        public InlineShape AddChart(Microsoft.Office.Core.XlChartType Type, object Range = null)
         {
             InlineShapeImpl shape = Insert(At(Range), WdInlineShapeType.wdInlineShapeChart);
             shape.ChartImpl = shape.New<ChartImpl>();
@@ -110,7 +110,7 @@ namespace Microsoft.Office.Interop.Word
 
         public Application Application => App;
 
-        public bool HasChart => ChartImpl != null;
+        public MsoTriState HasChart => ChartImpl != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
 
         public Chart Chart => ChartImpl ?? throw Fail("InlineShape.Chart : This object has no chart.");
 
@@ -177,7 +177,7 @@ namespace Microsoft.Office.Interop.Word
             return shape;
         }
 
-        public Shape AddChart(XlChartType Type, object Left = null, object Top = null, object Width = null, object Height = null, object Anchor = null)
+        public Shape AddChart(Microsoft.Office.Core.XlChartType Type, object Left = null, object Top = null, object Width = null, object Height = null, object Anchor = null)
         {
             ShapeImpl shape = Add(MsoShapeType.msoChart, "Chart", Number(Left, 0), Number(Top, 0), Number(Width, 432), Number(Height, 252), Anchor as RangeImpl);
             shape.ChartImpl = shape.New<ChartImpl>();

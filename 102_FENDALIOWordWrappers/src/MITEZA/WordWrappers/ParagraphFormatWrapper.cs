@@ -3,6 +3,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Interop.Word;
 using FENDALIO.WordWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 // ReSharper disable ReferenceEqualsWithValueType
 namespace MITEZA.WordWrappers
@@ -82,11 +83,11 @@ namespace MITEZA.WordWrappers
         {
             get
             {
-                return WrappedObject.LineSpacingRule;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordLineSpacing)WrappedObject.LineSpacingRule;
             }
             set
             {
-                WrappedObject.LineSpacingRule = value;
+                WrappedObject.LineSpacingRule = (Microsoft.Office.Interop.Word.WdLineSpacing)value;
             }
         }
 
@@ -118,11 +119,11 @@ namespace MITEZA.WordWrappers
         {
             get
             {
-                return WrappedObject.Alignment;
+                return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordParagraphAlignment)WrappedObject.Alignment;
             }
             set
             {
-                WrappedObject.Alignment = value;
+                WrappedObject.Alignment = (Microsoft.Office.Interop.Word.WdParagraphAlignment)value;
             }
         }
 
