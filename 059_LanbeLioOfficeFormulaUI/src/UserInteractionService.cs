@@ -10,7 +10,7 @@ namespace LanbeLio.OfficeFormula.UI
     {
         public DialogResult ShowDialog( string message )
         {
-            return OfficeMessageBox.Show( message );
+            return (DialogResult)OfficeMessageBox.Show( message );
         }
 
         public void DisplayAndLogError( string message )

@@ -79,7 +79,7 @@ namespace LanbeLio.OfficeFormulas
             {
                 // Must start with '='
                 if ((missingEqualsImpliesMetric && !reader.CurrentToken.StartsWith("=") && !ignoreMissingEquals) ||
-                    (reader.CurrentTokenType == FormulaTokenType.None))
+                    (reader.CurrentTokenType == FormulaTokenType.Invalid))
                 {
                     _parsedSuccessfully = false;
                     return;
@@ -399,6 +399,8 @@ namespace LanbeLio.OfficeFormulas
 
         private Metric _metric;
         private bool _parsedSuccessfully;
+
+        public string Address { get; set; }
 
         public ICollection<IFormulaToken> Tokens
         {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
 using LanbeLio.Client.Menus;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
 using FENDALIO.Logging;
 using FENDALIO.UsageTracking;

@@ -6,7 +6,6 @@ using FENDALIO.Logging;
 using FENDALIO.Notification;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.UIHelper;
-using FENDALIO.UIHelper.Controls.Dialog;
 using System;
 using System.Threading;
 using System.Windows.Forms;

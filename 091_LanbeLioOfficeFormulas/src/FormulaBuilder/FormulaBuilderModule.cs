@@ -4,7 +4,6 @@ using LanbeLio.OfficeFormulas.Builder.Services;
 using LanbeLio.OfficeFormulas.Builder.ViewModels;
 using LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels;
 using LanbeLio.OfficeFormulas.MetricLookup;
-using LanbeLio.OfficeFormulas.Settings;
 using Microsoft.Practices.Unity;
 using LanbeLio.OfficeFormulas.FormulaBuilder.Services;
 using LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels;

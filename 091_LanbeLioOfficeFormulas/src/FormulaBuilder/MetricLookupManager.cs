@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using LanbeLio.Client.Menus;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.Excel;
 using LanbeLio.OfficeFormula.UI.Windows;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
@@ -43,13 +43,13 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
                     // toast.
                     if(Addin.Default.ExcelInfo.isExcelEditMode())
                     {
-                        ToastNotificationManager.Instance.Show(LocalString.Get("Excel_ShortcutKeys_EditModeWarning"), ToastNotificationType.WARNING);
+                        ToastNotificationManager.Instance.Show(LocalString.Get("Excel_ShortcutKeys_EditModeWarning"), ToastNotificationType.Warning);
                         return result;
                     }
 
                     if (!Addin.Default.GlobalApplicationWapper_DoNotDispose.HasActiveWorkbook())
                     {
-                        ToastNotificationManager.Instance.Show(LocalString.Get("Excel_FormulaLookup_NoOpenWorksheet"), ToastNotificationType.WARNING);
+                        ToastNotificationManager.Instance.Show(LocalString.Get("Excel_FormulaLookup_NoOpenWorksheet"), ToastNotificationType.Warning);
                         return result;
                     }
 

@@ -95,7 +95,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
         /// Writers take this lock while replacing or deleting the file, so a rebuild and an
         /// invalidation cannot touch it at the same time.
         /// </summary>
-        private LanbeLio.Client.GlobalReaderWriterLock _readerWriter = new LanbeLio.Client.GlobalReaderWriterLock("metricsearchstorage.sdf", 1); // not 0
+        private FENDALIO.IO.GlobalReaderWriterLock _readerWriter = new FENDALIO.IO.GlobalReaderWriterLock("metricsearchstorage.sdf", 1); // not 0
 
         /// <summary>
         /// Builds the metric search data cache in the background, if not already built.
@@ -229,9 +229,9 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
         protected virtual bool IsSearchDataValid()
         {
             return MetricSearchDataExists
-                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.Tab)
-                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.MetricTree)
-                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.Metric);
+                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.TabsBlob)
+                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.MetricTreeProvider)
+                    && RefDataManager.Default.IsCachedDataValid(Client.RefDataType.MetricProvider);
                
         }
 

@@ -20,7 +20,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
         public List<MetricSearchItem> GetSearchResultsLiteral(string searchText, int maxResults, bool wildcardPrefix, bool wildcardSuffix)
         {
             var searchCache = MetricSearchDataManager.Default.GetMetricSearchData();
-            var searchItems = searchCache.QueryItems<MetricSearchItem>(searchText, maxResults, includeSubTypes: false, wildcardPrefix: wildcardPrefix, wildcardSuffix: wildcardSuffix);
+            var searchItems = searchCache.QueryItems<MetricSearchItem>(searchText, maxResults, wildcardPrefix: wildcardPrefix, wildcardSuffix: wildcardSuffix);
             return searchItems.ToList();
         }
 
@@ -28,7 +28,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
         {
             var searchCache = MetricSearchDataManager.Default.GetMetricSearchData();
             // Exact matching is limited to the one property named by the enum value's string form.
-            var searchItems = searchCache.QueryItems<MetricSearchItem>(searchText, maxResults, exactMatchIncludedInProperties: new[] { property.ToString() });
+            var searchItems = searchCache.QueryItems<MetricSearchItem>(searchText, maxResults, strict: true, propertyNames: new[] { property.ToString() });
             return searchItems.ToList();
         }
 

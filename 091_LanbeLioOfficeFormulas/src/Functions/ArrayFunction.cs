@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using LanbeLio.OfficeFormulas.Parameters;
 using LanbeLio.OfficeFormulas.Readers;
-using LanbeLio.OfficeFormulas.Options;
 
 namespace LanbeLio.OfficeFormulas.Functions
 {
@@ -167,6 +166,11 @@ namespace LanbeLio.OfficeFormulas.Functions
             // edits to the clone leave this function alone.
             retVal.Parameters = Parameters.Clone();
             return retVal;
+        }
+
+        protected override FunctionFeatures Features
+        {
+            get { return FunctionFeatures.Refreshable; }
         }
     }
 }

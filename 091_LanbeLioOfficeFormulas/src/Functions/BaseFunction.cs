@@ -1,4 +1,3 @@
-using LanbeLio.OfficeFormulas.Options;
 using LanbeLio.OfficeFormulas.Parameters;
 using LanbeLio.OfficeFormulas.Readers;
 using LanbeLio.OfficeFormulas.Results;

@@ -13,5 +13,12 @@ namespace LanbeLio.OfficeFormulas.Functions
             : base(reader)
         {
         }
+
+        public override BaseFunction Clone()
+        {
+            var copy = (NativeExcelFunction)MemberwiseClone();
+            copy._parameters = _parameters.Clone();
+            return copy;
+        }
     }
 }

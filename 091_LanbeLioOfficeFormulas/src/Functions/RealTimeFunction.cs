@@ -28,5 +28,10 @@ namespace LanbeLio.OfficeFormulas.Functions
             // null OriginalName and no source offset or whitespace setting.
             return new RealTimeFunction(FunctionName, Parameters.Clone());
         }
+
+        protected override FunctionFeatures Features
+        {
+            get { return FunctionFeatures.Realtime; }
+        }
     }
 }

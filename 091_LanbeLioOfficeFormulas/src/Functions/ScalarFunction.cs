@@ -36,5 +36,10 @@ namespace LanbeLio.OfficeFormulas.Functions
             // instance.
             return new ScalarFunction(FunctionName, Parameters.Clone());
         }
+
+        protected override FunctionFeatures Features
+        {
+            get { return FunctionFeatures.Refreshable; }
+        }
     }
 }

@@ -29,5 +29,10 @@ namespace LanbeLio.OfficeFormulas.Functions
             // share no parameters.
             return new UploadFunction(FunctionName, Parameters.Clone());
         }
+
+        protected override FunctionFeatures Features
+        {
+            get { return FunctionFeatures.Uploadable; }
+        }
     }
 }

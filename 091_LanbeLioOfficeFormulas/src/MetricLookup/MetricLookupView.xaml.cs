@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using FENDALIO.UsageTracking;
 using LanbeLio.OfficeFormula.UI.Windows;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using LanbeLio.OfficeFormulas.Options;
 using LanbeLio.OfficeFormula.UI.Metrics;
 
 namespace LanbeLio.OfficeFormulas.Metrics

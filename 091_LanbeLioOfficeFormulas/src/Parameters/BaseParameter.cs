@@ -12,7 +12,7 @@ namespace LanbeLio.OfficeFormulas.Parameters
     /// the start index within the formula string.
     /// </summary>
     [DataContract, Serializable, ProtoInclude(30, typeof(Parameter))]
-    public abstract class BaseParameter : IParameter
+    public abstract class BaseParameter : IParameter, IFormulaToken, ICloneable
     {
         /// <summary>
         /// Readonly and set only by the constructor, so it defaults to 0 for the parameterless

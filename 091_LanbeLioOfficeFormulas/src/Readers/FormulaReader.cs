@@ -178,7 +178,7 @@ namespace LanbeLio.OfficeFormulas.Readers
 			// PartialFunction only when partial formulas are allowed, and is Text otherwise.
 			if (start != _formulaChars.Length)
 			{
-				var type = insideFunction && _allowPartialFormula ? FormulaTokenType.PartialFunction : FormulaTokenType.Text;
+				var type = insideFunction && _allowPartialFormula ? FormulaTokenType.IncompleteLanbeLioFunction : FormulaTokenType.Text;
 				string text = new string(_formulaChars, start, _formulaChars.Length - start);
 				yield return new FormulaToken(text, type, start + _sourceOffset);
 			}

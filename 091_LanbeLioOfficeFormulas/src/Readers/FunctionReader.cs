@@ -19,7 +19,7 @@ namespace LanbeLio.OfficeFormulas.Readers
         private string _functionName;
         private string _currentParam;
         private bool _lastReadEndedOnListSeperator;
-        private FunctionReaderState _state = FunctionReaderState.BeforeName;
+        private FunctionReaderState _state = FunctionReaderState.Name;
 
 
         public FunctionReader(string function)
@@ -41,7 +41,7 @@ namespace LanbeLio.OfficeFormulas.Readers
         public bool ReadFunctionName()
         {
             // Must be called exactly once, before any ReadParameter call.
-            if (_state != FunctionReaderState.BeforeName) { throw new InvalidOperationException("invalid state to read name"); }
+            if (_state != FunctionReaderState.Name) { throw new InvalidOperationException("invalid state to read name"); }
             while (_currentPosition < _functionChars.Length)
             {
                 if (_functionChars[_currentPosition] == '(')

@@ -1,3 +1,4 @@
+using FENDALIO.IO;
 using System;
 using System.Threading.Tasks;
 using System.Xml;

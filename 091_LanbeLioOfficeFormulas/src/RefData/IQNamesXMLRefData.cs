@@ -1,3 +1,4 @@
+using FENDALIO.IO;
 using System;
 using System.IO;
 using System.Xml;

@@ -1,3 +1,4 @@
+using FENDALIO.IO;
 using FENDALIO.Utilities.Helper;
 using System.IO;
 using System.Threading.Tasks;

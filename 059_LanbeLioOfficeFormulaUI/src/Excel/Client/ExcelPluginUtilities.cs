@@ -1,6 +1,6 @@
 using FENDALIO.Notification.ToastNotification;
-using LanbeLio.Client.Regional;
-using LanbeLio.Excel.Addin;
+using FENDALIO.Localization;
+using static LanbeLio.Excel.Addin;
 using FENDALIO.Interfaces;
 
 namespace LanbeLio.OfficeFormula.UI.Excel.Client
@@ -66,7 +66,7 @@ namespace LanbeLio.OfficeFormula.UI.Excel.Client
             // Starts true, so a failed lookup of the active sheet counts as protected.
             bool result = true;
             FENDALIO.ExcelWrappers.Worksheet worksheet = null;
-            if (Default.GlobalApplicationWapper_DoNotDispose.TryGetActiveWorkSheet(ref worksheet))
+            if (Default.GlobalApplicationWapper_DoNotDispose.TryGetActiveWorkSheet(out worksheet))
             {
                 // The wrapper is disposed once its protection flag has been read.
                 using (worksheet)

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LanbeLio.Client.Native;
+using FENDALIO.PlatformInvoke;
 using LanbeLio.Client.Windows;
+using FENDALIO.WindowsHelper;
 using FENDALIO.ComWrappers;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Interfaces;
@@ -14,7 +16,7 @@ using FENDALIO.Utilities.Helper;
 using System.Drawing;
 using FENDALIO.Logging;
 using LanbeLio.OfficeFormula.UI.Windows.Sticky;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using FENDALIO.UsageTracking;
 
 namespace LanbeLio.OfficeFormula.UI.Windows.Forms
@@ -191,7 +193,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
                     IntPtr officeHandle = OfficeApplicationWindow.Default.Handle;
                     // Only modal forms in Excel go to the modal list; everything else, including
                     // modal forms in other hosts, is tracked as non-modal.
-                    if (Modal && RegistryOfficeSettings.Default.PluginType == OfficeApplicationId.EXCEL)
+                    if (Modal && RegistryOfficeSettings.Default.PluginType == OfficeApplicationId.Excel)
                     {
                         if (!_windowOpenModalForms.ContainsKey(officeHandle))
                             _windowOpenModalForms.Add(officeHandle, new List<BaseOfficeWinForm>());
@@ -237,7 +239,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
             // Turn off screen updating to prevent the spreadsheet from
             // updating in the background (prevents flickering).
             ExcelState state = new ExcelState(LanbeLio.Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose.GetActiveWorkbook(false));
-            state.ScreenUpdating = ExcelState.ExcelStatus.FALSE;
+            state.ScreenUpdating = ExcelState.ExcelStatus.False;
             state.Push();
             try
             {
@@ -324,7 +326,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
         protected void MakeChild()
         {
             if ((LanbeLio.Excel.Addin.Default.ExcelInfo != null) &&
-                (RegistryOfficeSettings.Default.MsoVersion >= (uint)ApplicationVersionEnum.EXCEL2013))
+                (RegistryOfficeSettings.Default.MsoVersion >= FENDALIO.SystemConfiguration.MsoVersion.Office2013))
             {
                 // This is needed to ensure the active window is Excel before 
                 // detecting the active window using GetActiveWindow. This is needed 

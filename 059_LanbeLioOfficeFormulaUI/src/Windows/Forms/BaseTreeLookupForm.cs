@@ -196,7 +196,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
         {
             if (string.IsNullOrEmpty(this.searchBox.Text) || string.IsNullOrEmpty(this.searchBox.Text.Trim()))
             {
-                OfficeMessageBox.Show(Client.Regional.LocalString.Get("General_General_PleaseEnterSearchCriteria"));
+                OfficeMessageBox.Show(FENDALIO.Localization.LocalString.Get("General_General_PleaseEnterSearchCriteria"));
                 return;
             }
 			string searchCriteria = this.searchBox.Text.Trim();
@@ -218,7 +218,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 
 					if (_currentLocationInSearchList == _previousLocationInSearchList)
 					{
-                        OfficeMessageBox.Show(Client.Regional.LocalString.Get("General_Search_NoMoreMatches"));
+                        OfficeMessageBox.Show(FENDALIO.Localization.LocalString.Get("General_Search_NoMoreMatches"));
 						foreach (TreeItemType node in searchTreeView.searchList)
 						{
 							node.TreeRef.BackColor = Color.Empty;
@@ -229,7 +229,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 			}
 			else
 			{
-                OfficeMessageBox.Show(Client.Regional.LocalString.Get("General_Search_NoResult"));
+                OfficeMessageBox.Show(FENDALIO.Localization.LocalString.Get("General_Search_NoResult"));
 			}
 
 			searchBox.Focus();

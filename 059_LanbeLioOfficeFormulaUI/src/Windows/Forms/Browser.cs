@@ -66,11 +66,11 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
         {
             if (!IntPtr.Zero.Equals(hwnd))
             {
-                if (Client.Native.User32.IsWindowMinimized(hwnd))
+                if (FENDALIO.PlatformInvoke.User32.IsWindowMinimized(hwnd))
                 {
-                    Client.Native.User32.ShowWindow(hwnd, 9);
+                    FENDALIO.PlatformInvoke.User32.ShowWindow(hwnd, 9);
                 }
-                Client.Native.User32.SetForegroundWindow(hwnd);
+                FENDALIO.PlatformInvoke.User32.SetForegroundWindow(hwnd);
             }
         }
 
@@ -185,7 +185,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
                 if (FENDALIO.Utilities.Helper.RegistryOfficeSettings.Default.SP_IS_SAML_USER)
                 {
                     Cookie SP_SAML_AT_COOKIE = new Cookie("SP_SAML_AT_COOKIE", SAMLTokens.Default.SP_SAML_AT_COOKIE.ToString());
-                    SP_SAML_AT_COOKIE.Domain = "." + string.Join(".", FENDALIO.Utilities.Helper.RegistryOfficeSettings.Default.URLRoot.ToString().Split('.').Reverse().Take(2).Reverse().ToArray());
+                    SP_SAML_AT_COOKIE.Domain = "." + string.Join(".", FENDALIO.Utilities.Helper.RegistryOfficeSettings.Default.URLRoot.ToString().Split('.').AsEnumerable().Reverse().Take(2).Reverse().ToArray());
                     request.CookieContainer.Add(SP_SAML_AT_COOKIE);
                 }
 

@@ -1,9 +1,9 @@
 using System.Windows.Forms;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using FENDALIO.UIHelper;
 using FENDALIO.Utilities.Helper;
 using LanbeLio.Client;
-using LanbeLio.Client.Windows;
+using FENDALIO.WindowsHelper;
 
 // PLEASE DO NOT CALL System.Windows.Forms.MessageBox() directly from the plugin code.
 namespace LanbeLio.OfficeFormula.UI.Windows.Forms

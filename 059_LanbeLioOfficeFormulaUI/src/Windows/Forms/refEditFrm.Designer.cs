@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 
 namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.Excel;
 using FENDALIO.ExcelWrappers;
 
@@ -169,7 +169,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms {
                 // A format from the initial address is reused so a toggled style survives new
                 // sheet clicks.
                 _cellAddress.Format = _initialCellAddress != null ?
-                                      _initialCellAddress.Format : Address.CellFormat.RelColRelRow;
+                                      _initialCellAddress.Format : Address.CellFormat.NoneFixed;
                 tbSelectedAddress.Text = GetCellAddressToDisplay();
                 tbSelectedAddress.Focus();
                 tbSelectedAddress.Select(tbSelectedAddress.Text.Length, tbSelectedAddress.Text.Length);
@@ -181,7 +181,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms {
                 // If target range is merged, use its top left cell
                 _cellAddress = (target.MergeCells.HasValue && target.MergeCells.Value ? target.GetCell(1, 1).Address : target.Address);
                 _cellAddress.Format = _initialCellAddress != null ?
-                                      _initialCellAddress.Format : Address.CellFormat.RelColRelRow;
+                                      _initialCellAddress.Format : Address.CellFormat.NoneFixed;
                 tbSelectedAddress.Text = string.Format("={0}",
                                                        _initialCellAddress != null ? _cellAddress.ToString(_initialCellAddress) : _cellAddress.ToString(_cellAddress));
                 tbSelectedAddress.Focus();
@@ -196,7 +196,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms {
             // Typed text is parsed only while no address is held; once a sheet click or parse sets
             // one, further typing leaves _cellAddress unchanged.
             if (_cellAddress == null && !string.IsNullOrEmpty(tbSelectedAddress.Text)) {
-                Address.TryParse(Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose, tbSelectedAddress.Text, ref _cellAddress, false);
+                Address.TryParse(LanbeLio.Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose, tbSelectedAddress.Text, out _cellAddress, false);
             }
         }
 
@@ -237,7 +237,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms {
                 string TextToAddress = tbSelectedAddress.Text.Trim().Trim('=');
                 // The check is made on the text, but the toggle acts on _cellAddress, which must
                 // be non-null at this point.
-                if (Address.IsValid(Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose, TextToAddress, false)) {
+                if (Address.IsValid(LanbeLio.Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose, TextToAddress, false)) {
                     _cellAddress.ToggleCellFormat();
                     tbSelectedAddress.Text = GetCellAddressToDisplay();
                     tbSelectedAddress.Select(tbSelectedAddress.Text.Length, tbSelectedAddress.Text.Length);

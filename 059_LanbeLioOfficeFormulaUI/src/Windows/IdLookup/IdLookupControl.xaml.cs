@@ -11,7 +11,7 @@ using LanbeLio.Client;
 using LanbeLio.Client.External;
 using LanbeLio.Client.Menus;
 using LanbeLio.Client.Net;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.Excel;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
 using FENDALIO.ExcelWrappers;
@@ -395,6 +395,16 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
             return int.Parse(((LanbeLio.Client.Menus.MenuItem)cbFilterType.SelectedValue).Value);
         }
 
+        void DoSearch(string searchTerm)
+        {
+            int searchType = int.Parse(((LanbeLio.Client.Menus.MenuItem)cbSearchType.SelectedValue).Value);
+            var request = new IdLookupRequest(searchTerm, searchType, GetSubTypeFilterId(), cbIncludeInactive.IsChecked.GetValueOrDefault(), ExcelLinkId.IdLookupSearch);
+            mSearchedType = searchType;
+            FreezeUi();
+            Func<IRequest, bool, bool, string> lookupFunc = new HttpRequestCOM().SendRequest;
+            lookupFunc.BeginInvoke(request, false, true, OnSearchResponse, lookupFunc);
+        }
+
         void FreezeUi()
         {
             this.windowBusyIndicator.IsBusy = true;
@@ -425,7 +435,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
                 // combo items must match the enum's order.
                 var outputType = (IdOutputType)cbOutputId.SelectedIndex;
                 // Only index 0 means down; any other index places the identifiers across.
-                var dir = cbApplyDirection.SelectedIndex == IDX_APPLY_DOWN ? ArrayLayout.VERTICAL : ArrayLayout.HORIZONTAL;
+                var dir = cbApplyDirection.SelectedIndex == IDX_APPLY_DOWN ? ArrayLayout.Down : ArrayLayout.Across;
 
                 var eventArgs = new IdLookupCompleteEventArgs(selItems, this.FormulaLocation, dir, outputType);
                 LookupComplete(this, eventArgs);

@@ -17,6 +17,9 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
         PublicFunds = 16,
         MarketViews = 19,
         Funds = 6,
-        Commodities = 25
+        Commodities = 25,
+        Security = 1,
+        Transactions = 3,
+        CustomIndex = 33
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using LanbeLio.Client;
 using LanbeLio.Client.Menus;
+using MenuItem = LanbeLio.Client.Menus.MenuItem;
 using LanbeLio.Client.Net;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
 

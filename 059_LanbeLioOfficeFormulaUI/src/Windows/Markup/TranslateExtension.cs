@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Markup;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 
 namespace LanbeLio.OfficeFormula.UI.Windows.Markup
 {

@@ -226,4 +226,18 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Shell
         OLECMDF_NINCHED = 8,
         OLECMDF_SUPPORTED = 1
     }
+
+    /// <summary>
+    /// OLECMDID: the command ids QueryStatusWB and ExecWB take.
+    /// </summary>
+    public enum OLECMDID
+    {
+    }
+
+    /// <summary>
+    /// READYSTATE of the browser.
+    /// </summary>
+    public enum WebBrowserReadyState
+    {
+    }
 }

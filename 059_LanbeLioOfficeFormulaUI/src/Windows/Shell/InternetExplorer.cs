@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using FENDALIO.ComWrappers;
 using FENDALIO.Logging;
-using SHDocVw;
 
 
 namespace LanbeLio.OfficeFormula.UI.Windows.Shell

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LanbeLio.Client;
+using FENDALIO.IO;
 using FENDALIO.Logging;
 using FENDALIO.Utilities;
 using System.IO;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using LanbeLio.Client;
 using LanbeLio.Client.External;
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.OfficeFormula.UI;
 using LanbeLio.OfficeFormula.UI.Windows;
 using LanbeLio.OfficeFormulas.Builder.Events;
@@ -30,9 +30,9 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
    /// Dialog view model for building formulas. Tabs load asynchronously; edit requests wait for tab
    /// population, tab initialization and the search service to finish before touching tab state.
    /// </summary>
-   public class FormulaBuilderViewModel: MelmefenViewModelBase, IFormulaBuilderViewModel
+   public class FormulaBuilderViewModel: MelmefenViewModelBase, IFormulaBuilderViewModel, LanbeLio.OfficeFormula.UI.Windows.IDialogCloser
    {
-      public FormulaBuilderViewModel(FormulaBuilderMode mode, Sticky.FormPropertyCollection formProperties) :
+      public FormulaBuilderViewModel(FormulaBuilderMode mode, LanbeLio.OfficeFormula.UI.Windows.Sticky.FormPropertyCollection formProperties) :
          base()
       {
          this._mode = mode;
@@ -258,7 +258,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
             // Pop up the help window
             Browser browser = new Browser();
             HelpQueryString hqs = new HelpQueryString(HelpTopicId.OfficeForms);
-            browser.OpenPage(Browser.linkItemId.ExcelFormulaBuilderHelp, hqs.ToString(), true, true);
+            browser.OpenPage(Browser.linkItemId.Help, hqs.ToString(), true, true);
          }
          catch (System.Exception ex)
          {
@@ -503,7 +503,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
       private Tuple<LanbeLioFunction, MetricSearchItem> _editFormulaState;
       private IMetricSearchService _searchService;
 
-      private Sticky.FormPropertyCollection _formProperties;
+      private LanbeLio.OfficeFormula.UI.Windows.Sticky.FormPropertyCollection _formProperties;
       private Task _populateTabsTask;
       private Task _initializationTask;
       #endregion

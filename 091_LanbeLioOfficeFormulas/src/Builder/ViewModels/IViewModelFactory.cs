@@ -5,7 +5,6 @@ using LanbeLio.OfficeFormulas.Builder.Models.MetricTree;
 using LanbeLio.OfficeFormulas.Functions;
 using LanbeLio.OfficeFormulas.Metrics;
 using LanbeLio.OfficeFormula.UI.Windows.Sticky;
-using LanbeLio.OfficeFormulas.Metadata;
 
 namespace LanbeLio.OfficeFormulas.Builder.ViewModels
 {

@@ -1,4 +1,3 @@
-using LanbeLio.OfficeFormulas.Builder.ControlDisplayContexts;
 using LanbeLio.OfficeFormulas.Builder.Events;
 using LanbeLio.OfficeFormulas.Builder.Models;
 using LanbeLio.OfficeFormulas.Builder.Models.Controls;
@@ -6,7 +5,6 @@ using LanbeLio.OfficeFormulas.Builder.Models.MetricTree;
 using LanbeLio.OfficeFormulas.Builder.Services;
 using LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels;
 using LanbeLio.OfficeFormulas.ContentCache;
-using LanbeLio.OfficeFormulas.Builder.Dependency;
 using LanbeLio.OfficeFormulas.Functions;
 using LanbeLio.OfficeFormulas.MetricLookup;
 using LanbeLio.OfficeFormulas.Metrics;

@@ -1,5 +1,5 @@
-using LanbeLio.Client.Regional;
-using LanbeLio.Excel.Addin.Default;
+using FENDALIO.Localization;
+using LanbeLio.Excel;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
 using LanbeLio.OfficeFormulas.Builder.Services;
 using LanbeLio.OfficeFormulas.Builder.ViewModels;
@@ -26,7 +26,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
             bool retval=false;
             // Excel cannot take formula writes while a cell is being edited, so only a toast is
             // shown and nothing is placed.
-            if(ExcelInfo.isExcelEditMode())
+            if(Addin.Default.ExcelInfo.isExcelEditMode())
             {
                 ToastNotificationManager.Instance.Show(LocalString.Get("Excel_Status_EditModeAddFormulasWarning"));
             }
@@ -40,7 +40,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
 
                 // Each sheet name in the address gets its single quotes doubled, so a name like
                 // O'Neil parses as a quoted sheet reference.
-                using (var whActiveWorkbook = GlobalApplicationWapper_DoNotDispose.GetActiveWorkbook(false))
+                using (var whActiveWorkbook = Addin.Default.GlobalApplicationWapper_DoNotDispose.GetActiveWorkbook(false))
                 {
                     using (var whWorksheets = whActiveWorkbook.Worksheets)
                     {
@@ -57,11 +57,11 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
                     }
                 }
 
-                if (GlobalApplicationWapper_DoNotDispose.TryParseAsRange(address, out placementRange))
+                if (Addin.Default.GlobalApplicationWapper_DoNotDispose.TryParseAsRange(address, out placementRange))
                 {
                     using (placementRange)
                     {
-                        using (var whActiveWorkbook = GlobalApplicationWapper_DoNotDispose.GetActiveWorkbook(false))
+                        using (var whActiveWorkbook = Addin.Default.GlobalApplicationWapper_DoNotDispose.GetActiveWorkbook(false))
                         {
                             var excelState = new ExcelState(whActiveWorkbook);
                             // Manual calculation keeps Excel from recalculating after each cell

@@ -1,9 +1,4 @@
-using FENDALIO.Utility.Threading;
-using LanbeLio.Client.Localization;
-using LanbeLio.Client.Logging;
-using LanbeLio.Client.Network;
-using LanbeLio.Client.RefDataManager;
-using LanbeLio.Client.RefDataManager.Query;
+using static LanbeLio.Client.RefDataManager;
 using LanbeLio.OfficeFormula.UI;
 using LanbeLio.OfficeFormula.UI.Windows;
 using LanbeLio.OfficeFormula.UI.Windows.Forms;
@@ -40,10 +35,9 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
                     return (dialogResult == System.Windows.Forms.DialogResult.OK) ? countryLookup.SelectedSymbol : null;
 
                 default:
-                    var idLookup = new IdLookupControl(IdLookupMode.Full, false, searchText);
-                    // The negative width is handed to ShowOfficeDialog as an adjustment to the
-                    // dialog's size.
-                    var dialogResult1 = idLookup.ShowOfficeDialog(width: -175);
+                    var idLookup = new IdLookupControl(IdLookupMode.ReturnResultsInEvent, false, searchText);
+                    // The dialog opens 175 pixels left of where it would otherwise be placed.
+                    var dialogResult1 = idLookup.ShowOfficeDialog(-175, 0);
                     return (dialogResult1 == System.Windows.Forms.DialogResult.OK) ? idLookup.SelectedIdentifier : null;
             }
         }

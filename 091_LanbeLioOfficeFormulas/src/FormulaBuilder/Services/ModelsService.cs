@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using LanbeLio.Client;
-using LanbeLio.Client.RefDataManager;
+using static LanbeLio.Client.RefDataManager;
 using LanbeLio.OfficeFormulas.Builder.Models;
 using LanbeLio.OfficeFormulas.Builder.Models.Controls;
 using LanbeLio.OfficeFormulas.Builder.Models.MetricTree;
@@ -30,14 +30,14 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
         {
             // Exceptions from GetRefData are not thrown here; they surface when the returned task
             // is awaited or its Result is read.
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<IEnumerable<Tab>>(RefDataType.Tab, refreshMode));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<IEnumerable<Tab>>(RefDataType.TabsBlob, refreshMode));
         }
 
         public Task<FunctionSignatureProvider> DoGetFunctionSignatureProvider()
         {
             // Function signatures, display contexts and control display contexts have no
             // refresh-mode overload and always use GetRefData's default.
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<FunctionSignatureProvider>(RefDataType.FunctionSignature));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<FunctionSignatureProvider>(RefDataType.FunctionSigProvider));
         }
 
         public Task<MetricProvider> DoGetMetricProvider()
@@ -47,7 +47,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
 
         public virtual Task<MetricProvider> DoGetMetricProvider(DataRefreshMode refreshMode)
         {
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<MetricProvider>(RefDataType.Metric, refreshMode));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<MetricProvider>(RefDataType.MetricProvider, refreshMode));
         }
 
         public Task<MetricTreeProvider> DoGetMetricTreeProvider()
@@ -57,17 +57,17 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
 
         public virtual Task<MetricTreeProvider> DoGetMetricTreeProvider(DataRefreshMode refreshMode)
         {
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<MetricTreeProvider>(RefDataType.MetricTree, refreshMode));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<MetricTreeProvider>(RefDataType.MetricTreeProvider, refreshMode));
         }
 
         public Task<DisplayContextProvider> DoGetDisplayContextProvider()
         {
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<DisplayContextProvider>(RefDataType.DisplayContext));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<DisplayContextProvider>(RefDataType.DisplayContextProvider));
         }
 
         public Task<ControlDisplayContextProvider> DoGetControlDisplayContextProvider()
         {
-            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<ControlDisplayContextProvider>(RefDataType.ControlDisplayContext));
+            return Task.Factory.StartNew(() => RefDataManager.Default.GetRefData<ControlDisplayContextProvider>(RefDataType.ControlDisplayContextProvider));
         }
 
 

@@ -8,28 +8,28 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Util
     /// </summary>
     public static class ArrayLayoutConverter
     {
-        public static FENDALIO.ExcelWrappers.Utils.ArrayLayout Convert(Builder.ViewModels.ArrayLayout layout)
+        public static FENDALIO.ExcelWrappers.Utils.ArrayLayout Convert(OfficeFormulas.ArrayLayout layout)
         {
-            if (layout == Builder.ViewModels.ArrayLayout.Across)
+            if (layout == OfficeFormulas.ArrayLayout.Across)
             {
-                return ArrayLayout.Horizontal;
+                return FENDALIO.ExcelWrappers.Utils.ArrayLayout.Across;
             }
             else {
                 // Any value other than Across becomes Vertical.
-                return ArrayLayout.Vertical;
+                return FENDALIO.ExcelWrappers.Utils.ArrayLayout.Down;
             }
             
         }
 
-        public static Builder.ViewModels.ArrayLayout Convert(FENDALIO.ExcelWrappers.Utils.ArrayLayout layout)
+        public static OfficeFormulas.ArrayLayout Convert(FENDALIO.ExcelWrappers.Utils.ArrayLayout layout)
         {
-            if (layout == ArrayLayout.Horizontal)
+            if (layout == FENDALIO.ExcelWrappers.Utils.ArrayLayout.Across)
             {
-                return Builder.ViewModels.ArrayLayout.Across;
+                return OfficeFormulas.ArrayLayout.Across;
             }
             else {
                 // Any value other than Horizontal becomes Down.
-                return Builder.ViewModels.ArrayLayout.Down;
+                return OfficeFormulas.ArrayLayout.Down;
             }
         }
     }

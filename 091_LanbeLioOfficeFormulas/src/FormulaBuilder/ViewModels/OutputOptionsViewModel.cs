@@ -1,7 +1,6 @@
-using LanbeLio.Client.Regional;
+using FENDALIO.Localization;
 using LanbeLio.OfficeFormula.UI.Windows.Controls;
 using FENDALIO.UIHelper;
-using FENDALIO.UIHelper.Infrastructure;
 using FENDALIO.Logging;
 using Microsoft.Practices.Prism.ViewModel;
 using System;
@@ -9,11 +8,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using FENDALIO.ExcelWrappers;
+using FENDALIO.OfficeWrappers;
 using LanbeLio.Excel;
 using FENDALIO.ExcelWrappers.Utils;
 
 namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
 {
+    using ArrayLayout = FENDALIO.ExcelWrappers.Utils.ArrayLayout;
+
     public class OutputOptionsViewModel : NotificationObject, LanbeLio.OfficeFormulas.Builder.ViewModels.IOutputOptionsViewModel
     {
         private Address _formulaLocation;
@@ -34,8 +36,8 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
                     _formulaLocation = (Address)activeCell.Address;
                     _outputLayouts = new List<ListBoxItem<string, ArrayLayout>>()
                     {
-                        new ListBoxItem<string, ArrayLayout>(LocalString.Get("Excel_General_ApplyAcrossRow"),ArrayLayout.Horizontal),
-                        new ListBoxItem<string, ArrayLayout>(LocalString.Get("Excel_General_ApplyDownColumn"),ArrayLayout.Vertical)
+                        new ListBoxItem<string, ArrayLayout>(LocalString.Get("Excel_General_ApplyAcrossRow"),ArrayLayout.Across),
+                        new ListBoxItem<string, ArrayLayout>(LocalString.Get("Excel_General_ApplyDownColumn"),ArrayLayout.Down)
                     };
 
                 }
@@ -67,7 +69,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
         }
 
         
-        public Builder.ViewModels.ArrayLayout Layout
+        public OfficeFormulas.ArrayLayout Layout
         {
             get { return LanbeLio.OfficeFormulas.FormulaBuilder.Util.ArrayLayoutConverter.Convert(SelectedOutputLayout.Value); }
             set
@@ -119,7 +121,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
         {
             // Horizontal is the default when nothing is stored; an unparseable value also yields
             // the default, because TryParse writes its default on failure.
-            ArrayLayout selectedValue = ArrayLayout.Horizontal;
+            ArrayLayout selectedValue = ArrayLayout.Across;
             var selectedLayout = StickyProperties.GetProperty("OutputOptionsLayout");
             if (selectedLayout != null)
                 Enum.TryParse<ArrayLayout>(selectedLayout, out selectedValue);

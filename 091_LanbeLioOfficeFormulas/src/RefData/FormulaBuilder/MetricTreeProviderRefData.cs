@@ -1,6 +1,7 @@
+using FENDALIO.IO;
 using LanbeLio.Client;
 using LanbeLio.Client.Permissions;
-using LanbeLio.Client.RefDataManager;
+using static LanbeLio.Client.RefDataManager;
 using LanbeLio.OfficeFormulas.Builder.Models;
 using LanbeLio.OfficeFormulas.Builder.Models.MetricTree;
 using FENDALIO.Logging;

@@ -1,6 +1,7 @@
+using FENDALIO.IO;
 using LanbeLio.Client;
 using LanbeLio.Client.Permissions;
-using LanbeLio.Client.RefDataManager;
+using static LanbeLio.Client.RefDataManager;
 using LanbeLio.OfficeFormulas.Builder.Models;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
@@ -150,7 +151,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 		#region RefData implementation
 		protected override RefDataType RefDataType
 		{
-			get { return RefDataType.TabList; }
+			get { return RefDataType.TabsBlob; }
 		}
 
 		public override DateTime GetRefDataModifiedDate()

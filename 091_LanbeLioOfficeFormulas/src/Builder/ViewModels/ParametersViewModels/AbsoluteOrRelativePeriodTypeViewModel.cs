@@ -4,7 +4,6 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using LanbeLio.OfficeFormulas.Base;
     using LanbeLio.OfficeFormulas.Parameters;
     using LanbeLio.OfficeFormulas.Builder.Models;
     using LanbeLio.OfficeFormulas.Builder.Models.Controls;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LanbeLio.OfficeFormulas.Builder.Helpers;
 using LanbeLio.OfficeFormulas.Builder.Models.Controls;
 using LanbeLio.OfficeFormulas.Parameters;
 

@@ -1,4 +1,3 @@
-using LanbeLio.OfficeFormulas.Builder.Helpers;
 using LanbeLio.OfficeFormulas.Parameters;
 
 namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels

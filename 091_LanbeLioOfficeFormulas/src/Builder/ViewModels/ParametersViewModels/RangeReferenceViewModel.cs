@@ -10,14 +10,10 @@ using FENDALIO.OfficeWrappers;
 using LanbeLio.OfficeFormula.UI.Windows.Behaviors;
 using LanbeLio.OfficeFormulas.Parameters;
 
-using LanbeLio.OfficeFormulas.Base.Options;
 using LanbeLio.OfficeFormulas.Functions;
-using LanbeLio.OfficeFormulas.Tables;
 
 using LanbeLio.OfficeFormulas.Builder.Models;
 using LanbeLio.OfficeFormulas.Builder.Models.Controls;
-using LanbeLio.OfficeFormulas.Builder.Models.Metrics;
-using LanbeLio.OfficeFormulas.Builder.Models.Periods;
 
 namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
 {

@@ -6,7 +6,6 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
     using System.Collections.Generic;
     using FENDALIO.OfficeWrappers;
     using LanbeLio.OfficeFormula.UI.Windows.Behaviors;
-    using LanbeLio.OfficeFormulas.Base;
     using LanbeLio.OfficeFormulas.Builder;
     using LanbeLio.OfficeFormulas.Builder.Models;
     using LanbeLio.OfficeFormulas.Builder.Models.Controls;
