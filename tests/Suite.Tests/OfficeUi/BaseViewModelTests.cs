@@ -61,6 +61,33 @@ namespace Suite.Tests.OfficeUi
             Assert.Equal(new[] { "Word", "Excel", "Other" }, raised);
         }
 
+        private sealed class ParameterViewModel : NotifyPropertyChanged
+        {
+            public string Value { get; set; }
+
+            public void Migrate()
+            {
+                // as 091's parameter view models migrate a selection
+                SuspendPropertyChanges();
+                RaisePropertyChanged(() => Value);
+                OnPropertyChanged("ValueType");
+                RaisePropertyChanged(() => Value);
+                ResumePropertyChanges();
+            }
+        }
+
+        [Fact]
+        public void SuspendedChangesAreRaisedOnceOnResume()
+        {
+            var parameter = new ParameterViewModel();
+            var raised = new List<string>();
+            parameter.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+
+            parameter.Migrate();
+
+            Assert.Equal(new[] { "Value", "ValueType" }, raised);
+        }
+
         [Fact]
         public void RelayCommandRunsWithItsParameterWhenAllowed()
         {

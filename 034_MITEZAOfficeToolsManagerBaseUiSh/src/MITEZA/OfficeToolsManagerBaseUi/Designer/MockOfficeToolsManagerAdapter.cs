@@ -237,6 +237,12 @@ namespace MITEZA.OfficeToolsManagerBaseUi.Designer
             return false;
         }
 
+        public bool OpenImporExportDialogFromAutoBackupDir(bool isImport, out string fullFilePath)
+        {
+            fullFilePath = null;
+            return false;
+        }
+
         public string FilterCategories => JsonUtilities.ToJson(_quickKeys.Select(q => q.Category).Distinct().ToList(), true, false);
 
         public List<int> RecentlyUsedQuickKeys { get; } = new List<int>();
