@@ -21,6 +21,13 @@ namespace WELRINIX.Clients.Office.Excel
     [ProgId("MITEZA.Clients.Office.Excel.ManagedExcelAddIn")]
     public class ExcelAddIn : AddInBase
     {
+        private const string QUICKKEY_START = " (";
+        private const string QUICKKEY_END = ") ";
+
+        private const string FONT_COLOR_ID = "mioColorFontCustom";
+        private const string FILL_COLOR_ID = "mioColorFillCustom";
+        private const string BORDER_COLOR_ID = "mioColorLineCustom";
+
         /// <summary>
         /// Gets and returns the screentip from a specified IRibbonControl object.
         /// </summary>
@@ -34,7 +41,7 @@ namespace WELRINIX.Clients.Office.Excel
                 IRibbonControl control = ribbonControl as IRibbonControl;
                 // The control id selects the UI metadata, whose screentip name is then resolved to
                 // the displayed text.
-                UserInterfaceInfo uiInfo = officeModel.GetControl(control.Id);
+                WELRINIX.Clients.Office.Common.Models.Controls.IControlModel uiInfo = officeModel.GetControl(control.Id);
                 string screenTipName = uiInfo.ScreentipName;
                 // A missing element yields null, and concatenating null with the suffix gives just
                 // the suffix, so the tip is never null here.
@@ -44,7 +51,7 @@ namespace WELRINIX.Clients.Office.Excel
             {
                 // The exception is handled without a custom message or logging and then rethrown,
                 // so the host still sees the failure.
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -114,7 +121,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -148,7 +155,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -187,7 +194,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -224,7 +231,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -260,7 +267,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }
@@ -331,7 +338,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception e)
             {
-                e.HandleException(createCustomExceptionMessage: false, logMessage: false);
+                e.HandleException();
                 throw;
             }
         }

@@ -136,7 +136,7 @@ namespace WELRINIX.Clients.Office.Excel
             }
             catch (Exception ex)
             {
-                ex.HandleException(logOnly: true);
+                ex.HandleException();
             }
         }
 

@@ -551,5 +551,23 @@ namespace WELRINIX.Clients.Office.Common.Proxies {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         StorageServiceKey = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Query = 6,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Combined = 7,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TextExcelWorkbook = 8,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        XmlExcelWorkbook = 9,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DataSourceExcelWorkbook = 10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CriteriaNativeQuery = 11,
     }
 }

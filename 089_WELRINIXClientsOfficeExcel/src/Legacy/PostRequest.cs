@@ -38,6 +38,9 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 		[Dependency("security\\session")]
 		public StorageFolder SecuritySessionFolder { get; set; }
 
+		[Dependency]
+		public WELRINIX.Clients.Office.Common.Models.ReferenceCountingProvider<WELRINIX.Clients.Office.Common.Models.OfficeModel> OfficeModelProvider { get; set; }
+
 		public bool EnableCompression { get; set; }
 		public bool EnableProtobuff { get; set; }
 		public int RequestType { get; set; }

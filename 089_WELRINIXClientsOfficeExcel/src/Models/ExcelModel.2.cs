@@ -46,6 +46,39 @@ namespace WELRINIX.Clients.Office.Excel.Models
 
         private ExcelRefreshPerformanceLogger refreshPerformanceLogger;
 
+        private const string logExcelRefreshPerformanceCommand = "models/excel/logRefreshPerformance";
+        private const string _excelProcess = "EXCEL";
+
+        private readonly object addinLock;
+        private Queue<KeyValuePair<string, OfficeSelection>> s_auditSelectionsQueue;
+        private XlCalculation calcModeBeforeSave;
+        private bool isWorkBookSaveInProgress;
+        private WELRINIX.Clients.Office.Common.Models.Formatting.AllowedFormats _customAllowedFormats;
+        private bool? EvaluateAddinsAtLogin;
+        private WELRINIX.Clients.Office.Common.Models.ProgressIndicator.IProgressIndicator RefreshProgressIndicator;
+
+        /// <summary>
+        /// Finds the add-in of the given name (its file name, with or without extension); with
+        /// releaseOthers the add-ins passed over are released.
+        /// </summary>
+        private static bool TryGetExcelAddin(AddIns addins, string addinTitle, out AddIn addin, bool releaseOthers)
+        {
+            addin = null;
+            foreach (AddIn candidate in addins)
+            {
+                if (addin == null && (string.Equals(candidate.Name, addinTitle, StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(System.IO.Path.GetFileNameWithoutExtension(candidate.Name), addinTitle, StringComparison.OrdinalIgnoreCase)))
+                {
+                    addin = candidate;
+                }
+                else if (releaseOthers)
+                {
+                    CommonUtilities.SafeReleaseComObject(candidate);
+                }
+            }
+            return addin != null;
+        }
+
         public IExcelRefreshPerformanceLogger RefreshPerformanceLogger => refreshPerformanceLogger ?? (refreshPerformanceLogger = new ExcelRefreshPerformanceLogger(this));
 
         [Dependency]

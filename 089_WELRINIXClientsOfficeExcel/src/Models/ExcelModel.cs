@@ -167,7 +167,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 			string name;
 			if (commandBarButtonActionMap.TryGetValue(ctrl.Tag, out name))
 			{
-				TryInvokeActionByName(name, null, ref backgroundTask);
+				TryInvokeActionByName(name, null, out backgroundTask);
 			} 
 			else if (commandBarButtonRefreshMap.TryGetValue(ctrl.Tag, out scope))
 			{
@@ -589,7 +589,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 					// Pumps messages while waiting, so the main thread can run the token callback
 					// without deadlocking this wait.
 					CommonUtilities.WaitWithMessagePump(doneEvent, CancellationToken);
-					SubmitExecutableRequests(hasAccessToken, disallowMissingSidebars, disallowServiceEnable, errorSummary, hasErrors);
+					SubmitExecutableRequests(hasAccessToken, varContext);
 				}
 				finally
 				{
@@ -629,7 +629,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 					using (OfficeDocumentService.SuspendCellSelections())
 					{
 						var result = TriggerFunctionRefresh(strictRefresh, scope, isCommitted);
-						FunctionModel.NotifyFunctionRefreshComplete(true, false, strictRefresh ? result : null, isCommitted);
+						FunctionModel.NotifyFunctionRefreshComplete(new object[] { true, false, strictRefresh ? result : null, isCommitted });
 					}
 				}
 				catch (Exception ex)
@@ -687,7 +687,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 					convertedFunctions = TriggerFunctionConversion(mode, scope);
 					if (convertedFunctions)
 					{
-						FunctionModel.NotifyFunctionRefreshComplete(true, false, null, false);
+						FunctionModel.NotifyFunctionRefreshComplete(new object[] { true, false, null, false });
 					}
 				}
 				catch (Exception ex)

@@ -13,6 +13,8 @@ namespace WELRINIX.Clients.Office.Excel.Models
     [Guid("CDEA3725-9FCA-4938-98FB-DB552C2C12EE")]
     public partial class ExcelModelWebviewAdapter : OfficeModelWebViewAdapter, IExcelModelWebviewAdapter
     {
+        private ExcelModel ExcelModel { get; }
+
         /// <summary>
         /// Excel适配器
         /// </summary>

@@ -19,6 +19,8 @@ namespace WELRINIX.Clients.Office.Excel.Models
         /// </summary>
         protected ConcurrentQueue<IExcelRefreshPerformanceEntry> performanceEntries;
 
+        private readonly ExcelModel model;
+
         public ExcelRefreshPerformanceLogger(ExcelModel model)
         {
             performanceEntries = new ConcurrentQueue<IExcelRefreshPerformanceEntry>();

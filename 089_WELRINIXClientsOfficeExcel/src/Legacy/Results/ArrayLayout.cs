@@ -7,6 +7,8 @@ namespace WELRINIX.Clients.Office.Excel.Legacy.Results
 	{
 		Down = 0,
 		Across = 1,
-		Matrix = 2
+		Matrix = 2,
+		None = Down,
+		Horizontal = Across
 	}
 }

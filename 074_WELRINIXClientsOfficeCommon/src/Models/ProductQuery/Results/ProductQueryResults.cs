@@ -40,7 +40,10 @@ namespace WELRINIX.Clients.Office.Common.Models.ProductQuery.Results
         {
             ITEMSDOWNCOLUMN,
             ITEMSACROSSROW,
-            SPLIT
+            SPLIT,
+            Column = ITEMSDOWNCOLUMN,
+            Row = ITEMSACROSSROW,
+            Split = SPLIT
         }
 
         public OrientationTypes Orientation { get; set; }

@@ -26,6 +26,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
         [Dependency]
         public MetadataManager MetadataManager { get; set; }
 
+        [Dependency]
+        public WELRINIX.Clients.Office.Common.Models.ReferenceCountingProvider<WELRINIX.Clients.Office.Common.Models.OfficeModel> OfficeModelProvider { get; set; }
+
         public StorageFolder FunctionErrorsFolder { get; set; }
 
         /// <summary>

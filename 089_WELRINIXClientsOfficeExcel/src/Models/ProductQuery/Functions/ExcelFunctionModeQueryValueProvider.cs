@@ -150,7 +150,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
             }
             catch (Exception ex)
             {
-                ex.HandleException(inCom: true);
+                ex.HandleException();
                 throw;
             }
             finally

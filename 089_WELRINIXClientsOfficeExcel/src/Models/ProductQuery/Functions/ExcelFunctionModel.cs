@@ -21,11 +21,11 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
                 // The cast runs after base initialization; if the object is not an Excel
                 // Application it throws and the exception is rethrown.
-                Application = (Excel.Application)application;
+                Application = (Microsoft.Office.Interop.Excel.Application)application;
             }
             catch (Exception exc)
             {
-                exc.HandleException(rethrow: true);
+                exc.HandleException();
 
                 throw;
             }
@@ -40,14 +40,14 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                 // and sheet.
                 object value = Application.Evaluate(expression);
                 // we have to intercept range objects because function writers EXPECT these to be returned as ref format (see SNLSPARKLINE).
-                if (value is Excel.Range)
-                    return ((Excel.Range)value)[Type.Missing, Type.Missing, Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing];
+                if (value is Microsoft.Office.Interop.Excel.Range)
+                    return ((Microsoft.Office.Interop.Excel.Range)value)[Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing];
                 // Values that are not ranges are returned unchanged, including Excel error values.
                 return value;
             }
             catch (Exception exc)
             {
-                exc.HandleException(rethrow: true);
+                exc.HandleException();
 
                 throw;
             }

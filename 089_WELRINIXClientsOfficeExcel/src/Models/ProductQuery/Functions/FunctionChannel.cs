@@ -33,6 +33,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
 
         private readonly IUnityContainer container;
         private readonly FunctionModel model;
+        private readonly ReferenceCountingProvider<OfficeModel> officeModelProvider;
         private readonly ProductQueryServiceClientManagedProxy serviceManagedProxy;
         private readonly CancellationToken cancellationToken;
         private readonly IFunctionResponseHelper responseConverter;

@@ -197,6 +197,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
     [Dependency]
     public MetadataManager MetadataManager { get; set; }
 
+    [Dependency]
+    public ReferenceCountingProvider<OfficeModel> OfficeModelProvider { get; set; }
+
     [Dependency("settings\\office")]
     public StorageFolder OfficeSettingsFolder { get; set; }
 
@@ -303,7 +306,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
             return ((int)retVal) != 0;
           }
           // Seeds the value as 0 so it is present for later edits, and refresh on load stays off.
-          this.registryProvider.SetValue(hkey.Name, refreshOnLoad, 0, RegistryValueKind.DWord);
+          this.registryProvider.SetValue(hkey.Name, refreshOnLoad, 0, (int)RegistryValueKind.DWord);
           return false;
         }
       }

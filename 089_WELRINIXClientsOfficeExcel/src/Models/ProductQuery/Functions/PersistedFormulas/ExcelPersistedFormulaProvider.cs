@@ -9,6 +9,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedF
 
     private readonly IPersistedFormulaProvider fallbackProvider;
 
+    private readonly ReferenceCountingProvider<OfficeModel> officeModelProvider;
+
     public ExcelPersistedFormulaProvider(ReferenceCountingProvider<OfficeModel> officeModelProvider, IPersistedFormulaProvider provider) {
       this.officeModelProvider = officeModelProvider;
       this.fallbackProvider = provider;

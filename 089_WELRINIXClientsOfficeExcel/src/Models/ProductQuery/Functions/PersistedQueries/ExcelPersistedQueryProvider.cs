@@ -13,6 +13,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQ
     
     private readonly IPersistedQueryProvider fallbackProvider;
 
+    private readonly ReferenceCountingProvider<OfficeModel> officeModelProvider;
+
     public ExcelPersistedQueryProvider(ReferenceCountingProvider<OfficeModel> officeModelProvider, IPersistedQueryProvider provider) {
       this.officeModelProvider = officeModelProvider;
       this.fallbackProvider = provider;

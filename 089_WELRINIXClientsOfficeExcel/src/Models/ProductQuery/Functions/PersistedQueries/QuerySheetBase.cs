@@ -25,6 +25,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQ
         /// </summary>
         private readonly Dictionary<string, int> cache;
 
+        private readonly ReferenceCountingProvider<OfficeModel> officeModelProvider;
+
         /// <summary>
         /// A list of empty rows that are available for use
         /// </summary>
