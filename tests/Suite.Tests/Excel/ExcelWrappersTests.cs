@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using System.Drawing;
+using FENDALIO.ExcelWrappers;
+using FENDALIO.ExcelWrappers.Utils;
+using Xunit;
+
+namespace Suite.Tests.Excel
+{
+    // The Excel wrappers over the Excel stand-in, as the tools reach them.
+    public class ExcelWrappersTests
+    {
+        private static Application NewExcel()
+        {
+            return Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application());
+        }
+
+        [Fact]
+        public void ValuesAndFormulasWrittenThroughARangeReadBack()
+        {
+            using (var app = NewExcel())
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var a1 = sheet.GetRange("A1"))
+                {
+                    a1.Value2 = 21.0;
+                }
+                using (var b1 = sheet.GetRange("B1"))
+                {
+                    b1.SetFormula("=A1*2");
+                }
+
+                using (var a1 = sheet.GetRange("A1"))
+                using (var b1 = sheet.GetRange("B1"))
+                {
+                    Assert.Equal(21.0, a1.Value2);
+                    Assert.Equal("=A1*2", b1.Formula);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheCellWalkVisitsTheUsedRangeRowByRowAndStopsWhenAsked()
+        {
+            using (var app = NewExcel())
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var cells = sheet.GetRange("A1:B2"))
+                {
+                    cells.Value2 = new object[,] { { "a", "b" }, { "c", "d" } };
+                }
+
+                var visited = new List<string>();
+                using (var used = sheet.UsedRange)
+                {
+                    used.ProperEnumerate((cell, state, formula, value, row, col) =>
+                    {
+                        visited.Add(value + row + col);
+                        return true;
+                    });
+                }
+                Assert.Equal(new[] { "a11", "b12", "c21", "d22" }, visited);
+
+                visited.Clear();
+                using (var used = sheet.UsedRange)
+                {
+                    used.ProperEnumerate((cell, state, formula, value, row, col) =>
+                    {
+                        visited.Add(value);
+                        return value != "b";
+                    });
+                }
+                Assert.Equal(new[] { "a", "b" }, visited);
+            }
+        }
+
+        [Fact]
+        public void TheCellWalkSkipsEmptyFormulasWhenAskedAndMergedCellsBeyondTheFirst()
+        {
+            using (var app = NewExcel())
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var a1 = sheet.GetRange("A1"))
+                {
+                    a1.Value2 = "x";
+                }
+                using (var merged = sheet.GetRange("A2:B2"))
+                {
+                    merged.MergeCells = true;
+                }
+
+                var visited = new List<string>();
+                using (var block = sheet.GetRange("A1:B2"))
+                {
+                    block.ProperEnumerate((cell, state, formula, value, row, col) =>
+                    {
+                        visited.Add("" + row + col);
+                        return true;
+                    }, true, false, true);
+                }
+                Assert.Equal(new[] { "11" }, visited);
+
+                visited.Clear();
+                using (var block = sheet.GetRange("A1:B2"))
+                {
+                    block.ProperEnumerate((cell, state, formula, value, row, col) =>
+                    {
+                        visited.Add("" + row + col);
+                        return true;
+                    });
+                }
+                Assert.Equal(new[] { "11", "12", "21" }, visited);
+            }
+        }
+            [Fact]
+        public void AutoColourPaintsInputsFormulasAndSheetLinksAndLeavesIgnoredKindsAlone()
+        {
+            using (var app = NewExcel())
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var cells = sheet.GetRange("A1:D1"))
+                {
+                    cells.SetFormulas(new object[,] { { "5", "=SUM(A1:A1)", "=Sheet2!A1", "=A1" } });
+                }
+
+                var settings = new Range.AutoColorSettingsArgs
+                {
+                    InputsColor = ColorTranslator.ToOle(Color.Blue),
+                    FormulasColor = ColorTranslator.ToOle(Color.Black),
+                    OtherWorksheetLinksColor = ColorTranslator.ToOle(Color.Green),
+                    IgnoreSameWorksheetLinks = true,
+                    SameWorksheetLinksColor = ColorTranslator.ToOle(Color.Red)
+                };
+                using (var cells = sheet.GetRange("A1:D1"))
+                {
+                    cells.DoAutoColorRangeCommand(settings);
+                }
+
+                Assert.Equal(Color.Blue.ToArgb(), FontColor(sheet, "A1"));
+                Assert.Equal(Color.Black.ToArgb(), FontColor(sheet, "B1"));
+                Assert.Equal(Color.Green.ToArgb(), FontColor(sheet, "C1"));
+                Assert.NotEqual(Color.Red.ToArgb(), FontColor(sheet, "D1"));
+            }
+        }
+
+        private static int FontColor(Worksheet sheet, string address)
+        {
+            using (var cell = sheet.GetRange(address))
+            using (var font = cell.Font)
+            {
+                return font.Color.ToArgb();
+            }
+        }
+    }
+}
