@@ -417,7 +417,9 @@ Namespace Microsoft.Office.Interop.Excel
             _nextHwnd += 16
             Hwnd = _nextHwnd
             _commandBars = New CommandBarsStandIn(Me)
-            _commandBars.Add("Worksheet Menu Bar", MsoBarPosition.msoBarMenuBar, True, False)
+            Dim menuBar = _commandBars.Add("Worksheet Menu Bar", MsoBarPosition.msoBarMenuBar, True, False)
+            ' The command (Id 18) that Excel disables while a cell is edited in place.
+            _editCommand = menuBar.Controls.Add(MsoControlType.msoControlButton, EditCommandId)
             _commandBars.Add("Cell", MsoBarPosition.msoBarPopup, False, False)
             _commandBars.Add("Standard", MsoBarPosition.msoBarTop, False, False)
             _commandBars.Add("Formatting", MsoBarPosition.msoBarTop, False, False)
@@ -431,6 +433,19 @@ Namespace Microsoft.Office.Interop.Excel
         End Sub
 
         ' The stand-in's own state, for the host and the example that drive it
+
+        Public Const EditCommandId As Integer = 18
+        Private ReadOnly _editCommand As CommandBarControl
+
+        ''' <summary>A cell being edited in place (as the user typing into it): Excel's edit command is disabled meanwhile.</summary>
+        Public Property CellEditMode As Boolean
+            Get
+                Return Not _editCommand.Enabled
+            End Get
+            Set(v As Boolean)
+                _editCommand.Enabled = Not v
+            End Set
+        End Property
 
         ''' <summary>Macros the host registers by name; Run calls them.</summary>
         Public ReadOnly Property Macros As New Dictionary(Of String, Func(Of Object(), Object))(StringComparer.OrdinalIgnoreCase)

@@ -1069,15 +1069,41 @@ Namespace Microsoft.Office.Interop.Excel
         ' Copy and paste within the stand-in
 
         Friend Function Snapshot() As CellData(,)
-            Dim a = First
-            Dim cells(a.Rows - 1, a.Cols - 1) As CellData
-            For r = 0 To a.Rows - 1
-                For c = 0 To a.Cols - 1
-                    Dim cell = Sheet.GetCell(a.Row1 + r, a.Col1 + c)
+            Dim sources = PackedPositions()
+            Dim cells(sources.GetLength(0) - 1, sources.GetLength(1) - 1) As CellData
+            For r = 0 To sources.GetLength(0) - 1
+                For c = 0 To sources.GetLength(1) - 1
+                    Dim cell = Sheet.GetCell(sources(r, c).Item1, sources(r, c).Item2)
                     cells(r, c) = If(cell Is Nothing, Nothing, cell.Clone(True, True))
                 Next
             Next
             Return cells
+        End Function
+
+        ''' <summary>
+        ''' The cells a copy takes, as positions on the sheet: the areas packed together as they are
+        ''' pasted — one under the other where they span the same columns, side by side where they
+        ''' span the same rows; otherwise the first area.
+        ''' </summary>
+        Friend Function PackedPositions() As Tuple(Of Integer, Integer)(,)
+            Dim areas = AreaList
+            Dim stacked = areas.All(Function(x) x.Col1 = areas(0).Col1 AndAlso x.Col2 = areas(0).Col2)
+            Dim sideBySide = Not stacked AndAlso areas.All(Function(x) x.Row1 = areas(0).Row1 AndAlso x.Row2 = areas(0).Row2)
+            If Not stacked AndAlso Not sideBySide Then areas = New List(Of CellArea) From {areas(0)}
+            Dim ordered = If(sideBySide, areas.OrderBy(Function(x) x.Col1).ToList(), areas.OrderBy(Function(x) x.Row1).ToList())
+            Dim rows = If(sideBySide, ordered(0).Rows, ordered.Sum(Function(x) x.Rows))
+            Dim cols = If(sideBySide, ordered.Sum(Function(x) x.Cols), ordered(0).Cols)
+            Dim result(rows - 1, cols - 1) As Tuple(Of Integer, Integer)
+            Dim offset = 0
+            For Each a In ordered
+                For r = 0 To a.Rows - 1
+                    For c = 0 To a.Cols - 1
+                        If sideBySide Then result(r, offset + c) = Tuple.Create(a.Row1 + r, a.Col1 + c) Else result(offset + r, c) = Tuple.Create(a.Row1 + r, a.Col1 + c)
+                    Next
+                Next
+                offset += If(sideBySide, a.Cols, a.Rows)
+            Next
+            Return result
         End Function
 
         Friend Sub PasteCells(source As RangeClass, cells As CellData(,), paste As XlPasteType, skipBlanks As Boolean, transpose As Boolean)

@@ -217,7 +217,7 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
-        Private ReadOnly _customProperties As New Dictionary(Of String, Object)()
+        Private ReadOnly _customProperties As New CustomPropertiesClass()
 
         Public Property DisplayPageBreaks As Boolean Implements _Worksheet.DisplayPageBreaks
         Public Property EnableSelection As XlEnableSelection Implements _Worksheet.EnableSelection
@@ -368,9 +368,28 @@ Namespace Microsoft.Office.Interop.Excel
             Return New OLEObjectsClass()
         End Function
 
+        ''' <summary>Pastes the clipboard; with Link each pasted cell gets a formula referring to its copied cell.</summary>
         Public Sub Paste(Optional Destination As Object = Nothing, Optional Link As Object = Nothing) Implements _Worksheet.Paste
             Dim target = If(TypeOf Destination Is RangeClass, DirectCast(Destination, RangeClass), MakeRange(SelectionAreas))
-            target.PasteSpecial(XlPasteType.xlPasteAll)
+            If RangeClass.IsMissing(Link) OrElse Not CBool(Link) Then
+                target.PasteSpecial(XlPasteType.xlPasteAll)
+                Return
+            End If
+            Dim source = Workbook.App.ClipboardSource
+            If source Is Nothing Then Throw New COMException("Paste method of Worksheet class failed", &H800A03EC)
+            CheckUnprotected()
+            Dim positions = source.PackedPositions()
+            Dim sheetRef = If(source.Sheet Is Me, "", A1.QuoteSheet(source.Sheet.Name) & "!")
+            If source.Sheet.Workbook IsNot Workbook Then sheetRef = "[" & source.Sheet.Workbook.Name & "]" & sheetRef
+            Dim top = target.AreaList(0)
+            For r = 0 To positions.GetLength(0) - 1
+                For c = 0 To positions.GetLength(1) - 1
+                    Dim cell = CellFor(top.Row1 + r, top.Col1 + c)
+                    RangeClass.Assign(cell, "=" & sheetRef & A1.CellAddress(positions(r, c).Item1, positions(r, c).Item2, True, True))
+                    cell.Value = source.Sheet.GetCell(positions(r, c).Item1, positions(r, c).Item2)?.Value
+                Next
+            Next
+            MakeRange(New CellArea(top.Row1, top.Col1, top.Row1 + positions.GetLength(0) - 1, top.Col1 + positions.GetLength(1) - 1)).NotifyChange()
         End Sub
 
         Public Function Buttons(Optional Index As Object = Nothing) As Object Implements _Worksheet.Buttons
@@ -428,5 +447,50 @@ Namespace Microsoft.Office.Interop.Excel
             ProtectDrawingObjects = False
             _password = Nothing
         End Sub
+    End Class
+
+    Public Class CustomPropertyClass
+        Private ReadOnly _owner As CustomPropertiesClass
+
+        Public Sub New(owner As CustomPropertiesClass, name As String, value As Object)
+            _owner = owner
+            Me.Name = name
+            Me.Value = value
+        End Sub
+
+        Public Property Name As String
+        Public Property Value As Object
+
+        Public Sub Delete()
+            _owner.Items.Remove(Me)
+        End Sub
+    End Class
+
+    ''' <summary>A worksheet's custom properties (name and value), reached late-bound as Excel's are.</summary>
+    Public Class CustomPropertiesClass
+        Inherits LateBoundObject
+
+        Friend ReadOnly Items As New List(Of CustomPropertyClass)()
+
+        Public ReadOnly Property Count As Integer
+            Get
+                Return Items.Count
+            End Get
+        End Property
+
+        ''' <summary>1-based; out of range is an argument error.</summary>
+        Default Public ReadOnly Property Item(Index As Object) As CustomPropertyClass
+            Get
+                Dim i = Convert.ToInt32(Index)
+                If i < 1 OrElse i > Items.Count Then Throw New ArgumentOutOfRangeException("Index")
+                Return Items(i - 1)
+            End Get
+        End Property
+
+        Public Function Add(Name As String, Value As Object) As CustomPropertyClass
+            Dim p As New CustomPropertyClass(Me, Name, Value)
+            Items.Add(p)
+            Return p
+        End Function
     End Class
 End Namespace
