@@ -9,6 +9,7 @@ using FENDALIO.Logging;
 using System.Text;
 
 using EnumsWrapper = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using Chart = Microsoft.Office.Interop.PowerPoint.Chart;
 
 namespace FENDALIO.PowerPointWrappers
 {
