@@ -87,7 +87,7 @@ namespace LanbeLio.Client
 
         public T GetRefData<T>(RefDataType refDataType, DataRefreshMode mode)
         {
-            return (T)GetProvider(refDataType).GetRefDataAsync(mode).Result;
+            return (T)GetProvider(refDataType).GetRefDataAsync(mode).GetAwaiter().GetResult();
         }
 
         public bool IsCachedDataValid(RefDataType refDataType)
@@ -140,7 +140,7 @@ namespace LanbeLio.Client
                         _loaded = LoadWithDefault(mode == DataRefreshMode.Force);
                     task = _loaded;
                 }
-                return task.ContinueWith(t => (object)t.Result);
+                return task.ContinueWith(t => (object)t.GetAwaiter().GetResult());
             }
 
             private Task<T> LoadWithDefault(bool force)
@@ -153,8 +153,8 @@ namespace LanbeLio.Client
                     Logger.Default.Error(t.Exception, "Loading reference data " + RefDataType + " failed");
                     var withDefault = this as IHasDefaultRefData<T>;
                     if (withDefault == null)
-                        throw t.Exception.InnerException;
-                    return withDefault.GetDefaultRefData().Result;
+                        return t.GetAwaiter().GetResult();
+                    return withDefault.GetDefaultRefData().GetAwaiter().GetResult();
                 });
             }
 
