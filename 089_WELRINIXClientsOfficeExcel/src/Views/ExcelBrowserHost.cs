@@ -22,6 +22,13 @@ namespace WELRINIX.Clients.Office.Excel.Views
         private readonly Lazy<IOfficeDocumentServiceAdapter> officeDocumentService;
         private readonly Lazy<IProductQueryProvider> productQueryProvider;
 
+        protected ExcelBrowserHost(string id, string actionName, IBrowser browser, ExcelModel excelModel, HostModel hostModel, FocusMessageHook focusMessageHook)
+            : base(id, actionName, browser, excelModel, hostModel, focusMessageHook)
+        {
+            this.officeDocumentService = new Lazy<IOfficeDocumentServiceAdapter>(() => new OfficeDocumentServiceAdapter(excelModel.OfficeDocumentService, browser), true);
+            this.productQueryProvider = new Lazy<IProductQueryProvider>(() => new ExcelProductQueryProvider(excelModel, hostModel, browser), true);
+        }
+
         public IOfficeDocumentServiceAdapter OfficeDocumentService
         {
             get { return this.officeDocumentService.Value; }

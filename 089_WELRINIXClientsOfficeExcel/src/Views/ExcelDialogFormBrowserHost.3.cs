@@ -21,7 +21,11 @@ namespace WELRINIX.Clients.Office.Excel.Views
     [ComDefaultInterface(typeof(IExcelBrowserHost))]
     public partial class ExcelDialogFormBrowserHost : ExcelBrowserHost, IExcelBrowserHost
     {
-        private readonly DialogForm form;
+        private readonly BrowserForm form;
+
+        private static readonly string auditData;
+        private static readonly string miAuditData;
+        private static readonly System.Collections.Generic.Dictionary<string, bool> actionCriticalDialogShown;
 
         private bool allowClose;
         /// <summary>
@@ -34,7 +38,7 @@ namespace WELRINIX.Clients.Office.Excel.Views
         private bool closeButtonEnabled = true;
 
         public ExcelDialogFormBrowserHost(string id, string actionName, ExcelModel excelModel,
-                                          HostModel hostModel, FocusMessageHook focusMessageHook, DialogForm form)
+                                          HostModel hostModel, FocusMessageHook focusMessageHook, BrowserForm form)
             : base(id, actionName, form.Browser, excelModel, hostModel, focusMessageHook)
         {
             this.form = form;

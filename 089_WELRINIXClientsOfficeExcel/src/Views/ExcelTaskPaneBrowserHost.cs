@@ -6,7 +6,6 @@ namespace WELRINIX.Clients.Office.Excel.Views
     using Microsoft.Office.Interop.Excel;
     using WELRINIX.Clients.Office.Common.Views;
     using WELRINIX.Clients.Office.Excel.Models;
-    using WELRINIX.Clients.Office.Excel.Models.DataFetch;
 
     /// <summary>
     /// 任务面板浏览器主机

@@ -35,7 +35,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
         /// 2017-03-28 - Addition of constructor<para />
         /// </summary>
         public ExcelDocumentCell(Range range )
-            : base( autoDispose: true )
+            : base( true )
         {
             // --------------------------------------
             // Validate parameters
@@ -67,7 +67,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                 // The parent object is cast to Worksheet, so a range whose parent is not a
                 // worksheet throws InvalidCastException here. Each call creates a new sheet
                 // wrapper.
-                return new ExcelDocumentSheet(parent: (Worksheet)this.range.Parent);
+                return new ExcelDocumentSheet((Worksheet)this.range.Parent);
             }
         }
 

@@ -147,7 +147,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
         {
             // The work runs through AsyncUtilities, and the page is told the result by the named
             // done or error method along with callbackId.
-            AsyncUtilities.InvokeAsync<object>(this.browser, callbackId, doneMethod, errorMethod, () =>
+            AsyncUtilities.InvokeAsync(this.browser, callbackId, doneMethod, errorMethod, () =>
             {
                 // The adapter itself is handed back as the result, so the page can call
                 // EndUpdateAsync on it.
@@ -164,7 +164,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
         /// <param name="errorMethod">The error method.</param>
         public void EndUpdateAsync(String callbackId, String doneMethod, String errorMethod)
         {
-            AsyncUtilities.InvokeAsync<object>(this.browser, callbackId, doneMethod, errorMethod, () =>
+            AsyncUtilities.InvokeAsync(this.browser, callbackId, doneMethod, errorMethod, () =>
             {
                 // Settings are restored before the window check, so the host is brought forward
                 // only after the workbook state is back.

@@ -26,6 +26,16 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery
         private readonly bool enableRemoteResults;
         private readonly bool enableResponseStreaming;
 
+        public ExcelProductQueryProviderWebview(ExcelModel excelModel, WELRINIX.Clients.Office.Common.Models.HostModel hostModel, WELRINIX.Clients.Office.Common.Views.IBrowser browser)
+            : base(excelModel, hostModel, browser)
+        {
+            this.ExcelModel = excelModel;
+            this.enableRemoteResults = excelModel.MetadataManager.GetObject<bool>(WELRINIX.Clients.Office.Common.Models.Metadata.MetadataType.Settings, CommonConstants.EnableRemoteResults);
+            this.enableResponseStreaming = excelModel.MetadataManager.GetObject<bool>(WELRINIX.Clients.Office.Common.Models.Metadata.MetadataType.Settings, CommonConstants.EnableResponseStreaming);
+        }
+
+        public ExcelModel ExcelModel { get; private set; }
+
         public override void ExecuteSimpleRequestAsync(String requestJson, String callbackId, String doneMethod, String errorMethod) 
         {
             // Same work as ExecuteSimpleRequest, with the result or error passed to the named

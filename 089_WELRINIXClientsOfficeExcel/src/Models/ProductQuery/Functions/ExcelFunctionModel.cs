@@ -41,7 +41,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                 object value = Application.Evaluate(expression);
                 // we have to intercept range objects because function writers EXPECT these to be returned as ref format (see SNLSPARKLINE).
                 if (value is Microsoft.Office.Interop.Excel.Range)
-                    return ((Microsoft.Office.Interop.Excel.Range)value)[Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing];
+                    return ((Microsoft.Office.Interop.Excel.Range)value).Address[Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing];
                 // Values that are not ranges are returned unchanged, including Excel error values.
                 return value;
             }

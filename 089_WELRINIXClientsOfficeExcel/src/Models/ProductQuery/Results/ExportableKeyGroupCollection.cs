@@ -52,7 +52,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
             // stack down the rows, column keys run across the columns.
             bool isRowKeyGroupExport = Equals(Owner.RowKeyGroups, this);
             //get the KeyGroup list to export (user selected keys or all keys if none are selected manually as a convenience)
-            var sourceKeyGroups = SelectedCount == 0 ? KeyGroups : this.Where(keyGroup => keyGroup.Selected).ToArray();
+            var sourceKeyGroups = SelectedCount == 0 ? KeyGroups : this.Where(keyGroup => keyGroup.Selected).ToList();
             // When nothing is selected, every group is exported; a MessageExportResults is
             // returned only when the collection is completely empty.
             if (sourceKeyGroups.Count == 0) return new MessageExportResults("No keys selected for export.");//exit if there is nothing to export

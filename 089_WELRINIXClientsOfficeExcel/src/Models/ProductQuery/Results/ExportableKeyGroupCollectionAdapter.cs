@@ -19,6 +19,11 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
     [ComDefaultInterface(typeof(IExportableKeyGroupCollectionAdapter))]
     public partial class ExportableKeyGroupCollectionAdapter : KeyGroupCollectionAdapter, IExportableKeyGroupCollectionAdapter
     {
+        public ExportableKeyGroupCollectionAdapter(IKeyGroupCollection collection, ExcelModel excelModel, WELRINIX.Clients.Office.Common.Views.IBrowser browser)
+            : base(collection, excelModel, browser)
+        {
+        }
+
         #region Async
         /// <summary>
         /// Async export of this key collection; errors surface through errorMethod on the browser.

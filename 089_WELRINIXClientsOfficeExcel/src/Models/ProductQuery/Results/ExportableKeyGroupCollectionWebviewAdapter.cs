@@ -19,6 +19,11 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
     [ComDefaultInterface(typeof(IExportableKeyGroupCollectionWebviewAdapter))]
     public partial class ExportableKeyGroupCollectionWebviewAdapter : KeyGroupCollectionAdapter, IExportableKeyGroupCollectionWebviewAdapter
     {
+        public ExportableKeyGroupCollectionWebviewAdapter(IKeyGroupCollection collection, ExcelModel excelModel, WELRINIX.Clients.Office.Common.Views.IBrowser browser)
+            : base(collection, excelModel, browser)
+        {
+        }
+
         /// <summary>
         /// Results from an Export operation
         /// </summary>

@@ -18,7 +18,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
     {
         private readonly ProductQueryServiceClientFactoryContext context;
 
-        public ProductQueryResultsProvider(ProductQueryServiceClientFactoryContext context) : base(remoteEnabled: true) => this.context = context;
+        public ProductQueryResultsProvider(ProductQueryServiceClientFactoryContext context) : base(true) => this.context = context;
 
         public ProductQueryResults GetResultsStreaming(string accessToken, ProductQueryRequest request, ProductQueryOperationRequest operationRequest, IOfficeDocumentExportService exportService)
         {
