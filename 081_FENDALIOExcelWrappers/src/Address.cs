@@ -608,7 +608,10 @@ namespace FENDALIO.ExcelWrappers
             NoneFixed = 0,
             ColumnAndRowFixed = 1,
             RowFixed = 2,
-            ColumnFixed = 3
+            ColumnFixed = 3,
+            // The names callers use for the same formats
+            Absolute = ColumnAndRowFixed,
+            A1 = NoneFixed
         }
     }
 }

@@ -1,0 +1,46 @@
+using FENDALIO.ExcelWrappers;
+using MITEZA.ExcelUndoCustom;
+using Xunit;
+
+namespace Suite.Tests.Excel
+{
+    // The add-in's multi-step undo (MITEZA.ExcelUndoCustom), fed by the wrappers' events from the Excel stand-in.
+    public class ExcelUndoCustomTests
+    {
+        [Fact]
+        public void AValueTypedOverASelectedCellIsRecordedAndUndone()
+        {
+            using (var app = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application()))
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                app.EnableWrapperEventHooks(250);
+                UndoEventManager.Instance.Initialize(app);
+                try
+                {
+                    using (var a1 = sheet.GetRange("A1"))
+                    {
+                        a1.Value2 = "before";
+                        a1.Select();
+                        a1.Value2 = "after";
+                    }
+
+                    var undo = UndoStackManager.Instance.GetLatestUndo() as BaseUndoObject;
+                    Assert.NotNull(undo);
+                    undo.ExecuteUndo(app);
+
+                    using (var a1 = sheet.GetRange("A1"))
+                    {
+                        Assert.Equal("before", a1.Value2);
+                    }
+                }
+                finally
+                {
+                    UndoEventManager.Instance.Dispose();
+                    app.DisableWrapperEventHooks();
+                }
+            }
+        }
+    }
+}
