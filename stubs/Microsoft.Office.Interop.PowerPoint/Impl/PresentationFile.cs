@@ -1,9 +1,12 @@
 // Stand-in for PowerPoint's file format (Microsoft.Office.Interop.PowerPoint): the stand-in saves a presentation's
-// slide size, slides, shapes (kind, name, position, size, text, alternative text) and tags as XML, and opens
-// such files again. A file in another format opens as a presentation without slides.
+// slide size, slides, shapes (kind, name, position, size, text, alternative text) and tags as XML in a custom
+// part of an Open XML presentation package, and opens such files again. Any other presentation package opens
+// without slides.
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
@@ -21,7 +24,16 @@ namespace Microsoft.Office.Interop.PowerPoint
                     new XAttribute("layout", slide.CustomLayout?.Name ?? ""),
                     Tags(slide.Tags),
                     slide.ShapesImpl.Items.Select(Shape))));
-            new XDocument(root).Save(fileName);
+            using (PresentationDocument document = PresentationDocument.Create(fileName, PresentationDocumentType.Presentation))
+            {
+                PresentationPart part = document.AddPresentationPart();
+                part.Presentation = new DocumentFormat.OpenXml.Presentation.Presentation();
+                CustomXmlPart content = part.AddCustomXmlPart(CustomXmlPartType.CustomXml);
+                using (System.IO.Stream stream = content.GetStream(System.IO.FileMode.Create))
+                {
+                    new XDocument(root).Save(stream);
+                }
+            }
         }
 
         private static XElement Shape(ShapeImpl shape)
@@ -55,16 +67,19 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         internal static void Load(PresentationImpl presentation, string fileName)
         {
-            XElement root;
-            try
+            XElement root = null;
+            using (PresentationDocument document = PresentationDocument.Open(fileName, false))
             {
-                root = XDocument.Load(fileName).Root;
+                foreach (CustomXmlPart content in document.PresentationPart?.CustomXmlParts ?? Enumerable.Empty<CustomXmlPart>())
+                {
+                    using (System.IO.Stream stream = content.GetStream())
+                    {
+                        XElement candidate = XDocument.Load(stream).Root;
+                        root = candidate?.Name == "presentation" ? candidate : root;
+                    }
+                }
             }
-            catch (System.Xml.XmlException)
-            {
-                return;
-            }
-            if (root == null || root.Name != "presentation")
+            if (root == null)
             {
                 return;
             }
