@@ -14,6 +14,7 @@ using FENDALIO.Utilities;
 using FENDALIO.Utilities.Enums;
 using FENDALIO.Utilities.Helper;
 using System.Drawing;
+using Point = System.Drawing.Point;
 using FENDALIO.Logging;
 using LanbeLio.OfficeFormula.UI.Windows.Sticky;
 using FENDALIO.Localization;
