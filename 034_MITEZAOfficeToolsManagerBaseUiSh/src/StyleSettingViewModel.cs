@@ -239,6 +239,20 @@ namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
             Model = formatChange;
         }
 
+        public StyleSettingViewModel(string property, string value, IStylesAndCyclesAdapter adapter)
+            : this(new FormatChange(property, value), adapter)
+        {
+        }
+
+        /// <summary>
+        /// The editor tabs' check box of this setting: whether the style includes it.
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return Enabled; }
+            set { Enabled = value; }
+        }
+
         /// Store a FormatChange which is part of Adapter returned data == part of a cycle composition.
         private FormatChange _model;
         public FormatChange Model
@@ -268,7 +282,7 @@ namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
             }
         }
 
-        public string Property => Model.Property;
+        public string Property { get => Model.Property; set => Model.Property = value; }
         public string Value
         {
             get => Model.Value;

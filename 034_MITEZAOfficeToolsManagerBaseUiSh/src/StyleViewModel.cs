@@ -27,7 +27,7 @@ namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
         {
         }
 
-        private StyleViewModel(IStylesAndCyclesAdapter adapter) : this(new FormatCycleStep(true), adapter)
+        public StyleViewModel(IStylesAndCyclesAdapter adapter) : this(new FormatCycleStep(true), adapter)
         {
         }
 
@@ -146,8 +146,52 @@ namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
             get { return _settings; }
             set
             {
+                WatchSettings(_settings, value);
                 _settings = value;
                 OnPropertyChanged(nameof(Settings));
+            }
+        }
+
+        public delegate void settingChangedDelegate(StyleSettingViewModel setting);
+
+        /// <summary>
+        /// Raised when the value or the enabledness of one of the style's settings, enabled or
+        /// disabled, changes.
+        /// </summary>
+        public event settingChangedDelegate OnSettingChanged;
+
+        private Dictionary<string, StyleSettingViewModel> _disabledSettings;
+
+        /// <summary>
+        /// The settings the style editor offers but the style does not use.
+        /// </summary>
+        public Dictionary<string, StyleSettingViewModel> DisabledSettings
+        {
+            get { return _disabledSettings; }
+            set
+            {
+                WatchSettings(_disabledSettings, value);
+                _disabledSettings = value;
+            }
+        }
+
+        private void WatchSettings(Dictionary<string, StyleSettingViewModel> previous, Dictionary<string, StyleSettingViewModel> next)
+        {
+            foreach (StyleSettingViewModel setting in previous?.Values ?? Enumerable.Empty<StyleSettingViewModel>())
+            {
+                setting.PropertyChanged -= Setting_PropertyChanged;
+            }
+            foreach (StyleSettingViewModel setting in next?.Values ?? Enumerable.Empty<StyleSettingViewModel>())
+            {
+                setting.PropertyChanged += Setting_PropertyChanged;
+            }
+        }
+
+        private void Setting_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(StyleSettingViewModel.Value) || e.PropertyName == nameof(StyleSettingViewModel.Enabled))
+            {
+                OnSettingChanged?.Invoke((StyleSettingViewModel)sender);
             }
         }
 

@@ -5,10 +5,11 @@ using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
 using MITEZA.PubSub;
 using FENDALIO.Interfaces;
 using MITEZA.OfficeToolsManagerBaseUi.SharedBaseViewModels;
+using MITEZA.OfficeUi.Core;
 
 namespace MITEZA.OfficeToolsManagerEditQuickKeysUi
 {
-   public partial class EditQuickKeyView : Page, IDisposable
+   public partial class EditQuickKeyView : BaseOfficeWPFHost, IDisposable
    {
       private EditQuickKeyViewModel _viewModel;
 
@@ -39,6 +40,19 @@ namespace MITEZA.OfficeToolsManagerEditQuickKeysUi
          this.Unloaded += OnPageUnloaded;
       }
       /// <summary>
+      /// Opens the editor as a dialog, with no navigator and no close callback.
+      /// </summary>
+      public EditQuickKeyView(QuickKeyViewModel baseViewModel, IOfficeToolsManagerAdapter adapter)
+         : this(baseViewModel, adapter, null, null)
+      {
+      }
+
+      public EditQuickKeyView(CustomCycleViewModel customCycle, IOfficeToolsManagerAdapter adapter)
+         : this(customCycle, adapter, null, null)
+      {
+      }
+
+      /// <summary>
       /// Opens the editor in cycle creation mode, backed by CreateDynamicQuickKeyViewModel.
       /// </summary>
       public EditQuickKeyView(CustomCycleViewModel customCycle,
@@ -58,7 +72,7 @@ namespace MITEZA.OfficeToolsManagerEditQuickKeysUi
       /// Detaches the Unloaded handler first so a second Dispose call from that event cannot
       /// happen; the parameterless constructor leaves the view model null, hence the null check.
       /// </summary>
-      public void Dispose()
+      public override void Dispose()
       {
          this.Unloaded -= OnPageUnloaded;
          _viewModel?.Dispose();

@@ -13,12 +13,12 @@ using FENDALIO.Logging;
 namespace MITEZA.OfficeUi
 {
     /// <summary>Helper methods for WPF elements and their hosts</summary>
-    public class UIHelper
+    public static class UIHelper
     {
         /// <summary>
         /// Returns the parent host form if passed a reference to a wpf user control
         /// </summary>
-        public static BaseOfficeWinHost GetParentHostForm(System.Windows.Media.Visual wpfUserControl)
+        public static BaseOfficeWinHost GetParentHostForm(this System.Windows.Media.Visual wpfUserControl)
         {
             try
             {
@@ -86,7 +86,7 @@ namespace MITEZA.OfficeUi
         /// </summary>
         /// <param name="parent"></param>
         /// <param name="NoChildOpen"></param>
-        public static void SetParentStyle(BaseOfficeWinHost parent, Boolean NoChildOpen)
+        public static void SetParentStyle(this BaseOfficeWinHost parent, Boolean NoChildOpen)
         {
             // Passing false disables the whole host and its children until it is set back to true.
             parent.Enabled = NoChildOpen;

@@ -448,7 +448,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
         private List<QuickKeyViewModel> GetAllCycleQuicKeys()
         {
             var allCustomCycles = _scAdapter.CustomCycles.Values.ToList();
-            var allExistingCycles = ExcelCycleManager.Instance.CycleSettings.FormatCycles.Values.ToList();
+            var allExistingCycles = ExcelMiCycleManager.Instance.CycleSettings.FormatCycles.Values.ToList();
 
             // The key list is parsed again here, so the grid rows are not the same objects as
             // those in _lstQuickKeys.
@@ -576,7 +576,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
                 parameters[0] = quickKey; //Selected QuickKey from our Quick Key List
                 parameters[1] = _lstQuickKeys; //Our Qucik key List
                 parameters[2] = _adapter; //adapter used for all teh things
-                cycleEditor = _micyclesProvider.CreateSettingsView(parameters);          
+                cycleEditor = _micyclesProvider.CreateSettingsView(quickKey, _lstQuickKeys, _adapter, null, null);          
             }
 
             if (cycleEditor != null)
@@ -680,11 +680,11 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
             if (quickKey.IsStatic)
             {
                 var str = _adapter.GetFormatCycleByCommandName(quickKey.CommandName);
-                cycle = JsonConvert.DeserializeObject<FormatCycle>(str).Duplicate();
+                cycle = JsonConvert.DeserializeObject<FormatCycle>(str).Duplicate(_scAdapter);
             }
             else
             {
-                cycle = ((FormatCycle)_scAdapter.CustomCycles[quickKey.DynamicObjectId]).Duplicate();
+                cycle = ((FormatCycle)_scAdapter.CustomCycles[quickKey.DynamicObjectId]).Duplicate(_scAdapter);
             }
             return cycle;
         }

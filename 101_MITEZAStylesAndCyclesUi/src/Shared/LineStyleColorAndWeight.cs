@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media;
 
 using MITEZA.OfficeUi;
@@ -40,6 +43,16 @@ namespace MITEZA.StylesAndCyclesUi.Shared
 
 		public LineStyleColorAndWeight()
 		{ }
+
+		/// <summary>
+		/// One black preview line of each style a border can take, so a chosen style is found
+		/// among the listed ones.
+		/// </summary>
+		public static readonly Dictionary<LineStyle, LineStyleColorAndWeight> BorderStylesLookup =
+			((LineStyle[])Enum.GetValues(typeof(LineStyle))).Where(style => style != LineStyle.None)
+				.ToDictionary(style => style, style => LinePreviewFactory(style, Colors.Black.ToString()));
+
+		public static List<LineStyleColorAndWeight> AllAvailableStyles => BorderStylesLookup.Values.ToList();
 
 		/// <summary>
 		/// Builds the enum name by joining line style and weight, e.g. "Dash" + "Medium" gives

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Media;
 
 namespace MITEZA.StylesAndCyclesUi.Shared
 {
@@ -93,6 +94,15 @@ namespace MITEZA.StylesAndCyclesUi.Shared
 		public static string GetBorderWeightStyle(LineStyle style)
 		{
 			return LineStyleToBorderWeightStyleLookup[style];
+		}
+
+		/// <summary>
+		/// The dash pattern a style's preview line is drawn with; null for None or an unknown name.
+		/// </summary>
+		public static DoubleCollection GetLineDash(string lineStyle)
+		{
+			TryParse(lineStyle, out LineStyle style);
+			return LineStyleColorAndWeight.LinePreviewFactory(style, null)?.StrokeDashArray;
 		}
 
 		public static LineStyle GetLineStyle(string borderLineStyle, string borderWeightStyle)

@@ -503,7 +503,7 @@ namespace MITEZA.StylesAndCyclesUi.Styles
         {
             this.Color = Colors.Black.ToString();
             this.IsPresetBordersChecked = false;
-            this.SelectedItem = LineStyleColorAndWeight.BorderStylesLookup[LineStyle.ContinuousHairLineHairline];
+            this.SelectedItem = LineStyleColorAndWeight.BorderStylesLookup[LineStyle.ContinuousHairLine];
         }
 
         public override void RefreshDerivedProperties()
@@ -511,7 +511,7 @@ namespace MITEZA.StylesAndCyclesUi.Styles
             // Starts from black and a hairline style, which are kept if no edge is both colour and
             // line-style enabled.
             this.Color = Colors.Black.ToString();
-            this.SelectedItem = LineStyleColorAndWeight.BorderStylesLookup[LineStyle.ContinuousHairLineHairline];
+            this.SelectedItem = LineStyleColorAndWeight.BorderStylesLookup[LineStyle.ContinuousHairLine];
             base.RefreshDerivedProperties();
             foreach (var edge in this.Edges)
             {
