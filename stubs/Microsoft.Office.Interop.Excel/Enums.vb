@@ -325,6 +325,13 @@ Namespace Microsoft.Office.Interop.Excel
         xlRangeValueMSPersistXML = 12
     End Enum
 
+    Public Enum XlReferenceType
+        xlAbsolute = 1
+        xlAbsRowRelColumn = 2
+        xlRelRowAbsColumn = 3
+        xlRelative = 4
+    End Enum
+
     Public Enum XlReferenceStyle
         xlA1 = 1
         xlR1C1 = -4150

@@ -130,6 +130,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Sheets As Sheets
         ReadOnly Property Cells As Range
         ReadOnly Property VBE As Global.Microsoft.Vbe.Interop.VBE
+        Function ConvertFormula(Formula As Object, FromReferenceStyle As XlReferenceStyle, Optional ToReferenceStyle As Object = Nothing, Optional ToAbsolute As Object = Nothing, Optional RelativeTo As Object = Nothing) As Object
         Sub Calculate()
         Sub CalculateFull()
         Function Evaluate(Name As Object) As <Dynamic> Object
@@ -373,11 +374,11 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Cells As Range
         ReadOnly Property Characters(Optional Start As Object = Nothing, Optional Length As Object = Nothing) As Characters
         ReadOnly Property Column As Integer
-        Property ColumnWidth As Object
+        <Dynamic> Property ColumnWidth As Object
         ReadOnly Property Columns As Range
         ReadOnly Property Comment As Comment
         ReadOnly Property Count As Integer
-        ReadOnly Property CountLarge As Object
+        <Dynamic> ReadOnly Property CountLarge As Object
         ReadOnly Property CurrentArray As Range
         ReadOnly Property CurrentRegion As Range
         ReadOnly Property Dependents As Range
@@ -416,7 +417,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Range(Cell1 As Object, Optional Cell2 As Object = Nothing) As Range
         ReadOnly Property Resize(Optional RowSize As Object = Nothing, Optional ColumnSize As Object = Nothing) As Range
         ReadOnly Property Row As Integer
-        Property RowHeight As Object
+        <Dynamic> Property RowHeight As Object
         ReadOnly Property Rows As Range
         Property ShowDetail As Object
         Property ShrinkToFit As Object

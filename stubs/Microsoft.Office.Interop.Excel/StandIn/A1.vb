@@ -144,6 +144,38 @@ Namespace Microsoft.Office.Interop.Excel
             rest = text.Substring(bang + 1)
         End Sub
 
+        Private Shared ReadOnly R1C1Pattern As New Regex("(?<![A-Za-z0-9_])R(\[-?\d+\]|\d+)?C(\[-?\d+\]|\d+)?(?![A-Za-z0-9_(])", RegexOptions.IgnoreCase)
+        Private Shared ReadOnly A1CellPattern As New Regex("(?<![A-Za-z0-9_$])(\$?)([A-Za-z]{1,3})(\$?)(\d+)(?![A-Za-z0-9_(])")
+
+        ''' <summary>
+        ''' Rewrites the cell references in formula text from one style to the other; relative parts are
+        ''' taken from / to the base cell. Where absolute is given (XlReferenceType) it sets the kind of
+        ''' every reference, else each keeps its own.
+        ''' </summary>
+        Public Shared Function ConvertFormula(text As String, fromR1C1 As Boolean, toR1C1 As Boolean, absolute As Integer, baseRow As Integer, baseCol As Integer) As String
+            Dim write = Function(row As Integer, col As Integer, rowAbs As Boolean, colAbs As Boolean) As String
+                            If absolute > 0 Then
+                                rowAbs = absolute = 1 OrElse absolute = 2
+                                colAbs = absolute = 1 OrElse absolute = 3
+                            End If
+                            If Not toR1C1 Then Return CellAddress(row, col, rowAbs, colAbs)
+                            Dim rs = If(rowAbs, "R" & row, If(row = baseRow, "R", "R[" & (row - baseRow) & "]"))
+                            Dim cs = If(colAbs, "C" & col, If(col = baseCol, "C", "C[" & (col - baseCol) & "]"))
+                            Return rs & cs
+                        End Function
+            If fromR1C1 Then
+                Return R1C1Pattern.Replace(text, Function(m)
+                                                     Dim r = m.Groups(1).Value, c = m.Groups(2).Value
+                                                     Dim rowAbs = r.Length > 0 AndAlso Not r.StartsWith("[")
+                                                     Dim colAbs = c.Length > 0 AndAlso Not c.StartsWith("[")
+                                                     Dim row = If(rowAbs, Integer.Parse(r), baseRow + If(r.Length = 0, 0, Integer.Parse(r.Trim("["c, "]"c))))
+                                                     Dim col = If(colAbs, Integer.Parse(c), baseCol + If(c.Length = 0, 0, Integer.Parse(c.Trim("["c, "]"c))))
+                                                     Return write(row, col, rowAbs, colAbs)
+                                                 End Function)
+            End If
+            Return A1CellPattern.Replace(text, Function(m) write(Integer.Parse(m.Groups(4).Value), ColumnNumber(m.Groups(2).Value), m.Groups(3).Value = "$", m.Groups(1).Value = "$"))
+        End Function
+
         Public Shared Function QuoteSheet(name As String) As String
             If Regex.IsMatch(name, "^[A-Za-z_][A-Za-z0-9_.]*$") Then Return name
             Return "'" & name.Replace("'", "''") & "'"

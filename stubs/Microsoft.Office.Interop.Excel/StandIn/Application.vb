@@ -808,6 +808,14 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        Public Function ConvertFormula(Formula As Object, FromReferenceStyle As XlReferenceStyle, Optional ToReferenceStyle As Object = Nothing, Optional ToAbsolute As Object = Nothing, Optional RelativeTo As Object = Nothing) As Object Implements _Application.ConvertFormula
+            Dim toStyle = If(RangeClass.IsMissing(ToReferenceStyle), FromReferenceStyle, CType(Convert.ToInt32(ToReferenceStyle), XlReferenceStyle))
+            Dim base = If(TryCast(RelativeTo, RangeClass), TryCast(ActiveCell, RangeClass))
+            Return A1.ConvertFormula(CStr(Formula), FromReferenceStyle = XlReferenceStyle.xlR1C1, toStyle = XlReferenceStyle.xlR1C1,
+                                     If(RangeClass.IsMissing(ToAbsolute), 0, Convert.ToInt32(ToAbsolute)),
+                                     If(base Is Nothing, 1, base.Row), If(base Is Nothing, 1, base.Column))
+        End Function
+
         ''' <summary>Formulas are kept as text and never evaluated: there is nothing to recalculate.</summary>
         Public Sub Calculate() Implements _Application.Calculate
         End Sub
