@@ -1,7 +1,9 @@
 /*
  * Stand-in for the Windows kernel32.dll on Linux (Mono maps "kernel32.dll" here through
  * FENDALIO.PlatformInvoke.dll.config). Only the calls that a job's path makes:
- * GetVersionEx answers as a plain Windows 10 desktop (a workstation, no service pack).
+ * GetVersionEx answers as a plain Windows 10 desktop (a workstation, no service pack);
+ * GetCurrentProcess gives the pseudo handle of the calling process, whose working set limits
+ * SetProcessWorkingSetSize accepts (Linux keeps none to trim).
  */
 #include <stdint.h>
 #include <string.h>
@@ -44,4 +46,16 @@ int GetVersionExW(OSVERSIONINFOEXW *info)
     info->wSuiteMask = VER_SUITE_SINGLEUSERTS;
     info->wProductType = VER_NT_WORKSTATION;
     return 1;
+}
+
+intptr_t GetCurrentProcess(void)
+{
+    return (intptr_t)-1;
+}
+
+int SetProcessWorkingSetSize(intptr_t hProcess, uintptr_t dwMinimumWorkingSetSize, uintptr_t dwMaximumWorkingSetSize)
+{
+    (void)dwMinimumWorkingSetSize;
+    (void)dwMaximumWorkingSetSize;
+    return hProcess == (intptr_t)-1;
 }

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Windows user32.dll on Linux (Mono finds libuser32.so beside the assemblies
  * for "user32.dll"). Only the calls that a job's path makes, answered as a desktop with no
- * other windows: there is no top-level window to enumerate and none in the foreground.
+ * other windows: there is no top-level or child window to enumerate or find, and none is
+ * active or in the foreground.
  */
 #include <stdint.h>
 
@@ -20,6 +21,32 @@ intptr_t GetForegroundWindow(void)
 }
 
 int SetForegroundWindow(intptr_t hWnd)
+{
+    (void)hWnd;
+    return 0;
+}
+
+intptr_t FindWindowExW(intptr_t hwndParent, intptr_t hwndChildAfter, const void *lpszClass, const void *lpszWindow)
+{
+    (void)hwndParent;
+    (void)hwndChildAfter;
+    (void)lpszClass;
+    (void)lpszWindow;
+    return 0;
+}
+
+/* CharSet.Auto binds to the ANSI entry under Mono off Windows. */
+intptr_t FindWindowExA(intptr_t hwndParent, intptr_t hwndChildAfter, const char *lpszClass, const char *lpszWindow)
+{
+    return FindWindowExW(hwndParent, hwndChildAfter, lpszClass, lpszWindow);
+}
+
+intptr_t GetActiveWindow(void)
+{
+    return 0;
+}
+
+intptr_t SetActiveWindow(intptr_t hWnd)
 {
     (void)hWnd;
     return 0;

@@ -113,7 +113,9 @@ namespace FENDALIO.OfficeWrappers.OfficeWrapperEnums
         PPShapeTypeTextEffect = msoTextEffect,
         PPShapeTypeTextBox = msoTextBox,
         PPShapeTypeTable = msoTable,
-        PPShapeTypeSmartArt = msoSmartArt
+        PPShapeTypeSmartArt = msoSmartArt,
+        ShapeTextBox = msoTextBox,
+        TextBoxShape = msoTextBox
     }
 
     public enum AutoShapeType
