@@ -1,8 +1,9 @@
 // Stand-in for the LaunchDarkly client SDK (LaunchDarkly.Sdk.Client): a small flag service client.
 // It posts the context as JSON to the flag service and evaluates flags from the JSON object of values
-// that the service answers. The service address is the app setting "LaunchDarkly.ServiceUri"
-// (default http://127.0.0.1:8765/); a client whose service cannot be reached is not initialized and
-// answers every flag with the caller's default, as the real client does before it has flags.
+// that the service answers. The service address is the app setting "LaunchDarkly.ServiceUri" or the
+// environment variable LAUNCHDARKLY_SERVICE_URI (default http://127.0.0.1:8765/); a client whose
+// service cannot be reached is not initialized and answers every flag with the caller's default, as
+// the real client does before it has flags.
 using System;
 using System.Configuration;
 using System.IO;
@@ -33,7 +34,7 @@ namespace LaunchDarkly.Sdk.Client
 
         public static Task<LdClient> InitAsync(string mobileKey, Context context)
         {
-            var uri = ConfigurationManager.AppSettings["LaunchDarkly.ServiceUri"];
+            var uri = ConfigurationManager.AppSettings["LaunchDarkly.ServiceUri"] ?? Environment.GetEnvironmentVariable("LAUNCHDARKLY_SERVICE_URI");
             var client = new LdClient(mobileKey, new Uri(string.IsNullOrEmpty(uri) ? DefaultServiceUri : uri));
             return client.IdentifyAsync(context).ContinueWith(t => client);
         }
