@@ -15,22 +15,29 @@ namespace Suite.Tests.Excel
         }
 
         [Fact]
-        public void ValuesAndFormulasWrittenThroughARangeReadBack()
+        public void ValuesAndFormulasWrittenThroughARangeReadBackAfterSavingAndOpening()
         {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".xlsx");
             using (var app = NewExcel())
             using (var books = app.Workbooks)
-            using (var book = books.AddNewBook())
-            using (var sheet = book.ActiveSheet)
             {
-                using (var a1 = sheet.GetRange("A1"))
+                using (var book = books.AddNewBook())
+                using (var sheet = book.ActiveSheet)
                 {
-                    a1.Value2 = 21.0;
-                }
-                using (var b1 = sheet.GetRange("B1"))
-                {
-                    b1.SetFormula("=A1*2");
+                    using (var a1 = sheet.GetRange("A1"))
+                    {
+                        a1.Value2 = 21.0;
+                    }
+                    using (var b1 = sheet.GetRange("B1"))
+                    {
+                        b1.SetFormula("=A1*2");
+                    }
+                    book.SaveAs(path);
+                    book.Close(false);
                 }
 
+                using (var book = books.Open(path))
+                using (var sheet = book.ActiveSheet)
                 using (var a1 = sheet.GetRange("A1"))
                 using (var b1 = sheet.GetRange("B1"))
                 {
@@ -38,6 +45,7 @@ namespace Suite.Tests.Excel
                     Assert.Equal("=A1*2", b1.Formula);
                 }
             }
+            System.IO.File.Delete(path);
         }
 
         [Fact]
