@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Text;
+using Microsoft.Practices.Unity;
+using Microsoft.Practices.Unity.InterceptionExtension;
+using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Storage;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
+using Xunit;
+
+namespace Suite.Tests.Welrinix
+{
+    public class StorageTests
+    {
+        private static IUnityContainer CreateContainer(string configurationName, bool secure = true)
+        {
+            var container = new UnityContainer();
+            container.AddNewExtension<Interception>();
+            container.RegisterStorage(configurationName, secure, false);
+            return container;
+        }
+
+        [Fact]
+        public void SettingIsStoredEncryptedAndReadBackAfterRestart()
+        {
+            var configurationName = "SuiteTests" + Guid.NewGuid().ToString("N");
+            using (var container = CreateContainer(configurationName))
+            {
+                container.Resolve<StorageFolder>(@"settings\office").SetStoreItemValue("ProxyAddress", "proxy.example.test");
+            }
+
+            // The streams the store keeps, read without the compression and encryption behaviours, hold no plain value.
+            using (var container = CreateContainer(configurationName, secure: false))
+            {
+                var raw = container.Resolve<IStorageProvider>("local");
+                var items = raw.GetFolderItems(@"settings\office");
+                Assert.NotEmpty(items);
+                foreach (var item in items)
+                {
+                    using (var stream = raw.GetReadStream(Path.Combine(@"settings\office", Path.GetFileName(item))))
+                    using (var bytes = new MemoryStream())
+                    {
+                        stream.Stream.CopyTo(bytes);
+                        Assert.DoesNotContain("proxy.example.test", Encoding.UTF8.GetString(bytes.ToArray()));
+                    }
+                }
+            }
+
+            using (var container = CreateContainer(configurationName))
+            {
+                Assert.Equal("proxy.example.test", container.Resolve<StorageFolder>(@"settings\office").GetStoreItemValue<string>("ProxyAddress"));
+            }
+        }
+
+        [Fact]
+        public void SessionItemsDoNotOutliveTheProvider()
+        {
+            var configurationName = "SuiteTests" + Guid.NewGuid().ToString("N");
+            using (var container = CreateContainer(configurationName))
+            {
+                container.Resolve<StorageFolder>(@"security\session").SetStoreItemValue("accessToken", "abc");
+                Assert.Equal("abc", container.Resolve<StorageFolder>(@"security\session").GetStoreItemValue<string>("accessToken"));
+            }
+
+            using (var container = CreateContainer(configurationName))
+            {
+                Assert.Null(container.Resolve<StorageFolder>(@"security\session").GetStoreItemValue<string>("accessToken"));
+            }
+        }
+    }
+}
