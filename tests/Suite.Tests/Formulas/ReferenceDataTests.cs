@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Suite.Tests.Formulas
 {
+    [Collection("RefDataManager")]
     public class ReferenceDataTests
     {
         // a provider as the formula add-in writes them: loads from its cache or downloads
