@@ -134,7 +134,7 @@ namespace FENDALIO.WordWrappers
                 var type = WrappedObject.Type;
                 // A text box reading its text frame is used to tell real text boxes from shapes
                 // that cannot hold text.
-                if (type == OfficeWrapperEnums.ShapeType.ShapeTextBox)
+                if ((OfficeWrapperEnums.ShapeType)type == OfficeWrapperEnums.ShapeType.ShapeTextBox)
                 {
                     try
                     {

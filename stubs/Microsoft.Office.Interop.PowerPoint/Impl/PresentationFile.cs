@@ -29,9 +29,11 @@ namespace Microsoft.Office.Interop.PowerPoint
                 PresentationPart part = document.AddPresentationPart();
                 part.Presentation = new DocumentFormat.OpenXml.Presentation.Presentation();
                 CustomXmlPart content = part.AddCustomXmlPart(CustomXmlPartType.CustomXml);
+                // Line breaks in text are control characters, which XML writes only as references.
                 using (System.IO.Stream stream = content.GetStream(System.IO.FileMode.Create))
+                using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(stream, new System.Xml.XmlWriterSettings { CheckCharacters = false }))
                 {
-                    new XDocument(root).Save(stream);
+                    new XDocument(root).Save(writer);
                 }
             }
         }
@@ -73,8 +75,9 @@ namespace Microsoft.Office.Interop.PowerPoint
                 foreach (CustomXmlPart content in document.PresentationPart?.CustomXmlParts ?? Enumerable.Empty<CustomXmlPart>())
                 {
                     using (System.IO.Stream stream = content.GetStream())
+                    using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(stream, new System.Xml.XmlReaderSettings { CheckCharacters = false }))
                     {
-                        XElement candidate = XDocument.Load(stream).Root;
+                        XElement candidate = XDocument.Load(reader).Root;
                         root = candidate?.Name == "presentation" ? candidate : root;
                     }
                 }

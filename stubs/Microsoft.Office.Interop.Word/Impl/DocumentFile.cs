@@ -2,6 +2,7 @@
 // bookmarks, tables (place and cell texts), inline shapes and custom document properties as XML, and opens
 // such files again. A file in another format opens as an empty document.
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Office.Core;
 
@@ -24,7 +25,11 @@ namespace Microsoft.Office.Interop.Word
                     t.RowList.Select(r => new XElement("row", t.ColumnList.Select(c => Paragraphs("cell", t.CellAt(r, c).Story.Text.TrimEnd('\r'))))))),
                 properties.Cast<DocumentProperty>().Select(p => new XElement("property",
                     new XAttribute("name", p.Name), new XAttribute("value", System.Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)))));
-            new XDocument(root).Save(fileName);
+            // Page breaks and inline shape marks are control characters, which XML writes only as references.
+            using (XmlWriter writer = XmlWriter.Create(fileName, new XmlWriterSettings { CheckCharacters = false }))
+            {
+                new XDocument(root).Save(writer);
+            }
         }
 
         // Paragraph marks are kept as elements: XML would turn a carriage return in text into a line feed.
@@ -37,7 +42,10 @@ namespace Microsoft.Office.Interop.Word
             XElement root;
             try
             {
-                root = XDocument.Load(fileName).Root;
+                using (XmlReader reader = XmlReader.Create(fileName, new XmlReaderSettings { CheckCharacters = false }))
+                {
+                    root = XDocument.Load(reader).Root;
+                }
             }
             catch (System.Xml.XmlException)
             {
