@@ -774,6 +774,15 @@ namespace FENDALIO.ExcelWrappers
             get { return (WorksheetFunction.CreateWrapper(this.WrappedObject.WorksheetFunction)); }
         }
 
+        /// <summary>
+        /// The formula (or reference) written in another reference style, e.g. "R3C2" in A1 style
+        /// gives "$B$3".
+        /// </summary>
+        public string ConvertFormula(string formula, ExcelReferenceStyle fromReferenceStyle, ExcelReferenceStyle toReferenceStyle)
+        {
+            return Convert.ToString(this.WrappedObject.ConvertFormula(formula, (Excel.XlReferenceStyle)fromReferenceStyle, (Excel.XlReferenceStyle)toReferenceStyle, Type.Missing, Type.Missing));
+        }
+
         public Worksheets Worksheets
         {
             get { return (Worksheets.CreateWrapper(this.WrappedObject.Worksheets)); }
