@@ -78,7 +78,7 @@ namespace Suite.Tests.Formulas
             Register(new MenuRefData { Load = f => { throw new System.Net.WebException("server down"); } });
             Assert.Throws<System.Net.WebException>(() => RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.MenuXml));
 
-            Assert.Throws<ArgumentException>(() => RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.Templates));
+            Assert.Throws<ArgumentException>(() => RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.Industry));
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
 		{
 			// Looked up on every read of TemplateName; a tid with no matching template node makes
 			// templateNode null and this throws.
-			var refData = Client.RefDataManager.Default.GetRefData<System.Xml.XmlDocument>(Client.RefDataType.Templates);
+			var refData = Client.RefDataManager.Default.GetRefData<System.Xml.XmlDocument>(Client.RefDataType.FormulaXml);
 			
 			// Select the appropriate template node
 			var templateNode = refData.SelectSingleNode("//Template[@tid='" + TID + "']");

@@ -16,7 +16,6 @@ namespace LanbeLio.Client
         Contributor,
         FilingDateType,
         SubType,
-        Templates,
         FormulaXml,
         FormulaBuilderAll,
         MenuXml,
