@@ -4,7 +4,7 @@ using FENDALIO.ExcelWrappers.Utils;
 namespace LanbeLio.OfficeFormulas.FormulaBuilder.Util
 {
     /// <summary>
-    /// Maps between the builder's Across/Down and the worksheet Horizontal/Vertical layouts.
+    /// Maps between the builder's Across/Down and the worksheet wrappers' Across/Down layouts.
     /// </summary>
     public static class ArrayLayoutConverter
     {
@@ -15,7 +15,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Util
                 return FENDALIO.ExcelWrappers.Utils.ArrayLayout.Across;
             }
             else {
-                // Any value other than Across becomes Vertical.
+                // Any value other than Across becomes Down.
                 return FENDALIO.ExcelWrappers.Utils.ArrayLayout.Down;
             }
             
@@ -28,7 +28,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Util
                 return OfficeFormulas.ArrayLayout.Across;
             }
             else {
-                // Any value other than Horizontal becomes Down.
+                // Any value other than Across becomes Down.
                 return OfficeFormulas.ArrayLayout.Down;
             }
         }

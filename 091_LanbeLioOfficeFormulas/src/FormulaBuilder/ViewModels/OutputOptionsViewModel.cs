@@ -119,7 +119,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
         /// <returns></returns>
         private ArrayLayout GetArrayLayoutOrDefault()
         {
-            // Horizontal is the default when nothing is stored; an unparseable value also yields
+            // Across is the default when nothing is stored; an unparseable value also yields
             // the default, because TryParse writes its default on failure.
             ArrayLayout selectedValue = ArrayLayout.Across;
             var selectedLayout = StickyProperties.GetProperty("OutputOptionsLayout");
