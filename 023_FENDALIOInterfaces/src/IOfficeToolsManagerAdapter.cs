@@ -114,6 +114,11 @@ namespace FENDALIO.Interfaces
         /// </summary>
         bool OpenImporExportDialog(bool isImport, out string fullFilePath);
 
+        /// <summary>
+        /// As OpenImporExportDialog, opened in the auto-backup folder.
+        /// </summary>
+        bool OpenImporExportDialogFromAutoBackupDir(bool isImport, out string fullFilePath);
+
         string FilterCategories { get; }
 
 		List<int> RecentlyUsedQuickKeys { get; }
