@@ -203,6 +203,41 @@ namespace FENDALIO.WordWrappers
 
       #region IOfficeApplication Members
 
+      public DocumentWrapper GetActiveDocument()
+      {
+         return ActiveDocument;
+      }
+
+      public float PointsToInches(float points)
+      {
+         return WrappedObject.PointsToInches(points);
+      }
+
+      public float InchesToPoints(float inches)
+      {
+         return WrappedObject.InchesToPoints(inches);
+      }
+
+      public float PointsToCentimeters(float points)
+      {
+         return WrappedObject.PointsToCentimeters(points);
+      }
+
+      public float CentimetersToPoints(float centimeters)
+      {
+         return WrappedObject.CentimetersToPoints(centimeters);
+      }
+
+      public float PointsToLines(float points)
+      {
+         return WrappedObject.PointsToLines(points);
+      }
+
+      public float LinesToPoints(float lines)
+      {
+         return WrappedObject.LinesToPoints(lines);
+      }
+
       public DocumentWrapper ActiveDocument
       {
          get

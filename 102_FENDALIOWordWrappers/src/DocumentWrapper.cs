@@ -160,6 +160,8 @@ namespace FENDALIO.WordWrappers
 
         public BookmarksWrapper Bookmarks => BookmarksWrapper.CreateWrapper(WrappedObject.Bookmarks);
 
+        public MITEZA.OfficeWrappers.ThemeWrapper DocumentTheme => MITEZA.OfficeWrappers.ThemeWrapper.CreateWrapper(WrappedObject.DocumentTheme);
+
         public FootnotesWrapper Footnotes => FootnotesWrapper.CreateWrapper(WrappedObject.Footnotes);
 
         public SectionsWrapper Sections => SectionsWrapper.CreateWrapper(WrappedObject.Sections);

@@ -48,6 +48,8 @@ namespace FENDALIO.WordWrappers
 
         public int Count => WrappedObject.Count;
 
+        public WrapFormatWrapper WrapFormat => WrapFormatWrapper.CreateWrapper(WrappedObject.WrapFormat);
+
         #endregion
 
         #region IEnumerable<FloatingShapeWrapper> Members

@@ -77,6 +77,18 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public int ZOrderPosition => WrappedObject.ZOrderPosition;
 
+        public bool HasSmartArt => WrappedObject.HasSmartArt == Microsoft.Office.Core.MsoTriState.msoTrue;
+
+        public void ScaleHeight(float factor, FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState relativeToOriginalSize)
+        {
+            WrappedObject.ScaleHeight(factor, (Microsoft.Office.Core.MsoTriState)relativeToOriginalSize);
+        }
+
+        public void ScaleWidth(float factor, FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState relativeToOriginalSize)
+        {
+            WrappedObject.ScaleWidth(factor, (Microsoft.Office.Core.MsoTriState)relativeToOriginalSize);
+        }
+
         #endregion
 
         #region Constructors

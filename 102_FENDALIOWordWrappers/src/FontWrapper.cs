@@ -63,6 +63,7 @@ namespace FENDALIO.WordWrappers
         public int Hidden { get { return (this.WrappedObject as DocWord._Font).Hidden; } set { (this.WrappedObject as DocWord._Font).Hidden = value; } }
         public int Italic { get { return (this.WrappedObject as DocWord._Font).Italic; } set { (this.WrappedObject as DocWord._Font).Italic = value; } }
         public string Name { get { return (this.WrappedObject as DocWord._Font).Name; } set { (this.WrappedObject as DocWord._Font).Name = value; } }
+        public FillFormatWrapper Fill { get { return FillFormatWrapper.CreateWrapper((this.WrappedObject as DocWord._Font).Fill); } }
         public int Outline { get { return (this.WrappedObject as DocWord._Font).Outline; } set { (this.WrappedObject as DocWord._Font).Outline = value; } }
         public int Shadow { get { return (this.WrappedObject as DocWord._Font).Shadow; } set { (this.WrappedObject as DocWord._Font).Shadow = value; } }
         /// <summary>

@@ -92,6 +92,12 @@ namespace FENDALIO.WordWrappers
       public float Width { get { return WrappedObject.Width; } set { this.WrappedObject.Width = value; } }
       public float Height { get { return WrappedObject.Height; } set { this.WrappedObject.Height = value; } }
 
+      public float ScaleHeight { get { return WrappedObject.ScaleHeight; } set { this.WrappedObject.ScaleHeight = value; } }
+
+      public float ScaleWidth { get { return WrappedObject.ScaleWidth; } set { this.WrappedObject.ScaleWidth = value; } }
+
+      public bool HasSmartArt { get { return WrappedObject.HasSmartArt == Microsoft.Office.Core.MsoTriState.msoTrue; } }
+
       /// <summary>
       /// Reads Word only on first access. After that the stored value is returned, and it stays as
       /// it is until the AlternativeText getter or setter refreshes it.

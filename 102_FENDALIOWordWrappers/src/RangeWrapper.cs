@@ -115,6 +115,28 @@ namespace FENDALIO.WordWrappers
         /// </summary>
         public RangeWrapper Duplicate { get { return CreateWrapper(WrappedObject.Duplicate); } }
 
+        public WordsWrapper Words { get { return WordsWrapper.CreateWrapper(WrappedObject.Words); } }
+
+        public FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordColorIndex HightlightColorIndex
+        {
+            get { return (FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordColorIndex)WrappedObject.HighlightColorIndex; }
+            set { WrappedObject.HighlightColorIndex = (Microsoft.Office.Interop.Word.WdColorIndex)value; }
+        }
+
+        public int MoveStart(WordEnums.WordUnits unit, int count)
+        {
+            object unitArg = (Microsoft.Office.Interop.Word.WdUnits)unit;
+            object countArg = count;
+            return WrappedObject.MoveStart(ref unitArg, ref countArg);
+        }
+
+        public int MoveEnd(WordEnums.WordUnits unit, int count)
+        {
+            object unitArg = (Microsoft.Office.Interop.Word.WdUnits)unit;
+            object countArg = count;
+            return WrappedObject.MoveEnd(ref unitArg, ref countArg);
+        }
+
         public CellsWrapper Cells
         {
             get

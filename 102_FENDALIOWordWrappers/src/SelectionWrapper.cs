@@ -382,6 +382,30 @@ namespace FENDALIO.WordWrappers
             this.WrappedObject.TypeParagraph();
         }
 
+        public MITEZA.WordWrappers.ParagraphFormatWrapper ParagraphFormat
+        {
+            get { return MITEZA.WordWrappers.ParagraphFormatWrapper.CreateWrapper(this.WrappedObject.ParagraphFormat); }
+        }
+
+        public FontWrapper Font
+        {
+            get { return FontWrapper.CreateWrapper(this.WrappedObject.Font); }
+        }
+
+        public int Expand(Office.WdUnits unit)
+        {
+            object unitArg = unit;
+            return this.WrappedObject.Expand(ref unitArg);
+        }
+
+        public int MoveRight(WordEnums.WordUnits unit, int count, WordEnums.WordMovementType extend = WordEnums.WordMovementType.wdMove)
+        {
+            object unitArg = (Office.WdUnits)unit;
+            object countArg = count;
+            object extendArg = (int)extend;
+            return this.WrappedObject.MoveRight(ref unitArg, ref countArg, ref extendArg);
+        }
+
         #endregion
 
         #region Shape Related

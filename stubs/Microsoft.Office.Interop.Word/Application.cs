@@ -14,6 +14,12 @@ namespace Microsoft.Office.Interop.Word
     public interface Application
     {
         void Activate();
+        float CentimetersToPoints(float Centimeters);
+        float InchesToPoints(float Inches);
+        float LinesToPoints(float Lines);
+        float PointsToCentimeters(float Points);
+        float PointsToInches(float Points);
+        float PointsToLines(float Points);
         Document ActiveDocument { get; }
         ProtectedViewWindow ActiveProtectedViewWindow { get; }
         Window ActiveWindow { get; }
@@ -52,6 +58,7 @@ namespace Microsoft.Office.Interop.Word
         Window ActiveWindow { get; }
         Application Application { get; }
         Bookmarks Bookmarks { get; }
+        OfficeTheme DocumentTheme { get; }
         void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
         int ComputeStatistics(WdStatistic Statistic, object IncludeFootnotesAndEndnotes = null);
         Range Content { get; }
@@ -156,12 +163,16 @@ namespace Microsoft.Office.Interop.Word
         Table ConvertToTable(ref object Separator, ref object NumRows, ref object NumColumns, ref object InitialColumnWidth, ref object Format, ref object ApplyBorders, ref object ApplyShading, ref object ApplyFont, ref object ApplyColor, ref object ApplyHeadingRows, ref object ApplyLastRow, ref object ApplyFirstColumn, ref object ApplyLastColumn, ref object AutoFit, ref object AutoFitBehavior, ref object DefaultTableBehavior);
         int Delete(ref object Unit, ref object Count);
         Document Document { get; }
+        int Expand(ref object Unit);
+        Font Font { get; set; }
         object get_Information(WdInformation Type);
         InlineShapes InlineShapes { get; }
         void InsertAfter(string Text);
         void InsertColumnsRight();
         void InsertParagraphAfter();
         void InsertRowsBelow(ref object NumRows);
+        int MoveRight(ref object Unit, ref object Count, ref object Extend);
+        ParagraphFormat ParagraphFormat { get; set; }
         Range Range { get; }
         Rows Rows { get; }
         void SetRange(int Start, int End);

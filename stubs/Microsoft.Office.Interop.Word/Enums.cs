@@ -217,4 +217,9 @@ namespace Microsoft.Office.Interop.Word
     {
         wdGoToAbsolute = 1, wdGoToFirst = 1, wdGoToLast = -1, wdGoToNext = 2, wdGoToPrevious = 3, wdGoToRelative = 2
     }
+
+    public enum WdColorIndex
+    {
+        wdAuto = 0, wdBlack = 1, wdBlue = 2, wdTurquoise = 3, wdBrightGreen = 4, wdPink = 5, wdRed = 6, wdYellow = 7, wdWhite = 8, wdDarkBlue = 9, wdTeal = 10, wdGreen = 11, wdViolet = 12, wdDarkRed = 13, wdDarkYellow = 14, wdGray50 = 15, wdGray25 = 16, wdNoHighlight = wdAuto
+    }
 }

@@ -19,9 +19,12 @@ namespace Microsoft.Office.Interop.Word
         Font Font { get; set; }
         object get_Information(WdInformation Type);
         Hyperlinks Hyperlinks { get; }
+        WdColorIndex HighlightColorIndex { get; set; }
         InlineShapes InlineShapes { get; }
         bool InRange(Range Range);
         int Move(ref object Unit, ref object Count);
+        int MoveEnd(ref object Unit, ref object Count);
+        int MoveStart(ref object Unit, ref object Count);
         Range Next(ref object Unit, ref object Count);
         Range NextStoryRange { get; }
         PageSetup PageSetup { get; }
@@ -199,6 +202,7 @@ namespace Microsoft.Office.Interop.Word
         Font Duplicate { get; }
         int Emboss { get; set; }
         int Engrave { get; set; }
+        FillFormat Fill { get; }
         int Hidden { get; set; }
         int Italic { get; set; }
         string Name { get; set; }

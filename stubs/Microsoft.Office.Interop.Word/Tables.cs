@@ -150,9 +150,12 @@ namespace Microsoft.Office.Interop.Word
         void Delete();
         MsoTriState HasChart { get; }
         float Height { get; set; }
+        MsoTriState HasSmartArt { get; }
         MsoTriState LockAspectRatio { get; set; }
         object Parent { get; }
         Range Range { get; }
+        float ScaleHeight { get; set; }
+        float ScaleWidth { get; set; }
         TextEffectFormat TextEffect { get; }
         string Title { get; set; }
         WdInlineShapeType Type { get; }
@@ -184,6 +187,7 @@ namespace Microsoft.Office.Interop.Word
         int Count { get; }
         object Parent { get; }
         MsoShapeType Type { get; }
+        WrapFormat WrapFormat { get; }
         Shape this[object Index] { get; }
     }
 
@@ -198,6 +202,7 @@ namespace Microsoft.Office.Interop.Word
         FillFormat Fill { get; }
         MsoTriState HasChart { get; }
         float Height { get; set; }
+        MsoTriState HasSmartArt { get; }
         int ID { get; }
         float Left { get; set; }
         LineFormat Line { get; }
@@ -209,6 +214,8 @@ namespace Microsoft.Office.Interop.Word
         WdRelativeHorizontalPosition RelativeHorizontalPosition { get; set; }
         WdRelativeVerticalPosition RelativeVerticalPosition { get; set; }
         float Rotation { get; set; }
+        void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, object Scale = null);
+        void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, object Scale = null);
         void Select(object Replace = null);
         ShadowFormat Shadow { get; }
         TextFrame TextFrame { get; }

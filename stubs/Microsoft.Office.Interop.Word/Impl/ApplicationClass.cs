@@ -68,6 +68,19 @@ namespace Microsoft.Office.Interop.Word
             Visible = true;
         }
 
+        // Office measures in points: 72 to the inch, 72 / 2.54 to the centimetre, 12 to a line.
+        public float PointsToInches(float Points) => Points / 72f;
+
+        public float InchesToPoints(float Inches) => Inches * 72f;
+
+        public float PointsToCentimeters(float Points) => Points * 2.54f / 72f;
+
+        public float CentimetersToPoints(float Centimeters) => Centimeters * 72f / 2.54f;
+
+        public float PointsToLines(float Points) => Points / 12f;
+
+        public float LinesToPoints(float Lines) => Lines * 12f;
+
         public void ScreenRefresh()
         {
             // The stand-in draws nothing, so there is nothing to refresh.

@@ -117,6 +117,16 @@ namespace Microsoft.Office.Interop.Word
 
         public object CustomDocumentProperties => customProperties;
 
+        /// <summary>The theme of the document: a new document has the Office theme's colours (dark 1 to followed hyperlink).</summary>
+        public OfficeTheme DocumentTheme => Get<OfficeTheme>(nameof(DocumentTheme)) ?? SetTheme(new OfficeThemeStandIn(App, new ThemeColorSchemeStandIn(App,
+            0x000000, 0xFFFFFF, 0x6A5444, 0xE6E6E7, 0xC47244, 0x317DED, 0xA5A5A5, 0x00C0FF, 0xD59B5B, 0x47AD70, 0xC16305, 0x724F95)));
+
+        private OfficeTheme SetTheme(OfficeTheme theme)
+        {
+            Set(nameof(DocumentTheme), theme);
+            return theme;
+        }
+
         public Window ActiveWindow => WindowImpl;
 
         public Range Content => RangeImpl.Over(this, Main, 0, Main.Text.Length);

@@ -456,6 +456,7 @@ namespace Microsoft.Office.Interop.Word
         public int DoubleStrikeThrough { get => Get<int>(nameof(DoubleStrikeThrough)); set => Set(nameof(DoubleStrikeThrough), value); }
         public int Emboss { get => Get<int>(nameof(Emboss)); set => Set(nameof(Emboss), value); }
         public int Engrave { get => Get<int>(nameof(Engrave)); set => Set(nameof(Engrave), value); }
+        public FillFormat Fill => (FillFormat)Child<FillFormatImpl>(nameof(Fill));
         public int Hidden { get => Get<int>(nameof(Hidden)); set => Set(nameof(Hidden), value); }
         public int Italic { get => Get<int>(nameof(Italic)); set => Set(nameof(Italic), value); }
         public string Name { get => Get<string>(nameof(Name)); set => Set(nameof(Name), value); }

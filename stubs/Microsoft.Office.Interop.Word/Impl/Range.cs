@@ -129,6 +129,74 @@ namespace Microsoft.Office.Interop.Word
             return count >= 0 ? moved : -moved;
         }
 
+        public int MoveStart(ref object Unit, ref object Count)
+        {
+            return MoveEdge(Unit, Count, true);
+        }
+
+        public int MoveEnd(ref object Unit, ref object Count)
+        {
+            return MoveEdge(Unit, Count, false);
+        }
+
+        private int MoveEdge(object unitArg, object countArg, bool isStart)
+        {
+            WdUnits unit = unitArg is WdUnits u ? u : WdUnits.wdCharacter;
+            int count = countArg is int c ? c : 1;
+            int position = isStart ? start : end;
+            int moved = 0;
+            for (; moved < System.Math.Abs(count); moved++)
+            {
+                int next = Step(position, unit, count >= 0);
+                if (next == position)
+                {
+                    break;
+                }
+                position = next;
+            }
+            if (isStart)
+            {
+                Start = position;
+            }
+            else
+            {
+                End = position;
+            }
+            return count >= 0 ? moved : -moved;
+        }
+
+        internal void Expand(WdUnits unit)
+        {
+            if (unit == WdUnits.wdStory)
+            {
+                SetRange(0, Story.Text.Length);
+                return;
+            }
+            int from = start, to = end;
+            if (unit == WdUnits.wdParagraph)
+            {
+                from = start > 0 ? Story.Text.LastIndexOf('\r', start - 1) + 1 : 0;
+                int mark = Story.Text.IndexOf('\r', System.Math.Max(from, end - 1));
+                to = mark < 0 ? Story.Text.Length : mark + 1;
+            }
+            else if (unit == WdUnits.wdWord)
+            {
+                while (from > 0 && !char.IsWhiteSpace(Story.Text[from - 1])) from--;
+                to = Step(end > from ? end - 1 : end, WdUnits.wdWord, true);
+            }
+            else if (to == from)
+            {
+                to = Step(from, unit, true);
+            }
+            SetRange(from, to);
+        }
+
+        public WdColorIndex HighlightColorIndex
+        {
+            get { return DocumentImpl.Get(nameof(HighlightColorIndex), WdColorIndex.wdNoHighlight); }
+            set { DocumentImpl.Set(nameof(HighlightColorIndex), value); }
+        }
+
         public Range Next(ref object Unit, ref object Count)
         {
             WdUnits unit = Unit is WdUnits u ? u : WdUnits.wdCharacter;

@@ -121,6 +121,54 @@ namespace Microsoft.Office.Interop.Word
 
         public object get_Information(WdInformation Type) => RangeImpl.get_Information(Type);
 
+        public Font Font
+        {
+            get { return RangeImpl.Font; }
+            set { RangeImpl.Font = value; }
+        }
+
+        public ParagraphFormat ParagraphFormat
+        {
+            get { return RangeImpl.ParagraphFormat; }
+            set { RangeImpl.ParagraphFormat = value; }
+        }
+
+        /// <summary>Widens the selection to the whole unit (word, paragraph, story) around it; gives the characters added.</summary>
+        public int Expand(ref object Unit)
+        {
+            int length = RangeImpl.End - RangeImpl.Start;
+            RangeImpl.Expand(Unit is WdUnits unit ? unit : WdUnits.wdWord);
+            Changed();
+            return RangeImpl.End - RangeImpl.Start - length;
+        }
+
+        /// <summary>Moves the selection right by characters or words; wdExtend (1) moves only its end.</summary>
+        public int MoveRight(ref object Unit, ref object Count, ref object Extend)
+        {
+            bool extend = Extend != null && Extend != System.Type.Missing && System.Convert.ToInt32(Extend) == 1;
+            int start = RangeImpl.Start;
+            object unit = Unit, count = Count;
+            if (!extend)
+            {
+                object end = WdCollapseDirection.wdCollapseEnd;
+                if (RangeImpl.Start != RangeImpl.End)
+                {
+                    RangeImpl.Collapse(ref end);
+                }
+            }
+            int moved = RangeImpl.MoveEnd(ref unit, ref count);
+            if (!extend)
+            {
+                RangeImpl.Start = RangeImpl.End;
+            }
+            else
+            {
+                RangeImpl.Start = start;
+            }
+            Changed();
+            return moved;
+        }
+
         public Tables Tables => RangeImpl.Tables;
 
         public InlineShapes InlineShapes => RangeImpl.InlineShapes;

@@ -58,6 +58,8 @@ namespace Microsoft.Office.Interop.Word
             InlineShapeImpl shape = Insert(At(Range), Picture.Given(LinkToFile) && (bool)LinkToFile ? WdInlineShapeType.wdInlineShapeLinkedPicture : WdInlineShapeType.wdInlineShapePicture);
             shape.Width = size.Width;
             shape.Height = size.Height;
+            shape.Set("OriginalWidth", size.Width);
+            shape.Set("OriginalHeight", size.Height);
             shape.Set("FileName", FileName);
             return shape;
         }
@@ -103,6 +105,21 @@ namespace Microsoft.Office.Interop.Word
         private DocumentImpl Document => (DocumentImpl)Owner;
 
         public WdInlineShapeType Type => type;
+
+        public MsoTriState HasSmartArt => type == WdInlineShapeType.wdInlineShapeSmartArt ? MsoTriState.msoTrue : MsoTriState.msoFalse;
+
+        // The scale is the percentage of the size the shape had when it was inserted.
+        public float ScaleHeight
+        {
+            get { return Height * 100f / Get("OriginalHeight", Height); }
+            set { Height = Get("OriginalHeight", Height) * value / 100f; }
+        }
+
+        public float ScaleWidth
+        {
+            get { return Width * 100f / Get("OriginalWidth", Width); }
+            set { Width = Get("OriginalWidth", Width) * value / 100f; }
+        }
 
         public Range Range => AnchorImpl.Copy();
 
@@ -192,6 +209,8 @@ namespace Microsoft.Office.Interop.Word
     {
         private MsoShapeType type;
         private int id;
+        private float originalWidth;
+        private float originalHeight;
         internal RangeImpl AnchorImpl;
         internal ChartImpl ChartImpl;
 
@@ -204,6 +223,8 @@ namespace Microsoft.Office.Interop.Word
             Top = top;
             Width = width;
             Height = height;
+            originalWidth = width;
+            originalHeight = height;
             AnchorImpl = RangeImpl.Over(this, anchor.Story, anchor.Start, anchor.Start);
             anchor.Story.Keep(AnchorImpl);
             LockAspectRatio = type == MsoShapeType.msoPicture ? MsoTriState.msoTrue : MsoTriState.msoFalse;
@@ -225,6 +246,18 @@ namespace Microsoft.Office.Interop.Word
         public MsoTriState HasChart => ChartImpl != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
 
         public Chart Chart => ChartImpl ?? throw Fail("Shape.Chart : This object has no chart.");
+
+        public MsoTriState HasSmartArt => type == MsoShapeType.msoSmartArt ? MsoTriState.msoTrue : MsoTriState.msoFalse;
+
+        public void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, object Scale = null)
+        {
+            Height = (RelativeToOriginalSize == MsoTriState.msoTrue ? originalHeight : Height) * Factor;
+        }
+
+        public void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, object Scale = null)
+        {
+            Width = (RelativeToOriginalSize == MsoTriState.msoTrue ? originalWidth : Width) * Factor;
+        }
 
         public int ZOrderPosition => Document.ShapeList.IndexOf(this) + 1;
 
@@ -271,6 +304,8 @@ namespace Microsoft.Office.Interop.Word
         public MsoShapeType Type => items.Count > 0 && items.All(s => s.Type == items[0].Type) ? items[0].Type : MsoShapeType.msoShapeTypeMixed;
 
         public Shape this[object Index] => items[ToIndex(Index) - 1];
+
+        public WrapFormat WrapFormat => items.Count > 0 ? items[0].WrapFormat : throw Fail("ShapeRange.WrapFormat : The range holds no shapes.");
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
