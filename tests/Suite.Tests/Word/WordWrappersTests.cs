@@ -114,6 +114,32 @@ namespace Suite.Tests.Word
         }
 
         [Fact]
+        public void ATagLongerThanOneChunkSetOnARangeIsReadBackThroughAnotherWrapperOverTheSameText()
+        {
+            string linkInfo = new string('x', 250) + new string('y', 200);
+            using (var app = NewWord())
+            using (var documents = app.Documents)
+            using (var document = documents.AddNewDocument())
+            {
+                using (var selection = app.Selection)
+                {
+                    selection.TypeText("Net income");
+                }
+                using (var income = document.Range(4, 10))
+                {
+                    income.Tags.SetTag("CIQLI", linkInfo);
+                }
+
+                using (var income = document.Range(4, 10))
+                using (var other = document.Range(0, 3))
+                {
+                    Assert.Equal(linkInfo, income.Tags.GetTag("CIQLI"));
+                    Assert.False(other.Tags.ContainsTag("CIQLI"));
+                }
+            }
+        }
+
+        [Fact]
         public void TypingIntoTheSelectionReachesTheSelectionChangeEvent()
         {
             using (var app = NewWord())
