@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -38,6 +40,7 @@ namespace LanbeLio.OfficeFormulas.Builder.Views
             DefaultFormSize = new Size(900, 650);
             Title = MITEZA.Localization.ResourceStrings.Excel_OfficeToolsManager_LaunchMELMEFENFormulaBuilder;
 
+            EnsureResources();
             InitializeComponent();
 
             CommandBindings.Add(new CommandBinding(Commands.AddToFormula, OnAddToFormula));
@@ -49,6 +52,20 @@ namespace LanbeLio.OfficeFormulas.Builder.Views
 
             if (formulaToEdit != null)
                 ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<EditFormulaEvent>().Publish(formulaToEdit);
+        }
+
+        /// <summary>
+        /// The builder's views look their styles, converters and templates up as static resources
+        /// while they load, before they sit in the window, so the builder's resources are merged
+        /// into the resources of the application that hosts them (made once, if Excel has none).
+        /// </summary>
+        private static void EnsureResources()
+        {
+            if (Application.Current == null)
+                new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
+            var resources = new Uri("/LanbeLio.OfficeFormulas;component/src/Builder/Views/FormulaBuilderResources.xaml", UriKind.Relative);
+            if (!Application.Current.Resources.MergedDictionaries.Any(d => d.Source == resources))
+                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = resources });
         }
 
         /// <summary>
