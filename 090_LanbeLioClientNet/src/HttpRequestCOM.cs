@@ -35,6 +35,7 @@ namespace LanbeLio.Client.Net
             var webRequest = (HttpWebRequest)WebRequest.Create(request.Address);
             webRequest.Method = "POST";
             webRequest.Timeout = HttpWebRequestUtilities.DEFAULT_HTTP_TIMEOUT;
+            webRequest.Proxy = HttpWebRequestUtilities.GetCurrentWebProxy(request.Address);
             string token = CoreSettings.Instance.MelmefenAccessToken;
             if (!string.IsNullOrEmpty(token))
                 webRequest.Headers[HttpRequestHeader.Authorization] = "Bearer " + token;

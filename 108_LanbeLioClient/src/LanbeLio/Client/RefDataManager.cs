@@ -185,7 +185,8 @@ namespace LanbeLio.Client
             }
 
             /// <summary>
-            /// Gets the address with the user's access token; XML answers load as an XmlDocument,
+            /// Gets the address with the user's access token, through the proxy the user's settings
+            /// choose; XML answers load as an XmlDocument,
             /// anything else is read as protocol buffers. A refused token marks the permissions
             /// as failed.
             /// </summary>
@@ -193,6 +194,7 @@ namespace LanbeLio.Client
             {
                 var request = (HttpWebRequest)WebRequest.Create(address);
                 request.Timeout = HttpWebRequestUtilities.DATA_GET_TIMEOUT;
+                request.Proxy = HttpWebRequestUtilities.GetCurrentWebProxy(address);
                 string token = CoreSettings.Instance.MelmefenAccessToken;
                 if (!string.IsNullOrEmpty(token))
                     request.Headers[HttpRequestHeader.Authorization] = "Bearer " + token;
