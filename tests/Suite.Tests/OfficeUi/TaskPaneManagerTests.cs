@@ -5,6 +5,7 @@ using FENDALIO.OfficeWrappers;
 using Microsoft.Office.Tools;
 using CustomTaskPane = Microsoft.Office.Tools.CustomTaskPane;
 using MITEZA.OfficeToolsTaskPane;
+using MITEZA.PubSub;
 using Xunit;
 
 namespace Suite.Tests.OfficeUi
@@ -37,6 +38,23 @@ namespace Suite.Tests.OfficeUi
 
             TaskPaneManager.Instance.Initialize(panes, new MainWindow(777));
             Assert.False(TaskPaneManager.Instance.TryGetExistingTaskPane("OpenLayoutsTool", out _));
+        }
+
+        [Fact]
+        public void ClosedPaneIsHiddenAndItsKeyBroadcastToItsWindow()
+        {
+            // the trace pane (096) listens for this to clear itself
+            var panes = new CustomTaskPaneCollectionStandIn(() => null);
+            TaskPaneManager.Instance.Initialize(panes, new MainWindow(6060));
+            TaskPaneManager.Instance.AddTaskPane(new UserControl(), "LaunchTracePrecedents", true, 460);
+            object closedKey = null;
+            PubSubManager.SubscribeToScopedBroadcast("6060", "General:TaskpaneClosed", (s, m) => closedKey = m.Content);
+
+            TaskPaneManager.Instance.CloseTaskPane("LaunchTracePrecedents");
+
+            Assert.Equal("LaunchTracePrecedents", closedKey);
+            Assert.True(TaskPaneManager.Instance.TryGetExistingTaskPane("LaunchTracePrecedents", out CustomTaskPane pane));
+            Assert.False(pane.Visible);
         }
 
         [Fact]
