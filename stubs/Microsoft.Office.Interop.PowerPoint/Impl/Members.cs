@@ -568,7 +568,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Name { get => Get<string>(nameof(Name)); set => Set(nameof(Name), value); }
         public SlideShowTransition SlideShowTransition => (SlideShowTransition)Child<SlideShowTransitionImpl>(nameof(SlideShowTransition));
         public Tags Tags => (Tags)Child<TagsImpl>(nameof(Tags));
-        public ThemeColorScheme ThemeColorScheme => Get<ThemeColorScheme>(nameof(ThemeColorScheme));
         public CustomLayout CustomLayout { get => (CustomLayout)Child<CustomLayoutImpl>(nameof(CustomLayout)); set => Set(nameof(CustomLayout), value); }
     }
 

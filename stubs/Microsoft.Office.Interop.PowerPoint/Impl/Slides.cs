@@ -133,6 +133,23 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Shapes Shapes => ShapesImpl;
 
+        /// <summary>The colours of the presentation's theme: a new presentation has the Office theme's (dark 1 to followed hyperlink).</summary>
+        public ThemeColorScheme ThemeColorScheme
+        {
+            get
+            {
+                PresentationImpl presentation = SlidesImpl.PresentationImpl;
+                ThemeColorScheme scheme = presentation.Get<ThemeColorScheme>(nameof(ThemeColorScheme));
+                if (scheme == null)
+                {
+                    scheme = new Microsoft.Office.Core.StandIn.ThemeColorSchemeStandIn(App,
+                        0x000000, 0xFFFFFF, 0x6A5444, 0xE6E6E7, 0xC47244, 0x317DED, 0xA5A5A5, 0x00C0FF, 0xD59B5B, 0x47AD70, 0xC16305, 0x724F95);
+                    presentation.Set(nameof(ThemeColorScheme), scheme);
+                }
+                return scheme;
+            }
+        }
+
         public void Delete()
         {
             SlidesImpl.Items.Remove(this);
