@@ -185,11 +185,22 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    /// <summary>
+    /// The data of a chart lives in an Excel workbook, which opens (in an Excel stand-in) when the data is
+    /// activated; before that the workbook cannot be had, as in Office.
+    /// </summary>
     public partial class ChartDataImpl
     {
+        private Microsoft.Office.Interop.Excel.Workbook workbook;
+
         public void Activate()
         {
-            Set("Activated", true);
+            if (workbook == null)
+            {
+                workbook = new Microsoft.Office.Interop.Excel.Application().Workbooks.Add();
+            }
         }
+
+        public object Workbook => workbook ?? throw Fail("ChartData.Workbook : The chart data is not activated.");
     }
 }

@@ -169,7 +169,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class ChartDataImpl : StandInObject, ChartData
     {
-        public object Workbook => Get<object>(nameof(Workbook));
     }
 
     public partial class ChartAreaImpl : StandInObject, ChartArea

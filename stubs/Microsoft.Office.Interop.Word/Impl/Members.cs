@@ -101,7 +101,6 @@ namespace Microsoft.Office.Interop.Word
 
     public partial class ChartDataImpl : StandInObject, ChartData
     {
-        public object Workbook => Get<object>(nameof(Workbook));
     }
 
     public partial class ChartAreaImpl : StandInObject, ChartArea

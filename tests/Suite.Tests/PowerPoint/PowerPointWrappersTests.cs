@@ -88,6 +88,23 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void AChartsDataWorkbookIsActivatedWhenItIsFirstRead()
+        {
+            using (var app = NewPowerPoint())
+            using (var presentations = app.Presentations)
+            using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            using (var slide = presentation.AddBlankSlide())
+            using (var shapes = slide.Shapes)
+            using (var shape = shapes.AddChart())
+            using (var chart = shape.Chart)
+            using (var data = chart.ChartData)
+            using (var workbook = data.Workbook)
+            {
+                Assert.NotNull(workbook);
+            }
+        }
+
+        [Fact]
         public void SavingAPresentationReachesThePresentationBeforeSaveEvent()
         {
             string file = Path.Combine(Path.GetTempPath(), "pptword-" + System.Guid.NewGuid().ToString("N") + ".pptx");
