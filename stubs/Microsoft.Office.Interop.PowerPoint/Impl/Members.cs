@@ -20,7 +20,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class PresentationImpl : StandInObject, Presentation
     {
         public Application Application => App;
-        public void ApplyTemplate(string FileName) => throw new NotSupportedException("The stand-in does not do Presentation.ApplyTemplate.");
         public bool Final { get => Get<bool>(nameof(Final)); set => Set(nameof(Final), value); }
         public PageSetup PageSetup => (PageSetup)Child<PageSetupImpl>(nameof(PageSetup));
         public PrintOptions PrintOptions => (PrintOptions)Child<PrintOptionsImpl>(nameof(PrintOptions));
@@ -98,9 +97,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class PrintRangesImpl : StandInObject, PrintRanges
     {
-        public PrintRange Add(int Start, int End) => throw new NotSupportedException("The stand-in does not do PrintRanges.Add.");
-        public void ClearAll() => throw new NotSupportedException("The stand-in does not do PrintRanges.ClearAll.");
-        public int Count => Get<int>(nameof(Count));
     }
 
     public partial class PrintRangeImpl : StandInObject, PrintRange
@@ -129,7 +125,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class TextStylesImpl : StandInObject, TextStyles
     {
         public int Count => Get<int>(nameof(Count));
-        public TextStyle this[PpTextStyleType Type] => throw new NotSupportedException("TextStyles[]");
     }
 
     public partial class TextStyleImpl : StandInObject, TextStyle
@@ -141,7 +136,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class TextStyleLevelsImpl : StandInObject, TextStyleLevels
     {
         public int Count => Get<int>(nameof(Count));
-        public TextStyleLevel this[int Level] => throw new NotSupportedException("TextStyleLevels[]");
     }
 
     public partial class TextStyleLevelImpl : StandInObject, TextStyleLevel
@@ -403,16 +397,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class FillFormatImpl : StandInObject, FillFormat
     {
         public ColorFormat BackColor { get => (ColorFormat)Child<ColorFormatImpl>(nameof(BackColor)); set => Set(nameof(BackColor), value); }
-        public void Background() => throw new NotSupportedException("The stand-in does not do FillFormat.Background.");
         public ColorFormat ForeColor { get => (ColorFormat)Child<ColorFormatImpl>(nameof(ForeColor)); set => Set(nameof(ForeColor), value); }
         public MsoGradientColorType GradientColorType => Get<MsoGradientColorType>(nameof(GradientColorType));
         public MsoGradientStyle GradientStyle => Get<MsoGradientStyle>(nameof(GradientStyle));
         public int GradientVariant => Get<int>(nameof(GradientVariant));
         public MsoPatternType Pattern => Get<MsoPatternType>(nameof(Pattern));
-        public void Patterned(MsoPatternType Pattern) => throw new NotSupportedException("The stand-in does not do FillFormat.Patterned.");
-        public void PresetGradient(MsoGradientStyle Style, int Variant, MsoPresetGradientType PresetGradientType) => throw new NotSupportedException("The stand-in does not do FillFormat.PresetGradient.");
         public MsoPresetGradientType PresetGradientType => Get<MsoPresetGradientType>(nameof(PresetGradientType));
-        public void Solid() => throw new NotSupportedException("The stand-in does not do FillFormat.Solid.");
         public float Transparency { get => Get<float>(nameof(Transparency)); set => Set(nameof(Transparency), value); }
         public MsoFillType Type => Get<MsoFillType>(nameof(Type));
         public MsoTriState Visible { get => Get<MsoTriState>(nameof(Visible)); set => Set(nameof(Visible), value); }
@@ -461,11 +451,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public ColorFormat ExtrusionColor => (ColorFormat)Child<ColorFormatImpl>(nameof(ExtrusionColor));
         public MsoExtrusionColorType ExtrusionColorType { get => Get<MsoExtrusionColorType>(nameof(ExtrusionColorType)); set => Set(nameof(ExtrusionColorType), value); }
         public float FieldOfView { get => Get<float>(nameof(FieldOfView)); set => Set(nameof(FieldOfView), value); }
-        public void IncrementRotationHorizontal(float Increment) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.IncrementRotationHorizontal.");
-        public void IncrementRotationVertical(float Increment) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.IncrementRotationVertical.");
-        public void IncrementRotationX(float Increment) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.IncrementRotationX.");
-        public void IncrementRotationY(float Increment) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.IncrementRotationY.");
-        public void IncrementRotationZ(float Increment) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.IncrementRotationZ.");
         public float LightAngle { get => Get<float>(nameof(LightAngle)); set => Set(nameof(LightAngle), value); }
         public MsoTriState Perspective { get => Get<MsoTriState>(nameof(Perspective)); set => Set(nameof(Perspective), value); }
         public MsoPresetCamera PresetCamera => Get<MsoPresetCamera>(nameof(PresetCamera));
@@ -479,9 +464,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float RotationX { get => Get<float>(nameof(RotationX)); set => Set(nameof(RotationX), value); }
         public float RotationY { get => Get<float>(nameof(RotationY)); set => Set(nameof(RotationY), value); }
         public float RotationZ { get => Get<float>(nameof(RotationZ)); set => Set(nameof(RotationZ), value); }
-        public void SetExtrusionDirection(MsoPresetExtrusionDirection PresetExtrusionDirection) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.SetExtrusionDirection.");
-        public void SetPresetCamera(MsoPresetCamera PresetCamera) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.SetPresetCamera.");
-        public void SetThreeDFormat(MsoPresetThreeDFormat PresetThreeDFormat) => throw new NotSupportedException("The stand-in does not do ThreeDFormat.SetThreeDFormat.");
         public MsoTriState Visible { get => Get<MsoTriState>(nameof(Visible)); set => Set(nameof(Visible), value); }
         public float Z { get => Get<float>(nameof(Z)); set => Set(nameof(Z), value); }
     }

@@ -666,8 +666,6 @@ namespace Microsoft.Office.Interop.Word
         public ColorFormat BackColor => (ColorFormat)Child<ColorFormatImpl>(nameof(BackColor));
         public ColorFormat ForeColor => (ColorFormat)Child<ColorFormatImpl>(nameof(ForeColor));
         public MsoPatternType Pattern => Get<MsoPatternType>(nameof(Pattern));
-        public void Patterned(MsoPatternType Pattern) => throw new NotSupportedException("The stand-in does not do FillFormat.Patterned.");
-        public void Solid() => throw new NotSupportedException("The stand-in does not do FillFormat.Solid.");
         public float Transparency { get => Get<float>(nameof(Transparency)); set => Set(nameof(Transparency), value); }
         public MsoFillType Type => Get<MsoFillType>(nameof(Type));
         public MsoTriState Visible { get => Get<MsoTriState>(nameof(Visible)); set => Set(nameof(Visible), value); }
