@@ -37,6 +37,8 @@ namespace Suite.Tests.Formulas
             // settings of a signed-in user whose formula data has not expired (no settings store here)
             FieldInfo instance = typeof(CoreSettings).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
             object previous = instance.GetValue(null);
+            FieldInfo appDataDir = typeof(RegistryOfficeSettings).GetField("_appDataDir", BindingFlags.NonPublic | BindingFlags.Static);
+            object previousDir = appDataDir.GetValue(null);
             instance.SetValue(null, FormatterServices.GetUninitializedObject(typeof(CoreSettings)));
             try
             {
@@ -45,6 +47,7 @@ namespace Suite.Tests.Formulas
             finally
             {
                 instance.SetValue(null, previous);
+                RegistryOfficeSettings.SetAppDataDir((string)previousDir);
             }
         }
 
