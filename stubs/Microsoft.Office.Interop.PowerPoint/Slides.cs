@@ -22,9 +22,11 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Delete();
         void Export(string FileName, string FilterName, int ScaleWidth = 0, int ScaleHeight = 0);
         Hyperlinks Hyperlinks { get; }
+        MsoTriState HasNotesPage { get; }
         PpSlideLayout Layout { get; set; }
         void MoveTo(int toPos);
         string Name { get; set; }
+        SlideRange NotesPage { get; }
         object Parent { get; }
         void Select();
         Shapes Shapes { get; }
@@ -40,6 +42,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface SlideRange : System.Collections.IEnumerable
     {
         int Count { get; }
+        Shapes Shapes { get; }
         Slide this[object Index] { get; }
     }
 

@@ -133,6 +133,28 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Shapes Shapes => ShapesImpl;
 
+        private ShapesImpl notesShapes;
+
+        // Every slide has a notes page: the slide's image, the notes text and the slide number.
+        public MsoTriState HasNotesPage => MsoTriState.msoTrue;
+
+        public SlideRange NotesPage
+        {
+            get
+            {
+                if (notesShapes == null)
+                {
+                    notesShapes = New<ShapesImpl>();
+                    notesShapes.AddPlaceholder(PpPlaceholderType.ppPlaceholderTitle);
+                    notesShapes.AddPlaceholder(PpPlaceholderType.ppPlaceholderBody);
+                    notesShapes.AddPlaceholder(PpPlaceholderType.ppPlaceholderSlideNumber);
+                }
+                SlideRangeImpl notesPage = SlideRangeImpl.Of(this, new List<SlideImpl> { this });
+                notesPage.NotesShapes = notesShapes;
+                return notesPage;
+            }
+        }
+
         /// <summary>The colours of the presentation's theme: a new presentation has the Office theme's (dark 1 to followed hyperlink).</summary>
         public ThemeColorScheme ThemeColorScheme
         {
@@ -199,6 +221,9 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class SlideRangeImpl
     {
         internal readonly List<SlideImpl> Items = new List<SlideImpl>();
+        internal ShapesImpl NotesShapes;
+
+        public Shapes Shapes => NotesShapes ?? (Items.Count == 1 ? Items[0].Shapes : throw Fail("SlideRange.Shapes : The range must hold one slide."));
 
         internal static SlideRangeImpl Of(StandInObject owner, List<SlideImpl> slides)
         {
