@@ -16,6 +16,8 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface Application
     {
         void Activate();
+        string Build { get; }
+        LanguageSettings LanguageSettings { get; }
         Presentation ActivePresentation { get; }
         ProtectedViewWindow ActiveProtectedViewWindow { get; }
         DocumentWindow ActiveWindow { get; }

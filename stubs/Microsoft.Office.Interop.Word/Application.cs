@@ -14,6 +14,8 @@ namespace Microsoft.Office.Interop.Word
     public interface Application
     {
         void Activate();
+        string Build { get; }
+        LanguageSettings LanguageSettings { get; }
         float CentimetersToPoints(float Centimeters);
         float InchesToPoints(float Inches);
         float LinesToPoints(float Lines);

@@ -35,6 +35,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public string Version => "16.0";
 
+        // The stand-in has one build of its version.
+        public string Build => Version;
+
+        public LanguageSettings LanguageSettings => new LanguageSettingsStandIn(this);
+
         public int HWND => 0;
 
         public Presentations Presentations => presentations;

@@ -35,6 +35,11 @@ namespace Microsoft.Office.Interop.Word
 
         public string Version => "16.0";
 
+        // The stand-in has one build of its version.
+        public string Build => Version;
+
+        public LanguageSettings LanguageSettings => new LanguageSettingsStandIn(this);
+
         public Documents Documents => documents;
 
         /// <summary>The COM add-ins loaded into this Word; a host adds them as Office would load them.</summary>
