@@ -1,5 +1,6 @@
-// Plain members of the stand-in classes: a property keeps the value set on it and gives it back;
-// an object property gives the one child object that belongs to its owner.
+// Stand-in for Word's objects (Microsoft.Office.Interop.Word): the plain members of the classes behind the interfaces.
+// A property keeps the value set on it and gives it back; an object property gives the one child object
+// that belongs to its owner; a method the stand-in cannot carry out says so.
 using System;
 using Microsoft.Office.Core;
 
