@@ -253,6 +253,8 @@ namespace FENDALIO.PowerPointWrappers
             ppAutoSizeMixed = -2,
             ppAutoSizeNone = 0,
             ppAutoSizeShapeToFitText = 1,
+            // Other spellings of the same values, as callers name them.
+            None = ppAutoSizeNone,
         }
         public enum PPTDisplayAlert
         {
@@ -296,6 +298,9 @@ namespace FENDALIO.PowerPointWrappers
             ppPlaceholderVerticalBody = 6,
             ppPlaceholderVerticalObject = 17,
             ppPlaceholderVerticalTitle = 5,
+            // Other spellings of the same values, as callers name them.
+            PlaceholderType_CenteredTitle = ppPlaceholderCenterTitle,
+            PlaceholderType_Title = ppPlaceholderTitle,
         }
         public enum PPTPrintRangeType
         {
@@ -312,6 +317,14 @@ namespace FENDALIO.PowerPointWrappers
             ppSelectionShapes = 2,
             ppSelectionSlides = 1,
             ppSelectionText = 3,
+            // Other spellings of the same values, as callers name them.
+            None = ppSelectionNone,
+            ShapesRange = ppSelectionShapes,
+            Text = ppSelectionText,
+            PPTSelectionNone = ppSelectionNone,
+            PPTSelectionShapes = ppSelectionShapes,
+            PPTSelectionSlides = ppSelectionSlides,
+            PPTSelectionText = ppSelectionText,
         }
         public enum PPTShapeFormat
         {
@@ -382,6 +395,12 @@ namespace FENDALIO.PowerPointWrappers
             ppViewSlideSorter = 7,
             ppViewThumbnails = 11,
             ppViewTitleMaster = 8,
+            // Other spellings of the same values, as callers name them.
+            Normal = ppViewNormal,
+            Outline = ppViewOutline,
+            OutlineView = ppViewOutline,
+            PPTViewOutline = ppViewOutline,
+            PPTViewSlideSorter = ppViewSlideSorter,
         }
         public enum PPTWindowState
         {
