@@ -665,6 +665,9 @@ namespace FENDALIO.WordWrappers
 			/// </summary>
 			wdWithInTable = 12,
 			wdZoomPercentage = 19,
+			// Other spellings of the same values, as callers name them.
+			HorizontalPositionRelativeToPage = wdHorizontalPositionRelativeToPage,
+			VerticalPositionRelativeToPage = wdVerticalPositionRelativeToPage,
 		}
 
         /// <summary>
