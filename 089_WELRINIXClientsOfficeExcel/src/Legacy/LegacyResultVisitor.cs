@@ -192,7 +192,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 		{
 			// A single blank cell stands in for the style component that callers expect ahead of
 			// the data rows.
-			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } } };
+			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } } };
 			var countArray = new DataFormatStructure[result.ResultItemsList.Count][];
 			for (int i = 0; i < result.ResultItemsList.Count; i++)
 			{
@@ -217,7 +217,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 					throw new ApplicationException("Unexpected MELMEFEN response");
 				}
 
-				countArray[i] = new[] { new DataFormatStructure { Data = data, Formula = String.Format("={0}", name), FormulaRequest = BuildRequest(functionResultPair), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } };
+				countArray[i] = new[] { new DataFormatStructure { Data = data, Formula = String.Format("={0}", name), FormulaRequest = BuildRequest(functionResultPair), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } };
 			}
 
 			return new FunctionResponse { Result = new object[] { styleArray, countArray } };
@@ -225,7 +225,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
 		public FunctionResponse Visit(ArrayValueResult result)
 		{
-			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } } };
+			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } } };
 			var countArray = new DataFormatStructure[result.ResultItemsList.Count][];
 			for (int i = 0; i < result.ResultItemsList.Count; i++)
 			{
@@ -233,7 +233,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
 				var data = GetParsedValue(value);
 
-				countArray[i] = new[] { new DataFormatStructure { Data = data, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } };
+				countArray[i] = new[] { new DataFormatStructure { Data = data, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } };
 			}
 
 			return new FunctionResponse { Result = new object[] { styleArray, countArray } };
@@ -241,7 +241,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
 		public FunctionResponse Visit(ScalarResult result)
 		{
-			var countArray = new[] { new[] { new DataFormatStructure { Data = GetParsedValue(result.Value), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } } };
+			var countArray = new[] { new[] { new DataFormatStructure { Data = GetParsedValue(result.Value), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } } };
 
 			return new FunctionResponse { Result = new object[] { countArray } };
 		}
@@ -253,7 +253,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
 		public FunctionResponse Visit(MatrixFunctionResult result)
 		{
-			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default } } };
+			var styleArray = new[] { new[] { new DataFormatStructure { Data = null, Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset } } };
 
 			var countArray = new DataFormatStructure[result.ResultItemsList.Count][];
 			int maxRange = 0;
@@ -274,7 +274,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 				{
 					if (j >= row.ResultItemsList.Count)
 					{
-						dataRow[j] = new DataFormatStructure { Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default };
+						dataRow[j] = new DataFormatStructure { Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset };
 						continue;
 					}
 
@@ -283,7 +283,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 					DataFormatStructure formatStructure;
 					if (resultItem is Value)
 					{
-						formatStructure = new DataFormatStructure { Data = GetParsedValue((Value)resultItem), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Default };
+						formatStructure = new DataFormatStructure { Data = GetParsedValue((Value)resultItem), Format = String.Empty, HorizontalAlignment = DataFormatHorizontalAlignment.Unset };
 					}
 					else
 					{
