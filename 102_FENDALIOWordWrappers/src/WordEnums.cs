@@ -144,6 +144,8 @@ namespace FENDALIO.WordWrappers
             /// Suppress all alert messages.
             /// </summary>
             wdAlertsNone = 0,
+            // Other spellings of the same values, as callers name them.
+            None = wdAlertsNone,
         }
 
         /// <summary>
@@ -237,6 +239,10 @@ namespace FENDALIO.WordWrappers
             /// Vertical lines between columns.
             /// </summary>
             wdBorderVertical = -6,
+            // Other spellings of the same values, as callers name them.
+            Right = wdBorderRight,
+            WordBorderHorizontal = wdBorderHorizontal,
+            WordBorderVertical = wdBorderVertical,
         }
         
         /// <summary>
@@ -274,6 +280,8 @@ namespace FENDALIO.WordWrappers
             /// The selection will collapse to the end of the selection and the start anchor will move to the end anchor.
             /// </summary>
             wdCollapseEnd = 0,
+            // Other spellings of the same values, as callers name them.
+            End = wdCollapseEnd,
         }
 
         /// <summary>
@@ -668,6 +676,8 @@ namespace FENDALIO.WordWrappers
 			// Other spellings of the same values, as callers name them.
 			HorizontalPositionRelativeToPage = wdHorizontalPositionRelativeToPage,
 			VerticalPositionRelativeToPage = wdVerticalPositionRelativeToPage,
+			WordActiveEndPageNumber = wdActiveEndPageNumber,
+			WordInEndnote = wdInEndnote,
 		}
 
         /// <summary>
@@ -693,6 +703,10 @@ namespace FENDALIO.WordWrappers
 			wdInlineShapePictureHorizontalLine = 7,
 			wdInlineShapeScriptAnchor = 10,
 			wdInlineShapeSmartArt = 15,
+			// Other spellings of the same values, as callers name them.
+			LinkedPicture = wdInlineShapeLinkedPicture,
+			Picture = wdInlineShapePicture,
+			PictureHorizontalLine = wdInlineShapePictureHorizontalLine,
 		}
 
         /// <summary>
@@ -833,6 +847,8 @@ namespace FENDALIO.WordWrappers
 			wdAllowOnlyReading = 3,
 			wdAllowOnlyRevisions = 0,
 			wdNoProtection = -1,
+			// Other spellings of the same values, as callers name them.
+			NoProtection = wdNoProtection,
 		}
 
         /// <summary>
@@ -1137,6 +1153,16 @@ namespace FENDALIO.WordWrappers
             /// Shape selection.
             /// </summary>
             wdSelectionShape = 8,
+            // Other spellings of the same values, as callers name them.
+            WordNoSelection = wdNoSelection,
+            WordSelectionBlock = wdSelectionBlock,
+            WordSelectionColumn = wdSelectionColumn,
+            WordSelectionFrame = wdSelectionFrame,
+            WordSelectionIP = wdSelectionIP,
+            WordSelectionInlineShape = wdSelectionInlineShape,
+            WordSelectionNormal = wdSelectionNormal,
+            WordSelectionRow = wdSelectionRow,
+            WordSelectionShape = wdSelectionShape,
         }
 
         /// <summary>
@@ -1245,6 +1271,8 @@ namespace FENDALIO.WordWrappers
 			wdStatisticPages = 2,
 			wdStatisticParagraphs = 4,
 			wdStatisticWords = 0,
+			// Other spellings of the same values, as callers name them.
+			WordStatisticPages = wdStatisticPages,
 		}
 
         /// <summary>
@@ -1605,6 +1633,8 @@ namespace FENDALIO.WordWrappers
             /// Web Layout view.
             /// </summary>
             wdWebView = 6,
+            // Other spellings of the same values, as callers name them.
+            Outline = wdOutlineView,
         }
 
         /// <summary>
