@@ -40,16 +40,21 @@ namespace MITEZA.OfficeToolsManagerEditQuickKeysUi
          this.Unloaded += OnPageUnloaded;
       }
       /// <summary>
-      /// Opens the editor as a dialog, with no navigator and no close callback.
+      /// Opens the editor as a dialog: it has its own navigator, and closing the page closes the
+      /// dialog with the page's result.
       /// </summary>
       public EditQuickKeyView(QuickKeyViewModel baseViewModel, IOfficeToolsManagerAdapter adapter)
-         : this(baseViewModel, adapter, null, null)
       {
+         InitializeComponent();
+         _viewModel = new EditQuickKeyViewModel(baseViewModel, adapter, new PubSubManager(), (result, closeArguments) => Close(result));
+         this.DataContext = _viewModel;
       }
 
       public EditQuickKeyView(CustomCycleViewModel customCycle, IOfficeToolsManagerAdapter adapter)
-         : this(customCycle, adapter, null, null)
       {
+         InitializeComponent();
+         _viewModel = new CreateDynamicQuickKeyViewModel(customCycle, adapter, new PubSubManager(), (result, closeArguments) => Close(result));
+         this.DataContext = _viewModel;
       }
 
       /// <summary>
