@@ -22,7 +22,6 @@ namespace Microsoft.Office.Interop.PowerPoint
             presentations = New<PresentationsImpl>();
             comAddIns = new COMAddInsStandIn(this);
             commandBars = new CommandBarsStandIn(this);
-            commandBars.MsoExecuted += NativeCommands.Execute;
             Set(nameof(WindowState), PpWindowState.ppWindowNormal);
             Set(nameof(DisplayAlerts), PpAlertLevel.ppAlertsAll);
         }

@@ -1,8 +1,5 @@
 // Stand-in for PowerPoint's formats (Microsoft.Office.Interop.PowerPoint): the methods of fill and 3-D formats
-// set the state that their properties then read; text styles keep one object per style and level; print
-// ranges are kept in a list.
-using System.Collections;
-using System.Collections.Generic;
+// set the state that their properties then read.
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
@@ -59,47 +56,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             Set(nameof(this.PresetThreeDFormat), PresetThreeDFormat);
             Visible = MsoTriState.msoTrue;
-        }
-    }
-
-    public partial class TextStylesImpl
-    {
-        public TextStyle this[PpTextStyleType Type] => (TextStyle)Child<TextStyleImpl>(Type.ToString());
-    }
-
-    public partial class TextStyleLevelsImpl
-    {
-        public TextStyleLevel this[int Level] => Level >= 1 && Level <= 5 ? (TextStyleLevel)Child<TextStyleLevelImpl>("Level " + Level) : throw Fail("TextStyleLevels.Item : Integer out of range.");
-    }
-
-    public partial class PrintRangesImpl
-    {
-        private readonly List<PrintRangeImpl> items = new List<PrintRangeImpl>();
-
-        public int Count => items.Count;
-
-        public PrintRange Add(int Start, int End)
-        {
-            PrintRangeImpl range = New<PrintRangeImpl>();
-            range.Set(nameof(PrintRange.Start), Start);
-            range.Set(nameof(PrintRange.End), End);
-            items.Add(range);
-            return range;
-        }
-
-        public void ClearAll() => items.Clear();
-    }
-
-    public partial class PresentationImpl
-    {
-        /// <summary>The stand-in draws no design, so applying a template only names it.</summary>
-        public void ApplyTemplate(string FileName)
-        {
-            if (!System.IO.File.Exists(FileName))
-            {
-                throw Fail("Presentation.ApplyTemplate : PowerPoint could not open the file.");
-            }
-            Set(nameof(TemplateName), System.IO.Path.GetFileName(FileName));
         }
     }
 }

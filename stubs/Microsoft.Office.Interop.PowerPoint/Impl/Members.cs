@@ -21,6 +21,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class PresentationImpl : StandInObject, Presentation
     {
         public Application Application => App;
+        public void ApplyTemplate(string FileName) => throw new NotSupportedException("The stand-in does not do Presentation.ApplyTemplate.");
         public bool Final { get => Get<bool>(nameof(Final)); set => Set(nameof(Final), value); }
         public PageSetup PageSetup => (PageSetup)Child<PageSetupImpl>(nameof(PageSetup));
         public PrintOptions PrintOptions => (PrintOptions)Child<PrintOptionsImpl>(nameof(PrintOptions));
@@ -98,6 +99,9 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class PrintRangesImpl : StandInObject, PrintRanges
     {
+        public PrintRange Add(int Start, int End) => throw new NotSupportedException("The stand-in does not do PrintRanges.Add.");
+        public void ClearAll() => throw new NotSupportedException("The stand-in does not do PrintRanges.ClearAll.");
+        public int Count => Get<int>(nameof(Count));
     }
 
     public partial class PrintRangeImpl : StandInObject, PrintRange
@@ -126,6 +130,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class TextStylesImpl : StandInObject, TextStyles
     {
         public int Count => Get<int>(nameof(Count));
+        public TextStyle this[PpTextStyleType Type] => throw new NotSupportedException("TextStyles[]");
     }
 
     public partial class TextStyleImpl : StandInObject, TextStyle
@@ -137,6 +142,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class TextStyleLevelsImpl : StandInObject, TextStyleLevels
     {
         public int Count => Get<int>(nameof(Count));
+        public TextStyleLevel this[int Level] => throw new NotSupportedException("TextStyleLevels[]");
     }
 
     public partial class TextStyleLevelImpl : StandInObject, TextStyleLevel

@@ -2,7 +2,6 @@
 // one window per document and its selection, and a clipboard of text. It raises WindowSelectionChange when the
 // selection of the active window changes.
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
 
@@ -23,7 +22,6 @@ namespace Microsoft.Office.Interop.Word
             documents = New<DocumentsImpl>();
             comAddIns = new COMAddInsStandIn(this);
             commandBars = new CommandBarsStandIn(this);
-            commandBars.MsoExecuted += ExecuteNative;
             Set(nameof(DisplayAlerts), WdAlertLevel.wdAlertsAll);
             Set(nameof(ScreenUpdating), true);
             Set(nameof(Caption), "Word");
@@ -91,45 +89,6 @@ namespace Microsoft.Office.Interop.Word
         public void ScreenRefresh()
         {
             // The stand-in draws nothing, so there is nothing to refresh.
-        }
-
-        // The sizes Word steps through when the font size grows or shrinks.
-        private static readonly float[] FontSizes = { 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };
-
-        /// <summary>
-        /// Carries out the built-in controls that CommandBars.ExecuteMso runs on the selection: paragraph
-        /// alignment and indent, font size steps, subscript and superscript. Commands that open a dialog or
-        /// change the view only stay recorded by the command bars.
-        /// </summary>
-        private void ExecuteNative(string idMso)
-        {
-            if (ActiveWindowImpl == null)
-            {
-                return;
-            }
-            SelectionImpl selection = ActiveWindowImpl.SelectionImpl;
-            ParagraphFormat paragraph = selection.ParagraphFormat;
-            Font font = selection.Font;
-            switch (idMso)
-            {
-                case "AlignLeft": paragraph.Alignment = WdParagraphAlignment.wdAlignParagraphLeft; break;
-                case "AlignCenter": paragraph.Alignment = WdParagraphAlignment.wdAlignParagraphCenter; break;
-                case "AlignRight": paragraph.Alignment = WdParagraphAlignment.wdAlignParagraphRight; break;
-                case "AlignJustify": paragraph.Alignment = WdParagraphAlignment.wdAlignParagraphJustify; break;
-                // An indent step is half an inch.
-                case "IndentIncreaseWord": paragraph.LeftIndent += 36; break;
-                case "IndentDecreaseWord": paragraph.LeftIndent = System.Math.Max(0, paragraph.LeftIndent - 36); break;
-                case "FontSizeIncreaseWord":
-                    float larger = FontSizes.FirstOrDefault(f => f > (font.Size == 0 ? 11 : font.Size));
-                    font.Size = larger > 0 ? larger : font.Size + 10;
-                    break;
-                case "FontSizeDecreaseWord":
-                    float smaller = FontSizes.LastOrDefault(f => f < (font.Size == 0 ? 11 : font.Size));
-                    font.Size = smaller > 0 ? smaller : System.Math.Max(1, font.Size - 1);
-                    break;
-                case "Subscript": ((FontImpl)font).Set("Subscript", !((FontImpl)font).Get("Subscript", false)); break;
-                case "Superscript": ((FontImpl)font).Set("Superscript", !((FontImpl)font).Get("Superscript", false)); break;
-            }
         }
 
         /// <summary>The names of the custom undo records started so far.</summary>
