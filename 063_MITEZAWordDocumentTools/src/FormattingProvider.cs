@@ -2,11 +2,12 @@ using System;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using FENDALIO.Logging;
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Interop.Word;
 using MITEZA.WordWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using WordColor = FENDALIO.WordWrappers.WordEnums.WordColor;
 
 namespace MITEZA.WordDocumentTools
 {

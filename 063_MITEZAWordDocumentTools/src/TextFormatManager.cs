@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using FENDALIO.Logging;
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.Settings;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Interop.Word;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using WordUnderline = FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordUnderline;
 
 namespace MITEZA.WordDocumentTools
 {
@@ -69,10 +70,10 @@ namespace MITEZA.WordDocumentTools
                             // as false.
                             result.Bold = fontWrapper.Bold == -1;
                             result.Italic = fontWrapper.Italic == -1;
-                            result.Underline = fontWrapper.Underline != WordUnderline.None;
+                            result.Underline = (WordUnderline)fontWrapper.Underline != WordUnderline.None;
                             // Keeps Single as the stored style when there is no underline, so
                             // turning underline on later has a style to use.
-                            result.UnderlineStyle = fontWrapper.Underline != WordUnderline.None ? fontWrapper.Underline : WordUnderline.Single;
+                            result.UnderlineStyle = (WordUnderline)fontWrapper.Underline != WordUnderline.None ? (WordUnderline)fontWrapper.Underline : WordUnderline.Single;
 
                             using(var fill = selectionWrapper.Font.Fill)
                             using (var fillForeColor = selectionWrapper.Font.Fill.ForeColor)
@@ -243,7 +244,7 @@ namespace MITEZA.WordDocumentTools
                             fFormat.Name = format.Font;
                             fFormat.Bold = format.Bold ? -1 : 0;
                             fFormat.Italic = format.Italic  ? -1 : 0;
-                            fFormat.Underline = format.Underline ? format.UnderlineStyle : WordUnderline.None;
+                            fFormat.Underline = (WordEnums.WordUnderline)(format.Underline ? format.UnderlineStyle : WordUnderline.None);
                         }
 
                         if ((toPaste & PasteFormatOptions.Size) == PasteFormatOptions.Size)

@@ -1,6 +1,5 @@
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.WordWrappers;
-using MITEZA.Exceptions;
 using MITEZA.Settings;
 using System;
 using Word = Microsoft.Office.Interop.Word;
