@@ -3,10 +3,14 @@
  * FENDALIO.PlatformInvoke.dll.config). Only the calls that a job's path makes:
  * GetVersionEx answers as a plain Windows 10 desktop (a workstation, no service pack);
  * GetCurrentProcess gives the pseudo handle of the calling process, whose working set limits
- * SetProcessWorkingSetSize accepts (Linux keeps none to trim).
+ * SetProcessWorkingSetSize accepts (Linux keeps none to trim); GetCurrentThreadId is the
+ * calling thread's id.
  */
+#define _GNU_SOURCE
 #include <stdint.h>
 #include <string.h>
+#include <unistd.h>
+#include <sys/syscall.h>
 
 typedef struct
 {
@@ -58,4 +62,9 @@ int SetProcessWorkingSetSize(intptr_t hProcess, uintptr_t dwMinimumWorkingSetSiz
     (void)dwMinimumWorkingSetSize;
     (void)dwMaximumWorkingSetSize;
     return hProcess == (intptr_t)-1;
+}
+
+uint32_t GetCurrentThreadId(void)
+{
+    return (uint32_t)syscall(SYS_gettid);
 }

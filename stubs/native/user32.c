@@ -2,7 +2,7 @@
  * Stand-in for the Windows user32.dll on Linux (Mono finds libuser32.so beside the assemblies
  * for "user32.dll"). Only the calls that a job's path makes, answered as a desktop with no
  * other windows: there is no top-level or child window to enumerate or find, and none is
- * active or in the foreground.
+ * active or in the foreground; a hook is installed but no message ever reaches it.
  */
 #include <stdint.h>
 
@@ -49,5 +49,55 @@ intptr_t GetActiveWindow(void)
 intptr_t SetActiveWindow(intptr_t hWnd)
 {
     (void)hWnd;
+    return 0;
+}
+
+/* Each hook gets its own non-zero handle. */
+static intptr_t lastHookHandle = 0;
+
+intptr_t SetWindowsHookEx(int idHook, void *lpfn, intptr_t hmod, uint32_t dwThreadId)
+{
+    (void)idHook;
+    (void)hmod;
+    (void)dwThreadId;
+    if (lpfn == 0)
+    {
+        return 0;
+    }
+    return __sync_add_and_fetch(&lastHookHandle, 1);
+}
+
+intptr_t SetWindowsHookExW(int idHook, void *lpfn, intptr_t hmod, uint32_t dwThreadId)
+{
+    return SetWindowsHookEx(idHook, lpfn, hmod, dwThreadId);
+}
+
+intptr_t SetWindowsHookExA(int idHook, void *lpfn, intptr_t hmod, uint32_t dwThreadId)
+{
+    return SetWindowsHookEx(idHook, lpfn, hmod, dwThreadId);
+}
+
+int UnhookWindowsHookEx(intptr_t hhk)
+{
+    return hhk != 0;
+}
+
+intptr_t CallNextHookEx(intptr_t hhk, int nCode, intptr_t wParam, intptr_t lParam)
+{
+    (void)hhk;
+    (void)nCode;
+    (void)wParam;
+    (void)lParam;
+    return 0;
+}
+
+/* No window, so no thread or process owns it. */
+uint32_t GetWindowThreadProcessId(intptr_t hWnd, uint32_t *lpdwProcessId)
+{
+    (void)hWnd;
+    if (lpdwProcessId != 0)
+    {
+        *lpdwProcessId = 0;
+    }
     return 0;
 }
