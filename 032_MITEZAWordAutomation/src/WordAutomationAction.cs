@@ -4,6 +4,7 @@ using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.OfficeAutomation;
+using FENDALIO.SystemConfiguration;
 using FENDALIO.WordWrappers;
 
 namespace MITEZA.WordAutomation
@@ -91,7 +92,7 @@ namespace MITEZA.WordAutomation
                         // failed, so a read-only document always ends in an exception here.
                         throw new DocumentPasswordProtectedException(ResourceStrings.Word_General_IsInReadOnly);
                     }
-                    else if (doc.ProtectionType != NativeConstants.wdNoProtection)
+                    else if (doc.ProtectionType != WordEnums.WordProtectionType.wdNoProtection)
                     {
                         // Any protection type other than none blocks the action, even when the
                         // document itself is writable.
@@ -114,7 +115,7 @@ namespace MITEZA.WordAutomation
             WordAutomationAction.CheckDocumentState(_context.WordApplication);
             // Custom undo records are only started on Word 2010 or later; older versions run the
             // action without grouping its edits into one undo step.
-            if (this._context != null && this._context.WordApplication != null && this._context.WordApplication.MsoVersion >= MsoVersion.WORD2010)
+            if (this._context != null && this._context.WordApplication != null && this._context.WordApplication.MsoVersion >= MsoVersion.Office2010)
             {
                 using (UndoRecordWrapper undo = _context.WordApplication.UndoRecord)
                 {
@@ -133,7 +134,7 @@ namespace MITEZA.WordAutomation
             base.PostAutomationTasks();
             // Uses the same version test as PreAutomationTasks so the record is only ended where
             // one was started.
-            if (this._context != null && this._context.WordApplication != null && this._context.WordApplication.MsoVersion >= MsoVersion.WORD2010)
+            if (this._context != null && this._context.WordApplication != null && this._context.WordApplication.MsoVersion >= MsoVersion.Office2010)
             {
                 using (UndoRecordWrapper undo = _context.WordApplication.UndoRecord)
                 {
