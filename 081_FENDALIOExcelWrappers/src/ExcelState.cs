@@ -582,13 +582,19 @@ namespace FENDALIO.ExcelWrappers
       Manual = -4135,
       Auto = -4105,
       SemiAuto = 2,
+      // The names callers use for the same values
+      Off = Manual,
+      xlCalculationManual = Manual,
     }
     public enum ExcelCommentDisplayMode
     {
       NoChange = -2,
       CommentAndIndicator = 1,
       IndicatorOnly = -1,
-      NoIndicator = 0
+      NoIndicator = 0,
+      // The names callers use for the same values
+      xlNoIndicator = NoIndicator,
+      xlNoCommentIndicator = NoIndicator
     }
     /// <summary>
     /// Cast and compared only as named values; the numbers are not Excel booleans.
@@ -598,6 +604,13 @@ namespace FENDALIO.ExcelWrappers
       NoChange = -1,
       True = 0,
       False = 1,
+      // The names callers use for the same values
+      xlTrue = True,
+      On = True,
+      Enable = True,
+      xlScreenUpdatingOn = True,
+      xlOff = False,
+      Disabled = False,
     }
     public enum ExcelWindowView
     {
@@ -605,7 +618,10 @@ namespace FENDALIO.ExcelWrappers
       Normal = 1,
       PageLayout = 3,
       PageBreakPreview = 2,
-      ChartsheetView = 1000
+      ChartsheetView = 1000,
+      // The names callers use for the same values
+      xlNormalView = Normal,
+      xlPageBreakPreview = PageBreakPreview
     }
   }
 }
