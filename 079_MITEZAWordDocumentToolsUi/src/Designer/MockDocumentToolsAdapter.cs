@@ -1,6 +1,7 @@
 using FENDALIO.Interfaces;
 using FENDALIO.Interfaces.Word;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,6 @@
 using MITEZA.Localization;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
-using MITEZA.OfficeUi.UserControls;
 using MITEZA.WordDocumentToolsUi.Shared;
 using System.Windows;
 using System.Windows.Controls;

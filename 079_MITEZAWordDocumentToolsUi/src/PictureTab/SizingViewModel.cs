@@ -2,7 +2,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
-using MITEZA.OfficeUi.UserControls;
 using MITEZA.WordDocumentToolsUi.Designer;
 using MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale;
 using MITEZA.WordDocumentToolsUi.Shared;

@@ -6,7 +6,6 @@ namespace MITEZA.WordDocumentToolsUi.TextTab
     using global::FENDALIO.Interfaces;
     using global::FENDALIO.Interfaces.Word;
     using MITEZA.OfficeUi.Commands;
-    using MITEZA.OfficeUi.Settings;
     using MITEZA.WordDocumentToolsUi.Designer;
     using MITEZA.WordDocumentToolsUi.Shared;
 

@@ -1,6 +1,5 @@
 using MITEZA.Localization;
 using MITEZA.OfficeUi;
-using MITEZA.OfficeUi.UserControls;
 using MITEZA.OfficeUi.Validation;
 
 namespace MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale
