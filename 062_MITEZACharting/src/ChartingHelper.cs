@@ -24,10 +24,12 @@ namespace MITEZA.Charting
             string fileId, string fileName,
             string pageId, string pageName,
             string chartId, string chartName,
-            string operationType, double width = 400, double height = 220)
+            string operationType, double width = 400, double height = 220, string launchChartBuilderActionCommand = null)
         {
             dynamic metaDataObj = JsonUtilities.ParseJson<ExpandoObject>(metaData);
             metaDataObj.operationType = operationType;
+            if (launchChartBuilderActionCommand != null)
+                metaDataObj.launchChartBuilderActionCommand = launchChartBuilderActionCommand;
 
             metaDataObj.applicationInfo.applicationId = applicationId;
             metaDataObj.applicationInfo.applicationName = applicationName;
@@ -204,7 +206,7 @@ namespace MITEZA.Charting
         /// Gets the blank chart metadata for AddChart Operation
         /// </summary>
         /// <returns></returns>
-        public string GetDefaultMetadataForInsertChart()
+        public string GetDefaultMetadataForInsertChart(string launchChartBuilderActionCommand = null)
         {
             dynamic metaDataObj = new ExpandoObject();
             // The sections are written out as JSON null so the keys are present in the blank
@@ -212,6 +214,7 @@ namespace MITEZA.Charting
             metaDataObj.chartBuilderData = null;
             metaDataObj.applicationInfo = null;
             metaDataObj.operationType = "AddChart";
+            metaDataObj.launchChartBuilderActionCommand = launchChartBuilderActionCommand;
             var jsonObj = JsonUtilities.DynamicToJson(metaDataObj);
             return jsonObj;
         }

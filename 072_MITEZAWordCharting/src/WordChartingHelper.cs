@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq; 
 using System.Runtime.CompilerServices;
 using Microsoft.Office.Interop.Word;
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities;
 using FENDALIO.WordWrappers;
@@ -395,7 +395,7 @@ namespace MITEZA.WordCharting
         {
             // Custom undo records are used only from Office 2010 onward; on older versions these
             // calls do nothing, so changes are not grouped into one undo step.
-            if (wordApp.MsoVersion >= Microsoft.Office.Core.MsoVersion.msoVersion2010)
+            if (wordApp.MsoVersion >= FENDALIO.SystemConfiguration.MsoVersion.Office2010)
             {
                 using (UndoRecordWrapper undoRecord = wordApp.UndoRecord)
                 {
@@ -410,7 +410,7 @@ namespace MITEZA.WordCharting
         /// </summary>
         public void EndUndoRecordForWord(ApplicationWrapper wordApp)
         {
-            if (wordApp.MsoVersion >= Microsoft.Office.Core.MsoVersion.msoVersion2010)
+            if (wordApp.MsoVersion >= FENDALIO.SystemConfiguration.MsoVersion.Office2010)
             {
                 using (UndoRecordWrapper undoRecord = wordApp.UndoRecord)
                 {

@@ -4,7 +4,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
 using FENDALIO.WordWrappers;
 using MITEZA.UiOfficeComBridge;
-using MITEZA.Automation;
 using MITEZA.WordAutomation;
 using MITEZA.Localization;
 
