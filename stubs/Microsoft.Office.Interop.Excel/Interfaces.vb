@@ -110,6 +110,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property LanguageSettings As LanguageSettings
         ReadOnly Property Name As String
         ReadOnly Property ProtectedViewWindows As ProtectedViewWindows
+        ReadOnly Property ActiveProtectedViewWindow As ProtectedViewWindow
         ReadOnly Property Range(Cell1 As Object, Optional Cell2 As Object = Nothing) As Range
         ReadOnly Property Rows As Range
         Property ScreenUpdating As Boolean
@@ -151,6 +152,9 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("F9EFEDA8-8E13-450F-BA2E-A0F13AE5D892"), CoClass(GetType(ApplicationClass))>
     Public Interface Application
         Inherits _Application, AppEvents_Event
+    End Interface
+
+    Public Interface ProtectedViewWindow
     End Interface
 
     Public Interface ProtectedViewWindows

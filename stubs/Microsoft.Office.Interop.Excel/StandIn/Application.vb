@@ -729,6 +729,13 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        ''' <summary>The stand-in opens no workbook in protected view.</summary>
+        Public ReadOnly Property ActiveProtectedViewWindow As ProtectedViewWindow Implements _Application.ActiveProtectedViewWindow
+            Get
+                Return Nothing
+            End Get
+        End Property
+
         Public ReadOnly Property Range(Cell1 As Object, Optional Cell2 As Object = Nothing) As Range Implements _Application.Range
             Get
                 If _active Is Nothing Then Throw New COMException("Exception from HRESULT: 0x800A03EC", &H800A03EC)
