@@ -324,10 +324,10 @@ namespace FENDALIO.WordLinking
         /// </summary>
         private static readonly Dictionary<WordPasteOptions, DestinationType> WdPasteOptionToDestinationType = new Dictionary<WordPasteOptions, DestinationType>
                                                                                                                {
-                                                                                                                   { WordPasteOptions.Default, DestinationType.Default },
-                                                                                                                   { WordPasteOptions.Picture, DestinationType.Picture },
-                                                                                                                   { WordPasteOptions.Text, DestinationType.Text },
-                                                                                                                   { WordPasteOptions.Table, DestinationType.Table }
+                                                                                                                   { WordPasteOptions.AsDefault, DestinationType.Default },
+                                                                                                                   { WordPasteOptions.AsPicture, DestinationType.Picture },
+                                                                                                                   { WordPasteOptions.AsText, DestinationType.Text },
+                                                                                                                   { WordPasteOptions.AsWordTable, DestinationType.Table }
                                                                                                                };
 
 	    public static DestinationType GetDestTypeFromScope( LinkInfo li )

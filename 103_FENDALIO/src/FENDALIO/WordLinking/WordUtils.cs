@@ -666,7 +666,7 @@ namespace FENDALIO.WordLinking
           foreach (FloatingShapeWrapper shape in shapeRange)
           {
             string tags = null;
-            if (shape.TryGetTag(LinkInfo.TagName, ref tags))
+            if (shape.TryGetTag(LinkInfo.TagName, out tags))
             {
               var li = new LinkInfo(tags);
               foundObjects.AddRange(WordLinkInfoHelper.GetLinkDestinations(app, li, shape));
@@ -679,7 +679,7 @@ namespace FENDALIO.WordLinking
             using (shape)
             {
               string tags = null;
-              if (shape.TryGetTag(LinkInfo.TagName, ref tags))
+              if (shape.TryGetTag(LinkInfo.TagName, out tags))
               {
                 var li = new LinkInfo(tags);
                 foundObjects.AddRange(WordLinkInfoHelper.GetLinkDestinations(app, li, shape));
@@ -699,7 +699,7 @@ namespace FENDALIO.WordLinking
               using (table)
               {
                 string tags = null;
-                if (table.TryGetTag(LinkInfo.TagName, ref tags))
+                if (table.TryGetTag(LinkInfo.TagName, out tags))
                 {
                   var li = new LinkInfo(tags);
                   foundObjects.AddRange(WordLinkInfoHelper.GetLinkDestinations(li, table));
@@ -1138,7 +1138,7 @@ namespace FENDALIO.WordLinking
               string tag = null;
               using (RangeWrapper bookmarkRange = bookmark.Range)
               {
-                if (bookmarkRange.Tags.TryGetTag(LinkInfo.TagName, ref tag))
+                if (bookmarkRange.Tags.TryGetTag(LinkInfo.TagName, out tag))
                 {
                   var li = new LinkInfo(tag);
                   bool cursorInsideLink;
@@ -1386,7 +1386,7 @@ namespace FENDALIO.WordLinking
       var containingCheckedLink = new List<ILinkDestination>();
 
       string q = null;
-      if (table.Tags.TryGetTag(LinkInfo.TagName, ref q))
+      if (table.Tags.TryGetTag(LinkInfo.TagName, out q))
       {
         return WordLinkInfoHelper.GetLinkDestinations(new LinkInfo(q), table);
       }
@@ -1704,7 +1704,7 @@ namespace FENDALIO.WordLinking
       using (var custom = doc.CustomProperties)
       {
         string tagString = null;
-        if (custom.TryGetValue("_MELMEFENLastId", ref tagString))
+        if (custom.TryGetValue("_MELMEFENLastId", out tagString))
         {
           if (int.TryParse(tagString, out tag))
           {
@@ -1731,7 +1731,7 @@ namespace FENDALIO.WordLinking
     {
 
       string str = null;
-      if (rangeWrapper.Tags.TryGetTag("MELMEFENId", ref str))
+      if (rangeWrapper.Tags.TryGetTag("MELMEFENId", out str))
       {
         return str;
       }
@@ -1741,7 +1741,7 @@ namespace FENDALIO.WordLinking
     public static string GetDisplayTag(DocumentWrapper doc, TableWrapper tableWrapper)
     {
       string str = null;
-      if (tableWrapper.Tags.TryGetTag("MELMEFENId", ref str))
+      if (tableWrapper.Tags.TryGetTag("MELMEFENId", out str))
       {
         return str;
       }

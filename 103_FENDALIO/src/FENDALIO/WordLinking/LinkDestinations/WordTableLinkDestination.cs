@@ -12,6 +12,7 @@ using FENDALIO.Logging;
 using FENDALIO.Notification;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Settings;
+using FENDALIO.SystemConfiguration;
 using FENDALIO.UsageTracking;
 using FENDALIO.Utilities.Helper;
 using FENDALIO.WordLinking.DestinationWrappers;
