@@ -5,10 +5,11 @@ using System.Runtime.InteropServices.ComTypes;
 using System.IO;
 using FENDALIO.Logging;
 using FENDALIO.PlatformInvoke;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FENDALIO.OfficeAutomation
 {
+    using Excel = Microsoft.Office.Interop.Excel;
+
     /// <summary>
     /// Turns off user input on every interactive Excel instance that has a workbook open, and
     /// restores it in Dispose. Use it in a using block so that input always comes back.

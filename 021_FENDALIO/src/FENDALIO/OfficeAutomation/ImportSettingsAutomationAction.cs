@@ -18,9 +18,10 @@ namespace FENDALIO.OfficeAutomation
         /// shared signal.
         /// </summary>
         private SharedMemoryClipboard _settingsHaveImportedFlag = new PubSubSharedMemoryClipboard(
-            "SGMI.OfficeTools.SettingsImported", 
+            "VALVOTRA.OfficeTools.SettingsImported", 
             100, 
-            100);
+            100,
+            1000);
 
         /// <summary>
         /// Initializes a new instance of the ImportSettingsAutomationAction class.

@@ -25,7 +25,7 @@ namespace MITEZA.OfficeAutomation
         /// Same channel name as in ImportSettingsAutomationAction, so other listeners get the same
         /// signal whichever path did the import.
         /// </summary>
-        private SharedMemoryClipboard _settingsHaveImportedFlag = new PubSubSharedMemoryClipboard("SGMI.OfficeTools.SettingsImported", 100, 100);
+        private SharedMemoryClipboard _settingsHaveImportedFlag = new PubSubSharedMemoryClipboard("VALVOTRA.OfficeTools.SettingsImported", 100, 100, 1000);
 
         /// <summary>
         /// Initializes a new instance of the ImportLatestAutobackupFromServerAutomationAction class.
