@@ -38,6 +38,14 @@ namespace MITEZA.OfficeUi
             OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
         }
 
+        /// <summary>
+        /// Tells bindings that every property may have changed.
+        /// </summary>
+        protected void AllPropertyChanged()
+        {
+            OnPropertyChanged(string.Empty);
+        }
+
         protected void SuspendPropertyChanges()
         {
             if (_suspendedNames == null)
