@@ -144,13 +144,12 @@ namespace MITEZA.Charting
                             Directory.CreateDirectory(directoryPath);
                         }
 
-                        // Only the part before the first dot gets the index, so "out.png" yields
-                        // "out0.png", "out1.png". A dot in a directory name would put the index
-                        // there instead.
-                        string[] fileNameSplit = tempImagePath.Split('.');
+                        // Only the part of the file name before its first dot gets the index, so
+                        // "out.png" yields "out0.png", "out1.png".
+                        string[] fileNameSplit = Path.GetFileName(tempImagePath).Split('.');
                         fileNameSplit[0] = fileNameSplit[0] + count;
 
-                        string fileName = fileNameSplit.Join(".");
+                        string fileName = Path.Combine(directoryPath, fileNameSplit.Join("."));
                         filePath.Add(fileName);
 
                         bitmap.Save(fileName, ImageFormat.Png);

@@ -38,7 +38,7 @@ namespace MITEZA.WordCharting
             // The operation is passed as the enum name string, so renaming the enum member changes
             // the value the action receives.
             FENDALIO.Automation.AutomationAction automationAction = new ExportChartAutomationAction(_app, svgData,
-                metaDataJson, ChartOperationType.AddMITEZAChart.ToString());
+                metaDataJson, ChartOperationType.Insert.ToString());
             automationAction.Execute(); ;
         }
 
