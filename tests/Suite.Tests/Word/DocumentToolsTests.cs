@@ -4,6 +4,7 @@ using FENDALIO.Interfaces;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
 using MITEZA.WordDocumentTools;
+using Suite.Tests.Settings;
 using Xunit;
 
 namespace Suite.Tests.Word
@@ -57,6 +58,41 @@ namespace Suite.Tests.Word
                     Assert.Equal(20f, font.Size);
                 }
                 Assert.True(TextFormatManager.Instance.CanPaste);
+            }
+        }
+
+        [Fact]
+        public void StoredFormatIsKeptInTheSettingsAndAppliedByName()
+        {
+            SettingsHost.Start();
+            using (var app = NewWordWithText("Title and body"))
+            {
+                Select(app, 0, 5);
+                using (var selection = app.Selection)
+                using (var font = selection.Font)
+                {
+                    font.Italic = -1;
+                    font.Size = 16;
+                }
+                var manager = TextFormatManager.Instance;
+                manager.Initialize(app);
+                var format = manager.Capture();
+                format.Name = "Word test title";
+                manager.SaveFormat(format);
+                Assert.True(manager.IsFormatNameInUse("Word test title"));
+
+                Select(app, 10, 14);
+                manager.ApplySavedFormat("Word test title", PasteFormatOptions.Format | PasteFormatOptions.Size);
+
+                using (var document = app.ActiveDocument)
+                using (var body = document.Range(10, 14))
+                using (var font = body.Font)
+                {
+                    Assert.Equal(-1, font.Italic);
+                    Assert.Equal(16f, font.Size);
+                }
+                manager.DeleteSavedFormat("Word test title");
+                Assert.False(manager.IsFormatNameInUse("Word test title"));
             }
         }
 
