@@ -9,8 +9,9 @@ namespace FENDALIO.WordLinking
     {
         private const string MelmefenWordNativeDllName = "MITEZA.Word.Native.dll";
 
-        [DllImport(MelmefenWordNativeDllName)]
-        public static extern int CheckIfSelectionIsQuickPartMember(Microsoft.Office.Interop.Word.Selection selection);
+        // The export is written in C# over the Word object model in MITEZA.Word.Native (029).
+        public static int CheckIfSelectionIsQuickPartMember(Microsoft.Office.Interop.Word.Selection selection)
+            => MITEZA.Word.Native.QuickParts.CheckIfSelectionIsQuickPartMember(selection);
 
         /// <summary>
         /// Loads the DLL from the x86 or x64 subfolder matching the process bitness, so the later
