@@ -1,14 +1,12 @@
 using FENDALIO.Exceptions;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.Utilities;
-using FENDALIO.Utilities.SettingsProviders;
 using FENDALIO.WordWrappers;
 using System;
 using MITEZA.WordAutomation;
 using MITEZA.Localization;
-using MITEZA.Logging;
 using FENDALIO.Logging;
-using MITEZA.Exceptions.Logging;
 
 namespace MITEZA.WordDocumentToolsApi
 {

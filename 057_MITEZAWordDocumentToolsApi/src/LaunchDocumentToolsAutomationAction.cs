@@ -24,7 +24,7 @@ namespace MITEZA.WordDocumentToolsApi
         {
             // Reuses the pane registered under this action's identifier, so repeated launches show
             // the one existing pane and never add a second.
-            if (MITEZA.OfficeToolsTaskPane.TaskPaneManager.Instance.TryGetExistingTaskPane(AutomationActionIdentifier,
+            if (MITEZA.OfficeToolsTaskPane.TaskPaneManager.Instance.TryGetExistingTaskPane(_activityTypeId,
                     out CustomTaskPane existingDocToolsPane))
             {
                 if (!existingDocToolsPane.Visible) existingDocToolsPane.Visible = true;
@@ -33,7 +33,7 @@ namespace MITEZA.WordDocumentToolsApi
             {
                 // The view is handed the factory and not an adapter, so it creates its own
                 // adapter.
-                new DocumentToolsView(DocumentToolsAdapterFactory.Instance).ShowOfficeFormInTaskPane(AutomationActionIdentifier,
+                new DocumentToolsView(DocumentToolsAdapterFactory.Instance).ShowOfficeFormInTaskPane(_activityTypeId,
                     true, DOCUMENTPANE_WIDTH);
             }
         }

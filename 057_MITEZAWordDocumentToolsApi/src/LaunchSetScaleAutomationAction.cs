@@ -1,17 +1,14 @@
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Utilities;
-using FENDALIO.Utilities.SettingsProviders;
 using FENDALIO.WordWrappers;
 using System;
 using MITEZA.WordAutomation;
-using MITEZA.WordDocumentToolsUi.ESRProgressTab.OpenWidth;
 using MITEZA.WordDocumentToolsUi;
 using MITEZA.WordDocumentToolsUi.PictureTab.Sizing;
 using MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale;
 using MITEZA.Localization;
 using MITEZA.OfficeUi.Core;
 using FENDALIO.Logging;
-using MITEZA.Logging;
 
 namespace MITEZA.WordDocumentToolsApi
 {

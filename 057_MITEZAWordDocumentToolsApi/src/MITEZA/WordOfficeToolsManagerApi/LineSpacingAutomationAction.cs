@@ -1,5 +1,6 @@
 using FENDALIO.Exceptions;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
 using MITEZA.Localization;
 using MITEZA.WordAutomation;
