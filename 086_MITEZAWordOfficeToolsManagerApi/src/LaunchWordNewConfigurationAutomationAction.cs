@@ -1,6 +1,5 @@
 using FENDALIO.Interfaces;
 using FENDALIO.OfficeAutomation;
-using MITEZA.OfficeUi.Controls;
 using MITEZA.SharedSettingsUi.ImportExportSettings;
 
 namespace MITEZA.WordOfficeToolsManagerApi
