@@ -12,7 +12,6 @@ using FENDALIO.Notification;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.UIHelper;
 using FENDALIO.Utilities;
-using MITEZA.Automation;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Interfaces;
 using MITEZA.OfficeAutomation;
@@ -297,7 +296,7 @@ namespace FENDALIO.Word
         /// A missing user profile does not stop tracking: the anonymous constants are used instead,
         /// and the latest auto-backup setting is flagged for import.
         /// </summary>
-        protected override void InitializeUsageTracking()
+        protected override void InitializeUsageTracking(SecurityProvider secProvider = null)
         {
             // We need an Anonymous User Profile to start to UT process
             try
@@ -360,6 +359,11 @@ namespace FENDALIO.Word
         /// Returns null when the interface add-in is missing, the setting is absent or the value is
         /// not a valid URI.
         /// </summary>
+        public override Uri GetLoggingServiceUri()
+        {
+            return GetLoggingServiceUri(_applicationWrapper);
+        }
+
         private Uri GetLoggingServiceUri(ApplicationWrapper application)
         {
             Uri uri=null;
@@ -550,6 +554,98 @@ namespace FENDALIO.Word
             return JsonConvert.DeserializeObject<Dictionary<string, string>>(CoreSettings.Instance.GetDefaultSettings());
         }
 
+        /// <summary>
+        /// Word's own undo of the last step in the active document; the Word actions record their
+        /// edits as one custom undo step.
+        /// </summary>
+        public void RunUndo()
+        {
+            using (DocumentWrapper document = _applicationWrapper.ActiveDocument)
+            {
+                document.Undo();
+            }
+        }
+
+        /// <summary>
+        /// Routes the command by name; no Word command hands data back, so the result is empty.
+        /// </summary>
+        public string ExecuteByFunction(string functionName, object parameters)
+        {
+            WordCommandRouter.Instance.RouteCommand(functionName);
+            return string.Empty;
+        }
+
+        // Empower and the Excel formatting dropdowns are tools of the PowerPoint and Excel hosts;
+        // Word has none of them, so there is nothing to list, select or change here.
+        public List<string> GetEmpowerAllowedFontNames()
+        {
+            return null;
+        }
+
+        public string GetEmpowerAllowedFormats()
+        {
+            return null;
+        }
+
+        public int GetEmpowerUpdateSettings()
+        {
+            return 0;
+        }
+
+        public void SetEmpowerUpdateSettings(int settings)
+        {
+        }
+
+        public string GetCustomAllowedFormats()
+        {
+            return null;
+        }
+
+        public bool IsEmpowerInEnterpriseMode()
+        {
+            return false;
+        }
+
+        public bool EnableEmpowerFontDropdown()
+        {
+            return false;
+        }
+
+        public string GetEmpowerDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerFontColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerFillColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerLineColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetExcelFontColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetExcelFillColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetExcelBorderColorDropdownSelection()
+        {
+            return null;
+        }
+
         #endregion
 
         #region Unity initialization
@@ -593,6 +689,11 @@ namespace FENDALIO.Word
                 CoreSettings.Instance.OfficeToolsEnvironment = configurationType;
             }
         }
+        public override string GetConfigurationName()
+        {
+            return GetConfigurationName(_applicationWrapper);
+        }
+
         private string GetConfigurationName(ApplicationWrapper application)
         {
             string configurationName = null;
