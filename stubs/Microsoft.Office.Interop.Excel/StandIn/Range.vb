@@ -947,7 +947,9 @@ Namespace Microsoft.Office.Interop.Excel
         Public Property Name As Object Implements Range.Name
             Get
                 Dim address = "=" & A1.QuoteSheet(Sheet.Name) & "!" & Me.Address()
-                Return Sheet.Workbook.NamesObject.NameList.FirstOrDefault(Function(n) String.Equals(CStr(n.RefersTo), address, StringComparison.OrdinalIgnoreCase))
+                Dim found = Sheet.Workbook.NamesObject.NameList.FirstOrDefault(Function(n) String.Equals(CStr(n.RefersTo), address, StringComparison.OrdinalIgnoreCase))
+                If found Is Nothing Then Throw New COMException("Exception from HRESULT: 0x800A03EC", &H800A03EC)
+                Return found
             End Get
             Set(v As Object)
                 Sheet.Workbook.NamesObject.Add(CStr(v), "=" & A1.QuoteSheet(Sheet.Name) & "!" & Me.Address())
