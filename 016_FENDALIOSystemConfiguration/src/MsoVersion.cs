@@ -69,7 +69,7 @@ namespace FENDALIO.SystemConfiguration
         Office_2003 = Office2003,
         MSO12 = Office2007, Office12 = Office2007, MsoVersion12 = Office2007, Version12 = Office2007,
         MSO14 = Office2010, Version14 = Office2010, ver2010 = Office2010,
-        MSO15 = Office2013, Mso15 = Office2013, Office15 = Office2013,
+        MSO15 = Office2013, Mso15 = Office2013, Office15 = Office2013, Excel15 = Office2013,
         MSO16 = Office16, MsoVersion16 = Office16
     }
 }

@@ -29,6 +29,9 @@ namespace FENDALIO.PlatformInvoke
         public static extern int CreateBindCtx(uint reserved, out IBindCtx ppbc);
 
         [DllImport(Ole32Dll, CharSet = CharSet.Unicode)]
+        public static extern int CLSIDFromProgID(string lpszProgID, out Guid lpclsid);
+
+        [DllImport(Ole32Dll, CharSet = CharSet.Unicode)]
         public static extern int CreateFileMoniker(string lpszPathName, out IMoniker ppmk);
 
         [DllImport(Ole32Dll)]

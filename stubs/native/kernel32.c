@@ -4,13 +4,14 @@
  * GetVersionEx answers as a plain Windows 10 desktop (a workstation, no service pack);
  * GetCurrentProcess gives the pseudo handle of the calling process, whose working set limits
  * SetProcessWorkingSetSize accepts (Linux keeps none to trim); GetCurrentThreadId is the
- * calling thread's id.
+ * calling thread's id; LoadLibrary loads no Windows library (ERROR_MOD_NOT_FOUND).
  */
 #define _GNU_SOURCE
 #include <stdint.h>
 #include <string.h>
 #include <unistd.h>
 #include <sys/syscall.h>
+#include <errno.h>
 
 typedef struct
 {
@@ -67,4 +68,20 @@ int SetProcessWorkingSetSize(intptr_t hProcess, uintptr_t dwMinimumWorkingSetSiz
 uint32_t GetCurrentThreadId(void)
 {
     return (uint32_t)syscall(SYS_gettid);
+}
+
+#define ERROR_MOD_NOT_FOUND 126
+
+intptr_t LoadLibraryW(const uint16_t *lpLibFileName)
+{
+    (void)lpLibFileName;
+    errno = ERROR_MOD_NOT_FOUND;
+    return 0;
+}
+
+intptr_t LoadLibraryA(const char *lpLibFileName)
+{
+    (void)lpLibFileName;
+    errno = ERROR_MOD_NOT_FOUND;
+    return 0;
 }

@@ -2,7 +2,8 @@
  * Stand-in for the Windows ole32.dll on Linux (Mono finds libole32.so beside the assemblies for
  * "ole32.dll"). Only the calls that a job's path makes, answered as a desktop on which no program
  * has registered a running object: GetRunningObjectTable hands out a table whose enumeration
- * is empty.
+ * is empty. CLSIDFromProgID gives each program id its own class id, derived from the name (the
+ * classes of the Office stand-in are registered with no fixed ids).
  */
 #include <stdint.h>
 #include <string.h>
@@ -95,5 +96,45 @@ HRESULT GetRunningObjectTable(uint32_t reserved, ComObject **pprot)
 {
     (void)reserved;
     *pprot = &runningObjectTable;
+    return S_OK;
+}
+
+/* FNV-1a over the UTF-16 name, case-insensitive for ASCII as program ids are. */
+static uint64_t HashProgId(const uint16_t *progId, uint64_t hash)
+{
+    for (; *progId != 0; progId++)
+    {
+        uint16_t c = *progId;
+        if (c >= 'A' && c <= 'Z')
+        {
+            c = (uint16_t)(c - 'A' + 'a');
+        }
+        hash = (hash ^ c) * 1099511628211ULL;
+    }
+    return hash;
+}
+
+#define CO_E_CLASSSTRING ((HRESULT)0x800401F3)
+
+HRESULT CLSIDFromProgID(const uint16_t *lpszProgID, GUID *lpclsid)
+{
+    uint64_t high;
+    uint64_t low;
+    int i;
+
+    if (lpszProgID == 0 || lpszProgID[0] == 0)
+    {
+        return CO_E_CLASSSTRING;
+    }
+
+    high = HashProgId(lpszProgID, 14695981039346656037ULL);
+    low = HashProgId(lpszProgID, high);
+    lpclsid->d1 = (uint32_t)(high >> 32);
+    lpclsid->d2 = (uint16_t)(high >> 16);
+    lpclsid->d3 = (uint16_t)high;
+    for (i = 0; i < 8; i++)
+    {
+        lpclsid->d4[i] = (uint8_t)(low >> (8 * i));
+    }
     return S_OK;
 }

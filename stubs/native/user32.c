@@ -2,7 +2,7 @@
  * Stand-in for the Windows user32.dll on Linux (Mono finds libuser32.so beside the assemblies
  * for "user32.dll"). Only the calls that a job's path makes, answered as a desktop with no
  * other windows: there is no top-level or child window to enumerate or find, and none is
- * active or in the foreground; a hook is installed but no message ever reaches it.
+ * active, focused or in the foreground; a hook is installed but no message ever reaches it.
  */
 #include <stdint.h>
 
@@ -98,6 +98,39 @@ uint32_t GetWindowThreadProcessId(intptr_t hWnd, uint32_t *lpdwProcessId)
     if (lpdwProcessId != 0)
     {
         *lpdwProcessId = 0;
+    }
+    return 0;
+}
+
+intptr_t GetFocus(void)
+{
+    return 0;
+}
+
+intptr_t GetAncestor(intptr_t hwnd, uint32_t gaFlags)
+{
+    (void)hwnd;
+    (void)gaFlags;
+    return 0;
+}
+
+/* No window has a class name: the buffer gets an empty string. */
+int GetClassNameW(intptr_t hWnd, uint16_t *lpClassName, int nMaxCount)
+{
+    (void)hWnd;
+    if (lpClassName != 0 && nMaxCount > 0)
+    {
+        lpClassName[0] = 0;
+    }
+    return 0;
+}
+
+int GetClassNameA(intptr_t hWnd, char *lpClassName, int nMaxCount)
+{
+    (void)hWnd;
+    if (lpClassName != 0 && nMaxCount > 0)
+    {
+        lpClassName[0] = 0;
     }
     return 0;
 }

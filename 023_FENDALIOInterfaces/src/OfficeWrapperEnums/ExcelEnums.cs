@@ -137,7 +137,11 @@ namespace FENDALIO.OfficeWrappers.OfficeWrapperEnums
         msoEdgeLeft = XlEdgeLeft,
         msoEdgeTop = XlEdgeTop,
         msoEdgeBottom = XlEdgeBottom,
-        msoEdgeRight = XlEdgeRight
+        msoEdgeRight = XlEdgeRight,
+        EdgeLeft = XlEdgeLeft,
+        EdgeTop = XlEdgeTop,
+        EdgeBottom = XlEdgeBottom,
+        EdgeRight = XlEdgeRight
     }
 
     public enum ExcelUnderlineStyle
