@@ -5,7 +5,7 @@ using MITEZA.Localization;
 using FENDALIO.Logging;
 using FENDALIO.Notification.MessageBox;
 using FENDALIO.Notification.ProgressDialogue;
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.WordLinking;
 using FENDALIO.WordLinking.LinkDestinations;
 using FENDALIO.WordWrappers;

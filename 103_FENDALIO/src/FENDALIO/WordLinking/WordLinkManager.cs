@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FENDALIO.Exceptions;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.Notification;
 using FENDALIO.Linking.Interfaces;
 

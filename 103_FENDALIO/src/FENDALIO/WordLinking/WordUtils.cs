@@ -12,7 +12,7 @@ using FENDALIO.WordLinking.LinkDestinations;
 using FENDALIO.WordLinking.Validators;
 using FENDALIO.WordWrappers;
 using FENDALIO.WordWrappers.Tags;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Caching;
 
 namespace FENDALIO.WordLinking

@@ -8,7 +8,7 @@ using FENDALIO.Exceptions;
 using FENDALIO.Linking;
 using System.Linq;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 
 
 namespace FENDALIO.WordLinking.DestinationWrappers

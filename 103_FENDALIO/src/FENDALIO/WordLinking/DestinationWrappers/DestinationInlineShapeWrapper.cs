@@ -7,7 +7,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.Exceptions;
 using FENDALIO.Linking;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using System.Linq;
 
 namespace FENDALIO.WordLinking.DestinationWrappers

@@ -16,7 +16,7 @@ using FENDALIO.Utilities.Helper;
 using FENDALIO.WordLinking.DestinationWrappers;
 using FENDALIO.WordLinking.Validators;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 
 using MITEZA.Localization;
 using MITEZA.WordLinking.HighlightLinkHelpers;

@@ -19,7 +19,7 @@ using FENDALIO.WordLinking.DestinationWrappers;
 using FENDALIO.WordLinking.PasteOptions;
 using FENDALIO.WordLinking.Validators;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.WordLinking.HighlightLinkHelpers;
 using MITEZA.Automators;
 using MITEZA.Localization;

@@ -13,7 +13,7 @@ using FENDALIO.Utilities.Helper;
 using FENDALIO.WordLinking.DestinationWrappers;
 using FENDALIO.WordLinking.PasteOptions;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Localization;
 
 

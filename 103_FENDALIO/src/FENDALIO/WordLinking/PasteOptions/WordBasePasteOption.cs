@@ -6,7 +6,7 @@ using FENDALIO.IPC.SharedMemory;
 using FENDALIO.Linking;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.Logging;
 
 namespace FENDALIO.WordLinking.PasteOptions

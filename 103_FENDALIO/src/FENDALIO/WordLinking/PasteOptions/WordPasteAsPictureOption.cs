@@ -2,7 +2,7 @@ using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Localization;
 using System.Collections.Generic;
 using System.Threading;

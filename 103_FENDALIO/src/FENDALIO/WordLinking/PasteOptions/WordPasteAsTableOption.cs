@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FENDALIO.Interfaces;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Localization;
 using System.Threading;
 using FENDALIO.Linking;

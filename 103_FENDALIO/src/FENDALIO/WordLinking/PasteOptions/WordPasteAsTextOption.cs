@@ -1,7 +1,7 @@
 using FENDALIO.Interfaces;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Localization;
 using System.Collections.Generic;
 using System.Linq;

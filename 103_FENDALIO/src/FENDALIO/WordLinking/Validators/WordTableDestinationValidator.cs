@@ -4,7 +4,7 @@ using FENDALIO.WordWrappers;
 using MITEZA.Localization;
 using System;
 using System.Windows.Forms;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 

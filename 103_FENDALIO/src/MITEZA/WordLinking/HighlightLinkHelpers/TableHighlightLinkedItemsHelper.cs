@@ -1,7 +1,7 @@
 using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using Newtonsoft.Json;
 using MITEZA.Linking.Helper;
 using System;

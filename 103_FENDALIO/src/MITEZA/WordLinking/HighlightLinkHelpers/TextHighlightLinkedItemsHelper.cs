@@ -1,5 +1,5 @@
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.Linking.Helper;
 using System;
 
