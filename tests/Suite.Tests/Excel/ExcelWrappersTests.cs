@@ -49,6 +49,12 @@ namespace Suite.Tests.Excel
         }
 
         [Fact]
+        public void BindingToARunningExcelWhenNoneRunsGivesNull()
+        {
+            Assert.Null(Application.BindToRunningApplication());
+        }
+
+        [Fact]
         public void TheCellWalkVisitsTheUsedRangeRowByRowAndStopsWhenAsked()
         {
             using (var app = NewExcel())
