@@ -7,6 +7,7 @@ using FENDALIO.ExcelWrappers;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Settings;
+using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities.Helper;
 
 using MITEZA.Utilities;

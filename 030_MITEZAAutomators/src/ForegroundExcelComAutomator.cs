@@ -5,6 +5,7 @@ using System.Threading;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Notification.ProgressDialogue;
 using FENDALIO.Settings;
+using FENDALIO.SystemConfiguration;
 
 using MITEZA.Localization;
 using MITEZA.Utilities;

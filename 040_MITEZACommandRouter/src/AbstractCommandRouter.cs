@@ -29,9 +29,10 @@ namespace MITEZA.CommandRouter
     private bool _isCommandNative;
     protected Dictionary<string, int> _commandNameMap = new Dictionary<string, int>();
     protected Dictionary<int, Func<bool, bool>> _commandMap = new Dictionary<int, Func<bool, bool>>();
-    protected abstract QuickKeySettings.QuickKeyManager KeyBindingManager { get; }
+    protected abstract MITEZA.Settings.QuickKeySettings.QuickKeyManager KeyBindingManager { get; }
     protected abstract void InitializeInstanceFields(IOfficeApplication application);
     protected abstract void BuildCommandMap();
+    public abstract void SetApplicationInteractivityStatus(bool status);
     protected virtual Dictionary<string, int> CommandNameMap
     {
       get { return _commandNameMap; }

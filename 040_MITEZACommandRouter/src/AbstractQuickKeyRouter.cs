@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using FENDALIO.InputHandling;
 using FENDALIO.Logging;
 using FENDALIO.PlatformInvoke;
+using Constants = FENDALIO.PlatformInvoke.Constants;
 using FENDALIO.Settings;
 using FENDALIO.UsageTracking;
 using FENDALIO.Interfaces;

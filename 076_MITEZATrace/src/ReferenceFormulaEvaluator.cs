@@ -6,6 +6,7 @@ using System.Linq;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.ComWrappers;
+using TraceType = MITEZA.Trace.Models.TraceObjectType;
 
 namespace MITEZA.Trace
 {

@@ -281,7 +281,7 @@ namespace MITEZA.Trace
                 using (Cell directPrecedentAsCell = xlRange.SingleCell)
                 {
                     //HERE WE WANT THE NAME OF THE WORKSHEET BUT WITH RESPECT TO THE WORKBOOK HOMEBASE
-                    BasicCell cell = new BasicCell(directPrecedentAsCell, null, isIncludeHistory: true, homeCell: _homeAddressData);
+                    BasicCell cell = new BasicCell(directPrecedentAsCell, null, isWbOpen: true, rootAddressData: _homeAddressData, start: 0, originalStr: null);
 
                     return cell;
                 }

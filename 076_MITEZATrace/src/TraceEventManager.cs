@@ -6,7 +6,7 @@ namespace MITEZA.Trace
     using FENDALIO.ExcelWrappers;
     using FENDALIO.Interfaces;
     using FENDALIO.Logging;
-    using Interfaces;
+    using FENDALIO.SystemConfiguration;
     using PubSub;
     using Trace = System.Diagnostics.Trace;
 

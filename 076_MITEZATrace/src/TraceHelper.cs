@@ -15,7 +15,6 @@ using MITEZA.Localization;
 using MITEZA.Settings.QuickKeySettings;
 using MITEZA.Trace.ConfirmationDialog;
 using MITEZA.Trace.Models;
-using MITEZA.Trace.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -151,12 +150,12 @@ namespace MITEZA.Trace
 
         public string RefreshTraceKeyBindingString
         {
-            get { return ExcelQuickKeyManager.Instance.GetFormattedString((int)ExcelQuickKeyManager.ExcelQuickKeys.RefreshTrace, true, " + ", true).ToUpper(); }
+            get { return ExcelQuickKeyManager.Instance.GetFormattedString(ExcelCommandIds.RefreshTrace, true, " + ", true).ToUpper(); }
         }
 
         public string FocusOnTraceUiKeyBindingString
         {
-            get { return $@"[ {ExcelQuickKeyManager.Instance.GetFormattedString((int)ExcelQuickKeyManager.ExcelQuickKeys.FocusOnTraceUi, true, " + ", false)} ]".ToUpper(); }
+            get { return $@"[ {ExcelQuickKeyManager.Instance.GetFormattedString(ExcelCommandIds.FocusOnTraceUi, true, " + ", false)} ]".ToUpper(); }
         }
 
         public bool TraceOptionCloseToOrigin
@@ -259,7 +258,7 @@ namespace MITEZA.Trace
                     scrubbedName = scrubbedName.Replace("''", "'");
                 }
 
-                if (worksheets.TryGetSheetByName(scrubbedName, ref worksheet))
+                if (worksheets.TryGetSheetByName(scrubbedName, out worksheet))
                 {
                     using (worksheet)
                     {
@@ -501,7 +500,7 @@ namespace MITEZA.Trace
             try
             {
                 // Try local named range first
-                using (var localWorkbook = _application.GetActiveWorkbook(exceptionIfNothingOpened: false))
+                using (var localWorkbook = _application.GetActiveWorkbook(false))
                 using (var localNames = localWorkbook.Names)
                 {
                     var addr1 = addressData.RangeAddress;
@@ -743,7 +742,7 @@ namespace MITEZA.Trace
         /// </summary>
         private void SelectRemoteRange(ExcelAddressData addressData, bool gotoRange, TraceUIPerformanceLoggingManager performanceLoggerManager = null)
         {
-            using (_application.GetActiveWorkbook(exceptionIfNothingOpened: false))
+            using (_application.GetActiveWorkbook(false))
             {
                 if (!EnsureExternalWbOpenInForeground(addressData, performanceLoggerManager))
                 {
@@ -1127,7 +1126,7 @@ namespace MITEZA.Trace
 
                         using (var sheet = workbook.GetWorksheetByName(sheetQuery))
                         {
-                            return sheet.TryGetRange(excelAddressData.RangeAddress, ref range);
+                            return sheet.TryGetRange(excelAddressData.RangeAddress, out range);
                         }
                     }
                 }
@@ -1161,7 +1160,7 @@ namespace MITEZA.Trace
                     IAutomationContext context = null;
                     // A file already handled by the active automator is marked so that the caller
                     // does not treat it as one it should close.
-                    var isByAuto = AutomationContextProvider.Instance.TryGetActive(ref context)
+                    var isByAuto = AutomationContextProvider.Instance.TryGetActive(out context)
                      && context.Automator != null
                      && context.Automator.IsFileAutomated(excelAddressData.FullPathName);
 
@@ -1215,7 +1214,7 @@ namespace MITEZA.Trace
                 // The background automator is made the active context before it is read, so
                 // GetFromContext below returns it.
                 AutomationContextManager.SetActiveFor(typeof(BackGroundExcelComAutomator));
-                AutomationContextProvider.Instance.TryGetActive(ref context);
+                AutomationContextProvider.Instance.TryGetActive(out context);
                 try
                 {
                     var isUrl = excelAddressData.FullPathName.StartsWith("http", StringComparison.OrdinalIgnoreCase);

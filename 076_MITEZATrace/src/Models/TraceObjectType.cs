@@ -12,7 +12,11 @@ namespace MITEZA.Trace.Models
         /// Set to 7 so values stay fixed; 6 is unused and the next member is 8.
         /// </summary>
         Function = 7,
-        ArithmeticExpression
+        ArithmeticExpression,
+        /// <summary>
+        /// A constant in a formula, which the parser builds as a Literal.
+        /// </summary>
+        Constant = Literal
     }
 
 }

@@ -7,9 +7,10 @@ using System;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing.Drawing2D;
-using static FENDALIO.OfficeWrappers.OfficeWrapperEnums;
+using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using Font = FENDALIO.ExcelWrappers.Font;
 using Application = FENDALIO.ExcelWrappers.Application;
+using Resources = MITEZA.QuickKeys.Properties.Resources;
 
 namespace MITEZA.QuickKeys
 {

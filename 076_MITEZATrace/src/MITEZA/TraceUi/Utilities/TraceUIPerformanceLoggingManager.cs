@@ -1,4 +1,3 @@
-using MITEZA.Logging.Logger;
 using MITEZA.Settings.PerformanceLogger;
 
 namespace MITEZA.TraceUi.Utilities
