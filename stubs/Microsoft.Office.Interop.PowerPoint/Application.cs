@@ -82,6 +82,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface DocumentWindow
     {
+        Application Application { get; }
         void Activate();
         MsoTriState Active { get; }
         Pane ActivePane { get; }
@@ -105,6 +106,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface ProtectedViewWindow
     {
+        int HWND { get; }
         string Caption { get; }
         Presentation Presentation { get; }
     }
@@ -149,6 +151,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface SlideShowWindow
     {
+        Application Application { get; }
         SlideShowView View { get; }
     }
 

@@ -36,6 +36,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class DocumentWindowImpl : StandInObject, DocumentWindow
     {
+        public Application Application => App;
         public float Height { get => Get<float>(nameof(Height)); set => Set(nameof(Height), value); }
         public float Width { get => Get<float>(nameof(Width)); set => Set(nameof(Width), value); }
         public Panes Panes => (Panes)Child<PanesImpl>(nameof(Panes));
@@ -49,6 +50,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class ProtectedViewWindowImpl : StandInObject, ProtectedViewWindow
     {
+        public int HWND => Get<int>(nameof(HWND));
         public string Caption => Get<string>(nameof(Caption));
         public Presentation Presentation => (Presentation)Child<PresentationImpl>(nameof(Presentation));
     }
@@ -77,6 +79,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial class SlideShowWindowImpl : StandInObject, SlideShowWindow
     {
+        public Application Application => App;
         public SlideShowView View => (SlideShowView)Child<SlideShowViewImpl>(nameof(View));
     }
 
