@@ -7,5 +7,8 @@ namespace WELRINIX.Services.Common.Client.DataContract
     {
         [EnumMember]
         Default,
+
+        [EnumMember]
+        NativeType,
     }
 }

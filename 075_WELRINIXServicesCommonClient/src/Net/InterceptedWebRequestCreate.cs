@@ -12,6 +12,10 @@ namespace WELRINIX.Services.Common.Client.Net {
 
       private static bool registered;
 
+      // The framework's own http creator: WebRequest.CreateHttp would come back here through the registered prefixes.
+      private static readonly IWebRequestCreate httpCreator =
+         (IWebRequestCreate)Activator.CreateInstance(typeof(HttpWebRequest).Assembly.GetType("System.Net.HttpRequestCreator"), true);
+
       public static void Register(Action<HttpWebRequest> interceptor) {
          lock (interceptors) {
             interceptors.Add(interceptor);
@@ -26,8 +30,7 @@ namespace WELRINIX.Services.Common.Client.Net {
       }
 
       public WebRequest Create(Uri uri) {
-         // CreateHttp builds the request without looking at the registered prefixes.
-         var request = WebRequest.CreateHttp(uri);
+         var request = (HttpWebRequest)httpCreator.Create(uri);
 
          Action<HttpWebRequest>[] actions;
          lock (interceptors)
