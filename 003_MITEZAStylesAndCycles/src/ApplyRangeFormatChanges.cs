@@ -1,7 +1,7 @@
 using FENDALIO.ExcelWrappers;
 using FENDALIO.ExcelWrappers.Utils;
 using FENDALIO.Interfaces;
-using FENDALIO.QuickKeysCycles.CellStyle;
+using static FENDALIO.QuickKeysCycles.CellStyle;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.Exceptions;
 using FENDALIO.Settings;
