@@ -266,6 +266,12 @@ namespace Microsoft.Office.Interop.Word
                     return Story.Type == WdStoryType.wdCommentsStory;
                 case WdInformation.wdFirstCharacterColumnNumber:
                     return start - (start > 0 ? Story.Text.LastIndexOf('\r', start - 1) + 1 : 0) + 1;
+                case WdInformation.wdHorizontalPositionRelativeToPage:
+                case WdInformation.wdVerticalPositionRelativeToPage:
+                case WdInformation.wdHorizontalPositionRelativeToTextBoundary:
+                case WdInformation.wdVerticalPositionRelativeToTextBoundary:
+                    // Positions on the page come as points (a Single); the stand-in lays out no lines.
+                    return -1f;
                 default:
                     // Positions on the screen: the stand-in shows no document, so the range is not in view.
                     return -1;
