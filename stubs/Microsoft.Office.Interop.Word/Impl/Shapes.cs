@@ -272,6 +272,9 @@ namespace Microsoft.Office.Interop.Word
             Document.WindowImpl.SelectionImpl.SelectShape(this);
         }
 
+        // A late-bound Select with no arguments (as through IDispatch, where Replace is optional).
+        public void Select() => Select(null);
+
         public TextFrame TextFrame => (TextFrame)Child<TextFrameImpl>(nameof(TextFrame));
     }
 

@@ -1,0 +1,42 @@
+using FENDALIO.WordWrappers;
+using MITEZA.WordCharting;
+using Xunit;
+
+namespace Suite.Tests.Word
+{
+    // The Word side of the chart builder (072 over 062): the SVG the builder returns goes into the document as a picture
+    // that carries its metadata, and is then recognised as a chart.
+    public class ChartingTests
+    {
+        private const string Svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"400\" height=\"225\"><rect x=\"10\" y=\"10\" width=\"120\" height=\"80\" fill=\"#336699\"/></svg>";
+
+        private const string Metadata = "{\"operationType\":\"AddChart\",\"chartBuilderData\":{\"panes\":[{\"seriesCollection\":[]}]}," +
+                                        "\"applicationInfo\":{\"pageId\":\"\",\"fileId\":\"\",\"chartName\":\"Revenue chart\"}}";
+
+        [Fact]
+        public void InsertedSvgChartIsAPictureCarryingItsMetadata()
+        {
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.Word.Application()))
+            {
+                using (var documents = app.Documents)
+                using (documents.AddNewDocument())
+                using (var selection = app.Selection)
+                {
+                    selection.TypeText("Results");
+                }
+
+                WordChartingHelper.Instance.InsertSvgChart(app, Svg, Metadata);
+
+                string metadata;
+                Assert.True(WordChartingHelper.Instance.IsMITEZAChartSelected(app, out metadata));
+                Assert.Contains("\"chartName\":\"Revenue chart\"", metadata);
+                Assert.Contains("\"chartWidth\":400", metadata);
+                using (var document = app.ActiveDocument)
+                using (var shapes = document.Shapes)
+                {
+                    Assert.Equal(1, shapes.Count);
+                }
+            }
+        }
+    }
+}
