@@ -1,8 +1,6 @@
 using System;
 using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
-using static FENDALIO.Interfaces.AlignmentOptions;
-using static FENDALIO.Interfaces.CustomPasteSettingsSchema;
 using static MITEZA.Localization.UserMessageLocalization;
 
 namespace MITEZA.PowerPointLayoutUi

@@ -1,5 +1,4 @@
 using MITEZA.OfficeUi.Core;
-using MITEZA.OfficeUi.Helpers;
 using System;
 using System.Windows.Interop;
 

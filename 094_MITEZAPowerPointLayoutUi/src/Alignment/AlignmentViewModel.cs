@@ -1,3 +1,4 @@
+using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.PowerPointLayoutUi.Shared;
 

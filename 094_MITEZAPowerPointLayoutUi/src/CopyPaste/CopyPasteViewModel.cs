@@ -1,4 +1,5 @@
 using System;
+using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.PowerPointLayoutUi.Shared;
 using System.ComponentModel;

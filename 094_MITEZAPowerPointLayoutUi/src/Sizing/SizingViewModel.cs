@@ -75,7 +75,7 @@ namespace MITEZA.PowerPointLayoutUi.Sizing
                 Caption = ResourceStrings.PresentationTools_Sizing_SwapPositionCaption,
                 ImageSourceUrl = ImageSourceUrls.SwapRedBlack32x32,
                 Command = new RelayCommand<object>(SwapPositions),
-                Tooltip = QuickKeyHelper.FormatQuickKeyTooltip(this.Adapter, (int)PresentationTools.Tool.SizingSwapPosition),
+                Tooltip = QuickKeyHelper.FormatQuickKeyTooltip(this.Adapter, PowerPointCommandIds.SwapPositions),
             };
             
             // This tool has no command; it only groups the four ordering tools below.

@@ -1,4 +1,3 @@
-using MITEZA.OfficeUi.Controls;
 using System.Windows.Controls;
 
 namespace MITEZA.PowerPointLayoutUi.TextFormatting
