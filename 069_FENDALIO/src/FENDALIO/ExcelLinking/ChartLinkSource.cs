@@ -266,7 +266,7 @@ namespace FENDALIO.ExcelLinking
 
                     // we need to copy new size of chart for update scenario
                     if (this._usedForUpdate && (this._linkInfo.ImageInfo != null) && chartObject != null &&
-                            UserOfficeSettings.Default.ImageSizingUpdateOption == FENDALIO.Presentation.Settings.ImageSizingUpdateOption.SourceImageSizing)
+                            UserOfficeSettings.Default.ImageSizingUpdateOption == FENDALIO.Presentation.Settings.ImageSizingUpdateOption.FromSource)
                     {
                         chartObject.Width = this._linkInfo.ImageInfo.Width;
                         chartObject.Height = this._linkInfo.ImageInfo.Height;
@@ -305,7 +305,7 @@ namespace FENDALIO.ExcelLinking
                         // from the chart's size before export, not from the metafile itself.
                         if (this._linkInfo != null && this._linkInfo.ImageInfo != null)
                         {
-                            if (UserOfficeSettings.Default.ImageSizingUpdateOption == FENDALIO.Presentation.Settings.ImageSizingUpdateOption.SourceImageSizing)
+                            if (UserOfficeSettings.Default.ImageSizingUpdateOption == FENDALIO.Presentation.Settings.ImageSizingUpdateOption.FromSource)
                             {
                                 imageInfo.Width = this._linkInfo.ImageInfo.Width;
                                 imageInfo.Height = this._linkInfo.ImageInfo.Height;

@@ -4,6 +4,7 @@ using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.NamedRange;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
+using FENDALIO.SystemConfiguration;
 using FENDALIO.ExcelUndo;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Notification.ToastNotification;

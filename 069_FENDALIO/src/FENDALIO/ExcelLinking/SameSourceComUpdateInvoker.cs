@@ -22,6 +22,7 @@ using MITEZA.UiOfficeComBridge;
 using MITEZA.Utilities;
 using FENDALIO.Excel.Utilities;
 using FENDALIO.Logging;
+using FENDALIO.SystemConfiguration;
 
 namespace FENDALIO.ExcelLinking
 {

@@ -21,6 +21,7 @@ using FENDALIO.OfficeAutomation;
 using FENDALIO.Scenarios;
 using FENDALIO.ScenariosApi;
 using FENDALIO.Settings;
+using FENDALIO.SystemConfiguration;
 using FENDALIO.UsageTracking;
 using MITEZA.Automators;
 using Newtonsoft.Json;
