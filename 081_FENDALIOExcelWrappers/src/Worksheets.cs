@@ -81,6 +81,14 @@ namespace FENDALIO.ExcelWrappers
         }
 
         /// <summary>
+        /// Adds a new empty worksheet after the last sheet and returns it.
+        /// </summary>
+        public Worksheet AddEmptySheetAtEnd()
+        {
+            return Worksheet.CreateWrapper(WrappedObject.Add(Type.Missing, WrappedObject[Count]) as Excel.Worksheet);
+        }
+
+        /// <summary>
         /// Tries to find the worksheet with the given name.
         /// </summary>
         /// <returns>true if the worksheet was found; otherwise - false.</returns>
