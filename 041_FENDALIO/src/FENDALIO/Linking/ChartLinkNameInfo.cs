@@ -1,6 +1,7 @@
 using FENDALIO.ExcelWrappers;
 using System;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace FENDALIO.Linking
 {

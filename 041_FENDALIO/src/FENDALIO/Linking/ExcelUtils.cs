@@ -144,7 +144,7 @@ namespace FENDALIO.Linking
                     }
                 }
                 //If Name not in Cache:
-                if (!wb.TryGetNamedRangeByAddress(address, ref name, UserOfficeSettings.Default.AutoGenerateNamedRanges))
+                if (!wb.TryGetNamedRangeByAddress(address, out name, UserOfficeSettings.Default.AutoGenerateNamedRanges))
                 {
                     // A new auto-named range is created only when the setting allows it; otherwise
                     // an empty string is returned.

@@ -8,7 +8,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.Validators;
 using FENDALIO.Utilities;
-using FENDALIO.Utilities.Extensions;
 using MITEZA.Automators;
 using MITEZA.Settings;
 
@@ -269,7 +268,7 @@ namespace FENDALIO.Linking
                         ChartName = co.Name;
                         // Only embedded charts carry a GUID. Chart sheets use Guid.Empty, which
                         // matches only links without a GUID.
-                        ChartGuid = LinkingMetadataHelper.GetAttachedChartGuid(co);
+                        ChartGuid = LinkingMetadataHelper.GetAttachedChartGuid(co.Chart);
                     }
                     // standalone Chart or ChartSheet
                     else

@@ -8,10 +8,9 @@ namespace FENDALIO.Linking
 	using FENDALIO.Collections;
 	using FENDALIO.Exceptions;
 	using FENDALIO.ExcelWrappers;
-	using FENDALIO.ExcelWrappers.Address;
+	using static FENDALIO.ExcelWrappers.Address;
 	using FENDALIO.ExcelWrappers.Utils;
 	using FENDALIO.Logging;
-	using FENDALIO.OfficeAutomation.Excel;
 	using FENDALIO.SystemConfiguration;
 	using FENDALIO.Utilities;
 
@@ -176,7 +175,7 @@ namespace FENDALIO.Linking
         private void WriteNumberFormatsToWrange(Excel.Range range)
         {
             var nfSegments = Segment<string>.SegmentArray(NumberFormats);
-            foreach (var nfSegment in nfSegments)
+            foreach (Rectangle<string> nfSegment in nfSegments)
             {
                 using (var rng = range.GetCellAtOffset(nfSegment.X, nfSegment.Y))
                 {

@@ -1,3 +1,5 @@
+using FENDALIO.Linking.Interfaces;
+
 namespace FENDALIO.Linking
 {
     /// <summary>

@@ -212,7 +212,7 @@ namespace FENDALIO.Linking
             // Adjacent cells that share a format are grouped so each group is set with one COM
             // call instead of one call per cell.
             var numberFormatGroups = Segment<string>.SegmentArray(this.VisibleNumberFormats);
-            foreach (var numberFormatGroup in numberFormatGroups)
+            foreach (Rectangle<string> numberFormatGroup in numberFormatGroups)
             {
                 using (var cell = Range.GetCellAtOffset(numberFormatGroup.X, numberFormatGroup.Y))
                 {

@@ -2,7 +2,6 @@ using System;
 
 using FENDALIO.Automation;
 using FENDALIO.Collections;
-using FENDALIO.Extensions;
 using FENDALIO.Interfaces;
 using FENDALIO.IO;
 using FENDALIO.Linking.Interfaces;
@@ -10,9 +9,7 @@ using FENDALIO.Logging;
 using FENDALIO.OfficeAutomation;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.UsageTracking;
-using FENDALIO.UsageTracking.MITEZAService;
 using FENDALIO.Utilities;
-using FENDALIO.Utilities.Extensions;
 
 namespace MITEZA.Linking
 {

@@ -6,8 +6,6 @@ using FENDALIO.IO;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
-using FENDALIO.Utilities.Extensions;
-using FENDALIO.Utilities.Interfaces;
 using MITEZA.Settings;
 
 namespace MITEZA.Linking

@@ -16,10 +16,7 @@ using FENDALIO.UsageTracking;
 using FENDALIO.Settings;
 using MITEZA.Automators;
 using MITEZA.OfficeAutomation;
-using FENDALIO.Extensions;
 using FENDALIO.Logging;
-using FENDALIO.OfficeWrappers.Exceptions;
-using FENDALIO.UsageTracking.MITEZAService;
 using Newtonsoft.Json;
 
 namespace MITEZA.Linking
@@ -40,7 +37,7 @@ namespace MITEZA.Linking
                 // even if validation throws.
                 OpenExcelApplicationCache.Instance.BuildCache();
 
-                ProgressDialogueManager.Instance.SetTotalLinksAndStart(links.Count, linkActionsDefinedAhead: true);
+                ProgressDialogueManager.Instance.SetTotalLinksAndStart(links.Count, true);
                 ProgressDialogueManager.Instance.SetStatus(ResourceStrings.ProgressBarStatusLinksAcquired);
                 using (var acm = new AutomationContextManager())
                 {
@@ -115,7 +112,7 @@ namespace MITEZA.Linking
 			{
 				OpenExcelApplicationCache.Instance.BuildCache();
 
-				ProgressDialogueManager.Instance.SetTotalLinksAndStart(links.Count, linkActionsDefinedAhead: true);
+				ProgressDialogueManager.Instance.SetTotalLinksAndStart(links.Count, true);
 				ProgressDialogueManager.Instance.SetStatus(ResourceStrings.ProgressBarStatusLinksAcquired);
 
 				ProgressDialogueManager.Instance.SetStatus(ResourceStrings.ValidatingLinksStatus);

@@ -195,7 +195,7 @@ namespace FENDALIO.Linking.NamedRange
                     if (!worksheets.TryGetSheetByName(HiddenCacheSheetName, out cacheSheet))
                     {
                         // Save the user's active sheet BEFORE adding and activating the hidden sheet
-                        if (!wb.TryGetActiveWorksheet(ref originalActiveSheet))
+                        if (!wb.TryGetActiveWorksheet(out originalActiveSheet))
                         {
                             FENDALIO.Logging.Logger.Default.Warn(
                                 "Cannot persist cache: no active worksheet found");

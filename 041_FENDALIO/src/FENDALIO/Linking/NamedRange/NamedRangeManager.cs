@@ -1,7 +1,6 @@
 using FENDALIO.ComWrappers;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Interfaces;
-using FENDALIO.Interfaces.Logging;
 using FENDALIO.Logging;
 using FENDALIO.Notification;
 using FENDALIO.Notification.ToastNotification;
@@ -152,7 +151,7 @@ namespace FENDALIO.Linking.NamedRange
             // save.
             if (_flagCache.GetFlag(WbWrap.FullName) || _updateCache.Contains(WbWrap.FullName))
             {
-                if (OfficeSettings.Default.AutoGenerateNamedRanges && OfficeSettings.Default.UnsavedNamedRangePrompt)
+                if (UserOfficeSettings.Default.AutoGenerateNamedRanges && UserOfficeSettings.Default.UnsavedNamedRangePrompt)
                 {
                     if (WbWrap.Saved)
                     {
@@ -200,7 +199,7 @@ namespace FENDALIO.Linking.NamedRange
                 }
             }
 
-            if (isUpdateFlagPresent && OfficeSettings.Default.AutoGenerateNamedRanges && OfficeSettings.Default.UnsavedNamedRangePrompt)
+            if (isUpdateFlagPresent && UserOfficeSettings.Default.AutoGenerateNamedRanges && UserOfficeSettings.Default.UnsavedNamedRangePrompt)
             {
                 if (WbWrap.Saved)
                 {
@@ -359,7 +358,7 @@ namespace FENDALIO.Linking.NamedRange
         /// </summary>
         public static bool HighNamedRangesNumberWarning(Application app)
         {
-            if (OfficeSettings.Default.AutoGenerateNamedRanges)
+            if (UserOfficeSettings.Default.AutoGenerateNamedRanges)
             {
                 Workbook wkbk = null;
                 if (app.TryGetActiveWorkbook(out wkbk, false))
@@ -370,7 +369,7 @@ namespace FENDALIO.Linking.NamedRange
                         var namesCount = names.Count;
                         // The prompt fires at 1000 names or more, counting all workbook names, not
                         // only generated ones.
-                        if (OfficeSettings.Default.HighNamedRangesNumberWarning && namesCount >= NAMED_RANGES_MAX_NUMBER)
+                        if (UserOfficeSettings.Default.HighNamedRangesNumberWarning && namesCount >= NAMED_RANGES_MAX_NUMBER)
                         {
                             string message = string.Empty; 
 
@@ -385,14 +384,14 @@ namespace FENDALIO.Linking.NamedRange
                                 // The two "Disable" choices turn the warning off permanently and
                                 // save the settings. They differ only in whether the paste
                                 // continues.
-                                OfficeSettings.Default.HighNamedRangesNumberWarning = false;
-                                OfficeSettings.Default.Save();
+                                UserOfficeSettings.Default.HighNamedRangesNumberWarning = false;
+                                UserOfficeSettings.Default.Save();
                                 return true;
                             }
                             else if (result == DoNotShowAgainResult.CancelAndDisable)
                             {
-                                OfficeSettings.Default.HighNamedRangesNumberWarning = false;
-                                OfficeSettings.Default.Save();
+                                UserOfficeSettings.Default.HighNamedRangesNumberWarning = false;
+                                UserOfficeSettings.Default.Save();
                                 return false; //Do not allow copy paste
                             }
                             else if (result == DoNotShowAgainResult.Continue)

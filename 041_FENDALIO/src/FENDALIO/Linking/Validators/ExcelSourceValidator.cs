@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using MITEZA.Localization;
-using FENDALIO.Automation.ExcelAutomation;
 using FENDALIO.Exceptions;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;

@@ -1,0 +1,9 @@
+namespace FENDALIO.Linking.Interfaces
+{
+    /// <summary>
+    /// Updates its collection of links.
+    /// </summary>
+    public interface IUpdateInvoker : ILinkActionInvoker<UpdateLinkActionResult>
+    {
+    }
+}
