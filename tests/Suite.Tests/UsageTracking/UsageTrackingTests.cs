@@ -15,6 +15,13 @@ using Tracking = FENDALIO.UsageTracking.UsageTracking;
 
 namespace Suite.Tests.UsageTracking
 {
+    // Commands tracked by tests running beside it would land in the session this one starts
+    [CollectionDefinition("UsageTracking", DisableParallelization = true)]
+    public class UsageTrackingCollection
+    {
+    }
+
+    [Collection("UsageTracking")]
     public class UsageTrackingTests
     {
         [Fact]
