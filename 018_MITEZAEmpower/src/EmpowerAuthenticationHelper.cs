@@ -8,6 +8,7 @@ using MITEZA.SharedSettings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using HTTPWebRequestClient = MITEZA.Settings.HTTPWebRequestClient;
 
 namespace MITEZA.Empower
 {
