@@ -67,7 +67,7 @@ namespace MITEZA.ExcelAutomation
             using (curWindow)
             {
                 // Compared as ints because the two window-state enums are different types.
-                return (int)curWindow.WindowState == (int)Enumerations.XlWindowState.xlMinimized;
+                return (int)curWindow.WindowState == (int)Microsoft.Office.Interop.Excel.XlWindowState.xlMinimized;
             }
         }
 
@@ -127,7 +127,7 @@ namespace MITEZA.ExcelAutomation
                 return false;
             }
             
-            if (_automationContext.ExcelApplication.TryGetActiveWorkbook(ref wb) && wb != null)
+            if (_automationContext.ExcelApplication.TryGetActiveWorkbook(out wb) && wb != null)
             {
                 using (wb)
                 {

@@ -17,8 +17,6 @@ using FENDALIO.OfficeAutomation;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
-using MITEZA.Automation;
-using MITEZA.Utilities.SeaFramework;
 using ExcelState = FENDALIO.ExcelWrappers.ExcelState;
 
 namespace MITEZA.ExcelAutomation
@@ -112,7 +110,7 @@ namespace MITEZA.ExcelAutomation
             base.PreAutomationTasks();
             Workbook wb = null;
             // With no active workbook the final-state check is skipped and the action goes ahead.
-            if (_automationContext.ExcelApplication.TryGetActiveWorkbook(ref wb, false))
+            if (_automationContext.ExcelApplication.TryGetActiveWorkbook(out wb, false))
             {
                 using (wb)
                 {
@@ -141,7 +139,7 @@ namespace MITEZA.ExcelAutomation
                 singleStepUndoSupported = false;
             }
 
-            else if (_automationContext.ExcelApplication.TryGetActiveWorkbook(ref wb))
+            else if (_automationContext.ExcelApplication.TryGetActiveWorkbook(out wb))
             {
                 using (wb)
                 {

@@ -8,7 +8,6 @@ using FENDALIO.Logging;
 using FENDALIO.Utilities;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.PlatformInvoke;
-using MITEZA.Utilities.SeaFramework;
 using MITEZA.ExcelAutomation;
 
 namespace MITEZA.ExcelAutomation

@@ -8,7 +8,6 @@ using MITEZA.Localization;
 using FENDALIO.Logging;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.UsageTracking;
-using FENDALIO.Utilities.Extensions;
 
 namespace MITEZA.ExcelAutomation
 {

@@ -6,15 +6,12 @@ using FENDALIO.ExcelUndo;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.ExcelWrappers.Utils;
 using FENDALIO.Exceptions;
-using FENDALIO.Interfaces.Automation;
-using FENDALIO.Interfaces.UsageTracking;
 using MITEZA.Localization;
 using FENDALIO.Logging;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.UsageTracking;
-using FENDALIO.Utilities.Extensions;
 using FENDALIO.Utilities.Helper;
-using FENDALIO.ExcelWrappers.Utils.NativeImports;
+using static FENDALIO.ExcelWrappers.Utils.NativeImports;
 using System.Collections.Generic;
 using FENDALIO.Interfaces;
 
@@ -164,7 +161,7 @@ namespace MITEZA.ExcelAutomation
                         {
                             // The selection's cell address is reused on each grouped sheet, so
                             // every sheet gets the same cells.
-                            var SelectionLocked = sheet.TryGetRange(selection.Address.CellPart(), out newSelection);
+                            var SelectionLocked = sheet.TryGetRange(selection.Address.CellPart(true), out newSelection);
                             // Only ranges that contain no locked cells on a protected sheet are
                             // kept; sheets where the address fails to resolve are skipped.
                             if (SelectionLocked && !ValidateSelectionForProtectedCells(newSelection))
