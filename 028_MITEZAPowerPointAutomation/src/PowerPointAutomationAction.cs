@@ -125,7 +125,7 @@ namespace MITEZA.PowerPointAutomation
                     }
 
                     // Presentation in Read-Only state detected
-                    if (pr.ReadOnly == Microsoft.Office.Core.MsoTriState.msoTrue)
+                    if ((Microsoft.Office.Core.MsoTriState)pr.ReadOnly == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         throw new ReadOnlyPresentationStateException();
                     }
