@@ -748,6 +748,11 @@ namespace MITEZA.OfficeToolsManagerApi
             return this.OpenImporExportDialog(isImport, string.Empty, out fullFilePath);
         }
 
+        public bool OpenImporExportDialogFromAutoBackupDir(bool isImport, out string fullFilePath)
+        {
+            return this.OpenImporExportDialog(isImport, AutoBackupSettingsInformation.Instance.StorageLocation, out fullFilePath);
+        }
+
         #region Excel file operations
 
         /// <summary>

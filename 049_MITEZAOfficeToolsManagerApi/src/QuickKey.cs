@@ -10,6 +10,7 @@ using System.Runtime.Versioning;
 using System.Windows.Forms;
 using MITEZA.Settings;
 using Newtonsoft.Json.Converters;
+using QuickKeySettings = MITEZA.Settings.QuickKeySettings;
 
 namespace MITEZA.OfficeToolsManagerApi
 {

@@ -1,6 +1,7 @@
 using FENDALIO.Settings;
 using FENDALIO.PlatformInvoke;
 using MITEZA.Settings;
+using QuickKeySettings = MITEZA.Settings.QuickKeySettings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
