@@ -67,7 +67,7 @@ namespace MITEZA.TraceUi
             set
             {
                 _expanded = value;
-                TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.ExpandFormula);
+                TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.ExpandTraceFormula);
                 // Expands only once. After a collapse the tree is kept and reused.
                 if (value && FormulaTree == null)
                 {

@@ -244,9 +244,9 @@ namespace MITEZA.TraceUi
                     // stays true with no reference cell.
                     IsFormulaReferenceFunction = true;
                     Range cellRange = null;
-                    if (refFormulaEvaluator.TryExecuteAndGetCellRange(ref cellRange))
+                    if (refFormulaEvaluator.TryExecuteAndGetCellRange(out cellRange))
                     {
-                        var basicCell = new BasicCell(cellRange.SingleCell, new MITEZA.ExcelWrappers.ExcelAddressData(cellRange), false, null);
+                        var basicCell = new BasicCell(cellRange.SingleCell, new MITEZA.ExcelWrappers.ExcelAddressData(cellRange), false, null, -1, string.Empty);
                         this.FormulaReferenceCellVM = new RefCellViewModel(basicCell, this, IndentLevel + 1, TraceViewModel);
                         // When a lookup raised a name error, the reference cell is kept only if
                         // the cell it points to is an error cell.

@@ -97,6 +97,7 @@ namespace MITEZA.TraceUi
 
     public enum TraceType
     {
+        Core = 0,
         Precedents = 1,
         Dependents = 2
     }

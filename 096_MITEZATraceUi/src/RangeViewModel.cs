@@ -67,7 +67,7 @@ namespace MITEZA.TraceUi
 			set
 			{
 				_expanded = value;
-				TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.ExpandRange);
+				TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.ExpandTraceRange);
 				// Sub-ranges load only on the first expand. Collapsing keeps Children, so
 				// expanding again does not query the workbook again.
 				if (value && _children == null)

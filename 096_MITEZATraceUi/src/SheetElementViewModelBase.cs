@@ -200,7 +200,7 @@ namespace MITEZA.TraceUi
         {
             // The timer is started before SelectRange so that the workbook selection is included
             // in the measurement.
-            this.TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(Utilities.TraceUIPerformanceLoggingManager.FeatureIdEnum.SelectRange);
+            this.TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(Utilities.TraceUIPerformanceLoggingManager.FeatureIdEnum.ActivateWithoutGoto);
             Helper.SelectRange(Model.AddressData, false, this.TraceViewModel.TraceUIPerformanceLoggingManager);
             IsActive = true;
             PubSub.Notify("TraceUI:EnsureFocus", this);
@@ -215,7 +215,7 @@ namespace MITEZA.TraceUi
 
         public void ActivateAndGoto()
         {
-            this.TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(Utilities.TraceUIPerformanceLoggingManager.FeatureIdEnum.GoToRange);
+            this.TraceViewModel.TraceUIPerformanceLoggingManager.RegisterAndStartTimer(Utilities.TraceUIPerformanceLoggingManager.FeatureIdEnum.ActivateAndGoto);
             Helper.SelectRange(Model.AddressData, true, this.TraceViewModel.TraceUIPerformanceLoggingManager);
             IsActive = true;
 

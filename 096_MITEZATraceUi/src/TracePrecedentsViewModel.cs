@@ -7,8 +7,6 @@ using MITEZA.OfficeUi.Commands;
 using MITEZA.Localization;
 using MITEZA.Trace;
 using MITEZA.Trace.Models;
-using MITEZA.Logging;
-using MITEZA.Logging.Interfaces;
 using MITEZA.PubSub;
 
 namespace MITEZA.TraceUi
@@ -44,7 +42,7 @@ namespace MITEZA.TraceUi
         public override void RefreshTrace()
         {
             // Set/Clear/Enable trace results logging timer
-            TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.Precedents);
+            TraceUIPerformanceLoggingManager.RegisterAndStartTimer(TraceUIPerformanceLoggingManager.FeatureIdEnum.RefreshUI);
 
             // Any other model kind leaves the previous root and content as they were.
             IExpression model = Helper.RunTraceAsRoot();

@@ -39,19 +39,19 @@ namespace MITEZA.TraceUi
             // a type with no case throws.
             switch (model.TraceType)
             {
-                case TraceObjectType.Arithmetic:
+                case TraceObjectType.ArithmeticExpression:
                     return new ArithmeticExpressionViewModel(model as ArithmeticExpression, dp, indent,traceUiVm);
-                case TraceObjectType.Cell:
+                case TraceObjectType.ConstantCell:
                     return new BasicCellViewModel(model as BasicCell, dp, indent, traceUiVm);
                 case TraceObjectType.FormulaCell:
                     return new FormulaCellViewModel(model as FormulaCell, dp, indent, traceUiVm);
-                case TraceObjectType.ListObject:
+                case TraceObjectType.TableRange:
                     return new RangeViewModel(model as ListRange, dp, indent, traceUiVm);
-                case TraceObjectType.NamedRange:
+                case TraceObjectType.ListRange:
                     return new RangeViewModel(model as ListRange, dp, indent, traceUiVm);
                 case TraceObjectType.Function:
                     return new FunctionViewModel(model as Function, dp, indent, traceUiVm);
-                case TraceObjectType.raw:
+                case TraceObjectType.Literal:
                     return model.Value;
                 default:
                     throw new NotImplementedException();

@@ -7,9 +7,7 @@ using MITEZA.OfficeUi.Commands;
 using MITEZA.PubSub;
 using MITEZA.Trace;
 using MITEZA.OfficeToolsTaskPane;
-using MITEZA.Interfaces;
 using FENDALIO.Interfaces;
-using MITEZA.Logging;
 using FENDALIO.Logging;
 
 namespace MITEZA.TraceUi

@@ -206,6 +206,7 @@ namespace MITEZA.TraceUi
         where TModel : IExpression
     {
         public TModel Model;
+        public Guid Id { get { return Model.Id; } }
         /// <summary> Constructor: assigns parent node and model object in the tree, and this tree elements indentation level </summary>
         public TreeElementViewModelBase() { }
 

@@ -63,7 +63,7 @@ namespace MITEZA.TraceUi.Behaviors
         {
             // Resolved on Loaded because ancestors only exist once the element is in the visual
             // tree.
-            RootUserControl = UIHelper.GetTopMostAncestorOfType<UserControl>(AssociatedObject);
+            RootUserControl = OfficeUi.UIHelper.GetTopMostAncestorOfType<UserControl>(AssociatedObject);
         }
 
         private void PreviewMouseLeftButtonDownHandler(object sender, MouseButtonEventArgs e)
@@ -80,7 +80,7 @@ namespace MITEZA.TraceUi.Behaviors
             // A click source that is not a DependencyObject counts as outside the element, so the
             // command runs.
             if (originalSource != null)
-                clickWasWithinAssociatedObject = UIHelper.IsDescendent(AssociatedObject, originalSource);
+                clickWasWithinAssociatedObject = OfficeUi.UIHelper.IsDescendent(AssociatedObject, originalSource);
 
             return clickWasWithinAssociatedObject;
         }

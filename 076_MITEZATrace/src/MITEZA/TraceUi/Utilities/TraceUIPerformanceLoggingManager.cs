@@ -14,7 +14,10 @@ namespace MITEZA.TraceUi.Utilities
             ExpandTraceFormula,
             ActivateWithoutGoto,
             ActivateAndGoto,
-            ExpandTraceRange
+            ExpandTraceRange,
+            DependentTraceRefresh,
+            PrecedentsInitial,
+            CellSelectionPerfTest
         }
 
         public FeatureIdEnum FeatureBeingTracked;
