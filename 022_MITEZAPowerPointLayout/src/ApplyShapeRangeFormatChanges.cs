@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.PowerPointLayout
 {

@@ -2,7 +2,9 @@ using System;
 using FENDALIO.ComWrappers;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PowerPointWrappers;
+using LineFormatWrapper = FENDALIO.PowerPointWrappers.LineFormatWrapper;
 
 namespace MITEZA.PowerPointLayout
 {

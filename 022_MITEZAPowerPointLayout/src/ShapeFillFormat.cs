@@ -2,6 +2,7 @@ using System;
 using FENDALIO.ComWrappers;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PowerPointWrappers;
 
 namespace MITEZA.PowerPointLayout

@@ -1,6 +1,7 @@
 using Microsoft.Office.Core;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PowerPointWrappers;
 using System;
 

@@ -6,6 +6,8 @@ using FENDALIO.OfficeWrappers;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.Utilities;
 using Microsoft.Office.Core;
+using TextRange2 = FENDALIO.OfficeWrappers.TextRange2;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using MITEZA.Localization;
 using System;
 using System.Collections.Generic;
