@@ -16,7 +16,7 @@ namespace WELRINIX.Clients.Office.PowerPoint
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IAddInBase))]
-    public class PowerPointAddIn : AddInBase
+    public partial class PowerPointAddIn : AddInBase
     {
         public PowerPointAddIn()
         {

@@ -49,7 +49,7 @@ namespace WELRINIX.Clients.Office.PowerPoint
 					Container,
 					"PowerPoint",
 					metadataManager,
-					postHandlingConfig => postHandlingConfig.HandleCustom<ProxyCredentialsExceptionHandler>().HandleCustom<ErrorReportExceptionHandler>());
+					postHandlingConfig => postHandlingConfig.HandleCustom(typeof(ProxyCredentialsExceptionHandler)).HandleCustom(typeof(ErrorReportExceptionHandler)));
 
 				var officeModelContainer = Container.CreateChildContainer().RegisterType<OfficeModel, PowerPointModel>(new Interceptor<TransparentProxyInterceptor>(), new InterceptionBehavior<ExceptionHandlingInterceptionBehavior>());
 				Container

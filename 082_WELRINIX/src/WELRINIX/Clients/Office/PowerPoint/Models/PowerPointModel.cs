@@ -17,27 +17,16 @@ using WELRINIX.Clients.Office.Excel.Modeling;
 
 namespace WELRINIX.Clients.Office.PowerPoint.Models
 {
-    /// <summary>
-    /// This is the COM-visible surface exposed to scripted clients. The explicit implementations
-    /// below forward each call to the base model.
-    /// </summary>
-    public interface IPowerPointModel
-    {
-        bool InvokeActionAsync2(string id, string closeIpcEventName);
-        bool InvokeActionAsync3(string id, string closeIpcEventName, string parametersJson);
-        void PromptForProxyCredentials(Uri destinationUri);
-        object GetSetting(string key);
-        void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value);
-        bool IsUiWindowOpen(string uiAction, bool treatHibernatedWindowAsOpen);
-        void InvokeViewAction(string uiAction, string actionName, string actionParametersJson);
-    }
-
     [ComVisible(true)]
     [Guid("5B81A6AE-94F7-466A-825C-D6C1FF3AEBBD")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IPowerPointModel))]
     public partial class PowerPointModel : OfficeModel, IPowerPointModel
     {
+        private const string _powerPointProcess = "POWERPNT";
+        private AllowedFormats _empowerAllowedFormats;
+        private AllowedFormats _customAllowedFormats;
+
         /// <summary>
         /// The command bar lookup tables start empty and are keyed by control name or tag.
         /// </summary>
@@ -404,7 +393,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
             // Buttons are routed by their Tag. A tag with no mapped action is ignored, and no task
             // is awaited.
             if (commandBarButtonActionMap.TryGetValue(ctrl.Tag, out actionName))
-                TryInvokeActionByName(actionName, null, ref actionTask);
+                TryInvokeActionByName(actionName, null, out actionTask);
         }
 
         public override string OfficeLocaleName
@@ -414,6 +403,52 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
                 // The UI language ID is turned into a culture name, for example 1033 gives
                 // "en-US".
                 return System.Globalization.CultureInfo.GetCultureInfo(PowerPoint.LanguageSettings[MsoAppLanguageID.msoLanguageIDUI]).Name;
+            }
+        }
+
+        /// <summary>
+        /// Only the Excel function channel reads a template id; a presentation carries none.
+        /// </summary>
+        public override string OfficeTemplateId
+        {
+            get { return null; }
+        }
+
+        protected override string GetBadIEVersionMessage()
+        {
+            return WELRINIX.Clients.Office.PowerPoint.Resources.UserInterface.ResourceManager.GetString("UnsupportedBrowserErrorCaption");
+        }
+
+        /// <summary>
+        /// Puts the legacy menus on the active menu bar: a popup per enabled command bar and a
+        /// button per enabled control, whose tag leads CommandBarButtonClicked to its action.
+        /// </summary>
+        protected override void InitializeCommandBars(IList<WELRINIX.Clients.Office.Common.Models.CommandBar.CommandBarDescriptor> commandBarDescriptors)
+        {
+            foreach (var descriptor in commandBarDescriptors)
+            {
+                if (!descriptor.Enabled || commandBars.ContainsKey(descriptor.Id))
+                    continue;
+
+                var popup = (CommandBarPopup)CommandBarControls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+                popup.Caption = descriptor.Caption;
+                popup.Tag = descriptor.Tag;
+                popup.Visible = descriptor.Visible;
+                commandBars.Add(descriptor.Id, popup);
+
+                foreach (var control in descriptor.Controls ?? new WELRINIX.Clients.Office.Common.Models.CommandBar.CommandBarControlDescriptor[0])
+                {
+                    if (!control.Enabled || string.IsNullOrEmpty(control.ActionId))
+                        continue;
+
+                    var button = (CommandBarButton)popup.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+                    button.Caption = control.Caption;
+                    button.Tag = control.Tag;
+                    button.Visible = control.Visible;
+                    commandBarButtonActionMap[control.Tag] = control.ActionId;
+                    button.Click += CommandBarButtonClicked;
+                    commandBarButtons[control.Tag] = button;
+                }
             }
         }
 

@@ -9,6 +9,11 @@ namespace WELRINIX.Clients.Office.PowerPoint.Views
 {
     public abstract class PowerPointBrowserHost : BrowserHost, IPowerPointBrowserHost
     {
+        protected PowerPointBrowserHost(string id, string actionName, IBrowser browser, PowerPointModel powerPointModel, HostModel hostModel, FocusMessageHook focusMessageHook)
+            : base(id, actionName, browser, powerPointModel, hostModel, focusMessageHook)
+        {
+        }
+
         public IPowerPointModel PowerPointModel => (IPowerPointModel)Model;
 
         public override void DisposeManaged()

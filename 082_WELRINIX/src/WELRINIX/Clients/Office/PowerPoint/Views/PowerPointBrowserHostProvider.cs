@@ -13,6 +13,8 @@ namespace WELRINIX.Clients.Office.PowerPoint.Views
 {
     public partial class PowerPointBrowserHostProvider : BrowserHostProvider
     {
+        private PowerPointModel powerPointModel;
+
         public PowerPointBrowserHostProvider()
         {
         }

@@ -26,6 +26,25 @@ namespace WELRINIX.Clients.Office.PowerPoint.Views
 		/// </summary>
 		private static readonly Dictionary<string, bool> actionCriticalDialogShown = new Dictionary<string, bool>();
 
+		private readonly BrowserForm form;
+		private bool closeButtonEnabled = true;
+		private bool allowClose;
+		private bool enableForceCloseOnTimeout;
+		private bool forceClose;
+		private int scriptInvokerCloseCount;
+
+		public PowerPointDialogFormBrowserHost(string id, string actionName, PowerPointModel powerPointModel, HostModel hostModel, FocusMessageHook focusMessageHook, BrowserForm form)
+			: base(id, actionName, form.Browser, powerPointModel, hostModel, focusMessageHook)
+		{
+			this.form = form;
+			this.form.FormClosing += FormClosing;
+			this.form.VisibleChanged += ResumeFormShownInternal;
+		}
+
+		public override Common.Models.Actions.HostPosition Position { get; set; }
+
+		public override bool HideOnClose { get; set; }
+
 		/// <summary>
 		/// Gets the title associated with this dialog form
 		/// </summary>
