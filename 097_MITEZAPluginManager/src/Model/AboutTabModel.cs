@@ -4,7 +4,6 @@ using MITEZA.Notification;
 using MITEZA.SystemConfiguration;
 using MITEZA.Utilities;
 using MITEZA.Utilities.Helper;
-using MITEZA.Utilities.ReferenceValidations;
 using System.Management;
 using System.Windows.Forms;
 using Microsoft.Win32;

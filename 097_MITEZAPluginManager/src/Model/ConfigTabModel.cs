@@ -1,6 +1,5 @@
 #region Using Directives
 
-using FENDALIO.Extensions;
 using System;
 using System.IO;
 using System.Linq;
@@ -9,7 +8,6 @@ using System.Windows.Forms;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Localization;
 using FENDALIO.Logging;
-using MITEZA.Clients.Office.PlatformInvoke;
 using MITEZA.Localization;
 using MITEZA.Notification;
 using MITEZA.SystemConfiguration;
@@ -19,7 +17,6 @@ using FileInfo = System.IO.FileInfo;
 using Path = System.IO.Path;
 using MITEZA.Utilities;
 using System.Management;
-using MITEZA.PluginManager.Handlers;
 using Microsoft.Win32;
 
 #endregion

@@ -3,7 +3,6 @@ using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities.Helper;
 using Microsoft.Win32;
 using MITEZA.Localization;
-using MITEZA.PlatformInvoke;
 using MITEZA.Utilities.Helper;
 using System;
 using System.Collections.Generic;

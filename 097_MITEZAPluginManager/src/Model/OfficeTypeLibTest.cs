@@ -86,6 +86,15 @@ namespace MITEZA.PluginManager.Model
             return result;
         }
 
+        /// <summary>
+        /// Test() offers the rename of each broken key itself and fails only when it could not
+        /// complete, so there is nothing left for a separate fix.
+        /// </summary>
+        public override bool Fix()
+        {
+            throw new NotSupportedException();
+        }
+
         private void ScanForExcelVersion()
         {
             // Open the excel CurVer key to determine the latest installed excel version.

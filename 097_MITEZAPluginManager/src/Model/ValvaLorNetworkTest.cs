@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Net;
 using System.Net.Sockets;
-using MITEZA.Utilities.Resources;
 using MITEZA.Utilities;
 using MITEZA.PluginManager.ViewModel;
 
@@ -33,7 +32,7 @@ namespace MITEZA.PluginManager.Model
             LoggingViewModel.Instance.UpdateLogFile("----------------------------------------", LoggingViewModel.LogFileType.DIAGNOSTICS);
             // sites is the shared list itself, so adding the regional host changes it for later
             // callers; the Contains check prevents duplicates on reruns.
-            var sites = PIMConstants.VALVALOR_PRIMARY_IPS;
+            var sites = Properties.Settings.Default.NetworkTestHosts.Count > 0 ? Properties.Settings.Default.NetworkTestHosts.Cast<string>().ToList() : PIMConstants.VALVALOR_PRIMARY_IPS;
             if (IsChinaRegion() && !sites.Contains(CHINA_DOMAIN))
             {
                 sites.Add(CHINA_DOMAIN);

@@ -57,7 +57,7 @@ namespace MITEZA.PluginManager.ViewModel
         public void RefreshConfigurationState()
         {
             // run the test without writing disabled items information to the logfile
-            disabledItems.Test(updateLogInformation: false);
+            disabledItems.Test(disableErrorMessages: false);
 
             // Excel capability enabled/disabled state
             if (model.ExcelAddinEnabled && model.ExcelCompatibilityAddinEnabled && model.ObleViaFunctionsAddinEnabled
