@@ -1,10 +1,7 @@
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
-using FENDALIO.StyleSchemes.Utilities;
 using MITEZA.ExcelAutomation;
-using MITEZA.ExcelUndo.UndoStack;
-using MITEZA.Interfaces;
 using MITEZA.Notification;
 using System;
 using System.Drawing;

@@ -1,13 +1,11 @@
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
-using FENDALIO.StyleSchemes.Utilities;
 using MITEZA.ExcelAutomation;
-using MITEZA.ExcelUndo.UndoStack;
-using MITEZA.Interfaces;
 using MITEZA.Notification;
 using System;
 using System.Drawing;
+using Font = FENDALIO.ExcelWrappers.Font;
 
 namespace MITEZA.StylesAndCyclesApi
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using FENDALIO.Interfaces;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using FENDALIO.Rendering;
 using MITEZA.ExcelAutomation;
 using MITEZA.Localization;
 using MITEZA.Notification;
@@ -43,7 +42,7 @@ namespace MITEZA.StylesAndCyclesApi
             if (_listFormatChanges.Count <= 0)
             {
                 isValidationSuccess = false;
-                if (((QuickKeyManager)ExcelQuickKeyManager.Instance).KeyBindingsByCommandId.TryGetValue(Command.StyleApply, out var quikelKeyBinding))
+                if (((QuickKeyManager)ExcelQuickKeyManager.Instance).KeyBindingsByCommandId.TryGetValue(ExcelCommandIds.ApplyCapturedStyles, out var quikelKeyBinding))
                 {
                     if (!string.IsNullOrEmpty(quikelKeyBinding.KeyMask))
                     {

@@ -36,7 +36,7 @@ namespace MITEZA.StylesAndCyclesApi
         private Range.AutoColorSettingsArgs _autoColorSettingsData;
         private IEnumerable<Range> _autoColorListOfRanges;
         private Range _originalRange;
-        protected AutoColorAutomationAction(ExcelAutomationContext excelContext, string activityType, string category, FormatCycle cycle) : base(excelContext, activityType, category)
+        protected AutoColorAutomationAction(ExcelAutomationContext excelContext, string activityType, string category, FormatCycle cycle, bool runReadinessTest = true) : base(excelContext, activityType, category, runReadinessTest)
         {
             _excelApplication = excelContext.ExcelApplication;
 
@@ -82,11 +82,11 @@ namespace MITEZA.StylesAndCyclesApi
 
             if (_excelApplication.IsExcelEditMode)
             {
-                throw new ExcelInEditModeException(_window.Caption);
+                throw new ExcelInEditModeException();
             }
 
             // Declining the no-undo warning cancels before anything is captured or changed.
-            if (!Notification.PromptManager.WarnAboutNoUndo())
+            if (!_automationContext.PromptManager.WarnAboutNoUndo())
             {
                 throw new AutomationActionCanceledException();
             }
@@ -94,7 +94,7 @@ namespace MITEZA.StylesAndCyclesApi
             // The selection is released here; only the range taken from it outlives this block.
             using (_selection)
             {
-                if (!_selection.TryGetRange(ref _originalRange))
+                if (!_selection.TryGetRange(out _originalRange))
                 {
                     throw new NotCellTypeException(ResourceStrings.Excel_ShortCutKeys_SelectionNotValid);
                 }
@@ -141,7 +141,7 @@ namespace MITEZA.StylesAndCyclesApi
 
         protected override void TryCreateUndoStep()
         {
-            _isUndoEnabled = UndoEnabled();
+            _isUndoEnabled = SingleStepUndoEnabled();
 
             if (_isUndoEnabled && _autoColorListOfRanges != null && _autoColorListOfRanges.FirstOrDefault() != null)
             {

@@ -19,7 +19,7 @@ namespace MITEZA.StylesAndCyclesApi
         protected override void PreAutomationTasks()
         {
             base.PreAutomationTasks();
-            if (_range.ColumnCount > LARGE_Column_COUNT_WARNING_SIZE && !PromptManager.WarnAboutLargeSelectionSize())
+            if (_range.ColumnCount > LARGE_Column_COUNT_WARNING_SIZE && !_automationContext.PromptManager.WarnAboutLargeSelectionSize())
             {
                 throw new AutomationActionCanceledException();
             }

@@ -42,9 +42,9 @@ namespace MITEZA.StylesAndCyclesApi
             // Indexing FormatCycles throws KeyNotFoundException if the settings lack a "ZoomCycle"
             // entry, and the same holds for every named cycle built below.
             _zoomCycle = new ZoomCycleAutomationAction(automationContext, _quickKeySettings.FormatCycles["ZoomCycle"]);
-            _autoColorSelection = new AutoColorSelectionAutomationAction(automationContext, "AutoColorSelection", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-            _autoColorWorksheet=new AutoColorWorksheetAutomationAction(automationContext, "AutoColorWorkSheet", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-            _autoColorWorkbook = new AutoColorWorkbookAutomationAction(automationContext, "AutoColorWorkBook", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
+            _autoColorSelection = new AutoColorSelectionAutomationAction(automationContext, "AutoColorSelection", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+            _autoColorWorksheet=new AutoColorWorksheetAutomationAction(automationContext, "AutoColorWorkSheet", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+            _autoColorWorkbook = new AutoColorWorkbookAutomationAction(automationContext, "AutoColorWorkBook", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
             // Built last, so every action here shares the settings and context assigned just
             // above.
             BuildRangeFormatCycles(quickKeySettings, automationContext);
@@ -183,9 +183,9 @@ namespace MITEZA.StylesAndCyclesApi
 
             BuildRangeFormatCycles(_quickKeySettings, _automationContext);
             _zoomCycle = new ZoomCycleAutomationAction(_automationContext, _quickKeySettings.FormatCycles["ZoomCycle"]);
-            _autoColorSelection = new AutoColorSelectionAutomationAction(_automationContext, "AutoColorSelection", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-            _autoColorWorksheet = new AutoColorWorksheetAutomationAction(_automationContext, "AutoColorWorkSheet", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-            _autoColorWorkbook = new AutoColorWorkbookAutomationAction(_automationContext, "AutoColorWorkBook", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
+            _autoColorSelection = new AutoColorSelectionAutomationAction(_automationContext, "AutoColorSelection", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+            _autoColorWorksheet = new AutoColorWorksheetAutomationAction(_automationContext, "AutoColorWorkSheet", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+            _autoColorWorkbook = new AutoColorWorkbookAutomationAction(_automationContext, "AutoColorWorkBook", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
 
             return oldSettings;
         }
@@ -228,11 +228,11 @@ namespace MITEZA.StylesAndCyclesApi
             {
                 // The deserialised cycle becomes the shared auto-colour settings before the three
                 // actions are rebuilt from it.
-                CoreSettings.Instance.AutoColorSettings = JsonConvert.DeserializeObject<FormatCycle>(quickKeySettingJson);
+                ExcelMiCycleManager.Instance.AutoColorSettings = JsonConvert.DeserializeObject<FormatCycle>(quickKeySettingJson);
 
-                _autoColorSelection = new AutoColorSelectionAutomationAction(_automationContext, "AutoColorSelection", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-                _autoColorWorksheet = new AutoColorWorksheetAutomationAction(_automationContext, "AutoColorWorkSheet", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
-                _autoColorWorkbook = new AutoColorWorkbookAutomationAction(_automationContext, "AutoColorWorkBook", "FORMATTING", CoreSettings.Instance.AutoColorSettings);
+                _autoColorSelection = new AutoColorSelectionAutomationAction(_automationContext, "AutoColorSelection", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+                _autoColorWorksheet = new AutoColorWorksheetAutomationAction(_automationContext, "AutoColorWorkSheet", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
+                _autoColorWorkbook = new AutoColorWorkbookAutomationAction(_automationContext, "AutoColorWorkBook", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings);
             }
         }
 

@@ -18,7 +18,7 @@ namespace MITEZA.StylesAndCyclesApi
         protected Selection _selection;
         protected Range _range;
 
-        public RangeFormatBaseAutomationAction(ExcelAutomationContext context, string activityType, string category) : base(context, activityType, category)
+        public RangeFormatBaseAutomationAction(ExcelAutomationContext context, string activityType, string category, bool runReadinessTest = true) : base(context, activityType, category, runReadinessTest)
         {
             _app = context.ExcelApplication;
         }
@@ -54,18 +54,18 @@ namespace MITEZA.StylesAndCyclesApi
                     }
                 }
 
-                throw new ExcelInEditModeException(pendingWindow);
+                throw new ExcelInEditModeException();
             }
 
             //used for "no" case when styles that can not be undone are running. aka all excepth line and fill styles
-            if (!PromptManager.WarnAboutNoUndo())
+            if (!_automationContext.PromptManager.WarnAboutNoUndo())
             {
                 throw new AutomationActionCanceledException();
             }
 
             // The range is taken only after the user agrees to continue without undo, so declining
             // leaves _range unset.
-            if (!_selection.TryGetRange(ref _range))
+            if (!_selection.TryGetRange(out _range))
             {
                 throw new NotCellTypeException(ResourceStrings.Excel_ShortCutKeys_SelectionNotValid);
             }

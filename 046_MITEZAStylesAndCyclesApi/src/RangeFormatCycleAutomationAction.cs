@@ -84,7 +84,7 @@ namespace MITEZA.StylesAndCyclesApi
             using (var workBook = workSheet.Workbook)
             {
                 // The unique Sheet Id + the local address (includes Sheet and Range address)
-                var uniqueLocalAddress = $"{workSheet.MITEZAWorksheetGuid}{_range.GetAddressLocal(RowAbsolute: true, ColumnAbsolute: true, External: false)}";
+                var uniqueLocalAddress = $"{workSheet.MITEZAWorksheetGuid}{_range.GetAddressLocal(true, true, FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelReferenceStyle.xlA1)}";
 
                 // The next cycle step to execute
                 var nextIndex = GetNextStateIndex(uniqueLocalAddress);
@@ -94,7 +94,7 @@ namespace MITEZA.StylesAndCyclesApi
                 var executedId = nextIndex.ToString();
 
                 // Store the current format, enabling the Undo/Redo operation. If the undo state already exists, it will be skipped.
-                if (UndoEnabled())
+                if (SingleStepUndoEnabled())
                 {
                     // Registered before the format changes so the undo step holds the format as it
                     // was.

@@ -26,7 +26,7 @@ namespace MITEZA.StylesAndCyclesApi
             // does not.
             if (_range.RowCount > LARGE_ROW_COUNT_WARNING_SIZE)
             {
-                if (!PromptManager.WarnAboutLargeSelectionSize())
+                if (!_automationContext.PromptManager.WarnAboutLargeSelectionSize())
                 {
                     throw new AutomationActionCanceledException();
                 }

@@ -6,8 +6,6 @@ using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Interfaces;
 using Newtonsoft.Json.Linq;
-using StyleRange = FENDALIO.OfficeWrappers.StyleRange;
-using FENDALIO.StylesAndCycles;
 using FENDALIO.Settings;
 using FENDALIO.Utilities;
 using FENDALIO.Logging;
@@ -56,7 +54,7 @@ namespace MITEZA.StylesAndCyclesApi
         /// <returns>List of native supported fonts for current Excel version</returns>
         public List<string> GetNativeFontNames()
         {
-            return CoreSettings.Instance.GetNativeExcelFontNamesList();
+            return CoreSettings.Instance.GetNativeFontNamesList();
         }
 
         /// <summary>
@@ -230,7 +228,7 @@ namespace MITEZA.StylesAndCyclesApi
             string capitalizedName = name.ToUpper();
 
             // different caption EXCEPT if they are static commds aka the numbers 1-5 which can be the same on multiple quick keys
-            var quickKeys = _otmAdapter.QuickKeys.ParseJson<List<QuickKey>>().Where(qk => DynamicCommanIdHelper.IsStaticId(qk.CommandId));
+            var quickKeys = JsonUtilities.ParseJson<List<QuickKey>>(_otmAdapter.QuickKeys).Where(qk => DynamicCommanIdHelper.IsStaticId(qk.CommandId));
 
             foreach(var qk in quickKeys)
             {

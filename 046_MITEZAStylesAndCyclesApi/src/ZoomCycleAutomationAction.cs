@@ -5,7 +5,6 @@ using FENDALIO.ExcelWrappers;
 using FENDALIO.Utilities;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
-using FENDALIO.StylesAndCycles;
 using FENDALIO.Interfaces;
 using FENDALIO.Notification.ToastNotification;
 using MITEZA.ExcelAutomation;
@@ -69,10 +68,10 @@ namespace MITEZA.StylesAndCyclesApi
 
             if (_app.IsExcelEditMode)
             {
-                throw new ExcelInEditModeException(_window.Caption);
+                throw new ExcelInEditModeException();
             }
 
-            if (!PromptManager.WarnAboutNoUndo())
+            if (!_automationContext.PromptManager.WarnAboutNoUndo())
             {
                 throw new AutomationActionCanceledException();
             }
