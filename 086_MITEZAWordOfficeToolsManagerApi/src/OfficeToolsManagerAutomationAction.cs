@@ -4,7 +4,6 @@ using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using MITEZA.UiOfficeComBridge;
 using MITEZA.OfficeToolsManagerUi;
-using MITEZA.OfficeUi.Controls;
 
 namespace MITEZA.WordOfficeToolsManagerApi
 {
@@ -30,7 +29,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
 
         void LaunchWpfView()
         {
-            new OfficeToolsManager(WordOfficeToolsManagerAdapterFactory.Instance).ShowOfficeForm();
+            new OfficeToolsManagerBrowser(WordOfficeToolsManagerAdapterFactory.Instance).ShowOfficeForm();
         }
 
         public override void CleanUp()

@@ -24,7 +24,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
         /// The OfficeType enum value is turned into an int because the base class works with an int
         /// application type.
         /// </summary>
-        public override int OfficeApplicationType => (int)OfficeType.Word;
+        public override int OfficeApplicationType => (int)FENDALIO.Interfaces.OfficeApplicationType.Word;
 
         /// <summary>
         /// Both get and set go straight to the Word-specific flag on the CoreSettings singleton.
@@ -68,7 +68,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
             {ExcelCommandIds.EditChart, Localization.ResourceStrings.Excel_OfficeToolsManager_EditChartCaption},
             { ExcelCommandIds.RefreshChart, Localization.ResourceStrings.Excel_OfficeToolsManager_RefreshChartCaption},
 
-            {MenuCommandIds.DocumentTools, Localization.ResourceStrings.Excel_OfficeToolsManager_DocumentToolsCaption},
+            {WordCommandIds.LaunchDocumentToolsPanel, Localization.ResourceStrings.Excel_OfficeToolsManager_DocumentToolsCaption},
 
             {WordCommandIds.NativeOpenFile , Localization.ResourceStrings.Word_OfficeToolsManager_NativeOpenFile },
             {WordCommandIds.NativeCloseDocument , Localization.ResourceStrings.Word_OfficeToolsManager_NativeCloseDocument },
@@ -158,7 +158,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
             {ExcelCommandIds.EditChart, QuickKeyCategoryIds.ChartingTools},
             {ExcelCommandIds.RefreshChart, QuickKeyCategoryIds.ChartingTools},
 
-            {MenuCommandIds.DocumentTools, QuickKeyCategoryIds.DocumentTools},
+            {WordCommandIds.LaunchDocumentToolsPanel, QuickKeyCategoryIds.DocumentTools},
 
             {WordCommandIds.NativeOpenFile , QuickKeyCategoryIds.OneSourceQuickkeysForFiles | QuickKeyCategoryIds.NativeTeamComponentFiles },
             {WordCommandIds.NativeCloseDocument , QuickKeyCategoryIds.OneSourceQuickkeysForFiles | QuickKeyCategoryIds.NativeTeamComponentFiles },
@@ -247,7 +247,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
             {ExcelCommandIds.EditChart, Localization.ResourceStrings.Excel_OfficeToolsManager_EditChartDesc},
             {ExcelCommandIds.RefreshChart, Localization.ResourceStrings.Excel_OfficeToolsManager_RefreshChartDesc},
 
-            {MenuCommandIds.DocumentTools, Localization.ResourceStrings.Excel_OfficeToolsManager_DocumentToolsDesc},
+            {WordCommandIds.LaunchDocumentToolsPanel, Localization.ResourceStrings.Excel_OfficeToolsManager_DocumentToolsDesc},
 
             {WordCommandIds.NativeOpenFile , Localization.ResourceStrings.Word_OfficeToolsManager_NativeOpenFileDesc },
             {WordCommandIds.NativeCloseDocument , Localization.ResourceStrings.Word_OfficeToolsManager_NativeCloseDocumentDesc },
