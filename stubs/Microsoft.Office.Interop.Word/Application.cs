@@ -126,6 +126,7 @@ namespace Microsoft.Office.Interop.Word
         string Caption { get; set; }
         Document Document { get; }
         bool EnvelopeVisible { get; set; }
+        int Hwnd { get; }
         Panes Panes { get; }
         Selection Selection { get; }
         void SetFocus();

@@ -301,12 +301,18 @@ namespace Microsoft.Office.Interop.Word
 
     public partial class WindowImpl
     {
+        // Each window gets its own handle when it opens, as Word's document windows each have one.
+        private static int lastHwnd = 0x10000;
+
         internal DocumentImpl DocumentImpl;
         internal SelectionImpl SelectionImpl;
+
+        public int Hwnd { get; private set; }
 
         internal void Init(DocumentImpl document)
         {
             DocumentImpl = document;
+            Hwnd = System.Threading.Interlocked.Increment(ref lastHwnd);
             SelectionImpl = New<SelectionImpl>();
             SelectionImpl.Window = this;
             SelectionImpl.Select(document.Main, 0, 0, false);
