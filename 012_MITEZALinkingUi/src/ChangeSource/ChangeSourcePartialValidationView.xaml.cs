@@ -1,8 +1,5 @@
 using FENDALIO.Interfaces;
 using FENDALIO.Linking.Api;
-using FENDALIO.Linking.ZBang;
-using MITEZA.LinkingUi.Common.Models;
-using MITEZA.OfficeUi.Controls.WPFElementHost;
 using MITEZA.OfficeUi.Core;
 using MITEZA.PubSub;
 using System;

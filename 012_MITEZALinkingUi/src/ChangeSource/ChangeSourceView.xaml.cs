@@ -5,26 +5,11 @@ using System.Windows;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Api;
-using MITEZA.OfficeUi.File;
-using LinkingUi;
-using MITEZA.LinkingUi.Main;
 using MITEZA.OfficeUi;
-using MITEZA.OfficeUi.PreferenceStore;
 using System.Windows.Interactivity;
-using FENDALIO.Linking.Controllers;
-using FENDALIO.Linking.Models;
 using System.Collections.Generic;
-using FENDALIO.Linking.Api.Controllers;
 using System.Diagnostics.CodeAnalysis;
 using MITEZA.PubSub;
-using FENDALIO.Linking.Api.Model;
-using FENDALIO.Linking.ZBang;
-using MITEZA.OfficeUi.Notification;
-using MITEZA.LinkingUi.Common.Models;
-using MITEZA.OfficeUi.Dialogs;
-using MITEZA.OfficeUi.Dialogs.Models;
-using MITEZA.SoftwareObjectInterface;
-using MITEZA.OfficeUi.Controls.WPFElementHost;
 
 namespace MITEZA.LinkingUi.ChangeSource
 {

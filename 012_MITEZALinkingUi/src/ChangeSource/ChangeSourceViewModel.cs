@@ -418,7 +418,7 @@ namespace MITEZA.LinkingUi.ChangeSource
         {
             var valResult = result.ValidationResult;
 
-            // None closes with success. Partial hands off to the validation view. Error keeps the
+            // None closes with success. Partial hands off to the validation view. FatalError keeps the
             // dialog open and shows the message.
             switch (result.ErrorSeverity)
             {
@@ -430,7 +430,7 @@ namespace MITEZA.LinkingUi.ChangeSource
                     PubSubManager.NotifyBroadcast(PubSubEvents.LinkedItemManager.LaunchValidation, this, partialMessage);
                     wpfView.Close(DialogResult.No);
                     break;
-                case ErrorSeverity.Error:
+                case ErrorSeverity.FatalError:
                     LastError = result.Message;
                     break;
                 default:

@@ -1,4 +1,3 @@
-using MITEZA.OfficeUi.Controls.TreeTable.Models;
 using System.Collections.Generic;
 
 namespace MITEZA.LinkingUi.Shared

@@ -1,4 +1,3 @@
-using FENDALIO.Linking.ZBang;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -1,13 +1,10 @@
 using MITEZA.Localization;
 using FENDALIO.Interfaces;
-using FENDALIO.Linking.ZBang;
 using FENDALIO.Utilities;
 using Newtonsoft.Json;
-using MITEZA.Main.Linking;
 using MITEZA.Notification;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
-using MITEZA.OfficeUi.Controls;
 using MITEZA.OfficeUi.Core;
 using MITEZA.PubSub;
 using System;

@@ -5,12 +5,7 @@ using System.Windows;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Api;
-using MITEZA.OfficeUi.File;
-using LinkingUi;
-using MITEZA.LinkingUi.Main;
 using MITEZA.OfficeUi;
-using MITEZA.LinkingUi.Common.Models;
-using MITEZA.OfficeUi.Controls.WPFElementHost;
 
 namespace MITEZA.LinkingUi.CloudLinking.FeatureDiscovery
 {

@@ -2,19 +2,13 @@ using System;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Core;
 using System.Windows.Input;
-using MITEZA.OfficeUi.Core.Models;
-using MITEZA.OfficeUi.Controls;
 using MITEZA.Localization;
 using MITEZA.OfficeUi.Commands;
 using FENDALIO.Linking;
 using System.Windows;
 using FENDALIO.Linking.Api;
-using MITEZA.OfficeUi.File;
 using FENDALIO.Interfaces;
-using FENDALIO.Linking.Models;
 using FENDALIO.Utilities;
-using FENDALIO.Linking.ZBang;
-using MITEZA.OfficeUi.Controls.WPFElementHost;
 
 namespace MITEZA.LinkingUi.CloudLinking.FeatureDiscovery
 {

@@ -1,12 +1,9 @@
 using MITEZA.Linking;
-using FENDALIO.Linking.ZBang;
 using MITEZA.Notification;
-using MITEZA.OfficeUi.Controls;
 using MITEZA.OfficeUi.Core;
 using MITEZA.PubSub;
 using System.Windows;
 using System.Windows.Forms;
-using Control = MITEZA.OfficeUi.Controls.Control;
 
 namespace MITEZA.LinkingUi.Validation.ValidationDialog
 {

@@ -1,10 +1,8 @@
 using MITEZA.Linking;
-using FENDALIO.Linking.ZBang;
 using MITEZA.Notification;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.Core;
-using MITEZA.OfficeUi.File;
 using MITEZA.PubSub;
 using System.Windows;
 using System.Windows.Controls;

@@ -8,6 +8,8 @@ namespace FENDALIO.Linking
         None,
         Range,
         Chart,
-        Object
+        Object,
+        Ranges,
+        ChartObject = Chart
     }
 }

@@ -119,7 +119,7 @@ namespace FENDALIO.Linking
         /// </summary>
         /// <param name="range"> Range to find the name for </param>
         /// <returns> Name of the range </returns>
-        public static string GetNameFromRange(Range range)
+        public static string GetNameFromRange(this Range range)
         {
             string name = string.Empty;
             string address = range.GetAddressLocal(true, true, true);

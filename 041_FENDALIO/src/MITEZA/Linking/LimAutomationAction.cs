@@ -13,11 +13,11 @@ namespace MITEZA.Linking
 		protected ILinkDestination linkDestination;
 		protected List<ILinkDestination> linkDestinations;
 
-	    public LimAutomationAction(List<ILinkDestination> LinkDestinations, string activityTypeId, string category):base(activityTypeId, category)
+	    public LimAutomationAction(List<ILinkDestination> LinkDestinations, string activityTypeId, string category = "LINKING"):base(activityTypeId, category)
 		{
 		    this.linkDestinations = LinkDestinations;
 		}
-		public LimAutomationAction(ILinkDestination LinkDestination, string activityTypeId, string category) : base(activityTypeId, category)
+		public LimAutomationAction(ILinkDestination LinkDestination, string activityTypeId, string category = "LINKING") : base(activityTypeId, category)
 		{
 			this.linkDestination = LinkDestination;
 		}

@@ -20,6 +20,9 @@ namespace FENDALIO.Linking.Api
         SourceFolder,       //new file must come from the source folder
         PresentationDocumentsFolder, //new file must come from the Presentation Documents Folder
         OpenFiles,          //new file can come from open Excel files (but not active)
+        NewPresVersion = PresentationDocumentsFolder,
+        NewSourceVersion = SourceFolder,
+        OpenFile = OpenFiles
     }
 
     public static class ChangeSourceFileHelper

@@ -9,6 +9,10 @@ namespace FENDALIO.Linking.Api
         NoError,
         ValidationError,
         GlobalError,
-        ValidationErrorInChangeSource
+        ValidationErrorInChangeSource,
+        None = NoError,
+        Partial = ValidationError,
+        Error = ValidationErrorInChangeSource,
+        FatalError = GlobalError
     }
 }

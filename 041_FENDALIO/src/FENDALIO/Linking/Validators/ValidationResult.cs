@@ -53,6 +53,19 @@ namespace FENDALIO.Linking.Validators
         /// </summary>
         UnableToOpenFile,
         Success_SheetMoved,
-        ChartTypeIsNotSupported
+        ChartTypeIsNotSupported,
+        Succeeded = Success,
+        LinkValidationSuccessful = Success,
+        LinkValidationSuccessfulNotApplied = Success_SheetMoved,
+        LinkMissingFalsePositive = Success_SheetMoved,
+        SourceFileNotFound = FileNotFound,
+        LinkValidationSourceFileNotFound = FileNotFound,
+        NOT_FOUND = ObjectNotFound,
+        NAMED_RANGE_NOT_FOUND = ObjectNotFound,
+        LinkMissingTruePositive = ObjectNotFound,
+        LinkMissingTruePositiveDueToExcelBug = SheetNotFound,
+        FailedProtectedView = SheetIsProtected,
+        SourceFileinSharedMode = FileInSharedMode,
+        UnsupportedLinks = UnsupportedLinkType
     }
 }
