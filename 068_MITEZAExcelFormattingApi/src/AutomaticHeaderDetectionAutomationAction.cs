@@ -1,5 +1,5 @@
 using FENDALIO.ExcelWrappers;
-using FENDALIO.ExcelWrappers.Utilities;
+using FENDALIO.ExcelWrappers.Utils;
 using FENDALIO.Interfaces;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.OfficeAutomation;
@@ -42,7 +42,7 @@ namespace MITEZA.ExcelFormattingApi
 			if (thisContext.ContextParameters == null)
 			{
 				showToast = true;
-				if (!this._app.TryGetSelection(ref selection))
+				if (!this._app.TryGetSelection(out selection))
 					throw new NoSelectionException(MITEZA.Localization.ResourceStrings.QuickKeys_NoSelection);
 
 				if (!selection.TryGetRange(out range))

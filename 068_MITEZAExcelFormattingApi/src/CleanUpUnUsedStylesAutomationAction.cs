@@ -11,6 +11,7 @@ using MITEZA.ExcelFormatting;
 using Logger = FENDALIO.Logging.Logger;
 using FENDALIO.OfficeWrappers;
 using MITEZA.Localization;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.ExcelFormattingApi
 {
@@ -39,7 +40,7 @@ namespace MITEZA.ExcelFormattingApi
 
 			// Checks run in this order so each error points to the first unmet condition. An
 			// unsaved workbook has an empty Path and no file to copy.
-			if (!_automationContext.ExcelApplication.TryGetActiveWorkbook(ref _workbook, false))
+			if (!_automationContext.ExcelApplication.TryGetActiveWorkbook(out _workbook, false))
 			{
 				throw new NoActiveWorkbookException();
 			}

@@ -55,7 +55,7 @@ namespace MITEZA.ExcelFormattingApi
                 {
                     using (worksheet)
                     {
-                        if (worksheet.Visible == Excel.XlSheetVisibility.xlSheetVisible)
+                        if ((Excel.XlSheetVisibility)worksheet.Visible == Excel.XlSheetVisibility.xlSheetVisible)
                         {
                             // Select(true) replaces the current sheet selection rather than adding
                             // to it.

@@ -86,7 +86,7 @@ namespace MITEZA.ExcelFormattingApi
 			}
 
 			//GetRange
-			if (!_app.TryGetSelection(ref _selection))
+			if (!_app.TryGetSelection(out _selection))
 			{
 				throw new NoSelectionException(ResourceStrings.QuickKeys_NoSelection);
 			}

@@ -53,7 +53,7 @@ namespace MITEZA.ExcelFormattingApi
                     {
                         using (Worksheet worksheet = worksheets[i])
                         {
-                            if (worksheet.Visible == Microsoft.Office.Interop.Excel.XlSheetVisibility.xlSheetVisible)
+                            if ((Microsoft.Office.Interop.Excel.XlSheetVisibility)worksheet.Visible == Microsoft.Office.Interop.Excel.XlSheetVisibility.xlSheetVisible)
                             {
                                 // Passing true replaces the current sheet selection instead of
                                 // extending it.

@@ -9,6 +9,7 @@ using FENDALIO.Interfaces;
 using FENDALIO.Logging;
 using FENDALIO.Notification.ToastNotification;
 using MITEZA.Localization;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.ExcelFormattingApi
 {
@@ -97,7 +98,7 @@ namespace MITEZA.ExcelFormattingApi
                             {
                                 // The snapshot covers every cell of the sheet, so undo can restore
                                 // the whole column layout.
-                                _undoStep = MoveColumnUndoStep.Create(cells);
+                                _undoStep = MoveColumnUndoStep.Create(cells, 0);
                                 _undoText = ResourceStrings.Excel_Undo_MoveRowDown;
                             }
                         }
@@ -194,7 +195,7 @@ namespace MITEZA.ExcelFormattingApi
                                         // When the neighbour column crosses merged cells, its
                                         // selection widens to the whole merge area. That widened
                                         // range becomes the unit the block swaps with.
-                                        if (offsetEntireColumn.MergeCellsAggregated == ExcelAggregateEvaluation.MIXED_POSITIVE_VALUE)
+                                        if (offsetEntireColumn.MergeCellsAggregated == OfficeWrapperEnums.AggregatedBoolResult.Mixed)
                                         {
                                             offsetEntireColumn.Select();
                                             using (Selection offsetColumnselection = _automationContext.ExcelApplication.Selection)

@@ -9,6 +9,7 @@ using FENDALIO.UsageTracking;
 using MITEZA.Localization;
 using FENDALIO.Interfaces;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.ExcelFormattingApi
 {
@@ -214,7 +215,7 @@ namespace MITEZA.ExcelFormattingApi
                     {
                         // The whole sheet is snapshotted before the cut. The undo step is
                         // registered only if the command succeeds.
-                        RegisterCommandUndoOnSuccess(MoveRowUndoStep.Create(cells, Direction.UP), ResourceStrings.Excel_Undo_MoveRowUp, true);
+                        RegisterCommandUndoOnSuccess(MoveRowUndoStep.Create(cells, 0), ResourceStrings.Excel_Undo_MoveRowUp, true);
                     }
 
                     using (Range selectedRow = selection.EntireRow)
@@ -237,7 +238,7 @@ namespace MITEZA.ExcelFormattingApi
                                     // it can be moved as a whole since only single cells or entire columns
                                     // can be moved and in turn has impact on the selection as you are doing 
                                     // the processing.
-                                    if (offsetedRow.MergeCellsAggregated == ExcelAggregateEvaluation.MIXED_POSITIVE_VALUE)
+                                    if (offsetedRow.MergeCellsAggregated == OfficeWrapperEnums.AggregatedBoolResult.Mixed)
                                     {
                                         offsetedRow.Select();
 
@@ -281,8 +282,8 @@ namespace MITEZA.ExcelFormattingApi
 				{
 					if (this.SingleStepUndoEnabled())
 					{
-						// This passes Direction.UP, the same value used for the move up.
-						RegisterCommandUndoOnSuccess(MoveRowUndoStep.Create(cells, Direction.UP), ResourceStrings.Excel_Undo_MoveRowDown, true);
+						// Offset 0, as for the move up: the snapshot is the whole sheet.
+						RegisterCommandUndoOnSuccess(MoveRowUndoStep.Create(cells, 0), ResourceStrings.Excel_Undo_MoveRowDown, true);
 					}
 
 					using (Range selectedRow = selection.EntireRow)
@@ -305,7 +306,7 @@ namespace MITEZA.ExcelFormattingApi
 									// it can be moved as a whole since only single cells or entire columns
 									// can be moved and in turn has impact on the selection as you are doing 
 									// the processing.
-									if (offsetedRow.MergeCellsAggregated == ExcelAggregateEvaluation.MIXED_POSITIVE_VALUE)
+									if (offsetedRow.MergeCellsAggregated == OfficeWrapperEnums.AggregatedBoolResult.Mixed)
 									{
 										offsetedRow.Select();
 

@@ -28,7 +28,7 @@ namespace MITEZA.ExcelFormattingApi
         {
             base.PreAutomationTasks();
 
-            if (!_excelApplication.TryGetActiveWorkbook(ref _workbook)) throw new NoActiveWorkbookException();
+            if (!_excelApplication.TryGetActiveWorkbook(out _workbook)) throw new NoActiveWorkbookException();
             if (!_excelApplication.TryGetActiveWindow(out _window)) throw new NoActiveWindowException();
 
             // The caption is read now so it can be shown in the protection error raised further

@@ -41,5 +41,13 @@ namespace FENDALIO.ExcelWrappers
             // The unsigned parameters rule out negative levels before the call is made.
             WrappedObject.ShowLevels(rowLevels, columnLevels);           
         }
+
+        /// <summary>
+        /// Show row levels of the outline; the column levels stay as they are.
+        /// </summary>
+        public void ShowLevels(uint rowLevels)
+        {
+            WrappedObject.ShowLevels(rowLevels, System.Type.Missing);
+        }
     }
 }

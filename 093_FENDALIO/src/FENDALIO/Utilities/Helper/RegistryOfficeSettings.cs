@@ -1666,7 +1666,8 @@ namespace FENDALIO.Utilities.Helper
             enabled = Off,
             Show = Off,
             UnLocked = Off,
-            Hide = Multi
+            Hide = Multi,
+            UseFENDALIOQuickKeys = Multi
         }
 
         public DisableQuickKeyUndoInExcelEnum DisableQuickKeyUndoInExcel
