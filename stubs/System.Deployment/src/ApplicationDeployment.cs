@@ -24,5 +24,7 @@ namespace System.Deployment.Application
         }
 
         public Version CurrentVersion { get; private set; }
+
+        public bool IsFirstRun { get; private set; }
     }
 }
