@@ -81,6 +81,14 @@ namespace FENDALIO.ExcelWrappers
         }
 
         /// <summary>
+        /// Adds a new empty worksheet where Excel puts one (before the active sheet) and returns it.
+        /// </summary>
+        public Worksheet AddEmptySheet()
+        {
+            return Worksheet.CreateWrapper(WrappedObject.Add() as Excel.Worksheet);
+        }
+
+        /// <summary>
         /// Adds a new empty worksheet after the last sheet and returns it.
         /// </summary>
         public Worksheet AddEmptySheetAtEnd()

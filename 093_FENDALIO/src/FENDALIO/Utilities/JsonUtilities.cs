@@ -88,7 +88,7 @@ namespace FENDALIO.Utilities
             }
         }
 
-        public static T ParseJson<T>(string json)
+        public static T ParseJson<T>(this string json)
         {
             // A null input yields default(T) rather than an exception; an empty string still goes
             // to the serializer.
