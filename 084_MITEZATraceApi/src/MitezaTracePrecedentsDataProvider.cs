@@ -11,6 +11,7 @@ using MITEZA.Trace;
 using MITEZA.Trace.Models;
 using MITEZA.TraceUi;
 using TraceHelper = MITEZA.Trace.TraceHelper;
+using TraceType = LanbeLio.Excel.Trace.TraceType;
 
 namespace MITEZA.TraceApi
 {
@@ -232,14 +233,14 @@ namespace MITEZA.TraceApi
             if (expression == null) return;
 
             // Leaf operands become entries, while arithmetic and function nodes are walked
-            // depth-first so entries keep formula order. Nested formula and trace-object nodes add
-            // nothing.
+            // depth-first so entries keep formula order. Constants written in the formula and a
+            // dependents root add nothing.
             switch (expression.TraceType)
             {
-                case TraceObjectType.Circular:
-                case TraceObjectType.Missing:
-                case TraceObjectType.Text:
-                case TraceObjectType.Constant:
+                case TraceObjectType.ConstantCell:
+                case TraceObjectType.FormulaCell:
+                case TraceObjectType.ListRange:
+                case TraceObjectType.TableRange:
                     if (expression is ExcelSheetObject sheetObject)
                     {
                         parameters.Add(ConvertSheetObjectToTracedParameter(sheetObject));
@@ -268,8 +269,8 @@ namespace MITEZA.TraceApi
                     }
                     break;
 
-                case TraceObjectType.TraceObject:
-                case TraceObjectType.Formula:
+                case TraceObjectType.Literal:
+                case TraceObjectType.DependentRootCell:
                     // Ignore these types
                     break;
             }
@@ -324,7 +325,7 @@ namespace MITEZA.TraceApi
                     using (var app = _sourceCell.Application)
                     {
                         string? rangeToParse = addrData != null ? addrData.ToString() : sheetObject.FullAddress;
-                        if (app.TryParseAsRange(rangeToParse, ref interopRange))
+                        if (app.TryParseAsRange(rangeToParse, out interopRange))
                         {
                             param = new TracedParameter(interopRange);
                             // addrData can be null here, and the null-forgiving operator relies on
@@ -396,7 +397,7 @@ namespace MITEZA.TraceApi
                     using (var app = _sourceCell.Application)
                     {
                         string fullAddr = addrData?.ToString() ?? basicCell.FullAddress;
-                        if (app.TryParseAsRange(fullAddr, ref range))
+                        if (app.TryParseAsRange(fullAddr, out range))
                         {
                             param = new TracedParameter(range);
                             PopulateAddressDataFromRangeIfMissing(addrData!, range);
@@ -454,7 +455,7 @@ namespace MITEZA.TraceApi
                     // The workbook is activated before selecting so the selection lands in the
                     // target's window rather than the active one.
                     wb.Activate();
-                    Helper.SelectRange(addressData);
+                    Helper.SelectRange(addressData, true);
                 }
             }
             else
@@ -560,7 +561,7 @@ namespace MITEZA.TraceApi
                             PathName = wb.Path,
                             RangeAddress = remoteParam.TargetRange.Address.RangePart
                         };
-                        Helper.SelectRange(targetAddressData);
+                        Helper.SelectRange(targetAddressData, true);
                     }
                 }
                 return true;
@@ -575,7 +576,7 @@ namespace MITEZA.TraceApi
             }
 
 
-            Helper.SelectRange(addressData);
+            Helper.SelectRange(addressData, true);
             return true;
         }
 
