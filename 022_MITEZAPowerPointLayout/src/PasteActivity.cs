@@ -26,6 +26,25 @@ namespace MITEZA.PowerPointLayout
         CustomPaste,
         PasteColor,
         PasteAlignment,
-        PasteMargin
+        PasteMargin,
+        OnlySize,
+        OnlyPosition,
+        OnlyWidth,
+        // Other spellings of the same activities, as the task pane adapter names them.
+        SizeAndPosition = PasteSizeOrPosition,
+        Size = PasteSize,
+        TopAndLeft = PasteTopAndLeft,
+        PositionMidpoint = PastePositionMidpoint,
+        Top = PasteTop,
+        VerticalMidpoint = PasteVerticalMidpoint,
+        Bottom = PasteBottom,
+        Left = PasteLeft,
+        HorizontalMidpoint = PasteHorizontalMidpoint,
+        Right = PasteRight,
+        Height = PasteHeight,
+        Width = PasteWidth,
+        NativePowerPointFormat = PasteFormat,
+        Alignment = PasteAlignment,
+        Margin = PasteMargin
     }
 }

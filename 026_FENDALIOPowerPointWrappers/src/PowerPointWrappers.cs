@@ -325,6 +325,8 @@ namespace FENDALIO.PowerPointWrappers
             PPTSelectionShapes = ppSelectionShapes,
             PPTSelectionSlides = ppSelectionSlides,
             PPTSelectionText = ppSelectionText,
+            // The slide itself selected (no shape), as the text placeholder navigation names it.
+            View = ppSelectionSlides,
         }
         public enum PPTShapeFormat
         {

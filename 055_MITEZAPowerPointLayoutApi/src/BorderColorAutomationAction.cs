@@ -4,11 +4,12 @@ using System;
 
 // Only PowerPoint COM relevant objects are being declared within the following namespace
 using PPWrappers = FENDALIO.PowerPointWrappers;
-using PowerPointWrappers = FENDALIO.PowerPointWrappers;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.PowerPointLayoutApi
 {
+    using PowerPointWrappers = FENDALIO.PowerPointWrappers;
     /// <summary>
     /// Applies one border colour to every selected shape: whole tables are handled cell by cell,
     /// groups through their selected children, and anything else through its line format.

@@ -19,8 +19,8 @@ namespace MITEZA.PowerPointLayoutApi
 
         #region Constructor
         public CopyFormatAutomationAction(ApplicationWrapper application,
-            bool shouldRunAllReadinessTests,
-            bool enableExcelInteractionLocking) :
+            bool shouldRunAllReadinessTests = true,
+            bool enableExcelInteractionLocking = true) :
             base(application, "CopySizeOrPosition", "LAYOUT",
                 shouldRunAllReadinessTests, enableExcelInteractionLocking, true)
         {

@@ -1,4 +1,5 @@
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using MITEZA.PowerPointAutomation;
 using FENDALIO.PowerPointWrappers;
 

@@ -3,10 +3,11 @@ using FENDALIO.PowerPointWrappers;
 
 // Only PowerPoint COM relevant objects are being declared within the following namespace
 using FENDALIO.OfficeWrappers;
-using PowerPointWrappers = FENDALIO.PowerPointWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.PowerPointLayoutApi
 {
+    using PowerPointWrappers = FENDALIO.PowerPointWrappers;
     /// <summary>
     /// Colours the text of the selection: typed text, text in shapes, selected table cells and the
     /// text of a chart area.

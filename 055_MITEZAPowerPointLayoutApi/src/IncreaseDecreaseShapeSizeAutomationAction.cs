@@ -21,8 +21,8 @@ namespace MITEZA.PowerPointLayoutApi
 
         #region Constructor
         public IncreaseDecreaseShapeSizeAutomationAction(ApplicationWrapper appWrapper,
-            string activityTypeId, string category, bool increaseShapeSize,
-            bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking) :
+            string activityTypeId, string category = "LAYOUT", bool increaseShapeSize = true,
+            bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true) :
             base(appWrapper, activityTypeId, category, shouldRunAllReadinessTests,
                 enableExcelInteractionLocking, true)
         {

@@ -25,7 +25,7 @@ namespace MITEZA.PowerPointLayoutApi
         private NavigateActivity _activity;
         private SelectionWrapper _selection;
 
-        public NavigateNextOrPreviousTextPlaceHolderAutomationAction(ApplicationWrapper application, NavigateActivity activity, string activityID, string category, bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking)
+        public NavigateNextOrPreviousTextPlaceHolderAutomationAction(ApplicationWrapper application, NavigateActivity activity, string activityID, string category = "NAVIGATION_VIEW", bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true)
             : base(application, activityID, category, shouldRunAllReadinessTests, enableExcelInteractionLocking, true)
         {
             this._activity = activity;

@@ -11,7 +11,7 @@ namespace MITEZA.PowerPointLayoutApi
         private static string _msoFormatObjectControlName = "ObjectFormatDialog";
         private static string _msoFormatBackgroundControlName = "SlideBackgroundFormatDialog";  
     
-        public OpenPowerPointObjectPropertiesAutomationAction(ApplicationWrapper application, bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking)
+        public OpenPowerPointObjectPropertiesAutomationAction(ApplicationWrapper application, bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true)
             : base(application, shouldRunAllReadinessTests, enableExcelInteractionLocking, _msoFormatObjectControlName, "OpenPropertiesDialog", "EDIT", false, false)
         {
         }

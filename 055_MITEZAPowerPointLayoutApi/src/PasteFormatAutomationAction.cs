@@ -13,7 +13,7 @@ namespace MITEZA.PowerPointLayoutApi
    
     public class PasteFormatAutomationAction : PowerPointAutomationAction
     {
-        public PasteFormatAutomationAction(ApplicationWrapper application, MITEZA.PowerPointLayout.PasteActivity activity, string activityID, string category, bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking)
+        public PasteFormatAutomationAction(ApplicationWrapper application, MITEZA.PowerPointLayout.PasteActivity activity, string activityID, string category = "COPY_PASTE", bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true)
             : base(application, activityID, category, shouldRunAllReadinessTests, enableExcelInteractionLocking, true)
         {
             _activity = activity;

@@ -8,7 +8,8 @@ namespace MITEZA.PowerPointLayoutApi
 
     using FENDALIO.Interfaces;
     using FENDALIO.Interfaces.Empower;
-    using FENDALIO.OfficeAutomation.EmpowerAutomation;
+    using EmpowerAllowedFormats = WELRINIX.Clients.Office.Common.Models.Formatting.AllowedFormats;
+    using EmpowerColor = WELRINIX.Clients.Office.Common.Models.Formatting.FormattingColor;
     using FENDALIO.Logging;
     using FENDALIO.Notification.ToastNotification;
     using FENDALIO.OfficeWrappers;
@@ -250,7 +251,7 @@ namespace MITEZA.PowerPointLayoutApi
 
         public void CopySizeOrPosition()
         {
-            CopyFormatAutomationAction copyFormatAutomationAction = new CopyFormatAutomationAction(_application, isSizeInMultiSlide: false, isPositionInMultiSlide: false);
+            CopyFormatAutomationAction copyFormatAutomationAction = new CopyFormatAutomationAction(_application);
             copyFormatAutomationAction.Execute();
         }
 
@@ -433,14 +434,14 @@ namespace MITEZA.PowerPointLayoutApi
 
         public void RunIncreaseSize()
         {
-            IncreaseDecreaseShapeSizeAutomationAction increaseDecreaseAutomationAction = new IncreaseDecreaseShapeSizeAutomationAction(_application, "IncreaseShapeSize", isIntialSetFocus: false);
+            IncreaseDecreaseShapeSizeAutomationAction increaseDecreaseAutomationAction = new IncreaseDecreaseShapeSizeAutomationAction(_application, "IncreaseShapeSize");
             increaseDecreaseAutomationAction.Execute();
             this.RaiseSelectedShapeResized();
         }
 
         public void RunDecreaseSize()
         {
-            IncreaseDecreaseShapeSizeAutomationAction increaseDecreaseAutomationAction = new IncreaseDecreaseShapeSizeAutomationAction(_application, "DecreaseShapeSize", isIntialSetFocus: false, isSizeIncrease: false);
+            IncreaseDecreaseShapeSizeAutomationAction increaseDecreaseAutomationAction = new IncreaseDecreaseShapeSizeAutomationAction(_application, "DecreaseShapeSize", increaseShapeSize: false);
             increaseDecreaseAutomationAction.Execute();
             this.RaiseSelectedShapeResized();
         }
@@ -995,7 +996,7 @@ namespace MITEZA.PowerPointLayoutApi
                         {
                             using (var shape = shoperange[i])
                             {
-                                if (shape.LockAspectRatio == MsoTriState.msoTrue)
+                                if (shape.LockAspectRatio == EnumsWrapper.MsoTriState.msoTrue)
                                 {
                                     aspectRatioCount++;
                                 }

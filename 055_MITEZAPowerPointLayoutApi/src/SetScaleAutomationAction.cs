@@ -23,7 +23,7 @@ namespace MITEZA.PowerPointLayoutApi
         /// <summary>
         /// Constructor for SetScaleAutomationAction
         /// </summary>
-        public SetScaleAutomationAction(ApplicationWrapper application, ScaleInfo settings, string activityID, string category, bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking)
+        public SetScaleAutomationAction(ApplicationWrapper application, ScaleInfo settings, string activityID, string category = "LAYOUT", bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true)
             : base(application, activityID, category, shouldRunAllReadinessTests, enableExcelInteractionLocking, true)
         {
             _settings = settings;

@@ -1,7 +1,8 @@
 using System;
 using FENDALIO.Exceptions;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
+using PPTViewType = FENDALIO.PowerPointWrappers.EnumsWrapper.PPTViewType;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.ComWrappers;

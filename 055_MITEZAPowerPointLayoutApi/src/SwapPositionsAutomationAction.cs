@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using FENDALIO.ComWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
+using PPTViewType = FENDALIO.PowerPointWrappers.EnumsWrapper.PPTViewType;
+using PPTSelectionType = FENDALIO.PowerPointWrappers.EnumsWrapper.PPTSelectionType;
 using FENDALIO.Notification.ToastNotification;
 using FENDALIO.Settings;
 using FENDALIO.Interfaces;
@@ -24,7 +26,7 @@ namespace MITEZA.PowerPointLayoutApi
         /// <summary>
         /// Constructor for SwapPosition automation action
         /// </summary>
-        public SwapPositionsAutomationAction(ApplicationWrapper application, bool shouldRunAllReadinessTests, bool enableExcelInteractionLocking)
+        public SwapPositionsAutomationAction(ApplicationWrapper application, bool shouldRunAllReadinessTests = true, bool enableExcelInteractionLocking = true)
             : base(application, "SwapPositions", "LAYOUT", shouldRunAllReadinessTests, enableExcelInteractionLocking, true)
         {
         }
@@ -195,7 +197,7 @@ namespace MITEZA.PowerPointLayoutApi
                     float defaultTop;
                     float defaultLeft;
 
-                    if (CoreSettings.Instance.GetDefaultSwapPositions == SwapPositions.SwapPositionOfUpperLeftCorner.ToString())
+                    if (CoreSettings.Instance.GetDefaultSwapPositions == SwapPositions.UseTopLeft.ToString())
                     {
                         // The first shape's corner is saved before the loop overwrites it, so the
                         // last shape can take it. Each shape moves to where the next one was.
