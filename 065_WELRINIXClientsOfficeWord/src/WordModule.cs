@@ -23,6 +23,7 @@ using WELRINIX.Services.Common.Client.Health;
 using WELRINIX.Clients.Office.Word.Models;
 using WELRINIX.Clients.Office.Word.Resources;
 using WELRINIX.Clients.Office.Word.Views;
+using WELRINIX.Clients.Office.Common.Views;
 
 namespace WELRINIX.Clients.Office.Word
 {

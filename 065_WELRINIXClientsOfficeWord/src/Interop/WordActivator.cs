@@ -1,8 +1,6 @@
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Unity;
-using WELRINIX.Clients.Office.Common.Logging;
 using WELRINIX.Clients.Office.Common.Interop;
-using WELRINIX.Clients.Office.Common.Extensions;
 using WELRINIX.Clients.Office.Common.Diagnostics;
 
 namespace WELRINIX.Clients.Office.Word.Interop {

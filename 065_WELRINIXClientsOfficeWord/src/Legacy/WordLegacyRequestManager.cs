@@ -1,9 +1,7 @@
 using System.Web;
 using Microsoft.Practices.Unity;
-using WELRINIX.Clients.Office.Common.Extensions;
 using WELRINIX.Clients.Office.Common.Legacy;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
-using WELRINIX.Clients.Office.Common.Tasking;
 using WELRINIX.Clients.Office.Common.Models.Legacy;
 
 namespace WELRINIX.Clients.Office.Word.Legacy {

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Practices.Unity;
-using WELRINIX.Clients.Office.Common.Extensions;
 using WELRINIX.Clients.Office.Common.Modeling;
 using System.Runtime.InteropServices;
 

@@ -7,7 +7,6 @@ using WELRINIX.Clients.Office.Common.Models.Controls;
 using WELRINIX.Clients.Office.Common.Models.Legacy;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
-using WELRINIX.Clients.Office.Common.Versions;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Health;
 

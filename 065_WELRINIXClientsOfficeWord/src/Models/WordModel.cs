@@ -21,6 +21,8 @@ namespace WELRINIX.Clients.Office.Word.Models
     [ComDefaultInterface(typeof(IWordModel))]
     public partial class WordModel : OfficeModel, IWordModel
     {
+        private const string _wordProcess = "WINWORD";
+
         public WordModel()
         {
             commandBars = new Dictionary<string, CommandBarPopup>();
@@ -68,7 +70,7 @@ namespace WELRINIX.Clients.Office.Word.Models
             // Buttons whose tag is not in the map are ignored.
             if (commandBarButtonActionMap.TryGetValue(ctrl.Tag, out actionName))
             {
-                base.TryInvokeActionByName(actionName, null, ref task);
+                base.TryInvokeActionByName(actionName, null, out task);
             }
         }
         #endregion
@@ -141,6 +143,52 @@ namespace WELRINIX.Clients.Office.Word.Models
             {
                 // Maps Word's UI language ID to a culture name; for example 1033 becomes "en-US".
                 return CultureInfo.GetCultureInfo(Word.LanguageSettings[MsoAppLanguageID.msoLanguageIDUI]).Name;
+            }
+        }
+
+        /// <summary>
+        /// Only the Excel function channel reads a template id; a document carries none.
+        /// </summary>
+        public override string OfficeTemplateId
+        {
+            get { return null; }
+        }
+
+        protected override string GetBadIEVersionMessage()
+        {
+            return WELRINIX.Clients.Office.Word.Resources.UserInterface.ResourceManager.GetString("UnsupportedBrowserErrorCaption");
+        }
+
+        /// <summary>
+        /// Puts the legacy menus on the active menu bar: a popup per enabled command bar and a
+        /// button per enabled control, whose tag leads CommandBarButtonClicked to its action.
+        /// </summary>
+        protected override void InitializeCommandBars(IList<WELRINIX.Clients.Office.Common.Models.CommandBar.CommandBarDescriptor> commandBarDescriptors)
+        {
+            foreach (var descriptor in commandBarDescriptors)
+            {
+                if (!descriptor.Enabled || commandBars.ContainsKey(descriptor.Id))
+                    continue;
+
+                var popup = (CommandBarPopup)CommandBarControls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+                popup.Caption = descriptor.Caption;
+                popup.Tag = descriptor.Tag;
+                popup.Visible = descriptor.Visible;
+                commandBars.Add(descriptor.Id, popup);
+
+                foreach (var control in descriptor.Controls ?? new WELRINIX.Clients.Office.Common.Models.CommandBar.CommandBarControlDescriptor[0])
+                {
+                    if (!control.Enabled || string.IsNullOrEmpty(control.ActionId))
+                        continue;
+
+                    var button = (CommandBarButton)popup.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+                    button.Caption = control.Caption;
+                    button.Tag = control.Tag;
+                    button.Visible = control.Visible;
+                    commandBarButtonActionMap[control.Tag] = control.ActionId;
+                    button.Click += CommandBarButtonClicked;
+                    commandBarButtons[control.Tag] = button;
+                }
             }
         }
 

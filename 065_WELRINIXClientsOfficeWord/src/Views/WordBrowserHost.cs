@@ -19,6 +19,11 @@ namespace WELRINIX.Clients.Office.Word.Views
     /// <seealso cref="WELRINIX.Clients.Office.Common.Views.BrowserHost" />
     public abstract class WordBrowserHost : BrowserHost
     {
+        protected WordBrowserHost(string id, string actionName, IBrowser browser, WordModel wordModel, WELRINIX.Clients.Office.Common.Models.HostModel hostModel, FocusMessageHook focusMessageHook)
+            : base(id, actionName, browser, wordModel, hostModel, focusMessageHook)
+        {
+        }
+
         #region Properties
 
         /// <summary>

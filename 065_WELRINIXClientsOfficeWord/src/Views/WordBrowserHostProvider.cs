@@ -5,7 +5,6 @@ using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Remote;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Clients.Office.Word.Models;
-using WELRINIX.Clients.Office.Word.Utils;
 
 namespace WELRINIX.Clients.Office.Word.Views
 {
@@ -14,6 +13,8 @@ namespace WELRINIX.Clients.Office.Word.Views
     /// </summary>
     public partial class WordBrowserHostProvider : BrowserHostProvider
     {
+        private WordModel wordModel;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="WordBrowserHostProvider"/> class.
         /// </summary>
@@ -30,6 +31,22 @@ namespace WELRINIX.Clients.Office.Word.Views
             base.Initialize(officeModel);
 
             this.wordModel = (WordModel)officeModel;
+        }
+
+        /// <summary>
+        /// The Word window with the given handle, which a task pane is created in; null (the
+        /// active window) when no window has it.
+        /// </summary>
+        protected override object GetWindowObject(int hwnd)
+        {
+            foreach (Microsoft.Office.Interop.Word.Window window in wordModel.Word.Windows)
+            {
+                if (window.Hwnd == hwnd)
+                {
+                    return window;
+                }
+            }
+            return null;
         }
 
         /// <summary>

@@ -23,8 +23,27 @@ namespace WELRINIX.Clients.Office.Word.Views
     [ComDefaultInterface(typeof(IWordBrowserHost))]
     public partial class WordDialogFormBrowserHost : WordBrowserHost, IWordBrowserHost
     {
+        private static readonly Dictionary<string, bool> actionCriticalDialogShown;
+        private readonly BrowserForm form;
+        private bool closeButtonEnabled = true;
+        private bool allowClose;
+        private bool enableForceCloseOnTimeout;
+        private bool forceClose;
+        private int scriptInvokerCloseCount;
+
+        public WordDialogFormBrowserHost(string id, string actionName, Models.WordModel wordModel, HostModel hostModel, FocusMessageHook focusMessageHook, BrowserForm form)
+            : base(id, actionName, form.Browser, wordModel, hostModel, focusMessageHook)
+        {
+            this.form = form;
+            this.form.FormClosing += OnClosing;
+            this.form.VisibleChanged += OnResize;
+        }
         
         #region Properties
+
+        public override WELRINIX.Clients.Office.Common.Models.Actions.HostPosition Position { get; set; }
+
+        public override bool HideOnClose { get; set; }
 
         public override string Title => form.Text;
 

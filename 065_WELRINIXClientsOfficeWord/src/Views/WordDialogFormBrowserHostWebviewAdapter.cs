@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using WELRINIX.Clients.Office.Common.Events;
 using WELRINIX.Clients.Office.Common.Utilities;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Health;

@@ -117,7 +117,10 @@ namespace WELRINIX.Clients.Office.Common.Views
         {
             GA_PARENT = 0x1,
             GA_ROOT = 0x2,
-            GA_ROOTOWNER = 0x3
+            GA_ROOTOWNER = 0x3,
+            // the names the Word dialog host uses
+            Root = GA_ROOT,
+            RootOwner = GA_ROOTOWNER
         }
 
         #endregion
