@@ -9,6 +9,7 @@ using MITEZA.Localization;
 using System;
 using System.Windows.Forms;
 using DialogResult = System.Windows.Forms.DialogResult;
+using Application = FENDALIO.ExcelWrappers.Application;
 
 namespace MITEZA.ExcelCopyPasteApi
 {

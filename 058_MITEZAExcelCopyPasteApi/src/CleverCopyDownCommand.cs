@@ -233,7 +233,7 @@ namespace MITEZA.ExcelCopyPasteApi
                     // block are captured.
                     if (SingleStepUndoEnabled())
                     {
-                        RegisterCommandUndoOnSuccess(RangeUndoStep.Create(selectionStartCell), ResourceStrings.Excel_Undo_CleverCopyDown, throwExceptionOnFailure: true);
+                        RegisterCommandUndoOnSuccess(RangeUndoStep.Create(selectionStartCell), ResourceStrings.Excel_Undo_CleverCopyDown, true);
                     }
 
                     using (var activeSheet = selection.Worksheet)
@@ -268,7 +268,7 @@ namespace MITEZA.ExcelCopyPasteApi
 
                     if (SingleStepUndoEnabled())
                     {
-                        RegisterCommandUndoOnSuccess(RangeUndoStep.Create(selectionStartCell), ResourceStrings.Excel_Undo_CleverCopyDown, throwExceptionOnFailure: true);
+                        RegisterCommandUndoOnSuccess(RangeUndoStep.Create(selectionStartCell), ResourceStrings.Excel_Undo_CleverCopyDown, true);
                     }
 
                     if (!selectionStartCell.HasHiddenRows)

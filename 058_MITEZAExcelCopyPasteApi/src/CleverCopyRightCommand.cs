@@ -14,6 +14,10 @@ namespace MITEZA.ExcelCopyPasteApi
     /// </summary>
     public class CleverCopyRightCommand : CleverCopyCommandBase
     {
+        // Excel ranges and their value arrays count rows and columns from 1.
+        private const int ROW_1 = 1;
+        private const int COL_1 = 1;
+
         #region constructors
 
         /// <summary>

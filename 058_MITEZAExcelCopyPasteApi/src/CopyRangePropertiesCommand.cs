@@ -10,7 +10,7 @@ namespace MITEZA.ExcelCopyPasteApi
     /// </summary>
     public class CopyRangePropertiesCommand : RangeCommandBase
     {
-        public CopyRangePropertiesCommand(ExcelAutomationContext context) : base(context, RangeType.ExcelWorksheet, includeQuickKeyUsageTracking: true)
+        public CopyRangePropertiesCommand(ExcelAutomationContext context) : base(context, RangeType.ExcelWorksheet)
         {
             CommandUsageTrackingToken = UsageTracking.EnableUsageTracking("CopyRangeProperties", "COPY_PASTE", isMicrosoftApplicationFeature: true);
         }
