@@ -1,0 +1,370 @@
+// Does Office's part for the add-ins, over the Office stand-ins in stubs/: starts one application,
+// loads the COM add-ins registered for it as Office loads them (creates the registered class,
+// OnConnection with the application, OnStartupComplete, GetCustomUI, the ribbon's onLoad and its
+// get* callbacks) and turns typed lines into what a user does there, telling what changed.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Extensibility;
+using FENDALIO.Interfaces;
+using Microsoft.Office.Core;
+using Microsoft.Office.Core.StandIn;
+using WELRINIX.Clients.Office.Common.Interop;
+using Excel = Microsoft.Office.Interop.Excel;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace OfficeHost
+{
+    public class Office
+    {
+        /// <summary>
+        /// The add-ins registered with each host (Office's Addins keys): the ProgId Office loads and
+        /// the class registered for it. A class not installed beside the example is left out.
+        /// </summary>
+        private static readonly string[][] Registered =
+        {
+            new[] { "Excel", "WELRINIX.Clients.Office.Excel.ExcelAddIn", "WELRINIX.Clients.Office.Excel.Interop.ExcelActivator, WELRINIX.Clients.Office.Excel" },
+            new[] { "Excel", "MITEZA.ExcelShell", "MITEZA.ExcelShell.ThisAddIn, MITEZA.ExcelShell" },
+            new[] { "PowerPoint", "WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", "WELRINIX.Clients.Office.PowerPoint.Interop.PowerPointActivator, WELRINIX.Clients.Office.PowerPoint" },
+            new[] { "PowerPoint", "MITEZA.PowerPointShell", "MITEZA.PowerPointShell.ThisAddIn, MITEZA.PowerPointShell" },
+            new[] { "Word", "WELRINIX.Clients.Office.Word.WordAddIn", "WELRINIX.Clients.Office.Word.Interop.WordActivator, WELRINIX.Clients.Office.Word" },
+            new[] { "Word", "MITEZA.WordShell", "MITEZA.WordShell.ThisAddIn, MITEZA.WordShell" },
+        };
+
+        private static readonly XNamespace CustomUi = "http://schemas.microsoft.com/office/2009/07/customui";
+
+        private readonly TextWriter output;
+        private readonly List<LoadedAddIn> addIns = new List<LoadedAddIn>();
+        private readonly RibbonUIStandIn ribbonUi = new RibbonUIStandIn();
+        private Dictionary<string, string> lastState;
+
+        public Office(string host, TextWriter output)
+        {
+            this.Host = host;
+            this.output = output;
+        }
+
+        public string Host { get; private set; }
+
+        /// <summary>The application stand-in (Excel, PowerPoint or Word).</summary>
+        public dynamic Application { get; private set; }
+
+        public COMAddInsStandIn COMAddIns { get { return (COMAddInsStandIn)this.Application.COMAddIns; } }
+
+        public IEnumerable<string> ConnectedAddIns { get { return this.addIns.Select(a => a.ComAddIn.ProgId); } }
+
+        /// <summary>Starts the application and loads its add-ins; prints each add-in's ribbon.</summary>
+        public void Start()
+        {
+            switch (this.Host)
+            {
+                case "Excel": this.Application = new Excel.ApplicationClass(); break;
+                case "PowerPoint": this.Application = new PowerPoint.ApplicationClass(); break;
+                case "Word": this.Application = new Word.ApplicationClass(); break;
+                default: throw new ArgumentException("No host " + this.Host + " (Excel, PowerPoint or Word)");
+            }
+
+            this.output.WriteLine("{0} started", this.Host);
+            foreach (string[] registration in Registered.Where(r => r[0] == this.Host))
+            {
+                Type type = Type.GetType(registration[2], false);
+                if (type == null)
+                {
+                    this.output.WriteLine("{0}: not installed", registration[1]);
+                    continue;
+                }
+
+                this.addIns.Add(new LoadedAddIn { ComAddIn = this.COMAddIns.Add(registration[1], type.GUID.ToString("B").ToUpperInvariant(), registration[1]), Type = type });
+            }
+
+            foreach (LoadedAddIn addIn in this.addIns.ToList())
+            {
+                this.Connect(addIn);
+            }
+
+            // The blank document Office opens once its add-ins are loaded.
+            switch (this.Host)
+            {
+                case "Excel": this.Application.Workbooks.Add(); break;
+                case "PowerPoint": this.Application.Presentations.Add(); break;
+                case "Word": this.Application.Documents.Add(); break;
+            }
+
+            foreach (LoadedAddIn addIn in this.addIns.Where(a => a.Ribbon != null))
+            {
+                this.PrintRibbon(addIn);
+            }
+
+            this.lastState = this.ReadState();
+        }
+
+        private void Connect(LoadedAddIn addIn)
+        {
+            Array custom = new object[0];
+            try
+            {
+                object created = Activator.CreateInstance(addIn.Type);
+                CommonActivator activator = created as CommonActivator;
+                addIn.Object = activator != null ? activator.AddIn : (IDTExtensibility2)created;
+                addIn.ComAddIn.Connect = true;
+                addIn.Object.OnConnection(this.Application, ext_ConnectMode.ext_cm_Startup, addIn.ComAddIn, ref custom);
+                addIn.Object.OnStartupComplete(ref custom);
+                this.output.WriteLine("{0}: connected", addIn.ComAddIn.ProgId);
+            }
+            catch (Exception e)
+            {
+                this.output.WriteLine("{0}: stopped at start: {1}", addIn.ComAddIn.ProgId, Inner(e).Message);
+                addIn.ComAddIn.Connect = false;
+                this.addIns.Remove(addIn);
+                return;
+            }
+
+            IRibbonExtensibility ribbon = addIn.Object as IRibbonExtensibility;
+            string xml = ribbon == null ? null : ribbon.GetCustomUI(RibbonId(this.Host));
+            if (string.IsNullOrEmpty(xml))
+            {
+                this.output.WriteLine("{0}: no ribbon of its own", addIn.ComAddIn.ProgId);
+            }
+            else
+            {
+                addIn.Ribbon = XDocument.Parse(xml);
+                string onLoad = (string)addIn.Ribbon.Root.Attribute("onLoad");
+                if (onLoad != null)
+                {
+                    Call(addIn.Object, onLoad, this.ribbonUi);
+                }
+            }
+        }
+
+        private static string RibbonId(string host)
+        {
+            return host == "Excel" ? "Microsoft.Excel.Workbook" : host == "Word" ? "Microsoft.Word.Document" : "Microsoft.PowerPoint.Presentation";
+        }
+
+        /// <summary>Each ribbon control with what its callbacks answer, as Office draws it.</summary>
+        private void PrintRibbon(LoadedAddIn addIn)
+        {
+            this.output.WriteLine("ribbon of {0}:", addIn.ComAddIn.ProgId);
+            foreach (XElement control in addIn.Ribbon.Descendants().Where(e => e.Name.Namespace == CustomUi && e.Attribute("onAction") != null))
+            {
+                RibbonControlStandIn ribbonControl = this.ControlFor(control);
+                this.output.WriteLine("  {0} '{1}'{2}{3} tip '{4}'", ribbonControl.Id,
+                    Answer(addIn, control, "label", ribbonControl),
+                    Equals(Answer(addIn, control, "enabled", ribbonControl), false) ? " disabled" : string.Empty,
+                    Equals(Answer(addIn, control, "visible", ribbonControl), false) ? " hidden" : string.Empty,
+                    Answer(addIn, control, "screentip", ribbonControl));
+            }
+        }
+
+        /// <summary>A static attribute (label="..."), else the get* callback it names.</summary>
+        private static object Answer(LoadedAddIn addIn, XElement control, string property, RibbonControlStandIn ribbonControl)
+        {
+            string callback = (string)control.Attribute("get" + char.ToUpperInvariant(property[0]) + property.Substring(1));
+            return callback != null ? Call(addIn.Object, callback, ribbonControl) : (string)control.Attribute(property);
+        }
+
+        private RibbonControlStandIn ControlFor(XElement control)
+        {
+            object context = this.Host == "Excel" ? this.Application.ActiveWindow : null;
+            return new RibbonControlStandIn((string)control.Attribute("id"), (string)control.Attribute("tag"), context);
+        }
+
+        /// <summary>Office calls ribbon callbacks by name, through the add-in's dispatch interface.</summary>
+        private static object Call(object target, string method, params object[] arguments)
+        {
+            MethodInfo info = target.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == arguments.Length);
+            try
+            {
+                return info.Invoke(target, arguments);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private static Exception Inner(Exception e)
+        {
+            while (e.InnerException != null)
+            {
+                e = e.InnerException;
+            }
+
+            return e;
+        }
+
+        /// <summary>
+        /// Does what one typed line says: select RANGE, type TEXT, click CONTROL-ID, run COMMAND-ID,
+        /// quit. Prints what changed; false after quit.
+        /// </summary>
+        public bool Execute(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            string argument = words.Length > 1 ? words[1] : string.Empty;
+            try
+            {
+                switch (words.Length == 0 ? string.Empty : words[0].ToLowerInvariant())
+                {
+                    case "":
+                        return true;
+                    case "select":
+                        ((Excel.Worksheet)this.Application.ActiveSheet).Range[argument].Select();
+                        break;
+                    case "type":
+                        ((Excel.Application)this.Application).ActiveCell.Formula = argument;
+                        break;
+                    case "click":
+                        this.Click(argument);
+                        break;
+                    case "run":
+                        this.Run(argument);
+                        break;
+                    case "quit":
+                        this.Quit();
+                        return false;
+                    default:
+                        this.output.WriteLine("select RANGE | type TEXT | click CONTROL-ID | run COMMAND-ID | quit");
+                        return true;
+                }
+            }
+            catch (Exception e)
+            {
+                this.output.WriteLine("failed: {0}", Inner(e).Message);
+            }
+
+            this.PrintChanges();
+            return true;
+        }
+
+        private void Click(string id)
+        {
+            foreach (LoadedAddIn addIn in this.addIns.Where(a => a.Ribbon != null))
+            {
+                XElement control = addIn.Ribbon.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == id && e.Attribute("onAction") != null);
+                if (control != null)
+                {
+                    string onAction = (string)control.Attribute("onAction");
+                    this.output.WriteLine("{0}.{1}({2})", addIn.ComAddIn.ProgId, onAction, id);
+                    if (control.Name.LocalName == "toggleButton" || control.Name.LocalName == "checkBox")
+                    {
+                        Call(addIn.Object, onAction, this.ControlFor(control), true);
+                    }
+                    else
+                    {
+                        Call(addIn.Object, onAction, this.ControlFor(control));
+                    }
+
+                    return;
+                }
+            }
+
+            this.output.WriteLine("no ribbon control {0}", id);
+        }
+
+        /// <summary>A command of the MITEZA tools, through the command router their shell hands out.</summary>
+        private void Run(string command)
+        {
+            string shell = "MITEZA." + this.Host + "Shell";
+            COMAddIn comAddIn = this.COMAddIns.Cast<COMAddIn>().FirstOrDefault(a => a.ProgId == shell && a.Connect);
+            ICommandRouter router = comAddIn == null ? null : comAddIn.Object as ICommandRouter;
+            if (router == null)
+            {
+                this.output.WriteLine("{0} is not loaded", shell);
+                return;
+            }
+
+            int id;
+            bool done = int.TryParse(command, out id) ? router.ExecuteById(id) : router.ExecuteByName(command);
+            this.output.WriteLine("{0} {1}", command, done ? "ran" : "did not run");
+        }
+
+        /// <summary>Office's shutdown: each add-in is told, then disconnected.</summary>
+        public void Quit()
+        {
+            Array custom = new object[0];
+            foreach (LoadedAddIn addIn in this.addIns)
+            {
+                addIn.Object.OnBeginShutdown(ref custom);
+            }
+
+            foreach (LoadedAddIn addIn in this.addIns)
+            {
+                try
+                {
+                    addIn.Object.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+                }
+                catch (Exception e)
+                {
+                    this.output.WriteLine("{0}: {1}", addIn.ComAddIn.ProgId, Inner(e).Message);
+                }
+
+                addIn.ComAddIn.Connect = false;
+                this.output.WriteLine("{0}: disconnected", addIn.ComAddIn.ProgId);
+            }
+
+            this.addIns.Clear();
+            this.output.WriteLine("{0} quit", this.Host);
+        }
+
+        /// <summary>What a user sees: cells, selection, built-in commands run, task panes, windows, ribbon refreshes.</summary>
+        private Dictionary<string, string> ReadState()
+        {
+            Dictionary<string, string> state = new Dictionary<string, string>();
+            if (this.Host == "Excel")
+            {
+                Excel.Application excel = (Excel.Application)this.Application;
+                state["selection"] = ((Excel.Range)excel.Selection).get_Address(false, false);
+                foreach (Excel.Worksheet sheet in excel.ActiveWorkbook.Worksheets)
+                {
+                    foreach (Excel.Range cell in sheet.UsedRange.Cells)
+                    {
+                        string text = Convert.ToString(cell.Formula);
+                        if (text.Length > 0)
+                        {
+                            state[sheet.Name + "!" + cell.get_Address(false, false)] = text;
+                        }
+                    }
+                }
+            }
+
+            CommandBarsStandIn commandBars = (CommandBarsStandIn)this.Application.CommandBars;
+            state["built-in commands run"] = string.Join(", ", commandBars.ExecutedMso);
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                state["window " + form.GetType().Name + " " + form.Text] = form.Visible ? "shown" : "hidden";
+            }
+
+            state["ribbon refreshed"] = this.ribbonUi.AllInvalidated ? "all" : string.Join(", ", this.ribbonUi.InvalidatedControls);
+            return state;
+        }
+
+        private void PrintChanges()
+        {
+            Dictionary<string, string> state = this.ReadState();
+            foreach (string key in state.Keys.Union(this.lastState.Keys))
+            {
+                string before, after;
+                this.lastState.TryGetValue(key, out before);
+                state.TryGetValue(key, out after);
+                if (before != after)
+                {
+                    this.output.WriteLine("  {0}: '{1}' -> '{2}'", key, before, after);
+                }
+            }
+
+            this.lastState = state;
+        }
+
+        private class LoadedAddIn
+        {
+            public COMAddInStandIn ComAddIn;
+            public Type Type;
+            public IDTExtensibility2 Object;
+            public XDocument Ribbon;
+        }
+    }
+}
