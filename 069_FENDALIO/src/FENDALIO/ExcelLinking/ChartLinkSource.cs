@@ -11,7 +11,6 @@ using FENDALIO.Linking;
 using FENDALIO.Interfaces;
 using MITEZA.ExcelAutomation;
 using FENDALIO.Utilities.Graphics;
-using MITEZA.Linking.Extensions;
 using FENDALIO.WindowsHelper;
 using MITEZA.WindowsHelper;
 using FENDALIO.Settings;

@@ -8,14 +8,12 @@ using FENDALIO.Logging;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Notification.ToastNotification;
-using MITEZA.Linking.Extensions;
 using FENDALIO.ComWrappers;
 using MITEZA.Localization;
 using FENDALIO.Linking.Api;
-using MITEZA.Linking.Events;
-using MITEZA.UsageTracking.Schemas;
 using FENDALIO.Interfaces;
 
+using FENDALIO.Exceptions;
 using FENDALIO.ExcelWrappers;
 
 namespace FENDALIO.ExcelLinking
@@ -140,7 +138,7 @@ namespace FENDALIO.ExcelLinking
         private static bool HighNamedRangesNumberWarning(Application app)
         {
             Workbook wb = null;
-            if (app.TryGetActiveWorkbook(ref wb, false))
+            if (app.TryGetActiveWorkbook(out wb, false))
             {
                 using (wb)
                 {
@@ -257,7 +255,7 @@ namespace FENDALIO.ExcelLinking
                 if (workbook == null && app.WorkbooksCount > 0)
                 {
                     Workbook activeWorkbook = null;
-                    if (app.TryGetActiveWorkbook(ref activeWorkbook, false) && activeWorkbook != null)
+                    if (app.TryGetActiveWorkbook(out activeWorkbook, false) && activeWorkbook != null)
                     {
                         using (activeWorkbook) // Required Dispose
                         {

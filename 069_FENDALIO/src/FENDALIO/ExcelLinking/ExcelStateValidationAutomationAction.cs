@@ -111,7 +111,7 @@ namespace FENDALIO.ExcelLinking
                 string blockingApplication = string.Empty;
                 // Checked last, so a blocked clipboard is reported only when the source itself
                 // passes every check.
-                if (_automationContext.GetClipboardOwner(ref blockingApplication))
+                if (_automationContext.GetClipboardOwner(out blockingApplication))
                 {
                     // It is holding the clipboard and preventng operation
                     if (string.IsNullOrEmpty(blockingApplication))

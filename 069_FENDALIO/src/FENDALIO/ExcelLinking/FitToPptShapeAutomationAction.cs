@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using MITEZA.Automation;
 using MITEZA.ExcelAutomation;
 using MITEZA.Localization;
 

@@ -7,7 +7,6 @@ using FENDALIO.OfficeAutomation;
 using FENDALIO.UsageTracking;
 using FENDALIO.WordWrappers;
 using MITEZA.Localization;
-using MITEZA.Settings.System;
 using System;
 using System.Runtime.InteropServices;
 

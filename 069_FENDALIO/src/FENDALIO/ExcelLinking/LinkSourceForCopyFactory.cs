@@ -1,21 +1,19 @@
 using System;
 using System.Collections.Generic;
 using FENDALIO.Exceptions;
-using FENDALIO.Exceptions.LinkSource;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Linking;
 using FENDALIO.Linking.NamedRange;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Settings;
-using FENDALIO.Utilities.Extensions;
 
 namespace FENDALIO.ExcelLinking
 {
     /// <summary>
     /// Defines the LinkSourceForCopyFactory to handle Excel Source Slection.
     /// </summary>
-    public class LinkSourceForCopyFactory : ILinkSourceForCopyFactory
+    public class LinkSourceForCopyFactory : ILinkSourceFactory<FENDALIO.ExcelWrappers.Selection>
     {
         #region Singleton
 
@@ -80,12 +78,12 @@ namespace FENDALIO.ExcelLinking
                                         //Linked chart
                                         ChartObject chart = default(ChartObject);
                                         ChartArea chartArea = default(ChartArea);
-                                        if (shape.TryGetChartObject(ref chart))
+                                        if (shape.TryGetChartObject(out chart))
                                         {
                                             AddChart(chart, sources);
                                         }
                                         //Copy-paste chart
-                                        else if (shape.TryGetChartArea(ref chartArea))
+                                        else if (shape.TryGetChartArea(out chartArea))
                                         {
                                             using (chartArea)
                                             {
@@ -171,9 +169,9 @@ namespace FENDALIO.ExcelLinking
                             {
                                 if (UserOfficeSettings.Default.AutoGenerateNamedRanges && !string.IsNullOrEmpty(fullPath))
                                 {
-                                    string address = selectedRange.GetAddressLocal(external: true, relative: true);
+                                    string address = selectedRange.GetAddressLocal(true, true, external: true);
 
-                                    if (!NamedRangeCache.Instance.TryGetCachedItem(fullPath, address, ref value)
+                                    if (!NamedRangeCache.Instance.TryGetCachedItem(fullPath, address, out value)
                                         || value == null
                                         || value.Count == 0)
                                     {

@@ -23,7 +23,7 @@ namespace FENDALIO.ExcelLinking
         /// <param name="linkDestination">The <see cref="ILinkDestination"/></param>
         /// <param name="appFilePath">The <see cref="string"/></param>
         /// <returns>The <see cref="ILinkSource"/></returns>
-        public ILinkSource GetLinkSourceFromLinkDestination(ILinkDestination linkDestination, string appFilePath)
+        public ILinkSource GetLinkSourceFromLinkDestination(ILinkDestination linkDestination, string appFilePath = null)
         {
             switch (linkDestination.LinkInfo.SourceType)
             {

@@ -6,8 +6,7 @@ using System.Runtime.InteropServices;
 using FENDALIO.Exceptions;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.ExcelWrappers.Utils;
-using FENDALIO.ExcelWrappers.Workbooks;
-using FENDALIO.Exceptions.LinkSource;
+using static FENDALIO.ExcelWrappers.Workbooks;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
@@ -42,7 +41,7 @@ namespace FENDALIO.ExcelLinking
         /// </summary>
         /// <param name="fullFilename">The <see cref="string"/></param>
         /// <returns>The <see cref="string"/></returns>
-        public static string GetEffectiveFullFilename(string fullFilename, string appFilePath)
+        public static string GetEffectiveFullFilename(string fullFilename, string appFilePath = null)
         {
             return GetEffectiveFullFilename(fullFilename, null, appFilePath);
         }
@@ -60,7 +59,7 @@ namespace FENDALIO.ExcelLinking
             {
                 if (File.Exists(fullFilename))
                 {
-                    result = new LinkedFileInfo(fullFilename, fileExists: true);
+                    result = new LinkedFileInfo(fullFilename, exists: true);
                 }
                 else if (IsCurrentDirectoryCheckOnUpdateEnabled())
                 {
@@ -69,11 +68,11 @@ namespace FENDALIO.ExcelLinking
                     var p = Path.Combine(currentDocumentsPath, f);
                     if (File.Exists(p))
                     {
-                        result = new LinkedFileInfo(p, fileExists: true);
+                        result = new LinkedFileInfo(p, exists: true);
                     }
                 }
 
-                result ??= new LinkedFileInfo(fullFilename, fileExists: false);
+                result ??= new LinkedFileInfo(fullFilename, exists: false);
 
                 if (!LinkedFileCache.Default.ContainsEntry(fullFilename))
                 {
@@ -187,7 +186,7 @@ namespace FENDALIO.ExcelLinking
 
             try
             {
-                using (ForegroundExcelComAutomator.CreateContext())
+                using (ForegroundExcelComAutomator.CreateContext(false))
                 {
                     Workbook workbook = ForegroundExcelComAutomator.GetFromContext().GetOrOpenFile(effectiveFullFilename);
 
@@ -256,7 +255,7 @@ namespace FENDALIO.ExcelLinking
                                     throw new WorksheetHiddenException();
                                 }
 
-                                if (worksheet != null && worksheet.EnableSelection == OfficeWrapperEnums.ExcelEnableSelection.xlNoSelection)
+                                if (worksheet != null && worksheet.EnableSelection == OfficeWrapperEnums.XlEnableSelection.xlNoSelection)
                                 {
                                     throw new WorksheetNotSelectableException();
                                 }
@@ -356,7 +355,7 @@ namespace FENDALIO.ExcelLinking
                                                     if (chartObject != null)
                                                     {
                                                         // lets assign a linking guid to chart if it doesn't have
-                                                        if (!LinkingMetadataHelper.HasLinkingMetadata(chartObject))
+                                                        if (!LinkingMetadataHelper.HasLinkingMetadata(chart))
                                                         {
                                                             var chartGuid = Guid.NewGuid();
                                                             LinkingMetadataHelper.SetAttachedChartGuid(chart, chartGuid);
@@ -365,7 +364,7 @@ namespace FENDALIO.ExcelLinking
                                                         // lets assign guid to the linking object from old versions
                                                         if (ld.LinkInfo.SourceObjectGuid.Equals(System.Guid.Empty))
                                                         {
-                                                            ld.LinkInfo.SourceObjectGuid = LinkingMetadataHelper.GetAttachedChartGuid(chartObject);
+                                                            ld.LinkInfo.SourceObjectGuid = LinkingMetadataHelper.GetAttachedChartGuid(chart);
                                                             ld.UpdateLinkInfo();
                                                         }
 
@@ -373,8 +372,8 @@ namespace FENDALIO.ExcelLinking
                                                         using (var topLeftCell = chartObject.TopLeftCell)
                                                         using (var bottomRightCell = chartObject.BottomRightCell)
                                                         {
-                                                            Utilities.Algorithm.Retry(() => { topLeftCell.SelectWithoutGoTo(); }, ExTypeToRetry);
-                                                            Utilities.Algorithm.Retry(() => { bottomRightCell.SelectWithoutGoTo(); }, ExTypeToRetry);
+                                                            Utilities.Algorithm.Retry(() => { topLeftCell.SelectWithoutGoTo(); }, ExTypeToRetry, 10, 100, 5);
+                                                            Utilities.Algorithm.Retry(() => { bottomRightCell.SelectWithoutGoTo(); }, ExTypeToRetry, 10, 100, 5);
                                                         }
 
                                                         chartObject.Activate();
@@ -452,7 +451,7 @@ namespace FENDALIO.ExcelLinking
 
                 ToastNotificationManager.Instance.Show(toastMsg, ToastNotificationType.Error);
             }
-            catch (WorkbookPasswordProtectedException)
+            catch (Workbooks.WorkbookPasswordProtectedException)
             {
                 ToastNotificationManager.Instance.Show(ResourceStrings.Excel_GoToSource_PasswordProtected, ToastNotificationType.Error);
             }

@@ -34,6 +34,7 @@ namespace FENDALIO.ExcelLinking
     using Workbook = FENDALIO.ExcelWrappers.Workbook;
     using Range = FENDALIO.ExcelWrappers.Range;
     using Font = FENDALIO.ExcelWrappers.Font;
+    using TextInfo = FENDALIO.Linking.TextInfo;
 
     /// <summary>
     /// Implements the ILinkSource contract over an Excel range.

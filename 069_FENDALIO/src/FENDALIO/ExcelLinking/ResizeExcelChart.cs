@@ -2,9 +2,7 @@ using System;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.UiShapes;
 using FENDALIO.Utilities.Graphics;
-using WELRINIX.Office;
 using MITEZA.Automators;
 using FENDALIO.Logging;
 using FENDALIO.Interfaces;
@@ -37,7 +35,7 @@ namespace FENDALIO.ExcelLinking
             {
                 if (linkOperation == LinkOperation.Paste)
                 {
-                    using (BackGroundExcelComAutomator.CreateContext())
+                    using (BackGroundExcelComAutomator.CreateContext(false))
                     {
                         linkSource = LinkSourceForPasteFactory.Instance.GetLinkSourceFromLinkDestination(destLink);
                     }

@@ -8,16 +8,12 @@ using FENDALIO.SystemConfiguration;
 using FENDALIO.ExcelUndo;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Notification.ToastNotification;
-using FENDALIO.ScenariosApi;
 using MITEZA.Automators;
 using MITEZA.Localization;
 using MITEZA.Scenarios;
 using MITEZA.ScenariosApi;
 using Range = FENDALIO.ExcelWrappers.Range;
-using Timer = FENDALIO.Utilities.Timer;
 using FENDALIO.Interfaces;
-using MITEZA.Collections;
-using FENDALIO.Excel.Utilities;
 
 namespace FENDALIO.ExcelLinking
 {

@@ -5,22 +5,17 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using FENDALIO.ComWrappers;
-using FENDALIO.Linking.Data;
+using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.NamedRange;
-using FENDALIO.Settings.EventHandling;
-using FENDALIO.UiOfficeComBridge;
-using FENDALIO.Utilities.Extensions;
 using WELRINIX.Clients.Office.Common;
 using MITEZA.Automators;
-using MITEZA.Exceptions;
 using MITEZA.Localization;
 using MITEZA.Settings;
 using MITEZA.UiOfficeComBridge;
 using MITEZA.Utilities;
-using FENDALIO.Excel.Utilities;
 using FENDALIO.Logging;
 using FENDALIO.SystemConfiguration;
 
@@ -104,13 +99,13 @@ namespace FENDALIO.ExcelLinking
                 BackGroundExcelComAutomator.GetFromContext().DisablePluginForUpdate();
             }
 
-            Workbook srcWorkbook = BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(_effectiveFullFileName, useComCache: false);
+            Workbook srcWorkbook = BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(_effectiveFullFileName);
             if (isSourceFileOpen)
             {
                 using (var app = srcWorkbook.Application)
                 {
                     // Recalculation is skipped when the application uses manual calculation.
-                    if ((int)app.Calculation != (int)XlCalculation.xlCalculationManual)
+                    if ((int)app.Calculation != (int)OfficeWrapperEnums.ExcelCalculation.xlCalculationManual)
                     {
                         app.Activate();
                         srcWorkbook.Activate();
@@ -128,7 +123,7 @@ namespace FENDALIO.ExcelLinking
                 base.PostExecuteTasks();
                 // Uses the original file name here, while PreExecuteTasks opened the effective
                 // one.
-                NamedRangeTimeStampCache.Instance.UpdateTimeStamps(BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(_fullFileName, useComCache: false));
+                NamedRangeTimeStampCache.Instance.UpdateTimeStamps(BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(_fullFileName));
             }
             finally
             {

@@ -1,6 +1,4 @@
-using FENDALIO.Linking.Data;
 using FENDALIO.Linking.Interfaces;
-using WELRINIX.XL.Collections;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -7,7 +7,6 @@ using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking;
 using MITEZA.Utilities;
 using MITEZA.Linking;
-using MITEZA.ComWrappers;
 using MITEZA.Scenarios;
 using MITEZA.Notification;
 

@@ -6,7 +6,6 @@ using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.Api;
 using FENDALIO.Utilities.Helper;
-using MITEZA.Automation;
 using System.IO;
 using MITEZA.Linking;
 using MITEZA.Scenarios;

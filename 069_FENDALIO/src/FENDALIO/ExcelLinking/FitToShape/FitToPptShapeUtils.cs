@@ -1,10 +1,8 @@
-using FENDALIO.ExcelAutomation;
 using FENDALIO.ExcelUndo;
 using FENDALIO.Exceptions;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.OfficeAutomation;
 using FENDALIO.PowerPointWrappers;
-using WELRINIX.Clients.Office.Common.Core;
 using FENDALIO.UsageTracking;
 using MITEZA.Automators;
 using System;

@@ -1,10 +1,8 @@
 using System;
-using FENDALIO.ExcelAutomation;
 using FENDALIO.ExcelUndo;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Exceptions;
 using FENDALIO.OfficeWrappers;
-using WELRINIX.Clients.Office.Common.Core;
 using FENDALIO.UsageTracking;
 using TriState = FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState;
 using ExcelShapeType = FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelShapeType;
@@ -45,20 +43,20 @@ namespace FENDALIO.ExcelLinking.FitToShape
 				using (sr = cos.ShapeRange)
 					FitChartObjectsToShape(xlApplication, sr, cos);
 			}
-			else if (Selection.TryGetChartArea(ref ca))
+			else if (Selection.TryGetChartArea(out ca))
 			{
 				using (ca)
 				using (ch = ca.Chart)
 					FitChartToShape(xlApplication, ch);
 			}
-			else if (xlApplication.TryGetActiveChart(ref ch))
+			else if (xlApplication.TryGetActiveChart(out ch))
 			{
 				using (ch)
 					FitChartToShape(xlApplication, ch);
 			}
 			else
 			{
-				if (!xlApplication.TryGetActiveRange(ref rg))
+				if (!xlApplication.TryGetActiveRange(out rg))
 				{
 					return false;
 				}

@@ -3,7 +3,7 @@ using MITEZA.Localization;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Exceptions;
 using FENDALIO.Logging;
-using FENDALIO.OfficeWrappers.WordEnums;
+using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.UsageTracking;
 using System;
 using System.Linq;
@@ -253,7 +253,7 @@ namespace FENDALIO.ExcelLinking.FitToShape
 		protected override void FitShapeRangeToShape(Application xlApp, ShapeRange xlShapeRange)
 		{
 			// Only shape ranges holding a chart are resized; plain shapes are rejected.
-			if (xlShapeRange.HasChart != Microsoft.Office.Interop.Excel.XlTriState.xlTrue)
+			if (xlShapeRange.HasChart != OfficeWrapperEnums.TriState.True)
 			{
 				throw new ExcelFitToWordShapeNoExcelChartSelectedException();
 			}
