@@ -5,11 +5,12 @@ using FENDALIO.Interfaces;
 using FENDALIO.Interfaces.Empower;
 using FENDALIO.Logging;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
 using FENDALIO.Settings;
 using Newtonsoft.Json;
 using MITEZA.Empower;
 using MITEZA.PowerPointLayoutApi;
+using EmpowerAllowedFormats = WELRINIX.Clients.Office.Common.Models.Formatting.AllowedFormats;
 
 namespace MITEZA.EmpowerApi
 {

@@ -3,11 +3,12 @@ using FENDALIO.ComWrappers;
 using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
 using MITEZA.Localization;
 using MITEZA.PowerPointAutomation;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace MITEZA.EmpowerApi
 {
