@@ -7,7 +7,6 @@ using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.Core;
 using MITEZA.PubSub;
-using MITEZA.SharedSettingsUi.Converters;
 using MITEZA.StylesAndCyclesApi;
 using System;
 using System.Windows;

@@ -1,8 +1,5 @@
 using Microsoft.Win32;
-using MITEZA.OfficeToolsManagerEditQuickKeysUi.EditQuickKeys;
-using MITEZA.OfficeToolsManagerQKSettingsUi.QKSettings;
 using MITEZA.Settings.PerformanceLogger;
-using MITEZA.SharedSettingsUi.SettingsLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;

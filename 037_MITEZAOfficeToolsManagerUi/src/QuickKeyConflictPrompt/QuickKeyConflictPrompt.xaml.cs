@@ -1,4 +1,5 @@
 using MITEZA.Localization;
+using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.Core;
 using FENDALIO.Interfaces;

@@ -2,7 +2,7 @@ using FENDALIO.Interfaces;
 using FENDALIO.Utilities;
 using FENDALIO.Utilities.Enums;
 using MITEZA.Localization;
-using MITEZA.OfficeToolsManagerBaseUi.Behaviors.KeyTranslationBehavior;
+using static MITEZA.OfficeToolsManagerBaseUi.Behaviors.KeyTranslationBehavior;
 using MITEZA.OfficeToolsManagerBaseUi.Designer;
 using MITEZA.OfficeToolsManagerBaseUi.SharedBaseViewModels;
 using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
@@ -214,7 +214,7 @@ namespace MITEZA.OfficeToolsManagerUi.QuickKeyGrid
             QuickKeyViewModel quickKey = settingsData[1] as QuickKeyViewModel;
             if (quickKey.IsCustomCycleKey)
             {
-                FrameworkElement content = new CustomCycleEditor(quickKey.DynamicObjectId, ScAdapter, Navigator);
+                FrameworkElement content = new CustomCycleEditor(quickKey.DynamicObjectId, ScAdapter, ResourceStrings.CustomCycleEditor_EditCycleUITitle);
                 if (content != null)
                 {
                     Navigate(content);

@@ -1,8 +1,10 @@
 using FENDALIO.Interfaces;
+using FENDALIO.Utilities;
 using FENDALIO.Utilities.Enums;
 using MITEZA.OfficeToolsManagerBaseUi.Designer;
 using MITEZA.OfficeToolsManagerBaseUi.SharedBaseViewModels;
 using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
+using MITEZA.Localization;
 using MITEZA.OfficeToolsManagerUi.UnassignQuickKeys;
 using MITEZA.OfficeUi;
 using MITEZA.OfficeUi.Commands;
@@ -21,6 +23,8 @@ using System.Windows.Controls;
 
 namespace MITEZA.OfficeToolsManagerUi.RecommendationPane
 {
+    using UIHelper = MITEZA.OfficeUi.UIHelper;
+
     /// <summary>
     /// View model behind the recommendation pane: it lists recommended tools with favourite toggles
     /// and launches the style, cycle, import/export, unassign and publish dialogs. Dispose must run
@@ -81,7 +85,7 @@ namespace MITEZA.OfficeToolsManagerUi.RecommendationPane
             // The result is discarded; only ImportExportSettings and UnassignQuickkeys use the
             // host as a dialog owner.
             UIHelper.GetParentHostForm(parameter as UserControl);
-            var customCycleEditor = new CustomCycleEditor(ScAdapter, Navigator);
+            var customCycleEditor = new CustomCycleEditor(ScAdapter, ResourceStrings.CustomCycleEditor_CreateCycleUITitle);
 
             Navigate(customCycleEditor);
         }
@@ -92,7 +96,7 @@ namespace MITEZA.OfficeToolsManagerUi.RecommendationPane
         private void ManageCycles(object parameter)
         {
             UIHelper.GetParentHostForm(parameter as UserControl);
-            var customCycleEditor = new CycleManager(Adapter, ScAdapter, Navigator);
+            var customCycleEditor = new CycleManager(Adapter, ScAdapter);
 
             Navigate(customCycleEditor);
         }
@@ -101,7 +105,7 @@ namespace MITEZA.OfficeToolsManagerUi.RecommendationPane
         private void ManageStyles(object parameter)
         {
             UIHelper.GetParentHostForm(parameter as UserControl);
-            var styleManager = new StyleManager(ScAdapter, Navigator);
+            var styleManager = new StyleManager(ScAdapter);
 
             Navigate(styleManager);
         }

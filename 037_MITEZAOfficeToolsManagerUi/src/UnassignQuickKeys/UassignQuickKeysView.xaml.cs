@@ -1,7 +1,6 @@
 using FENDALIO.Interfaces;
 using MITEZA.OfficeUi.Commands;
 using MITEZA.OfficeUi.Core;
-using MITEZA.SharedSettingsUi.SettingsLibrary;
 using System.Windows;
 using System.Windows.Controls;
 
