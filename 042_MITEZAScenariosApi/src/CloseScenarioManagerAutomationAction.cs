@@ -22,12 +22,7 @@ namespace MITEZA.ScenariosApi
              string activityType,
              string category)
             : base(activityType,
-             category,
-            refreshActions: true,
-            undoActions: true,
-            redoActions: true,
-            saveBookmarkActions: true,
-            countStats: true)
+             category)
         {
         }
 
@@ -36,8 +31,7 @@ namespace MITEZA.ScenariosApi
         #region Helpers
 
         /// <summary>
-        /// Intentionally does nothing; closing relies on the base action's refresh, undo, redo,
-        /// bookmark and stats handling set in the constructor.
+        /// Intentionally does nothing.
         /// </summary>
         protected override void AutomationTask()
         { 

@@ -7,7 +7,6 @@ using MITEZA.ScenariosUi;
 using MITEZA.OfficeUi;
 using MITEZA.Scenarios;
 using MITEZA.Utilities;
-using MITEZA.UiOfficeComBridge;
 
 namespace MITEZA.ScenariosApi
 {
@@ -30,12 +29,7 @@ namespace MITEZA.ScenariosApi
         /// <param name="app">Represents FENDALIO Excel Application.</param>
         public OpenScenarioManagerAutomationAction(Application app)
             : base("LaunchScenarioManager",
-             "PRODUCTIVITY",
-            refreshActions: true,
-            undoActions: true,
-            redoActions: true,
-            saveBookmarkActions: true,
-            countStats: true)
+             "PRODUCTIVITY")
         {
             _application = app;
         }

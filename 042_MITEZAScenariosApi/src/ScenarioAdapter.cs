@@ -41,7 +41,7 @@ namespace MITEZA.ScenariosApi
             _application.RangeSelectionChangeEvent += OnRangeSelectionChanged;
             // The range active at start is kept so ClosingScenarioManager can restore it; it holds
             // a COM reference released in Dispose.
-            _application.TryGetActiveRange(ref activeRangeAtStart);
+            _application.TryGetActiveRange(out activeRangeAtStart);
 
         }
 
@@ -299,7 +299,7 @@ namespace MITEZA.ScenariosApi
         /// <returns></returns>
         public string ValidateAddress(string address)
         {
-            CellValidationInfo validationInfo = scenarioManager.ValidateAddress(address);
+            ScenarioAddressValidaterData validationInfo = scenarioManager.ValidateAddress(address);
             string jsonString = JsonUtilities.ToJson(validationInfo, true, false);
             return jsonString;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using MITEZA.Interfaces;
 using MITEZA.Scenarios;
 using FENDALIO.ExcelWrappers;
 using System.Runtime.InteropServices;
