@@ -13,16 +13,13 @@ using FENDALIO.Notification.ToastNotification;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.Settings;
 using FENDALIO.Utilities;
-using MITEZA.Exceptions;
 using MITEZA.Localization;
 using MITEZA.Notification;
 using MITEZA.OfficeAutomation;
 using MITEZA.OfficeToolsManagerApi;
 using MITEZA.OfficeUi.Utilities;
 using MITEZA.OfficeWrappers;
-using MITEZA.SharedSettingsUi.ConnectUi.ConfigGenerator;
 using MITEZA.Utilities;
-using MITEZA.UiOfficeComBridge.OfficeTools;
 using MITEZA.Settings.QuickKeySettings;
 using MITEZA.UiOfficeComBridge;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using FENDALIO.Interfaces;
 using FENDALIO.OfficeAutomation;
-using MITEZA.OfficeUi.RibbonWpf;
 using MITEZA.Settings;
 using MITEZA.SharedSettingsUi.ImportExportSettings;
 

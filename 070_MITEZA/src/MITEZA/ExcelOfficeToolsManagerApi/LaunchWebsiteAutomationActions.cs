@@ -1,4 +1,5 @@
 using FENDALIO.Exceptions;
+using FENDALIO.Interfaces;
 using FENDALIO.OfficeAutomation;
 using FENDALIO.Settings;
 using MITEZA.Utilities;
