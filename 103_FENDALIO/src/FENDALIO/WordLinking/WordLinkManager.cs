@@ -54,7 +54,7 @@ namespace FENDALIO.WordLinking
 						}
 						return false;
 					}
-					if ( activeDocument.ProtectionType != WdProtectionType.wdNoProtection )
+					if ( activeDocument.ProtectionType != WordProtectionType.wdNoProtection )
 					{
 						if ( showPrompt )
 						{

@@ -13,6 +13,9 @@ using FENDALIO.WordLinking.Validators;
 using FENDALIO.WordWrappers;
 using FENDALIO.WordWrappers.Tags;
 using static FENDALIO.WordWrappers.WordEnums;
+using WordUnits = FENDALIO.WordWrappers.WordEnums.WordUnits;
+using WordHeaderFooterIndex = FENDALIO.WordWrappers.WordEnums.WordHeaderFooterIndex;
+using WordStoryType = FENDALIO.WordWrappers.WordEnums.WordStoryType;
 using MITEZA.Caching;
 
 namespace FENDALIO.WordLinking
@@ -232,7 +235,7 @@ namespace FENDALIO.WordLinking
         var fileName = System.IO.Path.Combine(document.Path, document.Name);
 
         // On a cache hit no document objects are scanned.
-        if (!DocumentLinkedObjectCache.TryGetItem(fileName, ref containsLinkedObjects))
+        if (!DocumentLinkedObjectCache.TryGetItem(fileName, out containsLinkedObjects))
         {
           // The body-text bookmarks, headers and footers, footnotes and endnotes are checked
           // first. Shapes and tables are only scanned when none of these hold a link.

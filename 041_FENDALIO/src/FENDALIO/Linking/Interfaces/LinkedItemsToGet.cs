@@ -8,6 +8,9 @@ namespace FENDALIO.Linking.Interfaces
         All,
         UpdatesAvailable,
         NewVersions,
-        Locked
+        Locked,
+        ButNotThoseWithScale,
+        ButNotThoseWithZOrder,
+        ButNotTheseWithShape
     }
 }

@@ -9,7 +9,6 @@ using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.Validators;
 using FENDALIO.Logging;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
-using FENDALIO.OfficeWrappers.OfficeWrapperEnums.Interop;
 using FENDALIO.SystemConfiguration;
 using FENDALIO.Utilities.Graphics;
 using FENDALIO.Utilities.Helper;
@@ -17,6 +16,13 @@ using FENDALIO.WordLinking.DestinationWrappers;
 using FENDALIO.WordLinking.Validators;
 using FENDALIO.WordWrappers;
 using static FENDALIO.WordWrappers.WordEnums;
+using WordUnits = FENDALIO.WordWrappers.WordEnums.WordUnits;
+using WordRelativeHorizontalPosition = FENDALIO.WordWrappers.WordEnums.WordRelativeHorizontalPosition;
+using WordRelativeVerticalPosition = FENDALIO.WordWrappers.WordEnums.WordRelativeVerticalPosition;
+using WordWrapType = FENDALIO.WordWrappers.WordEnums.WordWrapType;
+using WordWrapSideType = FENDALIO.WordWrappers.WordEnums.WordWrapSideType;
+using WordStoryType = FENDALIO.WordWrappers.WordEnums.WordStoryType;
+using WordWrapTypeMerged = FENDALIO.WordWrappers.WordEnums.WordWrapTypeMerged;
 
 using MITEZA.Localization;
 using MITEZA.WordLinking.HighlightLinkHelpers;
@@ -277,7 +283,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
                     // produces an inline shape. The user's setting is restored in the finally
                     // block, and the picture is converted further down when that setting was not
                     // inline.
-                    options.PictureWrapType = WordWrapTypeMerged.wdPictureWrapTypeInline;
+                    options.PictureWrapType = WordWrapTypeMerged.wdWrapMergeInline;
                     _application.ScreenUpdating = false;
 
                     int selectedNonInlineShapeCount = 0;
@@ -310,7 +316,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
                     // into a floating shape and given the matching wrap style. This way the
                     // inserted picture follows the user's preference even though it was added as
                     // inline.
-                    if (originalPicWrapType != WordWrapTypeMerged.wdPictureWrapTypeInline)
+                    if (originalPicWrapType != WordWrapTypeMerged.wdWrapMergeInline)
                     {
                         if (_destinationShape is InlineShapeWrapper)
                         {
@@ -601,7 +607,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
                     try
                     {
                         view.Type = WordViewType.wdPrintView;
-                        wordOptions.PictureWrapType = WordWrapTypeMerged.wdPictureWrapTypeInline;
+                        wordOptions.PictureWrapType = WordWrapTypeMerged.wdWrapMergeInline;
 
                         string filename = null;
 
@@ -966,22 +972,22 @@ namespace FENDALIO.WordLinking.LinkDestinations
             {
                 switch (pictureWrapType)
                 {
-                    case WordWrapTypeMerged.wdPictureWrapTypeTight:
+                    case WordWrapTypeMerged.wdWrapMergeTight:
                         shapeWrapType.Type = WordWrapType.wdWrapTight;
                         break;
-                    case WordWrapTypeMerged.wdPictureWrapTypeSquare:
+                    case WordWrapTypeMerged.wdWrapMergeSquare:
                         shapeWrapType.Type = WordWrapType.wdWrapSquare;
                         break;
-                    case WordWrapTypeMerged.wdPictureWrapTypeTopBottom:
+                    case WordWrapTypeMerged.wdWrapMergeTopBottom:
                         shapeWrapType.Type = WordWrapType.wdWrapTopBottom;
                         break;
-                    case WordWrapTypeMerged.wdPictureWrapTypeThrough:
+                    case WordWrapTypeMerged.wdWrapMergeThrough:
                         shapeWrapType.Type = WordWrapType.wdWrapThrough;
                         break;
-                    case WordWrapTypeMerged.wdPictureWrapTypeBehind:
+                    case WordWrapTypeMerged.wdWrapMergeBehind:
                         shapeWrapType.Type = WordWrapType.wdWrapBehind;
                         break;
-                    case WordWrapTypeMerged.wdPictureWrapTypeFront:
+                    case WordWrapTypeMerged.wdWrapMergeFront:
                         shapeWrapType.Type = WordWrapType.wdWrapFront;
                         break;
                     default:
@@ -1092,7 +1098,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
             private float _distanceRight = 0f;
             private float _distanceTop = 0f;
             private WordWrapType _type = WordWrapType.wdWrapInline;
-            private WordWrapSideType _side = WordWrapSideType.wdWrapSideBoth;
+            private WordWrapSideType _side = WordWrapSideType.wdWrapBoth;
 
             private ILinkDestination linkDestination;
 

@@ -324,7 +324,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
                 // The clone lets the link info be restored if the COM write fails with the error
                 // handled below.
                 LinkInfo originalLinkInfo = LinkInfo.Clone();
-                LinkInfo = ExcelLinkManager.GetUpdatedLinkInfo(this, refreshSourceData: false, operation: LinkOperation.SourceChanged);
+                LinkInfo = ExcelLinkManager.GetUpdatedLinkInfo(this, maintainDimension: false, linkOperation: LinkOperation.ChangeSource);
 
                 // Uses the text as it was before the refresh, because the range has to be found by
                 // the old text and not the new one.

@@ -160,9 +160,9 @@ namespace FENDALIO.WordLinking.PasteOptions
                     {
                         using (RangeWrapper destinationRange = selection.Range)
                         {
-                            using (TablesWrapper tables = selection.Tables) //Important to handle clip column this the only have view of only one table in case of column select
+                            using (TablesWrapper selectionTables = selection.Tables) //Important to handle clip column this the only have view of only one table in case of column select
                             {
-                                using (TableWrapper firstTable = tables[0])
+                                using (TableWrapper firstTable = selectionTables[0])
                                 {
                                     using (RangeWrapper firstTableRange = firstTable.Range)
                                     {

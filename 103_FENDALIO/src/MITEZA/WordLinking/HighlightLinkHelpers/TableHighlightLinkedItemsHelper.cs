@@ -2,6 +2,9 @@ using FENDALIO.OfficeWrappers;
 using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.WordWrappers;
 using static FENDALIO.WordWrappers.WordEnums;
+using WordColor = FENDALIO.WordWrappers.WordEnums.WordColor;
+using WordLineStyle = FENDALIO.WordWrappers.WordEnums.WordLineStyle;
+using WordLineWidth = FENDALIO.WordWrappers.WordEnums.WordLineWidth;
 using Newtonsoft.Json;
 using MITEZA.Linking.Helper;
 using System;
@@ -27,8 +30,8 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
         private static readonly TableHighlightLinkedItemsHelper _instance = new TableHighlightLinkedItemsHelper();
 
         public const string HighlighLinkTag = "MITEZAHighlightLinkTag";
-        private const WordLineStyle BorderLineStyle = WordLineStyle.Single;
-        private const WordLineWidth BorderLineWidth = WordLineWidth.Line_450Point_;
+        private const WordLineStyle BorderLineStyle = WordLineStyle.wdLineStyleSingle;
+        private const WordLineWidth BorderLineWidth = WordLineWidth.wdLineWidth450pt;
         private const TriState Visible = TriState.True;
 
         public static TableHighlightLinkedItemsHelper Instance
@@ -141,10 +144,10 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
         {
             if (isSourceValid)
             {
-                return WordColor.Green;
+                return WordColor.wdColorGreen;
             }
 
-            return WordColor.Red;
+            return WordColor.wdColorRed;
         }
 
         /// <summary>
@@ -212,7 +215,7 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
                 // The line style is set first; width and colour are applied only when the restored
                 // style shows a line.
                 bottomBorder.LineStyle = borderInfo.LineStyle;
-                if (bottomBorder.LineStyle != WordLineStyle.None)
+                if (bottomBorder.LineStyle != WordLineStyle.wdLineStyleNone)
                 {
                     bottomBorder.LineWidth = borderInfo.LineWidth;
                     bottomBorder.Color = borderInfo.Color;
@@ -256,7 +259,7 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
             {
                 // A border whose colour, style or width differs from the highlight means the user
                 // edited it; the tag is dropped so the edited border is kept.
-                if (!((borderWrapper.Color == WordColor.Green) || (borderWrapper.Color == WordColor.Red)) ||
+                if (!((borderWrapper.Color == WordColor.wdColorGreen) || (borderWrapper.Color == WordColor.wdColorRed)) ||
                     (!((borderWrapper.LineStyle == BorderLineStyle) && (borderWrapper.LineWidth == BorderLineWidth))))
                 {
                     tableWrapper.Tags.DeleteTag(HighlighLinkTag);
@@ -267,8 +270,8 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
                 {
                     // A validity flip removes the highlight here, so the caller applies it again
                     // in the new colour.
-                    if ((((borderWrapper.Color == WordColor.Red)) && isLinkValid) ||
-                        (((borderWrapper.Color == WordColor.Green) && !isLinkValid)))
+                    if ((((borderWrapper.Color == WordColor.wdColorRed)) && isLinkValid) ||
+                        (((borderWrapper.Color == WordColor.wdColorGreen) && !isLinkValid)))
                     {
                         RemoveHighlightLinkEffect(tableWrapper);
                         return true;

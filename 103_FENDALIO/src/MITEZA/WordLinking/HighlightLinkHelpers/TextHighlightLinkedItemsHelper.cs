@@ -34,10 +34,10 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
         {
             if (isSourceValid)
             {
-                return WordColor.LightGreen;
+                return WordColor.wdColorLightGreen;
             }
 
-            return WordColor.Red;
+            return WordColor.wdColorRed;
         }
 
         public static void RemoveHighlightLinkEffect(RangeWrapper textWrapper)
@@ -84,8 +84,8 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
                 // re-applies it in the new colour.
                 if (!isRemoveHighlightAction)
                 {
-                    if ((((shadingWrapper.BackgroundPatternColor == WordColor.Red)) && isLinkValid) ||
-                        (((shadingWrapper.BackgroundPatternColor == WordColor.LightGreen) && !isLinkValid)))
+                    if ((((shadingWrapper.BackgroundPatternColor == WordColor.wdColorRed)) && isLinkValid) ||
+                        (((shadingWrapper.BackgroundPatternColor == WordColor.wdColorLightGreen) && !isLinkValid)))
                     {
                         RemoveHighlightLinkEffect(textWrapper);
                         return true;
@@ -94,7 +94,7 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
 
                 // Shading that is neither highlight colour means the user changed it, so it is no
                 // longer treated as highlighted.
-                if (!((shadingWrapper.BackgroundPatternColor == WordColor.LightGreen) || (shadingWrapper.BackgroundPatternColor == WordColor.Red)))
+                if (!((shadingWrapper.BackgroundPatternColor == WordColor.wdColorLightGreen) || (shadingWrapper.BackgroundPatternColor == WordColor.wdColorRed)))
                 {
                     return true;
                 }
