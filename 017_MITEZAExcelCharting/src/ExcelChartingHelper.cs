@@ -105,11 +105,11 @@ namespace MITEZA.ExcelCharting
                 // workbook to be open.
                 if (isInsert)
                 {
-                    app.TryGetActiveWorkbook(ref workbook, false);
+                    app.TryGetActiveWorkbook(out workbook, false);
                 }
                 else
                 {
-                    wbs.TryGetWorkbook(workBookName, ref workbook);
+                    wbs.TryGetWorkbook(workBookName, out workbook);
                 }
             }
             return workbook;
@@ -179,7 +179,7 @@ namespace MITEZA.ExcelCharting
                 if (selection != null)
                 {
                     Range range = null;
-                    if (selection.IsXlRange() && selection.TryGetRange(ref range))
+                    if (selection.IsXlRange() && selection.TryGetRange(out range))
                     {
                         using (range)
                         {
@@ -239,7 +239,7 @@ namespace MITEZA.ExcelCharting
                     else if (selection.IsXlTextBox())
                     {
                         TextBox textbox = null;
-                        if (selection.TryGetTextBox(ref textbox))
+                        if (selection.TryGetTextBox(out textbox))
                         {
                             using (textbox)
                             {

@@ -116,7 +116,7 @@ namespace MITEZA.ExcelCharting.AutomationAction
                 {
                     context.SetActiveFor(typeof(Automators.BackGroundExcelComAutomator));
 
-                    using (Workbook backGroundWorkBook = Automators.BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(filePath, stateless: false))
+                    using (Workbook backGroundWorkBook = Automators.BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(filePath))
                     {
                         using (var backGroundSheets = backGroundWorkBook.Worksheets)
                         using (Worksheet backGroundSheet = backGroundSheets[sheetName])
