@@ -225,7 +225,7 @@ namespace MITEZA.LegacyMelmefenMigrationApi
             using (var lastRowCell = workSheet.GetRange("A" + (4 + count), "C" + (2 + count)))
             {
                 lastRowCell.WrapText = true;
-                ExportToExcelHelper.CreateBorder(lastRowCell);
+                ExportToExcelHelper.CreateBorder(lastRowCell, true);
             }
         }
 

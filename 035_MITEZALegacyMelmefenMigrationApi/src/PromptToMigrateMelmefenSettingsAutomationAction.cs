@@ -7,6 +7,7 @@ using MITEZA.LegacyMelmefenMigration;
 using MITEZA.LegacyMelmefenMigrationUi.MigrationDialog;
 using System;
 using System.Windows.Forms;
+using Application = FENDALIO.ExcelWrappers.Application;
 
 namespace MITEZA.LegacyMelmefenMigrationApi
 {
