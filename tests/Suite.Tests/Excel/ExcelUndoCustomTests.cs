@@ -5,6 +5,7 @@ using Xunit;
 namespace Suite.Tests.Excel
 {
     // The add-in's multi-step undo (MITEZA.ExcelUndoCustom), fed by the wrappers' events from the Excel stand-in.
+    [Collection("ExcelUndoStack")]
     public class ExcelUndoCustomTests
     {
         [Fact]
