@@ -1,3 +1,4 @@
+using FENDALIO.ComWrappers;
 using FENDALIO.Interfaces.Empower;
 using FENDALIO.Logging;
 using FENDALIO.PowerPointWrappers;
@@ -188,7 +189,7 @@ namespace MITEZA.Empower
         {
             if (_interop != null)
             {
-                Marshal.ReleaseComObject(_interop);
+                _interop.SafeComRelease();
                 _interop = null;
             }
         }
@@ -233,7 +234,7 @@ namespace MITEZA.Empower
                                 {
                                     // Only the add-in's Object is released here. The interop taken
                                     // from it is kept and released later in Dispose.
-                                    Marshal.ReleaseComObject(comObject);
+                                    comObject.SafeComRelease();
                                     comObject = null;
                                 }
                             }

@@ -463,9 +463,9 @@ namespace MITEZA.PowerPointLayoutApi
                         // These are released only when a placeholder exists. When HasNotesPage is
                         // false, or the page has no placeholders, the raw slide reference is not
                         // released here.
-                        Marshal.ReleaseComObject(unsafeSlide);
-                        Marshal.ReleaseComObject(unsafeNotesRange);
-                        Marshal.ReleaseComObject(unsafeNotesShapeTextRange);
+                        unsafeSlide.SafeComRelease();
+                        unsafeNotesRange.SafeComRelease();
+                        unsafeNotesShapeTextRange.SafeComRelease();
                     }
                 }
             }
