@@ -1,6 +1,3 @@
-using FENDALIO.LinkingUi.Api;
-using FENDALIO.LinkingUi.ReadableOptions;
-using FENDALIO.PubSub;
 using FENDALIO.WordLinking;
 using MITEZA.Localization;
 using MITEZA.WordAutomation;

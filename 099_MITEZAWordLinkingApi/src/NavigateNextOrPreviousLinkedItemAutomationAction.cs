@@ -3,7 +3,6 @@ using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using MITEZA.Localization;
 using FENDALIO.Logging;
-using FENDALIO.Notification.MessageBox;
 using FENDALIO.Notification.ProgressDialogue;
 using static FENDALIO.WordWrappers.WordEnums;
 using FENDALIO.WordLinking;
@@ -12,7 +11,6 @@ using FENDALIO.WordWrappers;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using FENDALIO.WordLinking.Shapes;
 using MITEZA.WordAutomation;
 
 namespace MITEZA.WordLinkingApi
@@ -332,7 +330,7 @@ namespace MITEZA.WordLinkingApi
                 {
                     // When a shape is selected, text links in the range are ignored so that the
                     // shape alone decides the starting point.
-                    if (selection.Type == WordSelectionType.WordSelectionTypeShape &&
+                    if (selection.Type == WordSelectionType.wdSelectionShape &&
                         allSelection is WordTextLinkDestination)
                     {
                         continue;
@@ -355,8 +353,8 @@ namespace MITEZA.WordLinkingApi
             using (var range = selection.Range)
             {
                 PageNumber = range.PageNumber;
-                var horizontalPosition = (float)range.GetInformation(WordInformation.WordHorizontalPositionRelativeToPage);
-                var verticalPosition = (float)range.GetInformation(WordInformation.WordVerticalPositionRelativeToPage);
+                var horizontalPosition = (float)range.GetInformation(WordInformation.wdHorizontalPositionRelativeToPage);
+                var verticalPosition = (float)range.GetInformation(WordInformation.wdVerticalPositionRelativeToPage);
                 // Position is measured from the page margins; only Top is compared when picking
                 // the next or previous object.
                 Left = horizontalPosition - pageSetup.LeftMargin;

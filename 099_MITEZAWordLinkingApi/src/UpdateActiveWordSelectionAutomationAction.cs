@@ -6,13 +6,9 @@ using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking.Api;
 using FENDALIO.Linking.Interfaces;
-using FENDALIO.LinkingUi;
-using FENDALIO.LinkingUi.CloudLinking.FeatureDiscovery;
-using FENDALIO.LinkingUi.ReadableOptions;
 using FENDALIO.Notification.ProgressDialogue;
 using FENDALIO.Notification.ToastNotification;
 using MITEZA.PubSub;
-using FENDALIO.UiParts.Notification;
 using FENDALIO.Utilities;
 using FENDALIO.WordLinking;
 using FENDALIO.WordWrappers;
@@ -220,7 +216,7 @@ namespace MITEZA.WordLinkingApi
                     }
                     alreadyHandled = true;
                     // The dictionary is disposed after the result has been built and shown.
-                    apiErrorDictionary.DisposeAndClear();
+                    DisposableListManager.DisposeAndClear(apiErrorDictionary);
                 }
             }
             // The base handler runs only when the links were never collected or all of them are
