@@ -4,10 +4,12 @@ using Extensibility;
 using FENDALIO.Word;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Tools;
-using Word = Microsoft.Office.Interop.Word;
 
 namespace MITEZA.WordShell
 {
+    // inside the namespace, so MITEZA.Word (the Word tools' settings synchroniser) does not hide it
+    using Word = Microsoft.Office.Interop.Word;
+
     /// <summary>
     /// The add-in Word loads as "MITEZA.WordShell": on connection it creates the Word tools' API,
     /// hands it out as the COM add-in's Object (what the UI add-in fetches through COMAddIns) and
