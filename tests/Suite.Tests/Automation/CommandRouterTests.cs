@@ -18,6 +18,7 @@ namespace Suite.Tests.Automation
 {
     // A command id (ribbon button, QuickKey, UI add-in) reaches its function through the host's
     // command router, which holds it back until the user has signed in.
+    [Collection("Settings")]
     public class CommandRouterTests
     {
         private class ExcelToolsRouter : AbstractCommandRouter

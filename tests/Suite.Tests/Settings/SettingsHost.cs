@@ -4,9 +4,17 @@ using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common;
+using Xunit;
 
 namespace Suite.Tests.Settings
 {
+    // The settings store, the QuickKey managers and the signed-in provider are process-wide: the
+    // classes that change them run alone, one after another.
+    [CollectionDefinition("Settings", DisableParallelization = true)]
+    public class SettingsCollection
+    {
+    }
+
     /// <summary>
     /// Sets up the settings stores as an add-in does at start: the storage folders registered in
     /// the container, the service locator pointed at it (a configuration of the test run) and the

@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Suite.Tests.Settings
 {
+    [Collection("Settings")]
     public class SettingsTests
     {
         public SettingsTests()
