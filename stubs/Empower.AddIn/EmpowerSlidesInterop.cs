@@ -38,8 +38,8 @@ namespace Empower.AddIn
         public int SaveCount { get; private set; }
 
         /// <summary>
-        /// The add-in has finished loading: it says so to every initialized callback registered so
-        /// far, and to those registered later at once.
+        /// The add-in has finished loading (some time after PowerPoint started it): it says so to
+        /// every initialized callback registered.
         /// </summary>
         public void CompleteInitialization()
         {
@@ -88,10 +88,6 @@ namespace Empower.AddIn
         public void RegisterInitializedCallback(IInitializedCallback callback)
         {
             this.initializedCallbacks.Add(callback);
-            if (this.initialized)
-            {
-                callback.Initialized();
-            }
         }
 
         public void UnregisterInitializedCallback(IInitializedCallback callback)
