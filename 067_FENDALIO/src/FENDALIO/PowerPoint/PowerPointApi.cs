@@ -351,7 +351,7 @@ namespace FENDALIO.PowerPoint
                 {
                     // On any failure the settings stay as they were, and the exception text is not
                     // logged.
-                    OfficeApiSettings officeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>(powerPointUiComBridge.OfficeApiSettings());
+                    OfficeApiSettings officeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>((string)powerPointUiComBridge.OfficeApiSettings());
                     CoreSettings.Instance.OfficeApiSettings = officeApiSettings;
                     powerPointUiComBridge.Dispose();
                 }
@@ -433,7 +433,7 @@ namespace FENDALIO.PowerPoint
 
                 if (userInterfaceAddIn != null)
                 {
-                    loggingServiceUri = new Uri(userInterfaceAddIn.GetSetting("LoggingServiceUri"));
+                    loggingServiceUri = new Uri((string)userInterfaceAddIn.GetSetting("LoggingServiceUri"));
                 }
             }
             catch
@@ -456,7 +456,7 @@ namespace FENDALIO.PowerPoint
                 IGObleViaPowerPoint userInterfaceAddIn = (IGObleViaPowerPoint)GetUserInterfaceAddIn(application);
                 if (userInterfaceAddIn != null)
                 {
-                    loggingServiceUri = new Uri(userInterfaceAddIn.GetSetting("environmentUri"));
+                    loggingServiceUri = new Uri((string)userInterfaceAddIn.GetSetting("environmentUri"));
                 }
             }
             catch
@@ -479,7 +479,7 @@ namespace FENDALIO.PowerPoint
                 IGObleViaPowerPoint userInterfaceAddIn = (IGObleViaPowerPoint)GetUserInterfaceAddIn(_applicationWrapper);
                 if (userInterfaceAddIn != null)
                 {
-                    configName = userInterfaceAddIn.GetSetting("ConfigurationName");
+                    configName = (string)userInterfaceAddIn.GetSetting("ConfigurationName");
                 }
             }
             catch
@@ -845,6 +845,42 @@ namespace FENDALIO.PowerPoint
         public int? GetEmpowerLineColorDropdownSelection()
         {
             return _empowerAdapter.GetEmpowerLineColorDropdownSelection();
+        }
+
+        /// <summary>
+        /// PowerPoint's own undo, as its Undo button runs it.
+        /// </summary>
+        public void RunUndo()
+        {
+            using (FENDALIO.OfficeWrappers.CommandBars commandBars = _applicationWrapper.CommandBars)
+            {
+                commandBars.ExecuteMso("Undo");
+            }
+        }
+
+        /// <summary>
+        /// Routes the command by name; no PowerPoint command hands data back, so the result is empty.
+        /// </summary>
+        public string ExecuteByFunction(string functionName, object parameters)
+        {
+            PowerPointCommandRouter.Instance.RouteCommand(functionName);
+            return string.Empty;
+        }
+
+        // The Excel formatting dropdowns are tools of the Excel host; PowerPoint has none of them.
+        public int? GetExcelFontColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetExcelFillColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetExcelBorderColorDropdownSelection()
+        {
+            return null;
         }
 
         #endregion'Private Methods

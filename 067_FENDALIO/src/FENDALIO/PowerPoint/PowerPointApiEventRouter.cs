@@ -52,6 +52,7 @@ namespace FENDALIO.PowerPoint
 
             _linkAvailable = LinkClipboard.Instance.DataAvailable;
             OnLinkChanged();
+            LinkClipboard.Instance.Subscribe(LinkClipboardChanged);
             _application.WindowSelectionChangeEvent += ShapeFormatCycleAutomationAction.OnSelectionChange;
             _initialized = true;
         }
@@ -111,17 +112,17 @@ namespace FENDALIO.PowerPoint
         private static void PublishLinksAvailable()
         {
             ApiEventPublisher.Instance.PublishApiEvent(
-                sourceName: PowerPointLinksClipboardName,
-                eventName: LinksAvailableEventId,
-                cancelable: true);
+                clipboardName: PowerPointLinksClipboardName,
+                eventId: LinksAvailableEventId,
+                isGlobal: true);
         }
 
         private static void PublishLinksCleared()
         {
             ApiEventPublisher.Instance.PublishApiEvent(
-                sourceName: PowerPointLinksClipboardName, 
-                eventName: LinksClearedEventId, 
-                cancelable: true);
+                clipboardName: PowerPointLinksClipboardName, 
+                eventId: LinksClearedEventId, 
+                isGlobal: true);
         }
         #endregion Publish
     }

@@ -6,7 +6,6 @@ using MITEZA.PowerPointCharting;
 using MITEZA.PowerPointCharting.AutomationAction;
 using MITEZA.PowerPointLayout;
 using MITEZA.PowerPointLayoutApi;
-using MITEZA.PowerPointLayoutApi.Layout_AutomationActions;
 using MITEZA.PowerPointLinking;
 using MITEZA.PowerPointLinkingApi;
 using MITEZA.PowerPoint;
@@ -15,7 +14,6 @@ using MITEZA.UiOfficeComBridge;
 using FENDALIO.Automation;
 using FENDALIO.Exceptions;
 using FENDALIO.Interfaces;
-using FENDALIO.Interfaces.PowerPoint;
 using FENDALIO.Settings;
 using FENDALIO.OfficeAutomation;
 

@@ -1,7 +1,6 @@
 using System;
 using FENDALIO.IPC.SharedMemory;
 using MITEZA.PowerPointLinking;
-using FENDALIO.IPC.SharedMemory.Messages;
 using FENDALIO.UIHelper;
 using FENDALIO.PowerPointWrappers;
 

@@ -2,7 +2,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
 using MITEZA.CommandRouter;
-using MITEZA.Logging;
 using MITEZA.PowerPointAutomation;
 using MITEZA.PowerPointLayoutApi;
 using MITEZA.PubSub;
