@@ -1,7 +1,5 @@
-using FENDALIO.Excel.Linking;
 
 using FENDALIO.ExcelLinking.Api;
-using FENDALIO.ExcelLinking.CellStyleManagement;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Api;
 using FENDALIO.Linking.Interfaces;
@@ -10,7 +8,7 @@ using FENDALIO.Notification.ProgressDialogue;
 
 using FENDALIO.PowerPoint.Linking;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
 using MITEZA.Linking;
 using MITEZA.Localization;
 using System;
@@ -158,7 +156,7 @@ namespace FENDALIO.PowerPointLinking
             }
             catch (Exception)
             {
-                Notification.ToastNotification.ToastNotificationManager.Instance.Show(MITEZA.Localization.ResourceStrings.LIM_HighlightLinks_FailedToHighlight, Interfaces.ToastNotificationType.Error);
+                Notification.ToastNotification.ToastNotificationManager.Instance.Show(MITEZA.Localization.ResourceStrings.LIM_HighlightLinks_FailedToHighlight, FENDALIO.Interfaces.ToastNotificationType.Error);
             }
         }
     }

@@ -208,7 +208,7 @@ namespace FENDALIO.PowerPointLinking
                     }
                 }
 
-                _shape.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = Interfaces.SourceType.InlineTextLinking }.ToString());
+                _shape.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = FENDALIO.Interfaces.SourceType.InlineTextLink }.ToString());
                 _shape.SetTag("CIQLINKSET", LinkInfoSet.ToString());
             }
             else if (_shape.ContainsTag("InlineTextShapeGuid"))

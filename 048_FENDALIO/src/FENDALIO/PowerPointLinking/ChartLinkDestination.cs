@@ -6,7 +6,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.OfficeWrappers;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.ExcelWrappers;
-using FENDALIO.ExcelWrappers.Validators;
 using FENDALIO.PowerPointLinking.Validators;
 using FENDALIO.ComWrappers;
 using FENDALIO.Utilities;
@@ -340,7 +339,7 @@ namespace FENDALIO.PowerPointLinking
 
         public override void Insert(bool withLink, float offset)
         {
-            using (BackGroundExcelComAutomator.CreateContext())
+            using (BackGroundExcelComAutomator.CreateContext(false))
             {
                 Application excelApp = BackGroundExcelComAutomator.GetFromContext().GetOrOpenApplication();
                 using (ApplicationWrapper ap = ParentSlide.Application) // app should never be null, otherwise we are running an offline context
@@ -484,7 +483,7 @@ namespace FENDALIO.PowerPointLinking
         {
             using (OLEFormatWrapper ole = _selectedShape.OLEFormat)
             {
-                if (_selectedShape.Type == OfficeWrapperEnums.ShapeType.Embedded)
+                if (_selectedShape.Type == OfficeWrapperEnums.ShapeType.msoEmbeddedOLEObject)
                 {
                     // Embedded objects count only for the Excel 2007+ ProgIDs. Linked OLE objects
                     // also accept the legacy Excel.Sheet.8.
@@ -494,7 +493,7 @@ namespace FENDALIO.PowerPointLinking
                         return true;
                     }
                 }
-                if (_selectedShape.Type == OfficeWrapperEnums.ShapeType.OLE)        // Excel Files linked or unlinked.
+                if (_selectedShape.Type == OfficeWrapperEnums.ShapeType.msoLinkedOLEObject)        // Excel Files linked or unlinked.
                 {
                     if (ole.ProgID == "Excel.SheetMacroEnabled.12"
                         || ole.ProgID == "Excel.Sheet.8"
@@ -726,13 +725,13 @@ namespace FENDALIO.PowerPointLinking
                     if (singleCell.IsEmpty())
                     {
                         SetSourceData(dataRange);
-                        dataTable = sheets.Add(dataRange);
+                        dataTable = sheets.Add(dataRange, OfficeWrapperEnums.ExcelYesNoGuess.xlGuess);
                         dataTable.Name = DatatableName;
                         singleCell.SetValue(" ", true);
                     }
                     else
                     {
-                        dataTable = sheets.Add(dataRange);
+                        dataTable = sheets.Add(dataRange, OfficeWrapperEnums.ExcelYesNoGuess.xlGuess);
                         dataTable.Name = DatatableName;
                         using (Range r = dataTable.Range)
                         {
@@ -755,11 +754,11 @@ namespace FENDALIO.PowerPointLinking
             {
                 String sourceData = rangeSource.Address.ToString(false, false);
 
-                using (SeriesCollectionWrapper pSeriesCollection = _destinationChart.SeriesCollection)
+                using (SeriesCollectionWrapper pSeriesCollection = (SeriesCollectionWrapper)_destinationChart.SeriesCollection)
                 {
                     if (pSeriesCollection.Count > 0)
                     {
-                        using (SeriesWrapper pBaseSeries = pSeriesCollection.Item(0))
+                        using (SeriesWrapper pBaseSeries = (SeriesWrapper)pSeriesCollection.Item(0))
                         {
                             //keep track of the old values if we are updating from the ribbon
                             string oldSeries = null;
@@ -920,7 +919,7 @@ namespace FENDALIO.PowerPointLinking
                     // they are never looked up by name in the Workbooks list.
                     if (workBook.FullName.IndexOf(detect) < 0) //These full names reference the doc instead of the workbook
                     {
-                        wkbs.TryGetWorkbook(workBook.FullName, ref currentWorkbook); // This, or BW Activate above, was causing lock. 
+                        wkbs.TryGetWorkbook(workBook.FullName, out currentWorkbook); // This, or BW Activate above, was causing lock. 
                         if (currentWorkbook != null)
                         {
                             closeOnCleanup = true;

@@ -11,7 +11,6 @@ using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.OfficeWrappers;
-using FENDALIO.OfficeWrappers.Resource;
 using FENDALIO.PowerPointLinking.Interfaces;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.SystemConfiguration;
@@ -375,14 +374,14 @@ namespace FENDALIO.PowerPointLinking {
       isShapeSelected = _shape != null;
       // A new text box is needed when there is no shape, when the shape has no text frame, or when
       // it is a graph, chart or group; those shapes are swapped for a text box.
-      var newShape = _shape == null || !_shape.HasTextFrame || _shape.Type == OfficeWrapperEnums.ShapeType.Graph || _shape.Type == OfficeWrapperEnums.ShapeType.Chart || _shape.Type == OfficeWrapperEnums.ShapeType.Group;
+      var newShape = _shape == null || !_shape.HasTextFrame || _shape.Type == OfficeWrapperEnums.ShapeType.msoEmbeddedOLEObject || _shape.Type == OfficeWrapperEnums.ShapeType.Chart || _shape.Type == OfficeWrapperEnums.ShapeType.Group;
       // This check runs after loading any text saved in the temp file, so only text that is empty
       // in both places is rejected.
       if (string.IsNullOrWhiteSpace(LinkInfo.TextInfo.Text)) {
         throw new EmptySelectionException();
       }
 
-      if (!newShape && _shape.Type != OfficeWrapperEnums.ShapeType.Placeholder && _shape.Type != OfficeWrapperEnums.ShapeType.VerticalTitle && _shape.Type != OfficeWrapperEnums.ShapeType.AutoShape) {
+      if (!newShape && _shape.Type != OfficeWrapperEnums.ShapeType.Placeholder && _shape.Type != OfficeWrapperEnums.ShapeType.msoPlaceholder && _shape.Type != OfficeWrapperEnums.ShapeType.AutoShape) {
         throw new InvalidShapeForPasteException();
       }
 
@@ -513,7 +512,7 @@ namespace FENDALIO.PowerPointLinking {
             if (_shape != null) {
               // This mirrors the newShape test in Insert. The replaced shape's box is reused, and
               // this returns before the default placement below.
-              if (!_shape.HasTextFrame || _shape.Type == OfficeWrapperEnums.ShapeType.Graph || _shape.Type == OfficeWrapperEnums.ShapeType.Chart ||
+              if (!_shape.HasTextFrame || _shape.Type == OfficeWrapperEnums.ShapeType.msoEmbeddedOLEObject || _shape.Type == OfficeWrapperEnums.ShapeType.Chart ||
                   _shape.Type == OfficeWrapperEnums.ShapeType.Group) {
                 var formerLeft = _shape.Left;
                 var formerTop = _shape.Top;
@@ -667,13 +666,13 @@ namespace FENDALIO.PowerPointLinking {
       using (var textRangeFont = range.Font) {
         using (var textRangeFontColorFormat = textRangeFont.Color) {
           bool sendDefaultTextRangeFont = false;
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Bold == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Italic == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Shadow == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Emboss == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Subscript == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Superscript == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
-          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Underline == OfficeWrapperEnums.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Bold == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Italic == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Shadow == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Emboss == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Subscript == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Superscript == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
+          if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Underline == Microsoft.Office.Core.MsoTriState.msoTriStateMixed; }
           // An RGB of int.MinValue is treated as a mixed colour, and a null Name as mixed fonts.
           if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFontColorFormat.RGB == int.MinValue; }
           if (!sendDefaultTextRangeFont) { sendDefaultTextRangeFont = textRangeFont.Name == null; }

@@ -6,7 +6,7 @@ namespace FENDALIO.PowerPointLinking
 	using System.Runtime.InteropServices;
 	using System.Threading;
 	using FENDALIO.Linking;
-	using FENDALIO.Linking.Helpers;
+	using FENDALIO.Linking.Helper;
 	using FENDALIO.OfficeWrappers;
 	using FENDALIO.PowerPointWrappers;
 	using FENDALIO.Utilities;
@@ -328,7 +328,7 @@ namespace FENDALIO.PowerPointLinking
 				changedDetected = true;
 				// The text of the shape itself was edited, so delete the current LinkInfo and add a new one
 				var operation = new Edit(currentText.Length > 1 ? EditType.ContentReplace : EditType.PasteReplace, 0, 0, previousText.Length);
-				change = new TextEdit(currentText, operation);
+				change = new TextEdit(currentText, operation, 0, 0);
 			}
 			else
 			{
@@ -615,7 +615,7 @@ namespace FENDALIO.PowerPointLinking
 					}
 				}
 				var operation = new Edit(EditType.ContentCut, cursorPosition, cursorPosition, diff);
-				changes = new TextEdit(null, operation);
+				changes = new TextEdit(null, operation, 0, 0);
 				return true;
 			}
 			else if (original.Length < current.Length)
@@ -636,7 +636,7 @@ namespace FENDALIO.PowerPointLinking
 				// Inserts longer than one character are classed as pastes, which is why
 				// single-character copies are padded with the marker.
 				var operation = new Edit(((diff > 1) ? EditType.PasteInsert : EditType.ContentInsert), insertionPosition, insertionPosition, 0);
-				changes = new TextEdit(changeText, operation);
+				changes = new TextEdit(changeText, operation, 0, 0);
 
 
 				return true;
@@ -653,7 +653,7 @@ namespace FENDALIO.PowerPointLinking
 			if ((original.Length == 0) && (current.Length != 0))
 			{
 				var operation = new Edit(EditType.PasteInsert, 0, 0, 0);
-				changes = new TextEdit(current, operation);
+				changes = new TextEdit(current, operation, 0, 0);
 				return true;
 			}
 
@@ -670,7 +670,7 @@ namespace FENDALIO.PowerPointLinking
 			if (diff == 0)
 			{
 				var operation = new Edit(EditType.ContentCut, currentCursorPosition, currentCursorPosition, previousSelectionLength);
-				changes = new TextEdit(null, operation);
+				changes = new TextEdit(null, operation, 0, 0);
 				return true;
 			}
 			else
@@ -687,7 +687,7 @@ namespace FENDALIO.PowerPointLinking
 					operation = new Edit((originalSelection == modifiedSelection) ? EditType.Unchanged :
 						EditType.PasteReplace, previousCursorPosition, previousCursorPosition, originalSelection.Length);
 				}
-				changes = new TextEdit(modifiedSelection, operation);
+				changes = new TextEdit(modifiedSelection, operation, 0, 0);
 
 				return true;
 			}

@@ -5,7 +5,7 @@ namespace FENDALIO.PowerPointLinking
 	using System.Linq;
 	using FENDALIO.Interfaces;
 	using FENDALIO.Linking;
-	using FENDALIO.Linking.Helpers;
+	using FENDALIO.Linking.Helper;
 	using FENDALIO.Linking.Interfaces;
 	using FENDALIO.Logging;
 	using FENDALIO.Settings;
@@ -26,12 +26,11 @@ namespace FENDALIO.PowerPointLinking
 		/// </summary>
 		private static readonly Dictionary<Scope, DestType> PptPasteOptionToDestinationType = new Dictionary<Scope, DestType>()
 		{
-			{ Scope.Equation   , DestType.Equation    },
-			{ Scope.Inline     , DestType.InlineText  },
-			{ Scope.Chart      , DestType.Chart       },
-			{ Scope.Table      , DestType.Table       },
-			{ Scope.Image      , DestType.Image       },
-			{ Scope.Picture    , DestType.Picture     }
+			{ Scope.AsText     , DestType.InlineText  },
+			{ Scope.AsChart    , DestType.Chart       },
+			{ Scope.AsPowerPointTable, DestType.Table },
+			{ Scope.AsDefault  , DestType.Image       },
+			{ Scope.AsPicture  , DestType.Picture     }
 		};
 
 		public static ILinkDestination GetLinkDestination(LinkInfo linkInfo, SlideWrapper slide, DestinationType type, bool isMultipleSelection = false)
@@ -56,13 +55,13 @@ namespace FENDALIO.PowerPointLinking
 					{
 						// The option is fixed to Picture, so image destinations always use the
 						// slide itself rather than a clone.
-						var option = SettingsPasteOption.Picture;
+						var option = SettingsPasteOption.AsPicture;
 						switch (option)
 						{
-							case SettingsPasteOption.Picture:
+							case SettingsPasteOption.AsPicture:
 								destination = new PictureLinkDestination(linkInfo, slide);
 								break;
-							case SettingsPasteOption.Table:
+							case SettingsPasteOption.AsPowerPointTable:
 								destination = new TableLinkDestination(linkInfo, slide.Clone());
 								break;
 							default:

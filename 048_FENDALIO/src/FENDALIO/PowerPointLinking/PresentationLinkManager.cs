@@ -1,4 +1,4 @@
-using FENDALIO.PowerPointAutomation.Integration;
+using MITEZA.PowerPointAutomation;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.UsageTracking;
 using MITEZA.Localization;
@@ -202,7 +202,7 @@ namespace FENDALIO.PowerPointLinking
         /// <summary>
         /// Sets tag with shape as per pattern, always use this function to set tag for shapes
         /// </summary>
-        public void SetDisplayTag(ShapeWrapper shape, LinkInfo linkInfo)
+        public void SetDisplayTag(ShapeWrapper shape, LinkInfo linkInfo = null)
         {
             int tempLastId;
             // A missing or non-numeric tag parses to 0, so the first id handed out is "1". With

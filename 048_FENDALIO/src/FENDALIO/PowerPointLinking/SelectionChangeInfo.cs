@@ -1,11 +1,7 @@
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
-using FENDALIO.PowerPointAutomation.Integration;
-using FENDALIO.PowerPointLinking.Connectors;
-using FENDALIO.PowerPointLinking.Extensions;
-using FENDALIO.PowerPointLinking.Model;
+using MITEZA.PowerPointAutomation;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.Connectors;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

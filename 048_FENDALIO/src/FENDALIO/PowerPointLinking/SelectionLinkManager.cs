@@ -70,7 +70,7 @@ namespace FENDALIO.PowerPointLinking
                 {
                     // The presentation and application wrappers are released before any selection
                     // work starts; only the read-only flag is needed from them.
-                    if (pptPresentation.ReadOnly == MsoTriState.msoTrue)
+                    if (pptPresentation.ReadOnly == OfficeWrapperEnums.TriState.msoTrue)
                     {
                         throw new PresentationPasswordProtectedException(
                             "The Presentation is in read-only or in password-protected mode and cannot be modified.");

@@ -4,6 +4,7 @@ using FENDALIO.ComWrappers;
 using FENDALIO.Linking;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.OfficeWrappers;
+using FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.PowerPointLinking.Validators;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.Utilities;

@@ -12,7 +12,7 @@ using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.Validators;
 using FENDALIO.Notification;
 using FENDALIO.OfficeWrappers;
-using FENDALIO.PowerPointAutomation;
+using MITEZA.PowerPointAutomation;
 using FENDALIO.PowerPointLinking.Validators;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.PowerPointWrappers.Utils;

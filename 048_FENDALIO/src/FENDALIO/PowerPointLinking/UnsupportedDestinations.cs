@@ -1,4 +1,4 @@
-using FENDALIO.PowerPointAutomation.Integration;
+using MITEZA.PowerPointAutomation;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.UsageTracking;
 using FENDALIO.Utilities;
@@ -8,7 +8,6 @@ using FENDALIO.Linking.Interfaces;
 using FENDALIO.Linking.Validators;
 using FENDALIO.Notification;
 using FENDALIO.PowerPoint.Linking;
-using FENDALIO.PowerPointWrappers.Connectors;
 using FENDALIO.Linking;
 
 namespace FENDALIO.PowerPointLinking

@@ -1,7 +1,7 @@
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
 using FENDALIO.Settings;
 using System;
 

@@ -38,6 +38,7 @@ namespace FENDALIO.ExcelLinking
         /// <summary>
         /// On Unlink button press.
         /// </summary>
-        Unlink
+        Unlink,
+        Relink = ChangeSource
     }
 }

@@ -7,6 +7,7 @@ namespace FENDALIO.Linking.Interfaces
     {
         Powerpoint,
         Word,
-        Unsupported
+        Unsupported,
+        PowerPoint = Powerpoint
     }
 }

@@ -59,7 +59,7 @@ namespace FENDALIO.PowerPoint.Linking
                 // adds no shape links.
                 if (shapesWrapper.Count > 0)
                 {
-                    using (ShapeRangeWrapper shapeRangeWrapper = shapesWrapper.Range())
+                    using (ShapeRangeWrapper shapeRangeWrapper = shapesWrapper.Range(null))
                     {
                         ShapeRangeLinkManager manager = new ShapeRangeLinkManager(shapeRangeWrapper);
                         list.AddRange(manager.GetLinkedObjects());
@@ -139,7 +139,7 @@ namespace FENDALIO.PowerPoint.Linking
             bool presentationIsReadOnly = false;
             using (PresentationWrapper parentPresentation = slide.Parent)
             {
-                presentationIsReadOnly = parentPresentation.ReadOnly == Microsoft.Office.Core.MsoTriState.msoTrue;
+                presentationIsReadOnly = parentPresentation.ReadOnly == OfficeWrapperEnums.TriState.msoTrue;
             }
 
             return new SlideLinkManager(slide, presentationIsReadOnly);

@@ -3,7 +3,7 @@ using FENDALIO.PowerPointWrappers;
 using FENDALIO.Utilities;
 using Newtonsoft.Json;
 using MITEZA.Linking;
-using MITEZA.Linking.Constants;
+using FENDALIO.Linking.Constants;
 using MITEZA.Linking.Helper;
 
 namespace MITEZA.PowerPointLinking.HighlightLinks
