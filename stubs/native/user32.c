@@ -3,6 +3,7 @@
  * for "user32.dll"). Only the calls that a job's path makes, answered as a desktop with no
  * other windows: there is no top-level or child window to enumerate or find, and none is
  * active, focused or in the foreground; a hook is installed but no message ever reaches it.
+ * Keys type what they type on a US keyboard layout.
  */
 #include <stdint.h>
 
@@ -133,4 +134,85 @@ int GetClassNameA(intptr_t hWnd, char *lpClassName, int nMaxCount)
         lpClassName[0] = 0;
     }
     return 0;
+}
+
+/* The US layout: the characters a virtual key types, without and with Shift. */
+#define VK_SHIFT 0x10
+#define VK_CONTROL 0x11
+#define VK_MENU 0x12
+
+static const struct { uint8_t vk; char plain; char shifted; } usKeys[] =
+{
+    { 0x20, ' ', ' ' },
+    { 0x30, '0', ')' }, { 0x31, '1', '!' }, { 0x32, '2', '@' }, { 0x33, '3', '#' }, { 0x34, '4', '$' },
+    { 0x35, '5', '%' }, { 0x36, '6', '^' }, { 0x37, '7', '&' }, { 0x38, '8', '*' }, { 0x39, '9', '(' },
+    { 0xBA, ';', ':' }, { 0xBB, '=', '+' }, { 0xBC, ',', '<' }, { 0xBD, '-', '_' }, { 0xBE, '.', '>' },
+    { 0xBF, '/', '?' }, { 0xC0, '`', '~' }, { 0xDB, '[', '{' }, { 0xDC, '\\', '|' }, { 0xDD, ']', '}' },
+    { 0xDE, '\'', '"' },
+};
+
+static char TypedBy(uint32_t vk, int shift)
+{
+    unsigned int i;
+
+    if (vk >= 0x41 && vk <= 0x5A)
+    {
+        return (char)((shift ? 'A' : 'a') + (vk - 0x41));
+    }
+    for (i = 0; i < sizeof(usKeys) / sizeof(usKeys[0]); i++)
+    {
+        if (usKeys[i].vk == vk)
+        {
+            return shift ? usKeys[i].shifted : usKeys[i].plain;
+        }
+    }
+    return 0;
+}
+
+/* The character a key types with the given key state; 0 when it types none (or Ctrl+Alt is held). */
+int ToUnicode(uint32_t wVirtKey, uint32_t wScanCode, const uint8_t *lpKeyState, uint16_t *pwszBuff, int cchBuff, uint32_t wFlags)
+{
+    char typed;
+
+    (void)wScanCode;
+    (void)wFlags;
+    if (lpKeyState != 0 && (lpKeyState[VK_CONTROL] & 0x80) && (lpKeyState[VK_MENU] & 0x80))
+    {
+        return 0;
+    }
+    typed = TypedBy(wVirtKey, lpKeyState != 0 && (lpKeyState[VK_SHIFT] & 0x80));
+    if (typed == 0 || pwszBuff == 0 || cchBuff < 1)
+    {
+        return 0;
+    }
+    pwszBuff[0] = (uint16_t)typed;
+    if (cchBuff > 1)
+    {
+        pwszBuff[1] = 0;
+    }
+    return 1;
+}
+
+/* The key that types a character: low byte the virtual key, high byte 1 with Shift; -1 if none. */
+short VkKeyScanW(uint16_t ch)
+{
+    uint32_t vk;
+
+    for (vk = 0x20; vk <= 0xDE; vk++)
+    {
+        if (TypedBy(vk, 0) == ch && ch != 0)
+        {
+            return (short)vk;
+        }
+        if (TypedBy(vk, 1) == ch && ch != 0)
+        {
+            return (short)(0x100 | vk);
+        }
+    }
+    return -1;
+}
+
+short VkKeyScan(uint16_t ch)
+{
+    return VkKeyScanW(ch);
 }
