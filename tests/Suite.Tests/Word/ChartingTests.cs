@@ -13,6 +13,11 @@ namespace Suite.Tests.Word
         private const string Metadata = "{\"operationType\":\"AddChart\",\"chartBuilderData\":{\"panes\":[{\"seriesCollection\":[]}]}," +
                                         "\"applicationInfo\":{\"pageId\":\"\",\"fileId\":\"\",\"chartName\":\"Revenue chart\"}}";
 
+        private static string ChartId(string metadata)
+        {
+            return (string)Newtonsoft.Json.Linq.JObject.Parse(metadata)["applicationInfo"]["chartId"];
+        }
+
         [Fact]
         public void InsertedSvgChartIsAPictureCarryingItsMetadata()
         {
@@ -31,6 +36,34 @@ namespace Suite.Tests.Word
                 Assert.True(WordChartingHelper.Instance.IsMITEZAChartSelected(app, out metadata));
                 Assert.Contains("\"chartName\":\"Revenue chart\"", metadata);
                 Assert.Contains("\"chartWidth\":400", metadata);
+                using (var document = app.ActiveDocument)
+                using (var shapes = document.Shapes)
+                {
+                    Assert.Equal(1, shapes.Count);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEditedChartReplacesItsPictureAndKeepsItsName()
+        {
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.Word.Application()))
+            {
+                using (var documents = app.Documents)
+                using (documents.AddNewDocument())
+                {
+                }
+                WordChartingHelper.Instance.InsertSvgChart(app, Svg, Metadata);
+                string inserted;
+                WordChartingHelper.Instance.IsMITEZAChartSelected(app, out inserted);
+
+                // the builder hands back the chart's metadata with the new drawing, which takes the old one's place
+                WordChartingHelper.Instance.EditChartImage(app, Svg.Replace("#336699", "#993366"), inserted);
+
+                string edited;
+                Assert.True(WordChartingHelper.Instance.IsMITEZAChartSelected(app, out edited));
+                Assert.Contains("\"chartName\":\"Revenue chart\"", edited);
+                Assert.NotEqual(ChartId(inserted), ChartId(edited));
                 using (var document = app.ActiveDocument)
                 using (var shapes = document.Shapes)
                 {
