@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Interfaces;
 using FENDALIO.Settings;
@@ -18,7 +17,8 @@ namespace Suite.Tests.ExcelTools
     }
 
     // The Excel tools' commands as the Excel command executor runs them, on the Excel stand-in.
-    // Zoom puts its step on the multi-step undo stack, which is process-wide.
+    // Zoom puts its step on the multi-step undo stack, and auto-colour on entry reads the core
+    // settings; both are process-wide, so these run alone.
     [Collection("ExcelUndoStack")]
     public class ExcelFormattingJobsTests
     {
@@ -59,6 +59,11 @@ namespace Suite.Tests.ExcelTools
             {
                 return read(cell);
             }
+        }
+
+        private static int FontRgb(Worksheet sheet, string address)
+        {
+            return Read(sheet, address, c => { using (var font = c.Font) { return font.Color.ToArgb() & 0xFFFFFF; } });
         }
 
         private static void Select(Worksheet sheet, string address)
@@ -168,18 +173,48 @@ namespace Suite.Tests.ExcelTools
         }
 
         [Fact]
-        public void AutoColourOfTheSelectionColoursConstantsAndFormulasApart()
+        public void AutoColourOfTheSelectionColoursInputsPartialInputsAndFormulasApart()
         {
-            OnSheet("A1:A2", (app, sheet, context) =>
+            OnSheet("A1:A3", (app, sheet, context) =>
             {
                 Set(sheet, "A1", 5.0);
                 using (var a2 = sheet.GetRange("A2")) { a2.SetFormula("=A1*2"); }
+                using (var a3 = sheet.GetRange("A3")) { a3.SetFormula("=SUM(A1:A2)"); }
 
                 new AutoColorSelectionAutomationAction(context, "AutoColorSelection", "FORMATTING", ExcelMiCycleManager.Instance.AutoColorSettings).Execute();
 
-                Color constant = Read(sheet, "A1", c => { using (var font = c.Font) { return font.Color; } });
-                Color formula = Read(sheet, "A2", c => { using (var font = c.Font) { return font.Color; } });
-                Assert.NotEqual(constant.ToArgb(), formula.ToArgb());
+                // the default settings: inputs blue, formulas black, a formula with a typed number purple
+                Assert.Equal(0x0000FF, FontRgb(sheet, "A1"));
+                Assert.Equal(0x800080, FontRgb(sheet, "A2"));
+                Assert.Equal(0x000000, FontRgb(sheet, "A3"));
+            });
+        }
+
+        [Fact]
+        public void AutoColourOnEntryColoursAValueAsItIsTyped()
+        {
+            OnSheet("B2", (app, sheet, context) =>
+            {
+                bool onEntry = CoreSettings.Instance.AutoColorOnEntryEnabled;
+                bool noUndoWarning = CoreSettings.Instance.IsUndoWarningDisabled;
+                app.EnableWrapperEventHooks(250);
+                AutoColorOnEntryManager.Initialize(app);
+                try
+                {
+                    CoreSettings.Instance.AutoColorOnEntryEnabled = true;
+                    CoreSettings.Instance.IsUndoWarningDisabled = true;
+
+                    Set(sheet, "B2", 42.0);
+
+                    Assert.Equal(0x0000FF, FontRgb(sheet, "B2"));
+                }
+                finally
+                {
+                    AutoColorOnEntryManager.Instance.Dispose();
+                    app.DisableWrapperEventHooks();
+                    CoreSettings.Instance.AutoColorOnEntryEnabled = onEntry;
+                    CoreSettings.Instance.IsUndoWarningDisabled = noUndoWarning;
+                }
             });
         }
 
