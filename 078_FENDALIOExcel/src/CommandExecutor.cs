@@ -351,13 +351,13 @@ namespace FENDALIO.Excel
             // context.
             if (onlyCheckIfCanExecute == true)
             {
-                CopyAutomationAction actionToCall = new CopyAutomationAction(this._automationContext.ExcelApplication);
+                CopyAutomationAction actionToCall = new CopyAutomationAction(this._automationContext);
                 bool toolRunStatus = actionToCall.CanExecuteAction(true);
                 return toolRunStatus;
             }
             else
             { 
-                CopyAutomationAction actionToCall = new CopyAutomationAction(this._automationContext.ExcelApplication);
+                CopyAutomationAction actionToCall = new CopyAutomationAction(this._automationContext);
                 actionToCall.Execute();
                 return true;
             }
@@ -394,7 +394,7 @@ namespace FENDALIO.Excel
         /// <returns>true if the requested action succeeds otherwise false</returns>
         public bool RunToggleGridlinesAutomationAction(bool onlyCheckIfCanExecute = false)
         {
-            ToggleGridlinesAutomationAction actionToCall = new ToggleGridlinesAutomationAction(this._automationContext.ExcelApplication);
+            ToggleGridlinesAutomationAction actionToCall = new ToggleGridlinesAutomationAction(this._automationContext);
             actionToCall.Execute();
             return true;
         }
@@ -662,7 +662,7 @@ namespace FENDALIO.Excel
         /// <returns>this method always returns true.</returns>
         public bool RunMoveRowUpCommand(bool onlyCheckIfCanExecute = false)
         {
-            MoveRowCommand moveRowDownCommand = new MoveRowCommand(this._automationContext, MoveRowCommand.MoveType.Up);
+            MoveRowCommand moveRowDownCommand = new MoveRowCommand(this._automationContext, MoveRowCommand.MoveType.UP);
             moveRowDownCommand.Invoke();
 
             return true;
@@ -675,7 +675,7 @@ namespace FENDALIO.Excel
         /// <returns>this method always returns true.</returns>
         public bool RunMoveRowDownCommand(bool onlyCheckIfCanExecute = false)
         {
-            MoveRowCommand moveRowDownCommand = new MoveRowCommand(this._automationContext, MoveRowCommand.MoveType.Down);
+            MoveRowCommand moveRowDownCommand = new MoveRowCommand(this._automationContext, MoveRowCommand.MoveType.DOWN);
             moveRowDownCommand.Invoke();
 
             return true;
@@ -1019,7 +1019,7 @@ namespace FENDALIO.Excel
         /// <returns>true if the requested action succeeds otherwise false</returns>
         internal bool RunFitToPptShapeCommand(bool onlyCheckIfCanExecute = false)
         {
-            FitToPptShapeAutomationAction actionObject = new FitToPptShapeAutomationAction(this._automationContext.ExcelApplication);
+            FitToPptShapeAutomationAction actionObject = new FitToPptShapeAutomationAction(this._automationContext);
             actionObject.Execute();
             return true;
         }
@@ -1031,7 +1031,7 @@ namespace FENDALIO.Excel
         /// <returns>true if the requested action succeeds otherwise false</returns>
         internal bool RunFitToWordShapeCommand(bool onlyCheckIfCanExecute = false)
         {
-            FitToWordShapeAutomationAction actionObject = new FitToWordShapeAutomationAction(this._automationContext.ExcelApplication);
+            FitToWordShapeAutomationAction actionObject = new FitToWordShapeAutomationAction(this._automationContext);
             actionObject.Execute();
             return true;
         }

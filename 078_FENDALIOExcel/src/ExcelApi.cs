@@ -61,8 +61,10 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Drawing;
 using MITEZA.QuickKeys;
-using MITEZA.Logging;
 using Application = FENDALIO.ExcelWrappers.Application;
+using Constants = FENDALIO.Utilities.Helper.Constants;
+using ThemeWrapper = MITEZA.OfficeWrappers.ThemeWrapper;
+using OfficeWrapperEnums = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 
 namespace FENDALIO.Excel
 {
@@ -299,7 +301,7 @@ namespace FENDALIO.Excel
                 // logged.
                 using (ExcelUiComBridge ExcelComBridge = new ExcelUiComBridge(_application))
                 {
-                    OfficeApiSettings officeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>(ExcelComBridge.OfficeApiSettings());
+                    OfficeApiSettings officeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>((string)ExcelComBridge.OfficeApiSettings());
                     CoreSettings.Instance.OfficeApiSettings = officeApiSettings;
                 }
             }
@@ -659,8 +661,8 @@ namespace FENDALIO.Excel
 
             TraceLogger.Instance.Inilialize(logPath, rdSwitch);
             // Log files are named after the host process. For example, EXCEL gives EXCEL and
-            // EXCEL_Error in the local app data folder, and five files are kept.
-            Log4netLogger.CreateFileLog(System.IO.Path.Combine(logPath, logFileName), errorLogFileName, numberOfLogFilesToKeep: 5);
+            // EXCEL_Error in the local app data folder, logging from level 5 (Debug).
+            Log4netLogger.CreateFileLog(System.IO.Path.Combine(logPath, logFileName), errorLogFileName, 5);
             LoggingHelper.LogSystemInfo(Logger.Default, CoreSettings.Instance.ObleViaClientVersion);
         }
 
@@ -859,7 +861,7 @@ namespace FENDALIO.Excel
             {
                 containerIsReadOnly = false;
             }
-            unityContainer.RegisterStorage(configurationName, isSharedSettings: false, readOnlyStorage: containerIsReadOnly);
+            unityContainer.RegisterStorage(configurationName, containerIsReadOnly, false);
             EntLibUtilities.ConfigureEntLib(unityContainer, "ExcelApi", unityContainer.Resolve<MetadataManager>());
             var securityProvider = unityContainer.Resolve<SecurityProvider>();
             securityProvider.Initialize();
@@ -1082,6 +1084,56 @@ namespace FENDALIO.Excel
         }
 
         #region Empower
+
+        // Excel has no Empower: nothing is allowed, selected or set through it here.
+        public List<string> GetEmpowerAllowedFontNames()
+        {
+            return null;
+        }
+
+        public string GetEmpowerAllowedFormats()
+        {
+            return null;
+        }
+
+        public int GetEmpowerUpdateSettings()
+        {
+            return 0;
+        }
+
+        public void SetEmpowerUpdateSettings(int settings)
+        {
+        }
+
+        public bool IsEmpowerInEnterpriseMode()
+        {
+            return false;
+        }
+
+        public bool EnableEmpowerFontDropdown()
+        {
+            return false;
+        }
+
+        public string GetEmpowerDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerFontColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerFillColorDropdownSelection()
+        {
+            return null;
+        }
+
+        public int? GetEmpowerLineColorDropdownSelection()
+        {
+            return null;
+        }
 
         public string GetCustomAllowedFormats()
         {

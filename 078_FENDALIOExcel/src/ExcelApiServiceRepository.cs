@@ -14,7 +14,7 @@ using FENDALIO.Utilities;
 using MITEZA.ExcelCharting;
 using MITEZA.ExcelFormatting;
 using MITEZA.ExcelFormattingApi;
-using MITEZA.ExcelLinkingApi;
+using MITEZA.ExcelLinking.Api;
 using MITEZA.LegacyMelmefenMigrationApi;
 using MITEZA.OfficeAutomation;
 using MITEZA.ScenariosApi;

@@ -600,7 +600,7 @@ namespace FENDALIO.Excel
     {
       // The direction comes from the nested MoveType enum of MoveRowCommand itself. The column
       // moves below use the separate enum nested in MoveColumnAutomationAction.
-      new MoveRowCommand(_automationContext, MoveRowCommand.MoveType.Up).Invoke();
+      new MoveRowCommand(_automationContext, MoveRowCommand.MoveType.UP).Invoke();
       return true;
     }
 
@@ -611,7 +611,7 @@ namespace FENDALIO.Excel
     /// <returns>Method returns boolean value.</returns>
     public bool RunMoveRowDownCommand(bool onlyCheckIfCanExecute = false)
     {
-      new MoveRowCommand(_automationContext, MoveRowCommand.MoveType.Down).Invoke();
+      new MoveRowCommand(_automationContext, MoveRowCommand.MoveType.DOWN).Invoke();
       return true;
     }
 
@@ -622,7 +622,7 @@ namespace FENDALIO.Excel
     /// <returns>Method returns bool value.</returns>
     public bool RunMoveColumnLeftCommand(bool onlyCheckIfCanExecute = false)
     {
-      new MoveColumnAutomationAction(_automationContext, MoveColumnAutomationAction.MoveType.Left).Execute();
+      new MoveColumnAutomationAction(_automationContext, MoveColumnAutomationAction.MoveType.LEFT).Execute();
       return true;
     }
 
@@ -633,7 +633,7 @@ namespace FENDALIO.Excel
     /// <returns>Method returns bool value.</returns>
     public bool RunMoveColumnRightCommand(bool onlyCheckIfCanExecute = false)
     {
-      new MoveColumnAutomationAction(_automationContext, MoveColumnAutomationAction.MoveType.Right).Execute();
+      new MoveColumnAutomationAction(_automationContext, MoveColumnAutomationAction.MoveType.RIGHT).Execute();
       return true;
     }
 
@@ -2375,8 +2375,20 @@ namespace FENDALIO.Excel
     /// </returns>
     public bool RunExcelRedoCustom(bool onlyCheckIfCanExecute = false)
     {
-      // Returns true in both modes and does no work, so a check reports that redo is available and
-      // a run changes nothing.
+      // Guarded like the undo, with the same flag.
+      if (!onlyCheckIfCanExecute && !undoOrRedoInProgress)
+      {
+        try
+        {
+          this.undoOrRedoInProgress = true;
+          new ExecuteRedoCustomAutomationAction(_automationContext, "ExcelMultiStepRedo", "NativeExcelRedo").Execute();
+        }
+        finally
+        {
+          this.undoOrRedoInProgress = false;
+        }
+      }
+
       return true;
     }
   }

@@ -392,6 +392,9 @@ namespace FENDALIO.Excel
                 AddStaticCommandRouting("LeaderDots", 255, _commandExecutor.LeaderDots);
                 AddStaticCommandRouting("NumberToggle", 256, _commandExecutor.RunNumberToggleCommand);
                 AddStaticCommandRouting("NativeSetPrintArea", 258, _commandExecutor.RunSetPrintArea);
+                AddStaticCommandRouting("MELMEFENRefreshSelection", 235, _commandExecutor.MELMEFENRefreshSelectedCells);
+                AddStaticCommandRouting("MELMEFENRefreshSelectedSheet", 236, _commandExecutor.MELMEFENRefreshSelectedSheet);
+                AddStaticCommandRouting("MELMEFENRefreshWorkBook", 237, _commandExecutor.MELMEFENRefreshWorkBook);
             }
             catch (Exception ex)
             {

@@ -1,4 +1,3 @@
-using MITEZA.Automation;
 using MITEZA.StylesAndCyclesApi;
 using System;
 using System.Collections.Generic;
