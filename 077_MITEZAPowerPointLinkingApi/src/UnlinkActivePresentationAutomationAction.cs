@@ -1,5 +1,6 @@
 using FENDALIO.ComWrappers;
 using FENDALIO.Exceptions;
+using MITEZA.Localization;
 using FENDALIO.Linking.Interfaces;
 using FENDALIO.Localization;
 using FENDALIO.Notification;
