@@ -1,0 +1,82 @@
+using System;
+using FENDALIO.Interfaces;
+using FENDALIO.IPC.ServiceModel;
+using FENDALIO.Settings;
+using FENDALIO.Word;
+using FENDALIO.WordWrappers;
+using Microsoft.Office.Core.StandIn;
+using Microsoft.Practices.ServiceLocation;
+using MITEZA.WordLinkingApi;
+using Suite.Tests.Settings;
+using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Security;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
+using Xunit;
+
+namespace Suite.Tests.Word
+{
+    // The Word tools' COM object as the UI add-in and the ribbon reach it: command ids routed by the Word
+    // command router (set up over the Word stand-in as the Word API's start does) and service calls.
+    [Collection("WordTools")]
+    public class WordCommandRouterTests
+    {
+        private static readonly Microsoft.Office.Interop.Word.Application Word = new Microsoft.Office.Interop.Word.Application();
+
+        // The router is one per process and takes its application once.
+        private static readonly Lazy<ApplicationWrapper> Started = new Lazy<ApplicationWrapper>(() =>
+        {
+            var app = ApplicationWrapper.CreateWrapper(Word);
+            WordCommandRouter.Instance.Initialize(app);
+            return app;
+        });
+
+        private static WordApi SignedInWithADocument()
+        {
+            SettingsHost.Start();
+            var provider = ServiceLocator.Current.GetInstance<SecurityProvider>();
+            provider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, "token-" + Guid.NewGuid().ToString("N"));
+            CoreSettings.Instance.SecurityProvider = provider;
+            using (var documents = Started.Value.Documents)
+            using (documents.AddNewDocument())
+            using (var selection = Started.Value.Selection)
+            {
+                selection.TypeText("Quarterly results");
+            }
+            return new WordApi();
+        }
+
+        [Fact]
+        public void ANativeWordCommandRunsWordsBuiltInCommandAndANameOnlyCommandIsLeftToWord()
+        {
+            var api = SignedInWithADocument();
+            var commandBars = (CommandBarsStandIn)Word.CommandBars;
+            int before = commandBars.ExecutedMso.Count;
+
+            Assert.True(api.ExecuteById(WordCommandIds.NativeSuperscript));
+            Assert.Equal(WordIdMso.NativeSuperscript, commandBars.ExecutedMso[commandBars.ExecutedMso.Count - 1]);
+
+            // bound by name only: no function behind it, so the key goes on to Word
+            Assert.False(api.ExecuteById(WordCommandIds.NativeBold));
+            Assert.Equal(before + 1, commandBars.ExecutedMso.Count);
+        }
+
+        [Fact]
+        public void ServiceCallsReachCoreSettingsAndTheLinkManagerAndAnUnknownServiceIsRefused()
+        {
+            var api = SignedInWithADocument();
+
+            var settings = (ApiResponse)api.InvokeService("CoreSettings", "GetDefaultSettings", new object[0]);
+            Assert.True(settings.Success);
+            Assert.Equal(ResultType.Json, settings.ResultType);
+            Assert.Contains("excelKeyBindings", settings.ResultJson);
+
+            var links = (ApiResponse)api.InvokeService("LinkManager", "GetLinkAdapter", new object[0]);
+            Assert.True(links.Success);
+            Assert.IsType<ApiWordLinkAdapter>(links.ResultCom);
+
+            var unknown = (ApiResponse)api.InvokeService("Scenarios", "GetAll", new object[0]);
+            Assert.False(unknown.Success);
+            Assert.Contains("Scenarios", unknown.Message);
+        }
+    }
+}
