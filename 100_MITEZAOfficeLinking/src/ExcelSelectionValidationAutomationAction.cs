@@ -3,7 +3,7 @@ using FENDALIO.ExcelLinking;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.Interfaces;
 using FENDALIO.Notification.ToastNotification;
-using FENDALIO.OfficeWrappers.Constants;
+using MITEZA.ExcelAutomation;
 using MITEZA.Localization;
 using System;
 
@@ -41,7 +41,7 @@ namespace MITEZA.OfficeLinking
                                                         string activityTypeId,
                                                         string category,
                                                         DestinationType dt = DestinationType.Download)
-            : base(application, activityTypeId, category)
+            : base(new ExcelAutomationContext(application), activityTypeId, category)
         {
             // Shared with derived classes, which read the Excel selection and set
             // SendToPPT_InProgress through this field.

@@ -6,10 +6,9 @@ using FENDALIO.Linking;
 using FENDALIO.Notification.ProgressDialogue;
 using FENDALIO.Notification.ToastNotification;
 using MITEZA.Automators;
-using FENDALIO.OfficeWrappers.Constants;
 using FENDALIO.PowerPointLinking;
 using FENDALIO.PowerPointWrappers;
-using FENDALIO.PowerPointWrappers.EnumsWrapper;
+using static FENDALIO.PowerPointWrappers.EnumsWrapper;
 using MITEZA.PowerPointAutomation;
 using System;
 
@@ -313,7 +312,7 @@ namespace MITEZA.OfficeLinking
         {
             // Read before it is overwritten, so that CleanUp can put back the user's setting.
             prevAlertLevel = pptApp.DisplayAlerts;
-            pptApp.DisplayAlerts = PPTAlertLevel.None;
+            pptApp.DisplayAlerts = PPTAlertLevel.ppAlertsNone;
         }
 
         #endregion

@@ -9,11 +9,10 @@ using FENDALIO.Notification.ProgressDialogue;
 using FENDALIO.Notification.ToastNotification;
 using MITEZA.Automators;
 using FENDALIO.OfficeWrappers;
-using FENDALIO.OfficeWrappers.Constants;
 using FENDALIO.WordLinking;
-using FENDALIO.WordLinking.TableAutoLinking;
 using FENDALIO.WordWrappers;
-using FENDALIO.WordWrappers.WordEnums;
+using FENDALIO.SystemConfiguration;
+using static FENDALIO.WordWrappers.WordEnums;
 using MITEZA.OfficeAutomation;
 using System;
 
@@ -370,7 +369,7 @@ namespace MITEZA.OfficeLinking
                             throw new ReadOnlyDocumentStateException();
                     }
 
-                    if (active.ProtectionType != Document.WordProtectionType.NoProtection)
+                    if (active.ProtectionType != WordProtectionType.wdNoProtection)
                         throw new DocumentPasswordProtectedException(ResourceStrings.Word_General_PleaseUnprotect);
 
                     using (WindowWrapper window = active.ActiveWindow)
@@ -440,7 +439,7 @@ namespace MITEZA.OfficeLinking
         /// </summary>
         private void StartUndoRecordForWord(ApplicationWrapper wordApp)
         {
-            if (wordApp.MsoVersion >= OfficeVersion.MSO_14)
+            if (wordApp.MsoVersion >= MsoVersion.MSO14)
             {
                 using (UndoRecordWrapper wordUndoRecord = wordApp.UndoRecord)
                 {
@@ -457,7 +456,7 @@ namespace MITEZA.OfficeLinking
         private void EndUndoRecordForWord(ApplicationWrapper wordApp)
         { 
             // wordApp must be non-null here; PostAutomationTasks calls this unconditionally.
-            if (wordApp.MsoVersion >= OfficeVersion.MSO_14 && undoRecordStarted == true)
+            if (wordApp.MsoVersion >= MsoVersion.MSO14 && undoRecordStarted == true)
             {
                 using (UndoRecordWrapper wordUndoRecord = wordApp.UndoRecord)
                 {
