@@ -5,6 +5,7 @@ using FENDALIO.Settings;
 using Newtonsoft.Json;
 using MITEZA.Settings;
 using MITEZA.SharedSettings;
+using MITEZA.UiOfficeComBridge;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +41,7 @@ namespace MITEZA.Empower
                         string authenticationPayload = GetAuthenticationPayload(userData);
                         if (authenticationPayload != null)
                         {
-                            var jwtUri = GetJWTAuthenticationUri();
+                            var jwtUri = GetJWTAuthenticationUri(app);
                             // A null result triggers one more attempt with the same payload, so
                             // there are at most two requests of 3000 each.
                             var token = HTTPWebRequestClient.Post(jwtUri, authenticationPayload, 3000, false);
@@ -80,8 +81,18 @@ namespace MITEZA.Empower
             }
         }
 
-        private static Uri GetJWTAuthenticationUri()
+        private static Uri GetJWTAuthenticationUri(ApplicationWrapper app)
         {
+            // The UI add-in's settings may name the JWT service, as they name the other services.
+            using (PowerPointUiComBridge uiComBridge = new PowerPointUiComBridge(app))
+            {
+                string configuredUri = uiComBridge.GetSetting("EmpowerJwtAuthenticationUri") as string;
+                if (!string.IsNullOrEmpty(configuredUri))
+                {
+                    return new Uri(configuredUri);
+                }
+            }
+
             Uri uri;
             switch (CoreSettings.Instance.OfficeToolsEnvironment)
             {
