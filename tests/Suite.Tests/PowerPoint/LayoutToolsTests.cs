@@ -164,5 +164,31 @@ namespace Suite.Tests.PowerPoint
                 }
             });
         }
+        [Fact]
+        public void NextTextPlaceholderGoesFromNothingSelectedToTheTitleThenToTheBody()
+        {
+            SettingsHost.Start();
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.PowerPoint.Application()))
+            using (var presentations = app.Presentations)
+            using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            using (presentation.AddTitleAndContentSlide())
+            {
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
+
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderBody, SelectedPlaceholder(app));
+            }
+        }
+
+        private static EnumsWrapper.PPTPlaceholderType SelectedPlaceholder(ApplicationWrapper app)
+        {
+            using (var active = app.GetActiveShapes())
+            using (var shape = active[0])
+            using (var placeholder = shape.PlaceholderFormat)
+            {
+                return placeholder.Type;
+            }
+        }
     }
 }
