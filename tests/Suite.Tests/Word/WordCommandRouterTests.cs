@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Forms;
+using FENDALIO.InputHandling;
 using FENDALIO.Interfaces;
 using FENDALIO.IPC.ServiceModel;
 using FENDALIO.Settings;
@@ -30,6 +32,17 @@ namespace Suite.Tests.Word
             return app;
         });
 
+        // The key hook hands each key-down to Word's QuickKey router.
+        private class WordQuickKeys : WordQuickKeyRouter
+        {
+            public bool Press(Keys keys)
+            {
+                var e = new KeyEventArgsFENDALIO((IntPtr)(int)keys, IntPtr.Zero);
+                CheckIfQuickKey(this, e);
+                return e.EatKey;
+            }
+        }
+
         private static WordApi SignedInWithADocument()
         {
             SettingsHost.Start();
@@ -58,6 +71,20 @@ namespace Suite.Tests.Word
             // bound by name only: no function behind it, so the key goes on to Word
             Assert.False(api.ExecuteById(WordCommandIds.NativeBold));
             Assert.Equal(before + 1, commandBars.ExecutedMso.Count);
+        }
+
+        [Fact]
+        public void AWordQuickKeyRunsItsCommandAndIsKeptFromWordUnlessOnlyItsNameIsBound()
+        {
+            SignedInWithADocument();
+            var commandBars = (CommandBarsStandIn)Word.CommandBars;
+            var quickKeys = new WordQuickKeys();
+
+            // Ctrl+Shift+. is NativeIncreaseFontSize's default key
+            Assert.True(quickKeys.Press(Keys.Control | Keys.Shift | Keys.OemPeriod));
+            Assert.Equal(WordIdMso.NativeIncreaseFontSize, commandBars.ExecutedMso[commandBars.ExecutedMso.Count - 1]);
+            // Ctrl+B is bound to NativeBold, a name with no function here: Word gets the key
+            Assert.False(quickKeys.Press(Keys.Control | Keys.B));
         }
 
         [Fact]
