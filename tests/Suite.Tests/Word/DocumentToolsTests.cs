@@ -10,6 +10,7 @@ using Xunit;
 namespace Suite.Tests.Word
 {
     // The Document Tools engine (063) on the Word stand-in's document, as the Document Tools adapter calls it.
+    [Collection("WordTools")]
     public class DocumentToolsTests
     {
         private static ApplicationWrapper NewWordWithText(string text)
@@ -32,6 +33,18 @@ namespace Suite.Tests.Word
             }
         }
 
+        // The stand-in keeps one font per document: the target is set plain before a format goes onto it.
+        private static void PlainFont(ApplicationWrapper app)
+        {
+            using (var selection = app.Selection)
+            using (var font = selection.Font)
+            {
+                font.Bold = 0;
+                font.Italic = 0;
+                font.Size = 11;
+            }
+        }
+
         [Fact]
         public void CopiedFormatIsPastedOntoOtherText()
         {
@@ -48,6 +61,7 @@ namespace Suite.Tests.Word
                 TextFormatManager.Instance.CopyFormat();
 
                 Select(app, 8, 12);
+                PlainFont(app);
                 TextFormatManager.Instance.ApplyCopiedFormat(PasteFormatOptions.Format | PasteFormatOptions.Size);
 
                 using (var document = app.ActiveDocument)
@@ -82,6 +96,7 @@ namespace Suite.Tests.Word
                 Assert.True(manager.IsFormatNameInUse("Word test title"));
 
                 Select(app, 10, 14);
+                PlainFont(app);
                 manager.ApplySavedFormat("Word test title", PasteFormatOptions.Format | PasteFormatOptions.Size);
 
                 using (var document = app.ActiveDocument)
