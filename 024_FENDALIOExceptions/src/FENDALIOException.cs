@@ -270,6 +270,7 @@ namespace FENDALIO.Exceptions
   public class InvalidSelectionForHighlightException : AutomationActionException
   {
     public InvalidSelectionForHighlightException() : base( FENDALIO.Localization.LocalString.Get( "HighlightWarningMessage" ) ) { }
+    public InvalidSelectionForHighlightException( string message ) : base( message ) { }
   }
 
   public class PPTInPresentationModeException : AutomationActionException

@@ -113,7 +113,7 @@ namespace MITEZA.UiOfficeComBridge
             // members would fail on the null field.
             if (_comBridge != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_comBridge);
+                FENDALIO.ComWrappers.ComWrapperHelperFunctions.SafeComRelease(_comBridge);
                 _comBridge = null;
             }
         }

@@ -80,7 +80,7 @@ namespace MITEZA.UiOfficeComBridge
             // harmless.
             if (_comBridge != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_comBridge);
+                FENDALIO.ComWrappers.ComWrapperHelperFunctions.SafeComRelease(_comBridge);
                 _comBridge = null;
             }
         }

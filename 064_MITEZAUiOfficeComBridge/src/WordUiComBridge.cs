@@ -79,7 +79,7 @@ namespace MITEZA.UiOfficeComBridge
             // Guarded so that Dispose can run more than once.
             if (_comBridge != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_comBridge);
+                FENDALIO.ComWrappers.ComWrapperHelperFunctions.SafeComRelease(_comBridge);
                 _comBridge = null;
             }
         }
