@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using FENDALIO.InputHandling;
 using FENDALIO.Interfaces;
@@ -30,6 +31,31 @@ namespace Suite.Tests.Word
             var app = ApplicationWrapper.CreateWrapper(Word);
             WordCommandRouter.Instance.Initialize(app);
             return app;
+        });
+
+        // The UI add-in as Word's add-in list holds it: it shows what the tools ask it to (here: records it).
+        private class UiAddIn : IGObleViaWord
+        {
+            public readonly List<string> Actions = new List<string>();
+
+            public void InvokeAction(string action, string parametersJson) { Actions.Add(action); }
+            public void InvokeAsyncAction(string action, string closeIpcEventName) { Actions.Add(action); }
+            public void UpdateHostVisibility(string actionaName, bool visibility, string metaData) { Actions.Add(actionaName); }
+            public object GetSetting(string key) { return null; }
+            public void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value) { }
+            public bool IsUiWindowOpen(string uiAction, bool includeHibernatedWindow) { return false; }
+            public void CloseUiWindow(string uiAction) { }
+            public void InvokeViewAction(string uiAction, string actionName, string actionParametersJson) { }
+            public object OfficeApiSettings() { return null; }
+        }
+
+        private static readonly Lazy<UiAddIn> Ui = new Lazy<UiAddIn>(() =>
+        {
+            var ui = new UiAddIn();
+            var addIn = ((COMAddInsStandIn)Word.COMAddIns).Add("WELRINIX.Clients.Office.Word.WordAddIn", null, null);
+            addIn.Object = ui;
+            addIn.Connect = true;
+            return ui;
         });
 
         // The key hook hands each key-down to Word's QuickKey router.
@@ -85,6 +111,26 @@ namespace Suite.Tests.Word
             Assert.Equal(WordIdMso.NativeIncreaseFontSize, commandBars.ExecutedMso[commandBars.ExecutedMso.Count - 1]);
             // Ctrl+B is bound to NativeBold, a name with no function here: Word gets the key
             Assert.False(quickKeys.Press(Keys.Control | Keys.B));
+        }
+
+        [Fact]
+        public void SignedOutACommandAsksTheUiAddInForTheLoginAndRunsOnceSignedIn()
+        {
+            var api = SignedInWithADocument();
+            var ui = Ui.Value;
+            var session = CoreSettings.Instance.SecurityProvider.SecuritySessionFolder;
+            session.RemoveStoreItemValue(CommonConstants.SecurityAccessTokenName);
+            var commandBars = (CommandBarsStandIn)Word.CommandBars;
+            int before = commandBars.ExecutedMso.Count;
+
+            Assert.True(api.ExecuteById(WordCommandIds.NativeSubscript));
+            Assert.Equal(new[] { UiActionConstants.Login }, ui.Actions);
+            Assert.Equal(before, commandBars.ExecutedMso.Count);
+
+            // the sign-in hands back a token; the Word API then resumes the command held back
+            session.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, "token-" + Guid.NewGuid().ToString("N"));
+            WordCommandRouter.Instance.ResumeCommandExecution();
+            Assert.Equal(WordIdMso.NativeSubscript, commandBars.ExecutedMso[commandBars.ExecutedMso.Count - 1]);
         }
 
         [Fact]
