@@ -68,15 +68,18 @@ namespace Suite.Tests.PowerPoint
             using (var shape = shapes.AddShape(AutoShapeType.msoShapeRectangle, 10, 20, 100, 50))
             {
                 int selectedShapes = -1;
-                app.WindowSelectionChangeEvent += selection =>
+                // the wrapper goes back to its pool when disposed: the handler is taken off again
+                ApplicationWrapper.WindowSelectionChangeEventDelegate handler = selection =>
                 {
                     using (var range = selection.ShapeRange)
                     {
                         selectedShapes = range.Count;
                     }
                 };
+                app.WindowSelectionChangeEvent += handler;
 
                 shape.Select();
+                app.WindowSelectionChangeEvent -= handler;
 
                 Assert.Equal(1, selectedShapes);
                 using (var active = app.GetActiveShapes())
@@ -116,9 +119,11 @@ namespace Suite.Tests.PowerPoint
                 {
                     string name = presentation.Name;
                     string saved = null;
-                    app.PresentationBeforeSaveEvent += (pres, cancel) => saved = pres.Name;
+                    ApplicationWrapper.PresentationBeforeSaveDelegate handler = (pres, cancel) => saved = pres.Name;
+                    app.PresentationBeforeSaveEvent += handler;
 
                     presentation.SaveAs(file);
+                    app.PresentationBeforeSaveEvent -= handler;
 
                     Assert.Equal(name, saved);
                 }
