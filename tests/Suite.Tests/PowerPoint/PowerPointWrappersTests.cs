@@ -5,7 +5,9 @@ using AutoShapeType = FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType;
 
 namespace Suite.Tests.PowerPoint
 {
-    // The PowerPoint wrappers over the PowerPoint stand-in, as the tools reach them.
+    // The PowerPoint wrappers over the PowerPoint stand-in, as the tools reach them. Reading a chart's data lists the
+    // running processes, so these run apart from the tests that start and stop programs.
+    [Collection("Settings")]
     public class PowerPointWrappersTests
     {
         private static ApplicationWrapper NewPowerPoint()
