@@ -36,7 +36,7 @@ namespace FENDALIO.WordLinking
 			{
 				switch ( linkInfo.SourceType )
 				{
-					case SourceType.Text:
+					case SourceType.Excel:
 					case SourceType.Picture:
 					case SourceType.Waterfall:
 					case SourceType.LiteChart:
@@ -81,7 +81,7 @@ namespace FENDALIO.WordLinking
 				{
 					// Only a range can hold linked text, so Text maps to a text destination here,
 					// while the shape overloads map it to a picture destination.
-					case SourceType.Text:
+					case SourceType.Excel:
 						dest.Add( new WordTextLinkDestination( linkInfo, r ) );
 						break;
 					case SourceType.Picture:
@@ -121,7 +121,7 @@ namespace FENDALIO.WordLinking
 			{
 				switch ( linkInfo.SourceType )
 				{
-					case SourceType.Text:
+					case SourceType.Excel:
 					case SourceType.Picture:
 					case SourceType.Waterfall:
 					case SourceType.LiteChart:
@@ -170,7 +170,7 @@ namespace FENDALIO.WordLinking
 
 			switch ( linkInfo.SourceType )
 			{
-				case SourceType.Text:
+				case SourceType.Excel:
 					if ( type == DestinationType.Picture )
 					{
 						dest = new WordPictureLinkDestination( app, linkInfo, rangeWrapper, shapeRange );
@@ -237,7 +237,7 @@ namespace FENDALIO.WordLinking
 			{
 				switch ( linkInfo.SourceType )
 				{
-					case SourceType.Text:
+					case SourceType.Excel:
 						list.Add( new WordTableLinkDestination( linkInfo, clonedTable ) );
 						break;
 
@@ -286,7 +286,7 @@ namespace FENDALIO.WordLinking
 
 			switch ( linkInfo.SourceType )
 			{
-				case SourceType.Text:
+				case SourceType.Excel:
 					switch ( type )
 					{
 						case DestinationType.Text:
