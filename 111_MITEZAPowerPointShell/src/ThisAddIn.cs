@@ -4,7 +4,7 @@ using Extensibility;
 using FENDALIO.PowerPoint;
 using FENDALIO.PowerPointWrappers;
 using Microsoft.Office.Tools;
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using PowerPointApplication = Microsoft.Office.Interop.PowerPoint.Application;
 
 namespace MITEZA.PowerPointShell
 {
@@ -21,13 +21,13 @@ namespace MITEZA.PowerPointShell
     {
         private PowerPointApi _powerPointApi;
 
-        public PowerPoint.Application Application { get; private set; }
+        public PowerPointApplication Application { get; private set; }
 
         public CustomTaskPaneCollection CustomTaskPanes { get; private set; }
 
         public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
         {
-            Application = (PowerPoint.Application)application;
+            Application = (PowerPointApplication)application;
             // The task panes of this add-in open beside PowerPoint's active window unless told otherwise.
             CustomTaskPanes = new CustomTaskPaneCollectionStandIn(() => Application.ActiveWindow);
 

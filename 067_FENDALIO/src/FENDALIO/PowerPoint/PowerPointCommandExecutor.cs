@@ -947,12 +947,12 @@ namespace FENDALIO.PowerPoint
             var result = true;
             if (onlyCheckIfCanExecute)
             {
-                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoNextLinkedItem, "SelectNextLinkedItem");
+                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoNextLinkedItem, "SelectNextLinkedItem", "LINKING");
                 result = automation.CanExecuteAction(true);
             }
             else
             {
-                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoNextLinkedItem, "SelectNextLinkedItem");
+                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoNextLinkedItem, "SelectNextLinkedItem", "LINKING");
                 automation.Execute();
             }
             return result;
@@ -963,12 +963,12 @@ namespace FENDALIO.PowerPoint
             var result = true;
             if (onlyCheckIfCanExecute)
             {
-                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoPreviousLinkedItem, "SelectPreviousLinkedItem");
+                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoPreviousLinkedItem, "SelectPreviousLinkedItem", "LINKING");
                 result = automation.CanExecuteAction(true);
             }
             else
             {
-                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoPreviousLinkedItem, "SelectPreviousLinkedItem");
+                var automation = new NavigateNextOrPreviousLinkedItemAutomationAction(_application, NavigateActivity.GotoPreviousLinkedItem, "SelectPreviousLinkedItem", "LINKING");
                 automation.Execute();
             }
             return result;
