@@ -12,6 +12,7 @@ using WELRINIX.Services.Common.Client.Json;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
+using FENDALIO.ComWrappers;
 
 namespace WELRINIX.Clients.Office.Word.Models
 {
@@ -110,11 +111,11 @@ namespace WELRINIX.Clients.Office.Word.Models
                         // not held alive.
                         if (comaddins != null)
                         {
-                            Marshal.ReleaseComObject(comaddins);
+                            comaddins.SafeComRelease();
                         }
                         if (spr != null)
                         {
-                            Marshal.ReleaseComObject(spr);
+                            spr.SafeComRelease();
                         }
                     }
                 }

@@ -14,6 +14,7 @@ using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Microsoft.Office.Interop.PowerPoint;
 using WELRINIX.Services.Common.Client.Json;
 using WELRINIX.Clients.Office.Excel.Modeling;
+using FENDALIO.ComWrappers;
 
 namespace WELRINIX.Clients.Office.PowerPoint.Models
 {
@@ -101,9 +102,9 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
                         // The COM references are released even when the lookup throws, so the host
                         // does not keep the add-in objects alive.
                         if (comAddIns != null)
-                            Marshal.ReleaseComObject(comAddIns);
+                            comAddIns.SafeComRelease();
                         if (comAddIn != null)
-                            Marshal.ReleaseComObject(comAddIn);
+                            comAddIn.SafeComRelease();
                     }
                 }
                 catch
@@ -139,7 +140,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
                         finally
                         {
                             if (item != null)
-                                Marshal.ReleaseComObject(item);
+                                item.SafeComRelease();
                         }
                     }
                 }
@@ -147,7 +148,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
                 {
                     if (comAddIns != null)
                     {
-                        Marshal.ReleaseComObject(comAddIns);
+                        comAddIns.SafeComRelease();
                         comAddIns = null;
                     }
                 }

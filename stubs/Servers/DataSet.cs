@@ -1,0 +1,63 @@
+// Stand-in data of the vendor's data services: the values of fields (IQ_TOTAL_REV, IQ_COMPANY_NAME, ...)
+// for identifiers (IBM, MSFT, ...), read from the embedded Data/values.csv.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace Servers
+{
+    public class DataSet
+    {
+        private readonly Dictionary<string, Dictionary<string, string>> values = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        public static DataSet Load()
+        {
+            var set = new DataSet();
+            using (var stream = typeof(DataSet).Assembly.GetManifestResourceStream("Servers.Data.values.csv"))
+            using (var reader = new StreamReader(stream))
+            {
+                reader.ReadLine();
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    string[] cells = line.Split(new[] { ',' }, 3);
+                    if (cells.Length == 3)
+                    {
+                        set.Set(cells[0], cells[1], cells[2]);
+                    }
+                }
+            }
+            return set;
+        }
+
+        public void Set(string identifier, string field, string value)
+        {
+            Dictionary<string, string> fields;
+            if (!this.values.TryGetValue(identifier, out fields))
+            {
+                this.values[identifier] = fields = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            }
+            fields[field] = value;
+        }
+
+        public bool HasIdentifier(string identifier)
+        {
+            return identifier != null && this.values.ContainsKey(identifier);
+        }
+
+        /// <summary>The value of a field for an identifier: a number where the text is one; null when it has none.</summary>
+        public object Get(string identifier, string field)
+        {
+            Dictionary<string, string> fields;
+            string text;
+            if (identifier == null || field == null || !this.values.TryGetValue(identifier, out fields) || !fields.TryGetValue(field, out text))
+            {
+                return null;
+            }
+
+            double number;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : text;
+        }
+    }
+}

@@ -1,0 +1,132 @@
+// Stand-in for the vendor's web services (sign-in, functions): one small HTTP server on 127.0.0.1 that
+// routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port]`,
+// or in-process with `new ServerHost(port).Start()`.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace Servers
+{
+    public class ServerHost : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly List<KeyValuePair<string, Action<HttpListenerContext>>> routes = new List<KeyValuePair<string, Action<HttpListenerContext>>>();
+        private Thread loop;
+
+        public ServerHost(int port)
+        {
+            this.Port = port;
+            this.BaseUri = new Uri("http://127.0.0.1:" + port + "/");
+            this.listener.Prefixes.Add(this.BaseUri.ToString());
+            this.SignIn = new SignInService();
+            this.Functions = new FunctionsService(this.SignIn, DataSet.Load());
+            this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
+            this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
+            this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
+        }
+
+        public int Port { get; }
+
+        public Uri BaseUri { get; }
+
+        public SignInService SignIn { get; }
+
+        public FunctionsService Functions { get; }
+
+        /// <summary>The address of a path on this server.</summary>
+        public Uri Address(string path)
+        {
+            return new Uri(this.BaseUri, path.TrimStart('/'));
+        }
+
+        public void Route(string pathPrefix, Action<HttpListenerContext> handler)
+        {
+            this.routes.Add(new KeyValuePair<string, Action<HttpListenerContext>>(pathPrefix, handler));
+        }
+
+        public ServerHost Start()
+        {
+            this.listener.Start();
+            this.loop = new Thread(this.Serve) { IsBackground = true, Name = "Servers:" + this.Port };
+            this.loop.Start();
+            return this;
+        }
+
+        public void Dispose()
+        {
+            this.listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (this.listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = this.listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                ThreadPool.QueueUserWorkItem(_ => this.Dispatch(context));
+            }
+        }
+
+        private void Dispatch(HttpListenerContext context)
+        {
+            try
+            {
+                string path = context.Request.Url.AbsolutePath;
+                foreach (var route in this.routes)
+                {
+                    if (path.StartsWith(route.Key, StringComparison.OrdinalIgnoreCase))
+                    {
+                        route.Value(context);
+                        return;
+                    }
+                }
+
+                Reply(context, HttpStatusCode.NotFound, "text/plain", "No service at " + path);
+            }
+            catch (Exception ex)
+            {
+                Reply(context, HttpStatusCode.InternalServerError, "text/plain", ex.Message);
+            }
+        }
+
+        internal static string ReadBody(HttpListenerRequest request)
+        {
+            using (var reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        internal static void Reply(HttpListenerContext context, HttpStatusCode status, string contentType, string body)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            context.Response.StatusCode = (int)status;
+            context.Response.ContentType = contentType;
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8766;
+            using (var host = new ServerHost(port).Start())
+            {
+                Console.WriteLine("Servers listening on " + host.BaseUri);
+                Thread.Sleep(Timeout.Infinite);
+            }
+            return 0;
+        }
+    }
+}
