@@ -1,6 +1,4 @@
-using System.Linq;
 using FENDALIO.PowerPointWrappers;
-using Microsoft.Office.Core.StandIn;
 using MITEZA.PowerPointLayout;
 using MITEZA.PowerPointLayoutApi;
 using Suite.Tests.Settings;
@@ -17,20 +15,14 @@ namespace Suite.Tests.PowerPoint
     {
         private static void OnSlide(System.Action<ApplicationWrapper, ShapesWrapper> use)
         {
-            OnSlide((app, shapes, powerPoint) => use(app, shapes));
-        }
-
-        private static void OnSlide(System.Action<ApplicationWrapper, ShapesWrapper, Microsoft.Office.Interop.PowerPoint.Application> use)
-        {
             SettingsHost.Start();
-            var powerPoint = new Microsoft.Office.Interop.PowerPoint.Application();
-            using (var app = ApplicationWrapper.CreateWrapper(powerPoint))
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.PowerPoint.Application()))
             using (var presentations = app.Presentations)
             using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
             using (var slide = presentation.AddBlankSlide())
             using (var shapes = slide.Shapes)
             {
-                use(app, shapes, powerPoint);
+                use(app, shapes);
             }
         }
 
@@ -45,26 +37,6 @@ namespace Suite.Tests.PowerPoint
             new CopyFormatAutomationAction(app).Execute();
         }
 
-        [Fact]
-        public void CopiedSizeIsPastedOntoAnotherShape()
-        {
-            OnSlide((app, shapes) =>
-            {
-                using (var source = Box(shapes, 10, 20, 100, 50))
-                using (var target = Box(shapes, 200, 200, 30, 30))
-                {
-                    Copy(app, source);
-                    target.Select();
-                    new PasteFormatAutomationAction(app, PasteActivity.PasteSize, "PasteSize", "LAYOUT").Execute();
-
-                    Assert.Equal(100f, target.Width);
-                    Assert.Equal(50f, target.Height);
-                    Assert.Equal(200f, target.Left);
-                }
-            });
-        }
-
-        // Copied: left 10, top 20, width 100, height 50. Target: left 200, top 200, 30 x 30.
         [Theory]
         [InlineData(PasteActivity.PasteTopAndLeft, 10f, 20f, 30f, 30f)]
         [InlineData(PasteActivity.PasteBottom, 200f, 40f, 30f, 30f)]
@@ -150,20 +122,6 @@ namespace Suite.Tests.PowerPoint
             });
         }
 
-        [Fact]
-        public void NativeAlignmentRunsPowerPointsOwnCommand()
-        {
-            OnSlide((app, shapes, powerPoint) =>
-            {
-                using (var box = Box(shapes, 10, 20, 100, 50))
-                {
-                    box.Select();
-                    new NativeShapeAlignmentAutomationAction(app, FENDALIO.Interfaces.PowerPointidMso.NativePowerPointObjectsAlignLeftSmart, "NativeAlignShapeLeft").Execute();
-
-                    Assert.Equal(FENDALIO.Interfaces.PowerPointidMso.NativePowerPointObjectsAlignLeftSmart, ((CommandBarsStandIn)powerPoint.CommandBars).ExecutedMso.Last());
-                }
-            });
-        }
         [Fact]
         public void NextTextPlaceholderGoesFromNothingSelectedToTheTitleThenToTheBody()
         {

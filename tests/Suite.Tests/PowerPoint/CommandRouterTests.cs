@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using FENDALIO.Interfaces;
+using FENDALIO.PowerPoint;
+using FENDALIO.PowerPointWrappers;
+using FENDALIO.Settings;
+using Microsoft.Office.Core.StandIn;
+using Microsoft.Practices.ServiceLocation;
+using Suite.Tests.Settings;
+using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Security;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
+using Xunit;
+using AutoShapeType = FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType;
+using TriState = FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState;
+
+namespace Suite.Tests.PowerPoint
+{
+    // The PowerPoint tools' commands as a ribbon button, a QuickKey or the UI add-in sends them: through the
+    // PowerPoint command router (067), signed in, on the PowerPoint stand-in. The router is process-wide and
+    // serves the one PowerPoint it was initialized with.
+    [Collection("Settings")]
+    public class CommandRouterTests
+    {
+        private static readonly Microsoft.Office.Interop.PowerPoint.Application PowerPoint = new Microsoft.Office.Interop.PowerPoint.Application();
+
+        private static readonly Lazy<ApplicationWrapper> App = new Lazy<ApplicationWrapper>(() =>
+        {
+            SettingsHost.Start();
+            var app = ApplicationWrapper.CreateWrapper(PowerPoint);
+            using (var presentations = app.Presentations)
+            using (presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            {
+            }
+            PowerPointCommandRouter.Instance.Initialize(app);
+            return app;
+        });
+
+        private static PowerPointCommandRouter SignedIn()
+        {
+            var app = App.Value;
+            var provider = ServiceLocator.Current.GetInstance<SecurityProvider>();
+            provider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, "token-" + Guid.NewGuid().ToString("N"));
+            CoreSettings.Instance.SecurityProvider = provider;
+            return PowerPointCommandRouter.Instance;
+        }
+
+        private static void OnNewSlide(Action<ShapesWrapper> use)
+        {
+            using (var presentation = App.Value.ActivePresentation)
+            using (var slide = presentation.AddBlankSlide())
+            using (var shapes = slide.Shapes)
+            {
+                slide.Select();
+                use(shapes);
+            }
+        }
+
+        private static ShapeWrapper Box(ShapesWrapper shapes, float left, float top, float width, float height)
+        {
+            return shapes.AddShape(AutoShapeType.msoShapeRectangle, left, top, width, height);
+        }
+
+        [Fact]
+        public void CopiedSizeAndPositionArePastedOntoTheSelectedShape()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var source = Box(shapes, 10, 20, 100, 50))
+                using (var target = Box(shapes, 200, 200, 30, 30))
+                {
+                    source.Select();
+                    Assert.True(router.RouteCommand("CopySizeOrPosition"));
+                    target.Select();
+                    Assert.True(router.RouteCommand(PowerPointCommandIds.PasteSize));
+
+                    Assert.Equal(new[] { 200f, 200f, 100f, 50f }, new[] { target.Left, target.Top, target.Width, target.Height });
+                }
+            });
+        }
+
+        [Fact]
+        public void DistributeEdgeToEdgeLinesTheShapesUpFromTheLeftmostWithoutGaps()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var first = Box(shapes, 10, 20, 50, 50))
+                using (var third = Box(shapes, 400, 20, 40, 50))
+                using (var second = Box(shapes, 200, 20, 30, 50))
+                {
+                    first.Select();
+                    third.Select(TriState.msoFalse);
+                    second.Select(TriState.msoFalse);
+                    Assert.True(router.RouteCommand("DistributeHorizontallyEdgeToEdge"));
+
+                    Assert.Equal(new[] { 10f, 60f, 90f }, new[] { first.Left, second.Left, third.Left });
+                }
+            });
+        }
+
+        [Fact]
+        public void NativeAlignmentAndOrderRunPowerPointsOwnCommands()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var box = Box(shapes, 10, 20, 100, 50))
+                {
+                    box.Select();
+                    var executed = ((CommandBarsStandIn)PowerPoint.CommandBars).ExecutedMso;
+                    int before = executed.Count;
+
+                    Assert.True(router.RouteCommand("NativeAlignShapeLeft"));
+                    Assert.True(router.RouteCommand("NativePowerPointBringObjectToFront"));
+
+                    Assert.Equal(new[] { PowerPointidMso.NativePowerPointObjectsAlignLeftSmart, PowerPointidMso.NativePowerPointBringObjectToFront }, executed.Skip(before));
+                }
+            });
+        }
+
+        [Fact]
+        public void ANameOnlyNativeCommandIsLeftToPowerPoint()
+        {
+            var router = SignedIn();
+
+            Assert.False(router.RouteCommand("NativePowerPointCopy"));
+            Assert.True(router.CanExecute("SwapPositions"));
+        }
+    }
+}
