@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Empower.AddIn;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPoint;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.Settings;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
+using MITEZA.Empower;
+using MITEZA.EmpowerApi;
 using Suite.Tests.Settings;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Security;
@@ -24,15 +28,49 @@ namespace Suite.Tests.PowerPoint
     {
         private static readonly Microsoft.Office.Interop.PowerPoint.Application PowerPoint = new Microsoft.Office.Interop.PowerPoint.Application();
 
+        // The UI add-in as PowerPoint's add-in list holds it: it shows what the tools ask it to (here: records it).
+        private class UiAddIn : IGObleViaPowerPoint
+        {
+            public readonly List<string> Actions = new List<string>();
+
+            public void InvokeAsyncAction(string action, string closeIpcEventName) { Actions.Add(action); }
+            public object GetSetting(string key) { return null; }
+            public void InvokeAction(string action, string parametersJson) { Actions.Add(action); }
+            public void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value) { }
+            public bool IsUiWindowOpen(string uiAction, bool includeHibernatedWindow) { return false; }
+            public void CloseUiWindow(string uiAction) { }
+            public void InvokeViewAction(string uiAction, string actionName, string actionParametersJson) { }
+            public object OfficeApiSettings() { return null; }
+            public void UpdateHostVisibility(string actionaName, bool visibility, string metaData) { Actions.Add(actionaName); }
+        }
+
+        private static readonly UiAddIn Ui = new UiAddIn();
+
+        private static readonly EmpowerAddIn Library = new EmpowerAddIn();
+
+        // PowerPoint with the UI add-in and the slide library add-in loaded, started as the PowerPoint API starts
+        // its router and the library.
         private static readonly Lazy<ApplicationWrapper> App = new Lazy<ApplicationWrapper>(() =>
         {
             SettingsHost.Start();
+            var addIns = (COMAddInsStandIn)PowerPoint.COMAddIns;
+            var ui = addIns.Add("WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", null, null);
+            ui.Object = Ui;
+            ui.Connect = true;
+            Array custom = new object[0];
+            var library = addIns.Add(EmpowerAddIn.ProgId, EmpowerAddIn.Guid, null);
+            library.Connect = true;
+            Library.OnConnection(PowerPoint, Extensibility.ext_ConnectMode.ext_cm_Startup, library, ref custom);
+
             var app = ApplicationWrapper.CreateWrapper(PowerPoint);
             using (var presentations = app.Presentations)
             using (presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
             {
             }
             PowerPointCommandRouter.Instance.Initialize(app);
+            new EmpowerAdapter(app);
+            EmpowerInitializedCallback.Instance.Initialize(app);
+            Library.OnStartupComplete(ref custom);
             return app;
         });
 
@@ -117,6 +155,21 @@ namespace Suite.Tests.PowerPoint
 
                     Assert.Equal(new[] { PowerPointidMso.NativePowerPointObjectsAlignLeftSmart, PowerPointidMso.NativePowerPointBringObjectToFront }, executed.Skip(before));
                 }
+            });
+        }
+
+        [Fact]
+        public void ALibraryCommandOpensItsViewInTheSlideLibraryAddIn()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                Library.Interop.OpenedWindows.Clear();
+
+                Assert.True(router.RouteCommand("EmpowerSlides"));
+                Assert.True(router.RouteCommand(PowerPointCommandIds.EmpowerAgenda));
+
+                Assert.Equal(new[] { "Library:Slides", "Agenda" }, Library.Interop.OpenedWindows);
             });
         }
 
