@@ -39,6 +39,16 @@ namespace WELRINIX.Clients.Office.Common.Security
             get { return this.GetToken(CommonConstants.SecurityMelmefenAccessTokenName, CommonConstants.SecurityMelmefenAccessTokenExpires); }
         }
 
+        public bool LegacyLanbeLioFormulasExpired
+        {
+            get { return this.SecuritySessionFolder.GetStoreItemValue<bool>(CommonConstants.LegacyLanbeLioFormulasExpired); }
+        }
+
+        public bool LegacyLanbeLioPropFormulasExpired
+        {
+            get { return this.SecuritySessionFolder.GetStoreItemValue<bool>(CommonConstants.LegacyLanbeLioPropFormulasExpired); }
+        }
+
         public Uri ProxyUri
         {
             get { return this.GetProxyUri(CommonConstants.ProxyAddress, CommonConstants.ProxyPort); }
