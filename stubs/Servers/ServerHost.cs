@@ -1,4 +1,4 @@
-// Stand-in for the vendor's web services (sign-in, functions): one small HTTP server on 127.0.0.1 that
+// Stand-in for the vendor's web services (sign-in, functions, storage, sharing): one small HTTP server on 127.0.0.1 that
 // routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port]`,
 // or in-process with `new ServerHost(port).Start()`.
 using System;
@@ -23,9 +23,13 @@ namespace Servers
             this.listener.Prefixes.Add(this.BaseUri.ToString());
             this.SignIn = new SignInService();
             this.Functions = new FunctionsService(this.SignIn, DataSet.Load());
+            this.Sharing = new SharingService(this.SignIn);
+            this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
+            this.Route(StorageService.StoredObjectsPath, this.Storage.Handle);
+            this.Route(SharingService.SharingPath, this.Sharing.Handle);
         }
 
         public int Port { get; }
@@ -35,6 +39,10 @@ namespace Servers
         public SignInService SignIn { get; }
 
         public FunctionsService Functions { get; }
+
+        public SharingService Sharing { get; }
+
+        public StorageService Storage { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)
