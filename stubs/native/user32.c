@@ -3,9 +3,11 @@
  * for "user32.dll"). Only the calls that a job's path makes, answered as a desktop with no
  * other windows: there is no top-level or child window to enumerate or find, and none is
  * active, focused or in the foreground; a hook is installed but no message ever reaches it.
- * Keys type what they type on a US keyboard layout.
+ * Keys type what they type on a US keyboard layout. No other program holds the clipboard, which
+ * has no formats on it; the caller may open it and close it again.
  */
 #include <stdint.h>
+#include <errno.h>
 
 typedef int (*WNDENUMPROC)(intptr_t hwnd, intptr_t lParam);
 
@@ -215,4 +217,41 @@ short VkKeyScanW(uint16_t ch)
 short VkKeyScan(uint16_t ch)
 {
     return VkKeyScanW(ch);
+}
+
+/* The clipboard: nobody else has it open or owns it, and it holds no formats. */
+static int clipboardOpen = 0;
+
+intptr_t GetOpenClipboardWindow(void)
+{
+    return 0;
+}
+
+intptr_t GetClipboardOwner(void)
+{
+    return 0;
+}
+
+int OpenClipboard(intptr_t hWndNewOwner)
+{
+    (void)hWndNewOwner;
+    clipboardOpen = 1;
+    return 1;
+}
+
+int CloseClipboard(void)
+{
+    if (!clipboardOpen)
+    {
+        return 0;
+    }
+    clipboardOpen = 0;
+    return 1;
+}
+
+uint32_t EnumClipboardFormats(uint32_t format)
+{
+    (void)format;
+    errno = 0;
+    return 0;
 }
