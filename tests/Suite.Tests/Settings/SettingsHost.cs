@@ -1,9 +1,11 @@
 using System;
 using FENDALIO.Settings;
+using MITEZA.Settings;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Xunit;
 
 namespace Suite.Tests.Settings
@@ -35,6 +37,9 @@ namespace Suite.Tests.Settings
                     container.AddNewExtension<Interception>();
                     container.RegisterStorage("SuiteTests.Settings." + Guid.NewGuid().ToString("N"), secure: false);
                     ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+                    // the settings store keeps the folder it first resolved: tests that start a host
+                    // API point the locator at their own container and dispose it afterwards
+                    StorageFolderWrapper.StaticMethodsWrapper = new StaticStorageMethodsWrapper(ServiceLocator.Current.GetInstance<StorageFolder>("settings\\office"));
                     // the host API hands on the client version that the UI add-in reports
                     CoreSettings.Instance.OfficeApiSettings = new OfficeApiSettings { ClientVersion = "1.0.22067.0", FriendlyClientVersion = "22.6" };
                     _container = container;
