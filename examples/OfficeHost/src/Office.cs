@@ -30,6 +30,7 @@ namespace OfficeHost
             new[] { "Excel", "WELRINIX.Clients.Office.Excel.ExcelAddIn", "WELRINIX.Clients.Office.Excel.Interop.ExcelActivator, WELRINIX.Clients.Office.Excel" },
             new[] { "Excel", "MITEZA.ExcelShell", "MITEZA.ExcelShell.ThisAddIn, MITEZA.ExcelShell" },
             new[] { "PowerPoint", "WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", "WELRINIX.Clients.Office.PowerPoint.Interop.PowerPointActivator, WELRINIX.Clients.Office.PowerPoint" },
+            new[] { "PowerPoint", "Empower.AddIn", "Empower.AddIn.EmpowerAddIn, Empower.AddIn" },
             new[] { "PowerPoint", "MITEZA.PowerPointShell", "MITEZA.PowerPointShell.ThisAddIn, MITEZA.PowerPointShell" },
             new[] { "Word", "WELRINIX.Clients.Office.Word.WordAddIn", "WELRINIX.Clients.Office.Word.Interop.WordActivator, WELRINIX.Clients.Office.Word" },
             new[] { "Word", "MITEZA.WordShell", "MITEZA.WordShell.ThisAddIn, MITEZA.WordShell" },
@@ -86,6 +87,20 @@ namespace OfficeHost
                 this.Connect(addIn);
             }
 
+            // The host has completed its startup once all its add-ins are connected.
+            Array custom = new object[0];
+            foreach (LoadedAddIn addIn in this.addIns)
+            {
+                try
+                {
+                    addIn.Object.OnStartupComplete(ref custom);
+                }
+                catch (Exception e)
+                {
+                    this.output.WriteLine("{0}: stopped at startup complete: {1}", addIn.ComAddIn.ProgId, Inner(e).Message);
+                }
+            }
+
             // The blank document Office opens once its add-ins are loaded.
             switch (this.Host)
             {
@@ -112,7 +127,6 @@ namespace OfficeHost
                 addIn.Object = activator != null ? activator.AddIn : (IDTExtensibility2)created;
                 addIn.ComAddIn.Connect = true;
                 addIn.Object.OnConnection(this.Application, ext_ConnectMode.ext_cm_Startup, addIn.ComAddIn, ref custom);
-                addIn.Object.OnStartupComplete(ref custom);
                 this.output.WriteLine("{0}: connected", addIn.ComAddIn.ProgId);
             }
             catch (Exception e)
