@@ -49,7 +49,7 @@ namespace Suite.Tests.PowerPoint
         private static readonly EmpowerAddIn Library = new EmpowerAddIn();
 
         // PowerPoint with the UI add-in and the slide library add-in loaded, started as the PowerPoint API starts
-        // its router and the library.
+        // its router, its event router and the library.
         private static readonly Lazy<ApplicationWrapper> App = new Lazy<ApplicationWrapper>(() =>
         {
             SettingsHost.Start();
@@ -68,6 +68,7 @@ namespace Suite.Tests.PowerPoint
             {
             }
             PowerPointCommandRouter.Instance.Initialize(app);
+            new PowerPointApiEventRouter(app).Initialize();
             new EmpowerAdapter(app);
             EmpowerInitializedCallback.Instance.Initialize(app);
             Library.OnStartupComplete(ref custom);
