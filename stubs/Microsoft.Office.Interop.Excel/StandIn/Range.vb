@@ -1441,25 +1441,27 @@ Namespace Microsoft.Office.Interop.Excel
 
         Public Function ShowPrecedents(Optional Remove As Object = Nothing) As Object Implements Range.ShowPrecedents
             If Flag(Remove, False) Then
-                Sheet.Arrows.Clear()
+                Sheet.Arrows.RemoveAll(Function(a) a.Item2.Equals(First))
             Else
-                Sheet.Arrows.AddRange(DirectPrecedentAreas())
+                Sheet.Arrows.AddRange(DirectPrecedentAreas().Select(Function(p) Tuple.Create(p, First)))
             End If
             Return True
         End Function
 
         Public Function ShowDependents(Optional Remove As Object = Nothing) As Object Implements Range.ShowDependents
             If Flag(Remove, False) Then
-                Sheet.Arrows.Clear()
+                Sheet.Arrows.RemoveAll(Function(a) a.Item1.Equals(First))
             Else
-                Sheet.Arrows.AddRange(DirectDependentAreas())
+                Sheet.Arrows.AddRange(DirectDependentAreas().Select(Function(d) Tuple.Create(First, d)))
             End If
             Return True
         End Function
 
-        ''' <summary>Follows the n-th arrow from this cell to a precedent (or dependent) and selects it.</summary>
+        ''' <summary>Follows the n-th arrow shown from this cell to a precedent (or dependent) and selects it; Nothing when no such arrow is shown.</summary>
         Public Function NavigateArrow(Optional TowardPrecedent As Object = Nothing, Optional ArrowNumber As Object = Nothing, Optional LinkNumber As Object = Nothing) As Object Implements Range.NavigateArrow
-            Dim targets = If(Flag(TowardPrecedent, True), DirectPrecedentAreas(), DirectDependentAreas())
+            Dim targets = If(Flag(TowardPrecedent, True),
+                             Sheet.Arrows.Where(Function(a) a.Item2.Equals(First)).Select(Function(a) a.Item1),
+                             Sheet.Arrows.Where(Function(a) a.Item1.Equals(First)).Select(Function(a) a.Item2)).Distinct().ToList()
             Dim n = If(IsMissing(ArrowNumber), 1, Convert.ToInt32(ArrowNumber))
             If n < 1 OrElse n > targets.Count Then Return Nothing
             Dim target = Sheet.MakeRange(targets(n - 1))

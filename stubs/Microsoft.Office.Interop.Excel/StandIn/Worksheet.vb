@@ -24,7 +24,8 @@ Namespace Microsoft.Office.Interop.Excel
         Friend ReadOnly RowLevels As New Dictionary(Of Integer, Integer)()
         Friend ReadOnly ColumnLevels As New Dictionary(Of Integer, Integer)()
         Friend ReadOnly Merged As New List(Of CellArea)()
-        Friend ReadOnly Arrows As New List(Of CellArea)()
+        ''' <summary>The tracer arrows shown: from a precedent to the cell that reads it.</summary>
+        Friend ReadOnly Arrows As New List(Of Tuple(Of CellArea, CellArea))()
         Friend SelectionAreas As New List(Of CellArea) From {New CellArea(1, 1, 1, 1)}
         Friend ActiveCellRow As Integer = 1
         Friend ActiveCellCol As Integer = 1
@@ -331,7 +332,27 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        Private _visible As XlSheetVisibility = XlSheetVisibility.xlSheetVisible
+
+        ''' <summary>Hiding the active sheet activates the next visible one (the previous at the end); the last visible sheet stays.</summary>
         Public Property Visible As XlSheetVisibility Implements _Worksheet.Visible
+            Get
+                Return _visible
+            End Get
+            Set(v As XlSheetVisibility)
+                If v <> XlSheetVisibility.xlSheetVisible AndAlso _visible = XlSheetVisibility.xlSheetVisible Then
+                    Dim others = Workbook.SheetList.Where(Function(s) s IsNot Me AndAlso s.Visible = XlSheetVisibility.xlSheetVisible).ToList()
+                    If others.Count = 0 Then Throw New COMException("Unable to set the Visible property of the Worksheet class", &H800A03EC)
+                    _visible = v
+                    If Workbook.ActiveSheetObject Is Me Then
+                        Dim i = Workbook.SheetList.IndexOf(Me)
+                        Workbook.ActivateSheet(If(others.FirstOrDefault(Function(s) Workbook.SheetList.IndexOf(s) > i), others.Last()))
+                    End If
+                    Return
+                End If
+                _visible = v
+            End Set
+        End Property
 
         Public Sub Activate() Implements _Worksheet.Activate
             Workbook.ActivateSheet(Me)
