@@ -25,7 +25,7 @@ namespace FENDALIO.WindowsHelper
         {
             // The snapshot holds process ids only. If an id is reused by a new Excel process,
             // Restore treats that process as old and leaves it alone.
-            _procList = Process.GetProcesses().Where(proc => proc.ProcessName == PROCESS_NAME).Select(proc => proc.Id).ToList();
+            _procList = Process.GetProcessesByName(PROCESS_NAME).Select(proc => proc.Id).ToList();
         }
 
         /// <summary>
@@ -34,8 +34,8 @@ namespace FENDALIO.WindowsHelper
         /// </summary>
         public bool Restore(Action<Process> action = null)
         {
-            var nList = Process.GetProcesses().Where(proc =>
-                proc.ProcessName == PROCESS_NAME && !_procList.Contains(proc.Id)).ToList();
+            var nList = Process.GetProcessesByName(PROCESS_NAME).Where(proc =>
+                !_procList.Contains(proc.Id)).ToList();
             nList.ForEach(action ?? _defaultAction);
 
             return nList.Any();
@@ -49,7 +49,7 @@ namespace FENDALIO.WindowsHelper
         public static int ProcCountCalculated
         {
             get
-            { return Process.GetProcesses().Count(proc => proc.ProcessName == PROCESS_NAME); }
+            { return Process.GetProcessesByName(PROCESS_NAME).Length; }
         }
 
         public bool IsNewProcessesCreated
@@ -58,8 +58,8 @@ namespace FENDALIO.WindowsHelper
             {
                 // Only processes started after the snapshot are listed, so no id in this list
                 // appears in _procList.
-                var nList = Process.GetProcesses().Where(proc =>
-                    proc.ProcessName == PROCESS_NAME && !_procList.Contains(proc.Id)).
+                var nList = Process.GetProcessesByName(PROCESS_NAME).Where(proc =>
+                    !_procList.Contains(proc.Id)).
                     Select(proc => proc.Id).ToList();
                 if (nList.Count > ProcCount)
                     return true;
