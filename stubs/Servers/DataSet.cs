@@ -41,6 +41,20 @@ namespace Servers
             fields[field] = value;
         }
 
+        /// <summary>The fields the data set holds values of.</summary>
+        public string[] Fields
+        {
+            get
+            {
+                var fields = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
+                foreach (var identifier in this.values.Values)
+                {
+                    fields.UnionWith(identifier.Keys);
+                }
+                return new List<string>(fields).ToArray();
+            }
+        }
+
         public bool HasIdentifier(string identifier)
         {
             return identifier != null && this.values.ContainsKey(identifier);

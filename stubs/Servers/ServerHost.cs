@@ -1,5 +1,5 @@
 // Stand-in for the vendor's web services (sign-in, functions, storage, sharing): one small HTTP server on 127.0.0.1 that
-// routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port]`,
+// routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port [https]]`,
 // or in-process with `new ServerHost(port).Start()`.
 using System;
 using System.Collections.Generic;
@@ -16,13 +16,27 @@ namespace Servers
         private readonly List<KeyValuePair<string, Action<HttpListenerContext>>> routes = new List<KeyValuePair<string, Action<HttpListenerContext>>>();
         private Thread loop;
 
-        public ServerHost(int port)
+        public ServerHost(int port) : this(port, false)
+        {
+        }
+
+        /// <summary>
+        /// With https, the server answers over TLS with a certificate for 127.0.0.1 that it makes once
+        /// for its port and adds to this user's Mono trust store, so clients keep their strict checks.
+        /// </summary>
+        public ServerHost(int port, bool https)
         {
             this.Port = port;
-            this.BaseUri = new Uri("http://127.0.0.1:" + port + "/");
+            this.BaseUri = new Uri((https ? "https" : "http") + "://127.0.0.1:" + port + "/");
+            if (https)
+            {
+                LocalCertificate.Install(port);
+            }
             this.listener.Prefixes.Add(this.BaseUri.ToString());
             this.SignIn = new SignInService();
-            this.Functions = new FunctionsService(this.SignIn, DataSet.Load());
+            var data = DataSet.Load();
+            this.Functions = new FunctionsService(this.SignIn, data);
+            this.ReferenceData = new ReferenceDataService(this.SignIn, data);
             this.Sharing = new SharingService(this.SignIn);
             this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
@@ -30,6 +44,7 @@ namespace Servers
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
             this.Route(StorageService.StoredObjectsPath, this.Storage.Handle);
             this.Route(SharingService.SharingPath, this.Sharing.Handle);
+            this.Route(ReferenceDataService.ExcelPath, this.ReferenceData.Handle);
         }
 
         public int Port { get; }
@@ -43,6 +58,8 @@ namespace Servers
         public SharingService Sharing { get; }
 
         public StorageService Storage { get; }
+
+        public ReferenceDataService ReferenceData { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)
@@ -129,7 +146,8 @@ namespace Servers
         public static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8766;
-            using (var host = new ServerHost(port).Start())
+            bool https = args.Length > 1 && args[1] == "https";
+            using (var host = new ServerHost(port, https).Start())
             {
                 Console.WriteLine("Servers listening on " + host.BaseUri);
                 Thread.Sleep(Timeout.Infinite);
