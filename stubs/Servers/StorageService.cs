@@ -17,6 +17,9 @@ namespace Servers
 
         private const string AutoBackupType = "37";
 
+        // the listing keys a backup under the stored type it is filtered on
+        private const string AutoBackupKeyPrefix = "OfficeToolsAutobackup_";
+
         private readonly SignInService signIn;
         private readonly SharingService sharing;
         private readonly ConcurrentDictionary<string, Tuple<string, JObject>> objects = new ConcurrentDictionary<string, Tuple<string, JObject>>();
@@ -94,12 +97,13 @@ namespace Servers
                 return;
             }
 
-            var backups = this.objects.Values
-                .Where(o => o.Item1 == user && (bool?)o.Item2["AutoBackup"] == true)
+            var backups = this.objects
+                .Where(o => o.Value.Item1 == user && (bool?)o.Value.Item2["AutoBackup"] == true)
                 .Select(o =>
                 {
-                    var backup = (JObject)o.Item2.DeepClone();
-                    backup["AutoBackupSettingsName"] = o.Item2["OfficeSettingName"];
+                    var backup = (JObject)o.Value.Item2.DeepClone();
+                    backup["Key"] = AutoBackupKeyPrefix + o.Key;
+                    backup["AutoBackupSettingsName"] = o.Value.Item2["OfficeSettingName"];
                     return backup;
                 });
             var answer = new JObject(
