@@ -140,6 +140,35 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void ResizeAndDistributeGivesTheShapesOneWidthAcrossTheirSpanWithTheDefaultGap()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var first = Box(shapes, 10, 20, 50, 50))
+                using (var third = Box(shapes, 400, 20, 40, 50))
+                using (var second = Box(shapes, 200, 20, 30, 50))
+                {
+                    first.Select();
+                    third.Select(TriState.msoFalse);
+                    second.Select(TriState.msoFalse);
+                    Assert.True(router.RouteCommand(133));
+
+                    // span 10..440, two gaps of 10: three widths of 410 / 3
+                    float width = 410f / 3;
+                    Assert.Equal(new[] { 10f, width, 20f + width, width, 30f + 2 * width, width },
+                        new[] { first.Left, first.Width, second.Left, second.Width, third.Left, third.Width }, new FloatPrecision());
+                }
+            });
+        }
+
+        private class FloatPrecision : IEqualityComparer<float>
+        {
+            public bool Equals(float x, float y) { return Math.Abs(x - y) < 0.01f; }
+            public int GetHashCode(float obj) { return 0; }
+        }
+
+        [Fact]
         public void NativeAlignmentAndOrderRunPowerPointsOwnCommands()
         {
             var router = SignedIn();
