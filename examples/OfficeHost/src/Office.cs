@@ -70,6 +70,11 @@ namespace OfficeHost
             }
 
             this.output.WriteLine("{0} started", this.Host);
+
+            // No one sits at this desktop: a dialog an add-in shows is told and answered with its default button.
+            System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 200 };
+            dialogs.Tick += (sender, e) => this.AnswerDialogs();
+            dialogs.Start();
             foreach (string[] registration in Registered.Where(r => r[0] == this.Host))
             {
                 Type type = Type.GetType(registration[2], false);
@@ -151,6 +156,17 @@ namespace OfficeHost
                 {
                     Call(addIn.Object, onLoad, this.ribbonUi);
                 }
+            }
+        }
+
+        private void AnswerDialogs()
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal && f.Visible).ToList())
+            {
+                // Mono's message box keeps its text in a field of its own
+                FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                this.output.WriteLine("dialog '{0}' answered: {1}", form.Text, message == null ? string.Empty : message.GetValue(form));
+                form.Close();
             }
         }
 
