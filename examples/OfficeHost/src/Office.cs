@@ -56,8 +56,6 @@ namespace OfficeHost
 
         public COMAddInsStandIn COMAddIns { get { return (COMAddInsStandIn)this.Application.COMAddIns; } }
 
-        public IEnumerable<string> ConnectedAddIns { get { return this.addIns.Select(a => a.ComAddIn.ProgId); } }
-
         /// <summary>Starts the application and loads its add-ins; prints each add-in's ribbon.</summary>
         public void Start()
         {
