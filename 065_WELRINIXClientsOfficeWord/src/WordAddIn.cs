@@ -25,6 +25,15 @@ namespace WELRINIX.Clients.Office.Word
 
         #endregion
 
+        /// <summary>
+        /// The MITEZA Word shell reaches the add-in through its COM add-in object: the model.
+        /// </summary>
+        public override void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            base.OnConnection(application, connectMode, addInInst, ref custom);
+            ((COMAddIn)addInInst).Object = this.officeModel;
+        }
+
         #region IRibbonExtensibility Members
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace WELRINIX.Clients.Office.Word.Models
     [Guid("5B81A6AE-94F7-466A-825C-D6C1FF3AEBBD")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IWordModel))]
-    public partial class WordModel : OfficeModel, IWordModel
+    public partial class WordModel : OfficeModel, IWordModel, FENDALIO.Interfaces.IGObleViaWord
     {
         private const string _wordProcess = "WINWORD";
 
@@ -283,6 +283,16 @@ namespace WELRINIX.Clients.Office.Word.Models
         void IWordModel.InvokeViewAction(string uiAction, string actionName, string actionParametersJson)
         {
             base.InvokeViewAction(uiAction, actionName, actionParametersJson);
+        }
+
+        void FENDALIO.Interfaces.IGObleViaWord.InvokeAsyncAction(string action, string closeIpcEventName)
+        {
+            base.InvokeActionAsync2(action, closeIpcEventName);
+        }
+
+        void FENDALIO.Interfaces.IGObleViaWord.InvokeAction(string action, string parametersJson)
+        {
+            base.InvokeActionAsync3(action, null, parametersJson);
         }
 
         #endregion

@@ -59,6 +59,12 @@ namespace Suite.Tests.AddIns
                 var paste = new RibbonControlStandIn("pasteWithLinkMainButton", null, null);
                 answers["paste"] = addIn.GetRibbonControlLabel(paste) + "|" + addIn.GetRibbonControlImage(paste)?.GetType().Name;
 
+                // the shell's tools reach the add-in through its COM add-in object, as the interface they cast it to
+                object settings = app == "Word"
+                    ? ((FENDALIO.Interfaces.IGObleViaWord)comAddIn.Object).OfficeApiSettings()
+                    : ((FENDALIO.Interfaces.IGObleViaPowerPoint)comAddIn.Object).OfficeApiSettings();
+                answers["settings"] = Convert.ToString(settings);
+
                 var model = ((IOfficeModelProvider)addIn).Model;
                 addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
                 answers["released"] = (!ReferenceEquals(model, ((IOfficeModelProvider)addIn).Model)).ToString();
@@ -93,6 +99,7 @@ namespace Suite.Tests.AddIns
             Assert.Contains("http://schemas.microsoft.com/office/2009/07/customui", answers["ribbon"]);
             Assert.Equal(loginLabel + "|True|True", answers["login"]);
             Assert.Equal(pasteLabel + "|Bitmap", answers["paste"]);
+            Assert.Contains("\"clientVersion\"", answers["settings"]);
             Assert.Equal("True", answers["released"]);
         }
     }

@@ -33,6 +33,15 @@ namespace WELRINIX.Clients.Office.PowerPoint
         }
 
         /// <summary>
+        /// The MITEZA PowerPoint shell reaches the add-in through its COM add-in object: the model.
+        /// </summary>
+        public override void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            base.OnConnection(application, connectMode, addInInst, ref custom);
+            ((Microsoft.Office.Core.COMAddIn)addInInst).Object = this.officeModel;
+        }
+
+        /// <summary>
         /// Called by Ribbon Designer to get the screentip of a ribbon control. 
         /// </summary>
         public override object GetRibbonControlScreentip(

@@ -22,7 +22,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
     [Guid("5B81A6AE-94F7-466A-825C-D6C1FF3AEBBD")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IPowerPointModel))]
-    public partial class PowerPointModel : OfficeModel, IPowerPointModel
+    public partial class PowerPointModel : OfficeModel, IPowerPointModel, FENDALIO.Interfaces.IGObleViaPowerPoint
     {
         private const string _powerPointProcess = "POWERPNT";
         private AllowedFormats _empowerAllowedFormats;
@@ -535,6 +535,16 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
         void IPowerPointModel.InvokeViewAction(string uiAction, string actionName, string actionParametersJson)
         {
             base.InvokeViewAction(uiAction, actionName, actionParametersJson);
+        }
+
+        void FENDALIO.Interfaces.IGObleViaPowerPoint.InvokeAsyncAction(string action, string closeIpcEventName)
+        {
+            base.InvokeActionAsync2(action, closeIpcEventName);
+        }
+
+        void FENDALIO.Interfaces.IGObleViaPowerPoint.InvokeAction(string action, string parametersJson)
+        {
+            base.InvokeActionAsync3(action, null, parametersJson);
         }
     }
 }
