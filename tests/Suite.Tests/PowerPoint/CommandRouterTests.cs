@@ -169,6 +169,31 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void EachPressOfTheHorizontalDistributionCycleRunsItsNextStep()
+        {
+            var router = SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var first = Box(shapes, 10, 20, 50, 50))
+                using (var third = Box(shapes, 400, 20, 40, 50))
+                using (var second = Box(shapes, 200, 20, 30, 50))
+                {
+                    first.Select();
+                    third.Select(TriState.msoFalse);
+                    second.Select(TriState.msoFalse);
+
+                    // standard distribute: the outer shapes stay, the gaps become equal
+                    Assert.True(router.RouteCommand(97));
+                    Assert.Equal(new[] { 10f, 215f, 400f }, new[] { first.Left, second.Left, third.Left });
+
+                    // edge to edge
+                    Assert.True(router.RouteCommand("HorizontalDistributionCycle"));
+                    Assert.Equal(new[] { 10f, 60f, 90f }, new[] { first.Left, second.Left, third.Left });
+                }
+            });
+        }
+
+        [Fact]
         public void NativeAlignmentAndOrderRunPowerPointsOwnCommands()
         {
             var router = SignedIn();
