@@ -1076,10 +1076,10 @@ namespace FENDALIO.Excel
       {
         // All the send commands pass the same pair of name and category. Only the DestinationType
         // changes what is produced: picture, text, table or chart.
-        return new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsPicture", "LINKING", DestinationType.Picture).CanExecuteAction(true);
+        return new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsPicture", "LINKING", DestinationType.Picture).CanExecuteAction(true);
       }
 
-      new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsPicture", "LINKING", DestinationType.Picture).Execute();
+      new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsPicture", "LINKING", DestinationType.Picture).Execute();
       return true;
     }
 
@@ -1092,10 +1092,10 @@ namespace FENDALIO.Excel
     {
       if (onlyCheckIfCanExecute)
       {
-        return new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsPicture", "LINKING", DestinationType.Picture).CanExecuteAction(true);
+        return new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsPicture", "LINKING", DestinationType.Picture).CanExecuteAction(true);
       }
 
-      new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsPicture", "LINKING", DestinationType.Picture).Execute();
+      new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsPicture", "LINKING", DestinationType.Picture).Execute();
       return true;
     }
 
@@ -1108,10 +1108,10 @@ namespace FENDALIO.Excel
     {
       if (onlyCheckIfCanExecute)
       {
-        return new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsText", "LINKING", DestinationType.Text).CanExecuteAction(true);
+        return new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsText", "LINKING", DestinationType.Text).CanExecuteAction(true);
       }
 
-      new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsText", "LINKING", DestinationType.Text).Execute();
+      new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsText", "LINKING", DestinationType.Text).Execute();
       return true;
     }
 
@@ -1126,10 +1126,10 @@ namespace FENDALIO.Excel
       {
         // For Word, a table uses DestinationType.WordTable. The PowerPoint table below uses
         // DestinationType.Table.
-        return new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).CanExecuteAction(true);
+        return new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).CanExecuteAction(true);
       }
 
-      new SendToWordAutomationAction(_automationContext, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).Execute();
+      new SendToWordAutomationAction(_automationContext.ExcelApplication, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).Execute();
       return true;
     }
 
@@ -1315,10 +1315,10 @@ namespace FENDALIO.Excel
       // onlyCheckIfCanExecute will not compile against this method.
       if (OnlycheckIfCanExecute)
       {
-        return new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsTable", "LINKING", DestinationType.Table).CanExecuteAction(true);
+        return new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsTable", "LINKING", DestinationType.Table).CanExecuteAction(true);
       }
 
-      new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsTable", "LINKING", DestinationType.Table).Execute();
+      new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsTable", "LINKING", DestinationType.Table).Execute();
       return true;
     }
 
@@ -1331,10 +1331,10 @@ namespace FENDALIO.Excel
     {
       if (OnlycheckIfCanExecute)
       {
-        return new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsText", "LINKING", DestinationType.Text).CanExecuteAction(true);
+        return new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsText", "LINKING", DestinationType.Text).CanExecuteAction(true);
       }
 
-      new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsText", "LINKING", DestinationType.Text).Execute();
+      new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsText", "LINKING", DestinationType.Text).Execute();
       return true;
     }
 
@@ -1347,10 +1347,10 @@ namespace FENDALIO.Excel
     {
       if (OnlycheckIfCanExecute)
       {
-        return new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsChart", "LINKING", DestinationType.Chart).CanExecuteAction(true);
+        return new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsChart", "LINKING", DestinationType.Chart).CanExecuteAction(true);
       }
 
-      new SendToPPTAutomationAction(_automationContext, "SendExcelToPPTAsChart", "LINKING", DestinationType.Chart).Execute();
+      new SendToPPTAutomationAction(_automationContext.ExcelApplication, "SendExcelToPPTAsChart", "LINKING", DestinationType.Chart).Execute();
       return true;
     }
 
