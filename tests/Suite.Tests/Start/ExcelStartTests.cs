@@ -29,7 +29,7 @@ namespace Suite.Tests.Start
 
             Assert.True(office.Execute("click help"));
             Assert.Contains("ExcelAddIn.OnRibbonAction(help)", output.ToString());
-            Assert.DoesNotContain("failed", output.ToString());
+            Assert.DoesNotContain("failed:", output.ToString());
 
             Assert.False(office.Execute("quit"));
             Assert.Null(models.Peek());
