@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using FENDALIO.ExcelLinking;
+using FENDALIO.Interfaces;
+using FENDALIO.Linking;
+using FENDALIO.WordLinking;
+using FENDALIO.WordWrappers;
+using Microsoft.Office.Core.StandIn;
+using MITEZA.ExcelAutomation;
+using MITEZA.Notification;
+using MITEZA.WordAutomation;
+using MITEZA.WordLinkingApi;
+using Suite.Tests.Settings;
+using Xunit;
+using Application = FENDALIO.ExcelWrappers.Application;
+
+namespace Suite.Tests.Linking
+{
+    // An Excel range linked into Word, as the Excel and Word commands run it on the stand-ins: the
+    // link clipboard and the Word link manager are one per process, so these run with the other
+    // Word tools tests, one after another.
+    [Collection("WordTools")]
+    public class LinkingJobsTests
+    {
+        // the user answers "yes" to the no-undo and large-selection prompts
+        private class UserSaysYes : PromptManager
+        {
+            public override bool WarnAboutNoUndo() { return true; }
+            public override bool WarnAboutLargeSelectionSize() { return true; }
+        }
+
+        // a saved source workbook with a 2x2 block of values, the given cells selected, copied
+        // with link by the Excel command
+        private static string CopyFromExcel(string selection, out Application excel)
+        {
+            SettingsHost.Start();
+            excel = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application());
+            string path = Path.Combine(Path.GetTempPath(), "LinkSource" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var books = excel.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var values = sheet.GetRange("A1:B2"))
+                {
+                    values.Value2 = new object[,] { { "Revenue", 120.0 }, { "Cost", 80.0 } };
+                }
+                book.SaveAs(path);
+                using (var selected = sheet.GetRange(selection))
+                {
+                    selected.Select();
+                }
+            }
+            new CopyAutomationAction(new ExcelAutomationContext(excel, new UserSaysYes())).Execute();
+            return path;
+        }
+
+        // the UI add-in beside the Word tools: no window of its own is open
+        private class UiAddIn : IGObleViaWord
+        {
+            public void InvokeAction(string action, string parametersJson) { }
+            public void InvokeAsyncAction(string action, string closeIpcEventName) { }
+            public void UpdateHostVisibility(string actionaName, bool visibility, string metaData) { }
+            public object GetSetting(string key) { return null; }
+            public void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value) { }
+            public bool IsUiWindowOpen(string uiAction, bool includeHibernatedWindow) { return false; }
+            public void CloseUiWindow(string uiAction) { }
+            public void InvokeViewAction(string uiAction, string actionName, string actionParametersJson) { }
+            public object OfficeApiSettings() { return null; }
+        }
+
+        private static ApplicationWrapper WordWithADocument()
+        {
+            var host = new Microsoft.Office.Interop.Word.Application();
+            var addIn = ((COMAddInsStandIn)host.COMAddIns).Add("WELRINIX.Clients.Office.Word.WordAddIn", null, null);
+            addIn.Object = new UiAddIn();
+            addIn.Connect = true;
+            var word = ApplicationWrapper.CreateWrapper(host);
+            using (var documents = word.Documents)
+            using (documents.AddNewDocument())
+            {
+            }
+            ApiWordLinksManager.Instance.Initialize(word);
+            return word;
+        }
+
+        private static string DocumentText(ApplicationWrapper word)
+        {
+            using (var document = word.ActiveDocument)
+            using (var content = document.Content)
+            {
+                return content.Text;
+            }
+        }
+
+        [Fact]
+        public void CopyWithLinkNamesTheRangeAndPutsItsLinkOnTheLinkClipboard()
+        {
+            Application excel;
+            string path = CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            {
+                var link = Assert.Single(LinkClipboard.Instance.GetClipboardData<LinkInfo[]>());
+                Assert.StartsWith("CIQANR_", link.Name);
+                Assert.Equal(path, link.FullFileName);
+                using (var books = excel.Workbooks)
+                using (var book = books[0])
+                using (var names = book.Names)
+                {
+                    Assert.True(names.TryGetName(link.Name, out var name));
+                    name.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void ACellPastedIntoWordAsTextShowsTheSourceValue()
+        {
+            Application excel;
+            CopyFromExcel("B1", out excel);
+            using (excel)
+            {
+                var word = WordWithADocument();
+
+                new PasteIntoActiveWordSelectionAutomationAction(new WordAutomationContext(word), DestinationType.RichText).Execute();
+
+                Assert.Contains("120", DocumentText(word));
+            }
+        }
+    }
+}
