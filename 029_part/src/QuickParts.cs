@@ -4,14 +4,14 @@ namespace MITEZA.Word.Native
 {
     /// <summary>
     /// The export of MITEZA.Word.Native.dll that the Word linking calls, over the Word object model:
-    /// reads the selection's document and range, the fields and content controls, and the start and
-    /// end of each of their ranges.
+    /// reads the selection's document and range, the fields, content controls and bookmarks, and the
+    /// start and end of each of their ranges.
     /// </summary>
     public static class QuickParts
     {
         /// <summary>
-        /// Returns 0 when the selection lies inside a field or a content control (a quick part),
-        /// otherwise 1.
+        /// Returns 0 when the selection lies inside a field result, a content control or a bookmark
+        /// (a quick part), otherwise 1.
         /// </summary>
         public static int CheckIfSelectionIsQuickPartMember(Selection selection)
         {
@@ -33,6 +33,12 @@ namespace MITEZA.Word.Native
             {
                 Range controlRange = contentControls[i].Range;
                 if (controlRange.Start <= start && end <= controlRange.End)
+                    return 0;
+            }
+
+            foreach (Bookmark bookmark in document.Bookmarks)
+            {
+                if (bookmark.Start <= start && end <= bookmark.End)
                     return 0;
             }
 
