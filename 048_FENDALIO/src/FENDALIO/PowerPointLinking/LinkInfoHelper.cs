@@ -26,7 +26,7 @@ namespace FENDALIO.PowerPointLinking
 		/// </summary>
 		private static readonly Dictionary<Scope, DestType> PptPasteOptionToDestinationType = new Dictionary<Scope, DestType>()
 		{
-			{ Scope.AsText     , DestType.InlineText  },
+			{ Scope.AsText     , DestType.Text        },
 			{ Scope.AsChart    , DestType.Chart       },
 			{ Scope.AsPowerPointTable, DestType.Table },
 			{ Scope.AsDefault  , DestType.Image       },
@@ -45,7 +45,7 @@ namespace FENDALIO.PowerPointLinking
 				case SourceType.Excel:
 					if (type == DestinationType.Picture)
 						destination = new PictureLinkDestination(linkInfo, slide.Clone());
-					else if (type == DestinationType.InlineText)
+					else if (type == DestinationType.Text)
 						destination = new InlineTextLinkDestination(linkInfo, slide.Clone());
 					else if (type == DestinationType.Table)
 						destination = new TableLinkDestination(linkInfo, slide.Clone());
@@ -96,7 +96,7 @@ namespace FENDALIO.PowerPointLinking
 						destination = new PictureLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape));
 					else if (type == DestinationType.Chart)
 						destination = new ChartLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape));
-					else if (type == DestinationType.InlineText)
+					else if (type == DestinationType.Text)
 						destination = new InlineTextLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape));
 					else if (type == DestinationType.Table)
 						destination = new TableLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape));

@@ -52,7 +52,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         }
         #endregion
         private static List<SourceType> s_applicableSourceTypes = new List<SourceType>
-        { SourceType.Text, SourceType.EntireRowSpecial };
+        { SourceType.Excel, SourceType.EntireRowSpecial };
 
         public override DestinationType Type => DestinationType.PasteAsText;
 
