@@ -28,7 +28,7 @@ namespace MITEZA.ExcelCharting
             // Throws if svgData is null, before any action runs.
             Logger.Default.Debug("InsertChart Automation action called Presenter API with svgData length : " + svgData.Length);
             // No report URL on create; the operation type is passed as its enum name string.
-            FENDALIO.Automation.AutomationAction action = new ExportChartAutomationAction(_app, svgData, metaDataJson, null, ChartOperationType.Create.ToString());
+            FENDALIO.Automation.AutomationAction action = new ExportChartAutomationAction(_app, svgData, metaDataJson, null, ChartOperationType.Insert.ToString());
             action.Execute();            
         }
 

@@ -62,7 +62,7 @@ namespace MITEZA.ExcelCharting.AutomationAction
         {
             // Insert wins over everything else; otherwise an empty report URL means an edit of the
             // image only and a URL means a full data refresh.
-            if (_chartOperation == ChartOperationType.InsertChart.ToString())
+            if (_chartOperation == ChartOperationType.Insert.ToString())
             {
                 ExcelChartingHelper.Instance.InsertSvgChart(_app, _svgData, _metaData);
             }

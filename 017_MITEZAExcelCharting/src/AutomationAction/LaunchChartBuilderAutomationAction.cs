@@ -89,7 +89,7 @@ namespace MITEZA.ExcelCharting.AutomationAction
                 // An update keeps the host hidden; every other operation on a selected chart shows
                 // it.
                 visibility = !(_chartOperation == ChartOperationType.UpdateChart);
-                if (_chartOperation == ChartOperationType.InsertChart)
+                if (_chartOperation == ChartOperationType.Insert)
                 {
                     // refresh the chart in the task pane with selected chart details
                     operationType = ChartOperationType.EditChart.ToString();
