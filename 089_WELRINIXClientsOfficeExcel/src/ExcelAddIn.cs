@@ -24,6 +24,15 @@ namespace WELRINIX.Clients.Office.Excel
         private const string QUICKKEY_START = " (";
         private const string QUICKKEY_END = ") ";
 
+        /// <summary>
+        /// The MITEZA Excel shell reaches the add-in through its COM add-in object: the model.
+        /// </summary>
+        public override void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            base.OnConnection(application, connectMode, addInInst, ref custom);
+            ((COMAddIn)addInInst).Object = this.officeModel;
+        }
+
         private const string FONT_COLOR_ID = "mioColorFontCustom";
         private const string FILL_COLOR_ID = "mioColorFillCustom";
         private const string BORDER_COLOR_ID = "mioColorLineCustom";

@@ -36,8 +36,8 @@ namespace WELRINIX.Clients.Office.Word.Modeling {
 				if (addIn != null) { instance = addIn.Object; }
 			}
 			finally {
-				if (addInCollection != null) { Marshal.ReleaseComObject(addInCollection); }
-				if (addIn != null) { Marshal.ReleaseComObject(addIn); }
+				if (addInCollection != null) { WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(addInCollection); }
+				if (addIn != null) { WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(addIn); }
 			}
 			return instance;
 		}

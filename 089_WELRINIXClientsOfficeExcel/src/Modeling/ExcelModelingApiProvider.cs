@@ -52,10 +52,10 @@ namespace WELRINIX.Clients.Office.Excel.Modeling
             finally
             {
                 //see BZ#21179 memory leaks
-                if (comAddIns != null) Marshal.ReleaseComObject(comAddIns);
+                if (comAddIns != null) WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(comAddIns);
                 // Only the collection and add-in wrappers are released. The Object taken from the
                 // add-in is handed back to the caller unreleased.
-                if (comAddIn != null) Marshal.ReleaseComObject(comAddIn);
+                if (comAddIn != null) WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(comAddIn);
             }
 
             return commandRouter;

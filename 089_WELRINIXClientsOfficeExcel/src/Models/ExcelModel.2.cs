@@ -197,5 +197,53 @@ namespace WELRINIX.Clients.Office.Excel.Models
             this.SecuritySynchronizationComplete();
         }
 
+        void FENDALIO.Interfaces.ISNLOfficeExcel.RefreshActiveCells()
+        {
+            this.RefreshFunctions(OfficeScope.Selection);
+        }
+
+        void FENDALIO.Interfaces.ISNLOfficeExcel.RefreshActiveCells2(string eventName)
+        {
+            this.RefreshFunctions3(OfficeScope.Selection, false, eventName);
+        }
+
+        void FENDALIO.Interfaces.ISNLOfficeExcel.RefreshSheet()
+        {
+            this.RefreshFunctions(OfficeScope.Current);
+        }
+
+        void FENDALIO.Interfaces.ISNLOfficeExcel.RefreshWorkbook()
+        {
+            this.RefreshFunctions(OfficeScope.All);
+        }
+
+        /// <summary>
+        /// The worksheet functions' automation add-in as Excel has it loaded; null when it is not.
+        /// </summary>
+        object FENDALIO.Interfaces.ISNLOfficeExcel.AutomationAddIn
+        {
+            get
+            {
+                foreach (COMAddIn addIn in this.Excel.COMAddIns)
+                {
+                    if (string.Equals(addIn.ProgId, "WELRINIX.Clients.Office.Excel.Functions", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return addIn.Object;
+                    }
+                }
+                return null;
+            }
+        }
+
+        void FENDALIO.Interfaces.ISNLOfficeExcel.InvokeAsyncAction(string action, string closeIpcEventName)
+        {
+            this.InvokeActionAsync2(action, closeIpcEventName);
+        }
+
+        void FENDALIO.Interfaces.ISNLOfficeExcel.InvokeAction(string action, string parametersJson)
+        {
+            this.InvokeActionAsync3(action, null, parametersJson);
+        }
+
     }
 }

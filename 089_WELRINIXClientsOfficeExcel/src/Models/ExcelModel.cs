@@ -35,7 +35,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 	[ComSourceInterfaces(typeof(IExcelModelActionEvents), typeof(IExcelModelFunctionEvents))]
 	[ComDefaultInterface(typeof(IExcelModel))]
 	[Guid("298FBD2E-7CB3-4B75-963C-6DD0727039CD")]
-	public partial class ExcelModel : OfficeModel, IExcelModel
+	public partial class ExcelModel : OfficeModel, IExcelModel, FENDALIO.Interfaces.ISNLOfficeExcel
 	{
 		public event SubmitExecutableRequestsDelegate SubmitExecutableRequests;
 		public event TriggerFunctionRefreshDelegate TriggerFunctionRefresh;

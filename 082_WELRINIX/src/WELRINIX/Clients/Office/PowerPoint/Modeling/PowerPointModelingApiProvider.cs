@@ -67,11 +67,11 @@ namespace WELRINIX.Clients.Office.PowerPoint.Modeling
                 // can stop it from shutting down cleanly.
                 if (addins != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(addins);
+                    WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(addins);
                 }
                 if (addin != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(addin);
+                    WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(addin);
                 }
             }
 
