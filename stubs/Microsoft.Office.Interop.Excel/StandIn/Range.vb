@@ -1463,6 +1463,12 @@ Namespace Microsoft.Office.Interop.Excel
                              Sheet.Arrows.Where(Function(a) a.Item2.Equals(First)).Select(Function(a) a.Item1),
                              Sheet.Arrows.Where(Function(a) a.Item1.Equals(First)).Select(Function(a) a.Item2)).Distinct().ToList()
             Dim n = If(IsMissing(ArrowNumber), 1, Convert.ToInt32(ArrowNumber))
+            If Not Flag(TowardPrecedent, True) Then
+                ' The arrows to this cell's dependents are one arrow; LinkNumber picks the dependent it leads to.
+                Dim link = If(IsMissing(LinkNumber), 1, Convert.ToInt32(LinkNumber))
+                If n <> 1 OrElse link < 1 OrElse link > targets.Count Then Throw New COMException("NavigateArrow method of Range class failed", &H800A03EC)
+                n = link
+            End If
             If n < 1 OrElse n > targets.Count Then Return Nothing
             Dim target = Sheet.MakeRange(targets(n - 1))
             target.Select()
