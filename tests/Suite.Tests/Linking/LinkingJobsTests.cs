@@ -55,7 +55,7 @@ namespace Suite.Tests.Linking
         }
 
         // the UI add-in beside the Word tools: no window of its own is open
-        private class UiAddIn : IGObleViaWord
+        private class UiAddIn : IGObleViaWord, IGObleViaPowerPoint
         {
             public void InvokeAction(string action, string parametersJson) { }
             public void InvokeAsyncAction(string action, string closeIpcEventName) { }
@@ -124,6 +124,40 @@ namespace Suite.Tests.Linking
                 new PasteIntoActiveWordSelectionAutomationAction(new WordAutomationContext(word), DestinationType.RichText).Execute();
 
                 Assert.Contains("120", DocumentText(word));
+            }
+        }
+
+        [Fact]
+        public void ACellPastedIntoPowerPointAsTextShowsTheSourceValueOnTheSlide()
+        {
+            Application excel;
+            CopyFromExcel("B1", out excel);
+            using (excel)
+            {
+                var host = new Microsoft.Office.Interop.PowerPoint.Application();
+                var addIn = ((COMAddInsStandIn)host.COMAddIns).Add("WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", null, null);
+                addIn.Object = new UiAddIn();
+                addIn.Connect = true;
+                using (var powerPoint = FENDALIO.PowerPointWrappers.ApplicationWrapper.CreateWrapper(host))
+                using (var presentations = powerPoint.Presentations)
+                using (var presentation = presentations.Add(FENDALIO.PowerPointWrappers.EnumsWrapper.MsoTriState.msoTrue))
+                using (var slide = presentation.AddBlankSlide())
+                {
+                    new MITEZA.PowerPointLinkingApi.PasteIntoActivePowerPointSelectionAutomationAction(powerPoint, DestinationType.PasteRangeAsText, "PasteRangeAsText", "LINKING").Execute();
+
+                    string texts = "";
+                    using (var shapes = slide.Shapes)
+                    {
+                        foreach (FENDALIO.PowerPointWrappers.ShapeWrapper shape in shapes)
+                        {
+                            using (shape)
+                            {
+                                texts += shape.HasTextFrame ? shape.TextFrame.TextRange.Text : "";
+                            }
+                        }
+                    }
+                    Assert.Contains("120", texts);
+                }
             }
         }
     }
