@@ -1,15 +1,19 @@
+using System.Linq;
 using FENDALIO.ExcelWrappers;
 using MITEZA.ExcelAutomation;
 using MITEZA.ExcelFormattingApi;
 using MITEZA.Notification;
+using MITEZA.Trace;
+using MITEZA.Trace.Models;
 using MITEZA.TraceApi;
 using Suite.Tests.Settings;
 using Xunit;
 
 namespace Suite.Tests.ExcelCopyTrace
 {
-    // Auditing on the Excel stand-in: the tracer arrow commands and the headers the UI add-in asks
-    // for through ExecuteByFunction.
+    // Auditing on the Excel stand-in: the tracer arrow commands, the dependents a trace lists (the
+    // pane is WPF; its view models read these models) and the headers the UI add-in asks for
+    // through ExecuteByFunction.
     public class TraceAndHeaderTests
     {
         // the user answers "yes" to the no-undo and large-selection prompts
@@ -63,6 +67,33 @@ namespace Suite.Tests.ExcelCopyTrace
                 }
                 new ShowRangeTracerArrowsDependentsAA(context).Invoke();
                 Assert.Equal("C1", ArrowTarget(sheet, "A1", false));
+            }
+        }
+
+        [Fact]
+        public void TracingDependentsListsTheCellsThatReadTheActiveCell()
+        {
+            SettingsHost.Start();
+            using (var app = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application()))
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var a1 = sheet.GetRange("A1"))
+                using (var b1 = sheet.GetRange("B1"))
+                using (var b2 = sheet.GetRange("B2"))
+                {
+                    a1.Value2 = 2.0;
+                    b1.SetFormula("=A1*3");
+                    b2.SetFormula("=A1+B1");
+                    a1.Select();
+                }
+
+                TraceHelper.InitializeTraceHelpers(app);
+                var helper = new TraceDependentsHelper();
+                var root = Assert.IsType<TraceDependentRootCell>(helper.RunTraceAsRoot());
+                helper.Dispose();
+                Assert.Equal(new[] { "B1", "B2" }, root.Dependents.Select(d => d.AddressData.RangeAddress).OrderBy(a => a).ToArray());
             }
         }
 
