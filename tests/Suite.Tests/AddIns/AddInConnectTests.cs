@@ -22,12 +22,23 @@ namespace Suite.Tests.AddIns
         {
             public Dictionary<string, string> ConnectAndDisconnect(string app)
             {
-                File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office." + app + ".dll.settings"),
-                    "<configuration><appSettings><MinimumRequiredIEVersion>4.0.0.0</MinimumRequiredIEVersion></appSettings></configuration>");
+                // the add-in's local settings (the example's, where the build put them beside it)
+                string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office." + app + ".dll.settings");
+                if (!File.Exists(settingsFile))
+                {
+                    File.WriteAllText(settingsFile, "<configuration><appSettings><MinimumRequiredIEVersion>4.0.0.0</MinimumRequiredIEVersion></appSettings></configuration>");
+                }
                 object application;
                 COMAddIns addIns;
                 CommonActivator activator;
-                if (app == "Word")
+                if (app == "Excel")
+                {
+                    var excel = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                    application = excel;
+                    addIns = excel.COMAddInsObject;
+                    activator = new WELRINIX.Clients.Office.Excel.Interop.ExcelActivator();
+                }
+                else if (app == "Word")
                 {
                     var word = new Microsoft.Office.Interop.Word.ApplicationClass();
                     application = word;
@@ -56,12 +67,15 @@ namespace Suite.Tests.AddIns
                 var login = new RibbonControlStandIn("showLogin", null, null);
                 answers["login"] = addIn.GetRibbonControlLabel(login) + "|" + addIn.GetRibbonControlEnabled(login) + "|" + addIn.GetRibbonControlVisible(login);
                 // the paste-with-link button's image follows the default paste type
-                var paste = new RibbonControlStandIn("pasteWithLinkMainButton", null, null);
-                answers["paste"] = addIn.GetRibbonControlLabel(paste) + "|" + addIn.GetRibbonControlImage(paste)?.GetType().Name;
+                if (app != "Excel")
+                {
+                    var paste = new RibbonControlStandIn("pasteWithLinkMainButton", null, null);
+                    answers["paste"] = addIn.GetRibbonControlLabel(paste) + "|" + addIn.GetRibbonControlImage(paste)?.GetType().Name;
+                }
 
                 // the shell's tools reach the add-in through its COM add-in object, as the interface they cast it to
-                object settings = app == "Word"
-                    ? ((FENDALIO.Interfaces.IGObleViaWord)comAddIn.Object).OfficeApiSettings()
+                object settings = app == "Excel" ? ((FENDALIO.Interfaces.ISNLOfficeExcel)comAddIn.Object).OfficeApiSettings()
+                    : app == "Word" ? ((FENDALIO.Interfaces.IGObleViaWord)comAddIn.Object).OfficeApiSettings()
                     : ((FENDALIO.Interfaces.IGObleViaPowerPoint)comAddIn.Object).OfficeApiSettings();
                 answers["settings"] = Convert.ToString(settings);
 
@@ -99,6 +113,16 @@ namespace Suite.Tests.AddIns
             Assert.Contains("http://schemas.microsoft.com/office/2009/07/customui", answers["ribbon"]);
             Assert.Equal(loginLabel + "|True|True", answers["login"]);
             Assert.Equal(pasteLabel + "|Bitmap", answers["paste"]);
+            Assert.Contains("\"clientVersion\"", answers["settings"]);
+            Assert.Equal("True", answers["released"]);
+        }
+
+        [Fact]
+        public void ExcelAddInHandsTheShellItsModelAsTheInterfaceTheToolsCastTo()
+        {
+            var answers = Run("Excel");
+
+            Assert.Equal("WELRINIX.Clients.Office.Excel.ExcelAddIn", answers["type"]);
             Assert.Contains("\"clientVersion\"", answers["settings"]);
             Assert.Equal("True", answers["released"]);
         }
