@@ -82,8 +82,9 @@ namespace Suite.Tests.ExcelTools
             }
         }
 
-        // ExcelApi.InvokeService hands each call to its (internal) service repository
-        private static readonly Type Repository = typeof(ExcelApi).Assembly.GetType("FENDALIO.Excel.ExcelApiServiceRepository");
+        // ExcelApi.InvokeService hands each call to its (internal) service repository (ExcelApi itself has
+        // WPF-typed fields, which Mono cannot always load)
+        private static readonly Type Repository = typeof(ExcelCommandRouter).Assembly.GetType("FENDALIO.Excel.ExcelApiServiceRepository");
         private static readonly object RepositoryInstance = Repository.GetProperty("Instance").GetValue(null);
 
         private static ApiResponse InvokeService(string serviceName, string action, object[] parameters)
