@@ -39,11 +39,15 @@ namespace Servers
             this.ReferenceData = new ReferenceDataService(this.SignIn, data);
             this.Sharing = new SharingService(this.SignIn);
             this.Storage = new StorageService(this.SignIn, this.Sharing);
+            this.IdLookup = new IdLookupService(this.SignIn);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
             this.Route(StorageService.StoredObjectsPath, this.Storage.Handle);
             this.Route(SharingService.SharingPath, this.Sharing.Handle);
+            this.Route(IdLookupService.SearchPath, this.IdLookup.HandleSearch);
+            this.Route(IdLookupService.SecurityPath, this.IdLookup.HandleSecurities);
+            this.Route(IdLookupService.TransactionPath, this.IdLookup.HandleTransactions);
             this.Route(ReferenceDataService.ExcelPath, this.ReferenceData.Handle);
         }
 
@@ -60,6 +64,8 @@ namespace Servers
         public StorageService Storage { get; }
 
         public ReferenceDataService ReferenceData { get; }
+
+        public IdLookupService IdLookup { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)

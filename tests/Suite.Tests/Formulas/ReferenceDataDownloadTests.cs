@@ -27,7 +27,7 @@ namespace Suite.Tests.Formulas
         private static readonly FieldInfo AppDataDir = typeof(RegistryOfficeSettings).GetField("_appDataDir", BindingFlags.NonPublic | BindingFlags.Static);
 
         /// <summary>Runs the download with a signed-in (or not) user's settings and the XML root at the stand-in; puts the settings back.</summary>
-        private static void WithSettings(ServerHost servers, string melmefenToken, Action<string> download)
+        internal static void WithSettings(ServerHost servers, string melmefenToken, Action<string> download)
         {
             object previous = Instance.GetValue(null);
             SecurityProvider previousProvider = CoreSettings._melmefenSecurityProvider;
