@@ -119,7 +119,7 @@ namespace FENDALIO.Excel
                 }
                 else if (string.Equals("GetDefaultKeyBindings", action, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return InvokeMethod(CoreSettings.Instance, "GetDefaultExcelKeyBindings", parameters);
+                    return InvokeMethod(ExcelQuickKeyManager.Instance, "GetDefaultKeyBindings", parameters);
                 }
                 else if (string.Equals("ValidateCustomNumberFormatString", action, StringComparison.InvariantCultureIgnoreCase))
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using FENDALIO.InputHandling;
 using FENDALIO.Interfaces;
@@ -9,7 +10,9 @@ using FENDALIO.Word;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
+using MITEZA.Settings.QuickKeySettings;
 using MITEZA.WordLinkingApi;
+using Newtonsoft.Json;
 using Suite.Tests.Settings;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Security;
@@ -150,6 +153,34 @@ namespace Suite.Tests.Word
             var unknown = (ApiResponse)api.InvokeService("Scenarios", "GetAll", new object[0]);
             Assert.False(unknown.Success);
             Assert.Contains("Scenarios", unknown.Message);
+        }
+
+        [Fact]
+        public void TheSettingsUiReadsTheQuickKeysSavesAnEditedKeyThatThenRunsItsCommandAndReadsTheDefaults()
+        {
+            var api = SignedInWithADocument();
+            var commandBars = (CommandBarsStandIn)Word.CommandBars;
+            try
+            {
+                var read = (ApiResponse)api.InvokeService("CoreSettings", "GetQuickKeyBindingsJson", new object[0]);
+                Assert.True(read.Success, read.Message);
+                var bindings = JsonConvert.DeserializeObject<QuickKeyBindings>(read.ResultJson);
+                bindings.BindingsList.First(b => b.CommandId == WordCommandIds.NativeSubscript).KeyMask = "CAS-Q";
+
+                var saved = (ApiResponse)api.InvokeService("CoreSettings", "UpdateQuickKeyBindings", new object[] { JsonConvert.SerializeObject(bindings) });
+                Assert.True(saved.Success, saved.Message);
+                Assert.True(new WordQuickKeys().Press(Keys.Control | Keys.Alt | Keys.Shift | Keys.Q));
+                Assert.Equal(WordIdMso.NativeSubscript, commandBars.ExecutedMso[commandBars.ExecutedMso.Count - 1]);
+
+                var defaults = (ApiResponse)api.InvokeService("CoreSettings", "GetDefaultKeyBindings", new object[0]);
+                Assert.True(defaults.Success, defaults.Message);
+                Assert.Equal("C-Oemplus", JsonConvert.DeserializeObject<QuickKeyBindings>(defaults.ResultJson).BindingsList.First(b => b.CommandId == WordCommandIds.NativeSubscript).KeyMask);
+            }
+            finally
+            {
+                WordQuickKeyManager.Instance.SaveKeyBindingListToIsolatedStorage(WordQuickKeyManager.Instance.GetDefaultKeyBindings().BindingsList);
+                WordQuickKeyManager.Instance.InvalidateBindings();
+            }
         }
     }
 }

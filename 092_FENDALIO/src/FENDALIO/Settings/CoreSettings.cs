@@ -22,6 +22,7 @@ namespace FENDALIO.Settings
     using WELRINIX.Clients.Office.Common.Storage.Folder;
 
     using MITEZA.Settings;
+    using MITEZA.Settings.QuickKeySettings;
     using MITEZA.PubSub;
 
     using Microsoft.Practices.ServiceLocation;
@@ -873,6 +874,54 @@ namespace FENDALIO.Settings
         public string GetDefaultAutoColorCycleSettingsJsonForUI()
         {
             return JsonConvert.DeserializeObject<Dictionary<string, string>>(GetResourceAsString("Resources.DefaultSettings.json"))["autoColorSettings"];
+        }
+
+        /// <summary>
+        /// A host's QuickKey bindings as the settings UI shows and edits them: every binding its
+        /// QuickKey manager routes by, with its enabled state.
+        /// </summary>
+        public string GetExcelKeyBindingsJsonForUI()
+        {
+            return GetKeyBindingsJsonForUI(ExcelQuickKeyManager.Instance);
+        }
+
+        public string GetPowerPointKeyBindingsJsonForUI()
+        {
+            return GetKeyBindingsJsonForUI(PowerPointQuickKeyManager.Instance);
+        }
+
+        public string GetWordKeyBindingsJsonForUI()
+        {
+            return GetKeyBindingsJsonForUI(WordQuickKeyManager.Instance);
+        }
+
+        /// <summary>
+        /// The bindings the settings UI saves (as it reads them) replace the host's bindings and are
+        /// stored.
+        /// </summary>
+        public void UpdateExcelQuickKeyBindings(string keyBindingsJson)
+        {
+            UpdateQuickKeyBindings(ExcelQuickKeyManager.Instance, keyBindingsJson);
+        }
+
+        public void UpdatePowerPointQuickKeyBindings(string keyBindingsJson)
+        {
+            UpdateQuickKeyBindings(PowerPointQuickKeyManager.Instance, keyBindingsJson);
+        }
+
+        public void UpdateWordQuickKeyBindings(string keyBindingsJson)
+        {
+            UpdateQuickKeyBindings(WordQuickKeyManager.Instance, keyBindingsJson);
+        }
+
+        private static string GetKeyBindingsJsonForUI(QuickKeyManager manager)
+        {
+            return JsonUtilities.ToJson(new QuickKeyBindings { BindingsList = manager.KeyBindingsByCommandId.Values.ToList() }, removeEmptyElements: true);
+        }
+
+        private static void UpdateQuickKeyBindings(QuickKeyManager manager, string keyBindingsJson)
+        {
+            manager.KeyBindingsByCommandId = JsonConvert.DeserializeObject<QuickKeyBindings>(keyBindingsJson).ToCommandIdMap();
         }
 
         internal void OnSettingsImported()

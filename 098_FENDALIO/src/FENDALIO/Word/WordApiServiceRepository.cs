@@ -158,7 +158,7 @@ namespace FENDALIO.Word
                 }
                 else if (string.Equals("GetDefaultKeyBindings", action, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return InvokeMethod(CoreSettings.Instance, "GetDefaultWordKeyBindings", parameters);
+                    return InvokeMethod(WordQuickKeyManager.Instance, "GetDefaultKeyBindings", parameters);
                 }
                 else if (string.Equals("SetOfficeApplicationLanguage", action, StringComparison.InvariantCultureIgnoreCase))
                 {
