@@ -34,7 +34,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         protected static List<SourceType> s_emptySourceTypes = new List<SourceType>();
         protected static List<SourceType> s_allSourceTypes = new List<SourceType>()
         {
-            SourceType.All, SourceType.DocumentPage, SourceType.VisualizationPage, SourceType.Visualization, SourceType.DataConnection, SourceType.Dataset, SourceType.VisualizationSelection, SourceType.Filter, SourceType.DataFunction
+            SourceType.All, SourceType.Excel, SourceType.VisualizationPage, SourceType.Visualization, SourceType.DataConnection, SourceType.Dataset, SourceType.VisualizationSelection, SourceType.Filter, SourceType.DataFunction
         };
 
         /// <summary>

@@ -55,9 +55,9 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         protected override bool IsApplicable(ApplicationWrapper application, SelectionWrapper selection,
             IEnumerable<SourceType> sourceTypes, LinkInfo[] lis)
         {
-            // Only document-page sources use the configured default. A single link that can paste
+            // Only Excel range sources use the configured default. A single link that can paste
             // inline uses the single-cell setting; anything else uses the range setting.
-            if (sourceTypes.Contains(SourceType.DocumentPage))
+            if (sourceTypes.Contains(SourceType.Excel))
             {
                 DestinationType defaultPasteType;
                 if (lis.Count() == 1 && lis.Any(t => t.CanPasteAsInlineText()))

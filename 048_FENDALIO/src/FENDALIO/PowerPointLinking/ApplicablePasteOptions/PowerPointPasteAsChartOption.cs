@@ -19,7 +19,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         private static object _sync = new object();
         private static List<SourceType> s_applicableSourceTypesPPT = new List<SourceType>()
         {
-            SourceType.DocumentPage
+            SourceType.Excel
         };
 
         /// <summary>

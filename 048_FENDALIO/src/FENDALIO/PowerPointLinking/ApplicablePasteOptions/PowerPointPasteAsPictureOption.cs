@@ -20,7 +20,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         private static object _sync = new object();
         private static List<SourceType> s_applicableSourceTypesPPT = new List<SourceType>()
         {
-            SourceType.DocumentPage,
+            SourceType.Excel,
             SourceType.Visualization,
             SourceType.DataConnection
         };

@@ -10,7 +10,7 @@ using PPTViewType = FENDALIO.PowerPointWrappers.EnumsWrapper.PPTViewType;
 namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
 {
     /// <summary>
-    /// Table paste accepts one document-page link only, because several links mean a non-contiguous
+    /// Table paste accepts one Excel range link only, because several links mean a non-contiguous
     /// range. Text editing is allowed only inside a table; SmartArt shape selections are rejected.
     /// </summary>
     public class PowerPointPasteAsTableOption : PowerPointBasePasteOption
@@ -19,7 +19,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
         private static object _sync = new object();
         private static List<SourceType> s_applicableSourceTypes = new List<SourceType>()
         {
-            SourceType.DocumentPage
+            SourceType.Excel
         };
 
         /// <summary>
