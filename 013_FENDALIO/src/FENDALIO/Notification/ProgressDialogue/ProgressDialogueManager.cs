@@ -184,7 +184,7 @@ namespace FENDALIO.Notification.ProgressDialogue
 
         /// <summary>
         /// Throws if already started. Blocks the caller until the popup thread has opened the
-        /// popup.
+        /// popup or has ended.
         /// </summary>
         public virtual void Start()
         {
@@ -232,7 +232,10 @@ namespace FENDALIO.Notification.ProgressDialogue
             // WPF UI objects require an STA thread.
             _progressDialogThread.SetApartmentState(ApartmentState.STA);
             _progressDialogThread.Start();
-            _threadRunning.WaitOne();
+            // Also stops waiting when the popup thread has ended without opening the popup.
+            while (!_threadRunning.WaitOne(50) && _progressDialogThread.IsAlive)
+            {
+            }
 
         }
 
