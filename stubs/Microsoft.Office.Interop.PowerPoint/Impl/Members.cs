@@ -553,7 +553,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public Application Application => App;
         public Comments Comments => (Comments)Child<CommentsImpl>(nameof(Comments));
-        public void Export(string FileName, string FilterName, int ScaleWidth = 0, int ScaleHeight = 0) => throw new NotSupportedException("The stand-in does not do Slide.Export.");
         public Hyperlinks Hyperlinks => (Hyperlinks)Child<HyperlinksImpl>(nameof(Hyperlinks));
         public PpSlideLayout Layout { get => Get<PpSlideLayout>(nameof(Layout)); set => Set(nameof(Layout), value); }
         public string Name { get => Get<string>(nameof(Name)); set => Set(nameof(Name), value); }

@@ -125,6 +125,38 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public int SlideID => slideId;
 
+        /// <summary>
+        /// Saves a picture of the slide in the format the filter names (png, jpg, gif, bmp): a white page with
+        /// each shape's outline where it stands, scaled to the size asked for (the slide's size in points when
+        /// none is).
+        /// </summary>
+        public void Export(string FileName, string FilterName, int ScaleWidth = 0, int ScaleHeight = 0)
+        {
+            System.Drawing.Imaging.ImageFormat format;
+            switch ((FilterName ?? "").ToLowerInvariant())
+            {
+                case "png": format = System.Drawing.Imaging.ImageFormat.Png; break;
+                case "jpg": format = System.Drawing.Imaging.ImageFormat.Jpeg; break;
+                case "gif": format = System.Drawing.Imaging.ImageFormat.Gif; break;
+                case "bmp": format = System.Drawing.Imaging.ImageFormat.Bmp; break;
+                default: throw Fail("Slide.Export : Invalid filter name " + FilterName + ".");
+            }
+            PageSetup page = SlidesImpl.PresentationImpl.PageSetup;
+            int width = ScaleWidth > 0 ? ScaleWidth : (int)page.SlideWidth;
+            int height = ScaleHeight > 0 ? ScaleHeight : (int)page.SlideHeight;
+            float scaleX = width / page.SlideWidth, scaleY = height / page.SlideHeight;
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(width, height))
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(picture))
+            {
+                graphics.Clear(System.Drawing.Color.White);
+                foreach (ShapeImpl shape in ShapesImpl.Items)
+                {
+                    graphics.DrawRectangle(System.Drawing.Pens.Gray, shape.Left * scaleX, shape.Top * scaleY, shape.Width * scaleX, shape.Height * scaleY);
+                }
+                picture.Save(FileName, format);
+            }
+        }
+
         public int SlideIndex => SlidesImpl.Items.IndexOf(this) + 1;
 
         public int SlideNumber => SlideIndex;
