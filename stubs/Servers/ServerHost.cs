@@ -40,10 +40,12 @@ namespace Servers
             this.Sharing = new SharingService(this.SignIn);
             this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.IdLookup = new IdLookupService(this.SignIn);
+            this.ProductQuery = new ProductQueryService(this.SignIn, data);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
             this.Route(StorageService.StoredObjectsPath, this.Storage.Handle);
+            this.Route(ProductQueryService.ProductQueryPath, this.ProductQuery.Handle);
             this.Route(SharingService.SharingPath, this.Sharing.Handle);
             this.Route(IdLookupService.SearchPath, this.IdLookup.HandleSearch);
             this.Route(IdLookupService.SecurityPath, this.IdLookup.HandleSecurities);
@@ -66,6 +68,8 @@ namespace Servers
         public ReferenceDataService ReferenceData { get; }
 
         public IdLookupService IdLookup { get; }
+
+        public ProductQueryService ProductQuery { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)
