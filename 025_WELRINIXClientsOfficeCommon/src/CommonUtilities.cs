@@ -175,7 +175,7 @@ namespace WELRINIX.Clients.Office.Common
             else
             {
                 Exception caughtException = null;
-                dispatcher.Invoke(() =>
+                InvokeOnDispatcher(dispatcher, () =>
                 {
                     try
                     {
@@ -191,6 +191,15 @@ namespace WELRINIX.Clients.Office.Common
                 if (caughtException != null)
                     throw caughtException;
             }
+        }
+
+        /// <summary>
+        /// Dispatcher.Invoke(Action) in a method of its own: Mono's WindowsBase lacks that overload, and a
+        /// method calling it fails as a whole there, the inline path of InvokeOnThread too.
+        /// </summary>
+        private static void InvokeOnDispatcher(Dispatcher dispatcher, Action action)
+        {
+            dispatcher.Invoke(action);
         }
 
         public static void SafeReleaseComObject(this object obj)

@@ -130,6 +130,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Worksheets As Sheets
         ReadOnly Property Sheets As Sheets
         ReadOnly Property Cells As Range
+        ReadOnly Property Caller(Optional Index As Object = Nothing) As Object
         ReadOnly Property VBE As Global.Microsoft.Vbe.Interop.VBE
         Function ConvertFormula(Formula As Object, FromReferenceStyle As XlReferenceStyle, Optional ToReferenceStyle As Object = Nothing, Optional ToAbsolute As Object = Nothing, Optional RelativeTo As Object = Nothing) As Object
         Sub Calculate()

@@ -241,9 +241,9 @@ namespace WELRINIX.Clients.Office.Excel.Models
 					finally
 					{
 						if (addins != null)
-							Marshal.ReleaseComObject(addins);
+							CommonUtilities.SafeReleaseComObject(addins);
 						if (addin != null)
-							Marshal.ReleaseComObject(addin);
+							CommonUtilities.SafeReleaseComObject(addin);
 					}
 				}
 				catch (Exception)

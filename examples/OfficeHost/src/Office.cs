@@ -4,15 +4,24 @@
 // get* callbacks) and turns typed lines into what a user does there, telling what changed.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Xml.Linq;
 using Extensibility;
 using FENDALIO.Interfaces;
 using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
+using Newtonsoft.Json.Linq;
+using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Interop;
+using WELRINIX.Clients.Office.Common.Models;
+using WELRINIX.Clients.Office.Common.Models.Metadata;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Excel = Microsoft.Office.Interop.Excel;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Word = Microsoft.Office.Interop.Word;
@@ -23,12 +32,14 @@ namespace OfficeHost
     {
         /// <summary>
         /// The add-ins registered with each host (Office's Addins keys): the ProgId Office loads and
-        /// the class registered for it. A class not installed beside the example is left out.
+        /// the class registered for it ("/A": an automation add-in of Excel's OPEN keys, whose
+        /// worksheet functions formulas call). A class not installed beside the example is left out.
         /// </summary>
         private static readonly string[][] Registered =
         {
             new[] { "Excel", "WELRINIX.Clients.Office.Excel.ExcelAddIn", "WELRINIX.Clients.Office.Excel.Interop.ExcelActivator, WELRINIX.Clients.Office.Excel" },
             new[] { "Excel", "MITEZA.ExcelShell", "MITEZA.ExcelShell.ThisAddIn, MITEZA.ExcelShell" },
+            new[] { "Excel", "WELRINIX.Clients.Office.Excel.Functions", "WELRINIX.Clients.Office.Excel.Functions.Functions, WELRINIX.Clients.Office.Excel.Functions", "/A" },
             new[] { "PowerPoint", "WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", "WELRINIX.Clients.Office.PowerPoint.Interop.PowerPointActivator, WELRINIX.Clients.Office.PowerPoint" },
             new[] { "PowerPoint", "Empower.AddIn", "Empower.AddIn.EmpowerAddIn, Empower.AddIn" },
             new[] { "PowerPoint", "MITEZA.PowerPointShell", "MITEZA.PowerPointShell.ThisAddIn, MITEZA.PowerPointShell" },
@@ -82,7 +93,7 @@ namespace OfficeHost
                     continue;
                 }
 
-                this.addIns.Add(new LoadedAddIn { ComAddIn = this.COMAddIns.Add(registration[1], type.GUID.ToString("B").ToUpperInvariant(), registration[1]), Type = type });
+                this.addIns.Add(new LoadedAddIn { ComAddIn = this.COMAddIns.Add(registration[1], type.GUID.ToString("B").ToUpperInvariant(), registration[1]), Type = type, Automation = registration.Length > 3 });
             }
 
             foreach (LoadedAddIn addIn in this.addIns.ToList())
@@ -117,6 +128,11 @@ namespace OfficeHost
                 this.PrintRibbon(addIn);
             }
 
+            if (this.Host == "Excel")
+            {
+                this.PrintMenus();
+            }
+
             this.lastState = this.ReadState();
         }
 
@@ -130,6 +146,10 @@ namespace OfficeHost
                 addIn.Object = activator != null ? activator.AddIn : (IDTExtensibility2)created;
                 addIn.ComAddIn.Connect = true;
                 addIn.Object.OnConnection(this.Application, ext_ConnectMode.ext_cm_Startup, addIn.ComAddIn, ref custom);
+                if (addIn.Automation)
+                {
+                    ((Excel.ApplicationClass)this.Application).AutomationAddIns.Add(created);
+                }
                 this.output.WriteLine("{0}: connected", addIn.ComAddIn.ProgId);
             }
             catch (Exception e)
@@ -171,6 +191,67 @@ namespace OfficeHost
         private static string RibbonId(string host)
         {
             return host == "Excel" ? "Microsoft.Excel.Workbook" : host == "Word" ? "Microsoft.Word.Document" : "Microsoft.PowerPoint.Presentation";
+        }
+
+        /// <summary>The menus the add-ins put on Excel's menu bar, each command with its tag.</summary>
+        private void PrintMenus()
+        {
+            foreach (CommandBarControl menu in ((CommandBarsStandIn)this.Application.CommandBars).ActiveMenuBar.Controls)
+            {
+                CommandBarPopup popup = menu as CommandBarPopup;
+                if (popup != null)
+                {
+                    this.output.WriteLine("menu {0}: {1}", popup.Caption, string.Join(", ", popup.Controls.Cast<CommandBarControl>().Select(c => c.Tag + " '" + c.Caption + "'")));
+                }
+            }
+        }
+
+        /// <summary>A click on a menu command, found by its tag.</summary>
+        private void Menu(string tag)
+        {
+            foreach (CommandBarPopup popup in ((CommandBarsStandIn)this.Application.CommandBars).ActiveMenuBar.Controls.OfType<CommandBarPopup>())
+            {
+                CommandBarControl command = popup.Controls.Cast<CommandBarControl>().FirstOrDefault(c => c.Tag == tag);
+                if (command != null)
+                {
+                    this.output.WriteLine("{0} > {1}", popup.Caption, command.Caption);
+                    command.Execute();
+                    return;
+                }
+            }
+
+            this.output.WriteLine("no menu command {0}", tag);
+        }
+
+        /// <summary>
+        /// What the sign-in page does: asks the sign-in service (on the host the add-in's settings name) for a
+        /// token for the user and hands it to the add-in's security session; tells whether the add-in has it.
+        /// </summary>
+        private void SignIn(string user)
+        {
+            string progId = "WELRINIX.Clients.Office." + this.Host + "." + this.Host + "AddIn";
+            COMAddIn comAddIn = this.COMAddIns.Cast<COMAddIn>().FirstOrDefault(a => a.ProgId == progId && a.Connect);
+            OfficeModel model = comAddIn == null ? null : comAddIn.Object as OfficeModel;
+            if (model == null)
+            {
+                this.output.WriteLine("{0} is not loaded", progId);
+                return;
+            }
+
+            string token;
+            using (WebClient client = new WebClient())
+            {
+                Uri service = new Uri(new Uri(model.MetadataManager.GetObject<string>(MetadataType.Settings, "environmentUri")), "signin/token");
+                byte[] answer = client.UploadValues(service, new NameValueCollection { { "username", user } });
+                token = (string)JObject.Parse(Encoding.UTF8.GetString(answer))["access_token"];
+            }
+
+            // The add-in's background page (a renderer, not run here) tells the add-in it has loaded and, asked to
+            // initialize security, that it has: the example does that part of the page too.
+            model.BackgroundInitializationComplete();
+            model.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token);
+            model.SecurityInitializationComplete();
+            this.output.WriteLine("signed in as {0}: the token {1} {2}", user, model.SecurityProvider.AccessToken == token ? "reached" : "did not reach", progId);
         }
 
         /// <summary>Each ribbon control with what its callbacks answer, as Office draws it.</summary>
@@ -227,7 +308,7 @@ namespace OfficeHost
 
         /// <summary>
         /// Does what one typed line says: select RANGE, type TEXT, click CONTROL-ID, run COMMAND-ID,
-        /// quit. Prints what changed; false after quit.
+        /// menu TAG, signin USER, quit. Prints what changed; false after quit.
         /// </summary>
         public bool Execute(string line)
         {
@@ -251,11 +332,17 @@ namespace OfficeHost
                     case "run":
                         this.Run(argument);
                         break;
+                    case "menu":
+                        this.Menu(argument);
+                        break;
+                    case "signin":
+                        this.SignIn(argument);
+                        break;
                     case "quit":
                         this.Quit();
                         return false;
                     default:
-                        this.output.WriteLine("select RANGE | type TEXT | click CONTROL-ID | run COMMAND-ID | quit");
+                        this.output.WriteLine("select RANGE | type TEXT | click CONTROL-ID | run COMMAND-ID | menu TAG | signin USER | quit");
                         return true;
                 }
             }
@@ -351,6 +438,11 @@ namespace OfficeHost
                     foreach (Excel.Range cell in sheet.UsedRange.Cells)
                     {
                         string text = Convert.ToString(cell.Formula);
+                        if ((bool)cell.HasFormula)
+                        {
+                            text += " = " + Convert.ToString(cell.Value2, CultureInfo.InvariantCulture);
+                        }
+
                         if (text.Length > 0)
                         {
                             state[sheet.Name + "!" + cell.get_Address(false, false)] = text;
@@ -392,6 +484,7 @@ namespace OfficeHost
             public COMAddInStandIn ComAddIn;
             public Type Type;
             public IDTExtensibility2 Object;
+            public bool Automation;
             public XDocument Ribbon;
         }
     }

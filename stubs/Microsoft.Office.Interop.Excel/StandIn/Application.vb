@@ -450,6 +450,67 @@ Namespace Microsoft.Office.Interop.Excel
         ''' <summary>Macros the host registers by name; Run calls them.</summary>
         Public ReadOnly Property Macros As New Dictionary(Of String, Func(Of Object(), Object))(StringComparer.OrdinalIgnoreCase)
 
+        ''' <summary>The automation add-ins Excel has loaded (its OPEN keys' /A entries): formulas call their worksheet functions by name.</summary>
+        Public ReadOnly Property AutomationAddIns As New List(Of Object)()
+
+        Private _caller As RangeClass
+
+        ''' <summary>The cell whose formula is being calculated, as Excel tells a worksheet function.</summary>
+        Public ReadOnly Property Caller(Optional Index As Object = Nothing) As Object Implements _Application.Caller
+            Get
+                Return _caller
+            End Get
+        End Property
+
+        ''' <summary>
+        ''' Calculates a cell whose formula is one call of an automation add-in's worksheet function, =NAME(arguments):
+        ''' each argument as Evaluate reads it (a reference gives its value), the function called by name through the
+        ''' add-in's dispatch (IReflect, as IDispatch reaches a managed object) with the cell as Caller. Other formulas
+        ''' stay uncalculated.
+        ''' </summary>
+        Friend Sub CalculateCell(cellRange As RangeClass, cell As CellData)
+            Dim m = System.Text.RegularExpressions.Regex.Match(If(cell.Formula, ""), "^=\s*([A-Za-z_][\w.]*)\s*\((.*)\)\s*$")
+            If Not m.Success OrElse AutomationAddIns.Count = 0 Then Return
+            Dim args As New List(Of Object)()
+            For Each argument In SplitArguments(m.Groups(2).Value)
+                Dim v = Evaluate(argument)
+                If TypeOf v Is RangeClass Then v = DirectCast(cellRange.Sheet.Evaluate(argument), RangeClass).Value2
+                args.Add(v)
+            Next
+            For Each addIn In AutomationAddIns.OfType(Of System.Reflection.IReflect)()
+                Dim previous = _caller
+                _caller = cellRange
+                Try
+                    cell.Value = addIn.InvokeMember(m.Groups(1).Value, System.Reflection.BindingFlags.InvokeMethod Or System.Reflection.BindingFlags.IgnoreCase, Nothing, addIn, args.ToArray(), Nothing, CultureInfo.InvariantCulture, Nothing)
+                    Return
+                Catch ex As MissingMethodException
+                Finally
+                    _caller = previous
+                End Try
+            Next
+        End Sub
+
+        ''' <summary>A formula's arguments: split at the commas outside quotes and parentheses.</summary>
+        Private Shared Function SplitArguments(text As String) As List(Of String)
+            Dim result As New List(Of String)()
+            Dim depth = 0, quoted = False, start = 0
+            For i = 0 To text.Length - 1
+                Dim ch = text(i)
+                If ch = """"c Then
+                    quoted = Not quoted
+                ElseIf Not quoted AndAlso ch = "("c Then
+                    depth += 1
+                ElseIf Not quoted AndAlso ch = ")"c Then
+                    depth -= 1
+                ElseIf Not quoted AndAlso depth = 0 AndAlso ch = ","c Then
+                    result.Add(text.Substring(start, i - start).Trim())
+                    start = i + 1
+                End If
+            Next
+            If text.Trim().Length > 0 Then result.Add(text.Substring(start).Trim())
+            Return result
+        End Function
+
         ''' <summary>Keys bound by OnKey, with the procedure each runs ("" disables the key).</summary>
         Public ReadOnly Property KeyBindings As New Dictionary(Of String, String)(StringComparer.OrdinalIgnoreCase)
 
@@ -823,8 +884,13 @@ Namespace Microsoft.Office.Interop.Excel
                                      If(base Is Nothing, 1, base.Row), If(base Is Nothing, 1, base.Column))
         End Function
 
-        ''' <summary>Formulas are kept as text and never evaluated: there is nothing to recalculate.</summary>
+        ''' <summary>Calculates the automation add-ins' formulas of every open workbook; other formulas are kept as text.</summary>
         Public Sub Calculate() Implements _Application.Calculate
+            For Each book In WorkbookList.ToList()
+                For Each sheet As Worksheet In book.Worksheets
+                    sheet.Cells.Calculate()
+                Next
+            Next
         End Sub
 
         Public Sub CalculateFull() Implements _Application.CalculateFull

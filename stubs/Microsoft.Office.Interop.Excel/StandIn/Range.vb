@@ -1,7 +1,7 @@
 ' Stand-in for Excel (part of the in-memory Excel behind the interop interfaces): a range — one
 ' or more rectangles of cells on a sheet — reading and writing the cells' state. Formulas are
-' kept as text; nothing is calculated: where Excel would give a computed value, the stand-in
-' gives the value the cell holds.
+' kept as text; only a call of an automation add-in's worksheet function is calculated: where Excel
+' would give another computed value, the stand-in gives the value the cell holds.
 Imports System.Collections
 Imports System.Collections.Generic
 Imports System.Globalization
@@ -177,6 +177,7 @@ Namespace Microsoft.Office.Interop.Excel
             Else
                 ForEachCell(Sub(cell) write(cell, value))
             End If
+            If Sheet.Workbook.App.AutomationAddIns.Count > 0 Then Calculate()
             NotifyChange()
         End Sub
 
@@ -1241,8 +1242,11 @@ Namespace Microsoft.Office.Interop.Excel
             Return True
         End Function
 
-        ''' <summary>Formulas are kept as text and never evaluated: there is nothing to recalculate.</summary>
+        ''' <summary>Calculates the formulas in the range that call an automation add-in's worksheet function; other formulas are kept as text.</summary>
         Public Function Calculate() As Object Implements Range.Calculate
+            For Each t In StoredCells().Where(Function(x) x.Item3.Formula IsNot Nothing)
+                Sheet.Workbook.App.CalculateCell(Sheet.MakeRange(New CellArea(t.Item1, t.Item2, t.Item1, t.Item2)), t.Item3)
+            Next
             Return True
         End Function
 

@@ -588,7 +588,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
 
             // The dispatcher was captured on the submitting thread. Render therefore runs on that
             // thread, and this call blocks until it finishes.
-            dispatcher.Invoke(() => {
+            dispatcher.InvokeOnThread(() => {
                 try {
                     callback.Render(renderableResponses, varContext, model.AutoSizeColumns);
                     //Record Render Duration
@@ -603,7 +603,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
                 finally {
                     // The COM callback is released in every outcome, including a failed render. It
                     // must not be used after this point.
-                    Marshal.FinalReleaseComObject(callback);
+                    if (Marshal.IsComObject(callback)) Marshal.FinalReleaseComObject(callback);
                     // Column auto-sizing applies to a single render and is reset afterwards.
                     model.AutoSizeColumns = false;
                 }

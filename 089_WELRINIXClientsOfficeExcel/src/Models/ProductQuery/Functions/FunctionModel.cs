@@ -91,7 +91,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
 
         // Throws if the metadata string is not valid XML; EnsureFunctionDescriptors logs and
         // rethrows, and the lists stay empty, so the next call tries again.
-        var document = XDocument.Parse(MetadataManager.GetObject<string>(MetadataType.Configuration, "FunctionDescriptors"));
+        var document = XDocument.Parse(MetadataManager.GetObject<string>(MetadataType.Functions, "FunctionDescriptors"));
 
         XmlSerializer featureDescriptorSerializer = new XmlSerializer(typeof(FunctionFeaturesDescriptor));
         XElement featureElement = document.Descendants(XName.Get("features", "http://www.welrinix.com/applications/office")).FirstOrDefault();
