@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FENDALIO.InputHandling;
 using FENDALIO.Interfaces;
 using FENDALIO.IPC.ServiceModel;
+using FENDALIO.QuickKeys.ManageConfiguration;
 using FENDALIO.Settings;
 using FENDALIO.Word;
 using FENDALIO.WordWrappers;
@@ -69,6 +71,28 @@ namespace Suite.Tests.Word
                 var e = new KeyEventArgsFENDALIO((IntPtr)(int)keys, IntPtr.Zero);
                 CheckIfQuickKey(this, e);
                 return e.EatKey;
+            }
+        }
+
+        // The tools' services as the Word API's start hands them to its service repository.
+        private static readonly Lazy<bool> Services = new Lazy<bool>(() =>
+        {
+            Type repository = typeof(WordApi).Assembly.GetType("FENDALIO.Word.WordApiServiceRepository");
+            repository.GetMethod("Initialize").Invoke(repository.GetProperty("Instance").GetValue(null),
+                new object[] { ImportAndExportInformation.Instance, ExportQuickKeysToExcel.Instance, AutoBackupSettingsInformation.Instance, Started.Value, null });
+            return true;
+        });
+
+        // The settings commands end in a toast, a WPF window, whose type Mono cannot load: the command
+        // stops there, and what it did before is what the tests read.
+        private static void RunUpToItsToast(WordApi api, int commandId)
+        {
+            try
+            {
+                api.ExecuteById(commandId);
+            }
+            catch (Exception e) when (e is BadImageFormatException || e is TypeLoadException || e is FileNotFoundException)
+            {
             }
         }
 
@@ -182,5 +206,44 @@ namespace Suite.Tests.Word
                 WordQuickKeyManager.Instance.InvalidateBindings();
             }
         }
-    }
+    
+        [Fact]
+        public void SettingsExportedToAFileAreImportedBackFromIt()
+        {
+            var api = SignedInWithADocument();
+            _ = Services.Value;
+            var manager = WordQuickKeyManager.Instance;
+            string path = Path.Combine(Path.GetTempPath(), "SuiteTests-" + Guid.NewGuid().ToString("N"));
+            string configurationBefore = CoreSettings.Instance.LastActiveConfiguration;
+            try
+            {
+                var bindings = manager.GetDefaultKeyBindings().BindingsList;
+                bindings.First(b => b.CommandId == WordCommandIds.NativeSubscript).KeyMask = "CAS-Q";
+                manager.SaveKeyBindingListToIsolatedStorage(bindings);
+                manager.InvalidateBindings();
+
+                // the settings UI names the file, then the export runs
+                Assert.True(((ApiResponse)api.InvokeService("ImportAndExportInformation", "SetExportInformation", new object[] { path })).Success);
+                RunUpToItsToast(api, WordCommandIds.ExportSettings);
+                Assert.Contains("CAS-Q", File.ReadAllText(path + ".mi"));
+
+                manager.SaveKeyBindingListToIsolatedStorage(manager.GetDefaultKeyBindings().BindingsList);
+                manager.InvalidateBindings();
+                var import = new ImportingJsonInformation { Name = "Exported", ImportFilePath = path + ".mi", ImportConfigurations = new List<string> { "QuickKeyBindingSettings" }, OfficeApplications = new List<string> { "Word" } };
+                Assert.True(((ApiResponse)api.InvokeService("ImportAndExportInformation", "SetImportInformation", new object[] { JsonConvert.SerializeObject(import) })).Success);
+                RunUpToItsToast(api, WordCommandIds.ImportSettings);
+
+                manager.InvalidateBindings();
+                Assert.Equal("CAS-Q", manager.KeyBindingsByCommandId[WordCommandIds.NativeSubscript].KeyMask);
+                Assert.Equal("Exported", CoreSettings.Instance.LastActiveConfiguration);
+            }
+            finally
+            {
+                manager.SaveKeyBindingListToIsolatedStorage(manager.GetDefaultKeyBindings().BindingsList);
+                manager.InvalidateBindings();
+                CoreSettings.Instance.LastActiveConfiguration = configurationBefore;
+                File.Delete(path + ".mi");
+            }
+        }
+}
 }
