@@ -5,7 +5,7 @@ using System.IO;
 using OfficeHost;
 using Servers;
 using Xunit;
-using Excel = Microsoft.Office.Interop.Excel;
+using ExcelInterop = Microsoft.Office.Interop.Excel;
 
 namespace Suite.Tests.AddIns
 {
@@ -32,7 +32,7 @@ namespace Suite.Tests.AddIns
                     {
                         if (line.StartsWith("sheet ", StringComparison.Ordinal))
                         {
-                            ((Excel.Worksheet)office.Application.ActiveWorkbook.Worksheets[line.Substring(6)]).Activate();
+                            ((ExcelInterop.Worksheet)office.Application.ActiveWorkbook.Worksheets[line.Substring(6)]).Activate();
                         }
                         else if (line == "new sheet")
                         {
@@ -45,11 +45,11 @@ namespace Suite.Tests.AddIns
                     }
 
                     var shown = new Dictionary<string, string>();
-                    Excel.Workbook book = office.Application.ActiveWorkbook;
+                    ExcelInterop.Workbook book = office.Application.ActiveWorkbook;
                     foreach (string cell in cells)
                     {
                         string[] parts = cell.Split('!');
-                        Excel.Range range = ((Excel.Worksheet)book.Worksheets[parts[0]]).Range[parts[1]];
+                        ExcelInterop.Range range = ((ExcelInterop.Worksheet)book.Worksheets[parts[0]]).Range[parts[1]];
                         shown[cell] = Convert.ToString(range.Value2, CultureInfo.InvariantCulture) + "|" + range.Formula;
                     }
                     shown["answered"] = servers.Functions.RequestsAnswered.ToString(CultureInfo.InvariantCulture);
