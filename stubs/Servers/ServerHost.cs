@@ -41,6 +41,7 @@ namespace Servers
             this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.IdLookup = new IdLookupService(this.SignIn);
             this.ProductQuery = new ProductQueryService(this.SignIn, data);
+            this.Legacy = new LegacyService(this.SignIn);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
@@ -50,6 +51,9 @@ namespace Servers
             this.Route(IdLookupService.SearchPath, this.IdLookup.HandleSearch);
             this.Route(IdLookupService.SecurityPath, this.IdLookup.HandleSecurities);
             this.Route(IdLookupService.TransactionPath, this.IdLookup.HandleTransactions);
+            this.Route(LegacyService.LoginPath, this.Legacy.HandleLogin);
+            this.Route(LegacyService.SettingsPath, this.Legacy.HandleSettings);
+            this.Route(LegacyService.SettingsServicePath, this.Legacy.HandleSettingsService);
             this.Route(ReferenceDataService.ExcelPath, this.ReferenceData.Handle);
         }
 
@@ -70,6 +74,8 @@ namespace Servers
         public IdLookupService IdLookup { get; }
 
         public ProductQueryService ProductQuery { get; }
+
+        public LegacyService Legacy { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Extensibility;
+using Microsoft.Office.Core.StandIn;
+using Microsoft.Practices.Unity;
+using Servers;
+using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Interop;
+using WELRINIX.Clients.Office.Common.Legacy;
+using WELRINIX.Clients.Office.Common.Models;
+using WELRINIX.Clients.Office.Common.Models.Metadata;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
+using WELRINIX.Clients.Office.Excel.Legacy;
+using Xunit;
+
+namespace Suite.Tests.Formulas
+{
+    // The legacy MELMEFEN login as the Excel add-in runs it once it holds the user's token: its legacy request
+    // manager signs in at the legacy login handler (the server stand-in), keeps the release id and the formulas'
+    // expiry flags, and downloads the user's preferred settings once; the legacy settings page's options download.
+    public class LegacyLoginTests
+    {
+        /// <summary>Office's part, in an application domain of its own (the add-in's start fills process-wide state).</summary>
+        public class Office : MarshalByRefObject
+        {
+            private static readonly string[] SessionItems = { CommonConstants.SecurityMelmefenAccessTokenName, "melmefenExcelReleaseId", "melmefenFormulasExpired" };
+            private static readonly string[] SettingsItems = { "isLegacySettingDownloaded", "melmefenCurrency", "melmefenConversionMode" };
+
+            /// <summary>Connects the add-in, runs the job with its legacy request manager (addressed at the stand-in) and puts back what it stored.</summary>
+            public Dictionary<string, string> Run(string job)
+            {
+                string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.Excel.dll.settings");
+                if (!File.Exists(settingsFile))
+                {
+                    File.WriteAllText(settingsFile, "<configuration><appSettings><MinimumRequiredIEVersion>4.0.0.0</MinimumRequiredIEVersion><LanbeLioHostName>127.0.0.1</LanbeLioHostName></appSettings></configuration>");
+                }
+                using (var servers = new ServerHost(new Random().Next(40001, 60000)).Start())
+                {
+                    var excel = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                    var comAddIn = ((COMAddInsStandIn)excel.COMAddInsObject).Add("WELRINIX.Clients.Office.Excel.ExcelAddIn", null, "Excel");
+                    ((COMAddInsStandIn)excel.COMAddInsObject).Add("MITEZA.ExcelShell", null, "shell").Connect = true;
+                    var addIn = (AddInBase)new WELRINIX.Clients.Office.Excel.Interop.ExcelActivator().AddIn;
+                    Array custom = new object[0];
+                    addIn.OnConnection(excel, ext_ConnectMode.ext_cm_Startup, comAddIn, ref custom);
+                    try
+                    {
+                        var model = (OfficeModel)((IOfficeModelProvider)addIn).Model;
+                        // the add-in's legacy addresses, here the stand-in's
+                        var metadata = Suite.Tests.Welrinix.MetadataTests.CreateManager(new UnityContainer(), new Dictionary<string, object>
+                        {
+                            { "LanbeLioLoginUri", servers.Address(LegacyService.LoginPath + "10.0.0.0.axd").ToString() },
+                            { "LanbeLioSettingUri", servers.Address(LegacyService.SettingsPath + "10.0.0.0.axd").ToString() },
+                            { "LanbeLioDataUri", servers.Address("/Excel/203/10.0.0.0.axd").ToString() },
+                            { "LanbeLioSettingsServiceUri", servers.Address(LegacyService.SettingsServicePath).ToString() },
+                        });
+                        var container = model.LegacyRequestManager.Container.CreateChildContainer();
+                        container.RegisterInstance(metadata);
+                        container.RegisterType<LanbeLioSettingsManager>(new ContainerControlledLifetimeManager());
+                        var legacy = container.Resolve<ExcelLegacyRequestManager>();
+
+                        var session = SessionItems.ToDictionary(i => i, i => legacy.SecuritySessionFolder.GetStoreItemValue<object>(i, null));
+                        var settings = SettingsItems.ToDictionary(i => i, i => legacy.OfficeSettingsFolder.GetStoreItemValue<object>(i, null));
+                        try
+                        {
+                            foreach (string item in SessionItems)
+                            {
+                                legacy.SecuritySessionFolder.RemoveStoreItemValue(item);
+                            }
+                            legacy.OfficeSettingsFolder.SetStoreItemValue("isLegacySettingDownloaded", false);
+                            return Job(job, servers, legacy);
+                        }
+                        finally
+                        {
+                            Restore(legacy.SecuritySessionFolder, session);
+                            Restore(legacy.OfficeSettingsFolder, settings);
+                        }
+                    }
+                    finally
+                    {
+                        addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+                    }
+                }
+            }
+
+            private static void Restore(StorageFolder folder, Dictionary<string, object> items)
+            {
+                foreach (var item in items)
+                {
+                    if (item.Value == null)
+                    {
+                        folder.RemoveStoreItemValue(item.Key);
+                    }
+                    else
+                    {
+                        folder.SetStoreItemValue(item.Key, item.Value);
+                    }
+                }
+            }
+
+            private static Dictionary<string, string> Job(string job, ServerHost servers, OfficeLegacyRequestManager legacy)
+            {
+                var answers = new Dictionary<string, string>();
+                if (job == "signed in")
+                {
+                    legacy.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityMelmefenAccessTokenName, servers.SignIn.Issue("analyst"));
+                    answers["login"] = legacy.Authenticate().ToString();
+                    answers["release"] = legacy.SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null);
+                    answers["expired"] = legacy.SecuritySessionFolder.GetStoreItemValue<bool>("melmefenFormulasExpired", false).ToString();
+                    answers["currency"] = legacy.OfficeSettingsFolder.GetStoreItemValue<string>("melmefenCurrency", null);
+                    answers["again"] = legacy.Authenticate().ToString();
+                    answers["expiredAgain"] = legacy.SecuritySessionFolder.GetStoreItemValue<bool>("melmefenFormulasExpired", true).ToString();
+                    answers["currencies"] = string.Join(",", legacy.DownloadSettings().GetControlOptions("Preferences", "Currency").Items.Select(i => i.ItemActualValue));
+                }
+                else
+                {
+                    answers["no token"] = legacy.Authenticate().ToString();
+                    answers["no token release"] = legacy.SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null) ?? "none";
+                    legacy.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityMelmefenAccessTokenName, "not-issued");
+                    answers["refused"] = legacy.Authenticate().ToString();
+                    answers["refused release"] = legacy.SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null);
+                    answers["settings downloaded"] = legacy.OfficeSettingsFolder.GetStoreItemValue<bool>("isLegacySettingDownloaded", false).ToString();
+                }
+                return answers;
+            }
+        }
+
+        private static Dictionary<string, string> Run(string job)
+        {
+            var domain = AppDomain.CreateDomain("LegacyLogin", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                return ((Office)domain.CreateInstanceAndUnwrap(typeof(Office).Assembly.FullName, typeof(Office).FullName)).Run(job);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        [Fact]
+        public void ASignedInUserLogsInAndGetsTheReleaseHisPreferencesAndTheSettingsOptions()
+        {
+            var answers = Run("signed in");
+
+            Assert.Equal("True", answers["login"]);
+            Assert.Equal("1", answers["release"]);
+            Assert.Equal("True", answers["expired"]);
+            Assert.Equal("USD", answers["currency"]);
+            // the formulas of the release the client now holds have not expired
+            Assert.Equal("True", answers["again"]);
+            Assert.Equal("False", answers["expiredAgain"]);
+            Assert.Equal("LOCAL,USD,EUR", answers["currencies"]);
+        }
+
+        [Fact]
+        public void WithoutAnIssuedTokenTheLoginFails()
+        {
+            var answers = Run("refused");
+
+            Assert.Equal("False", answers["no token"]);
+            Assert.Equal("none", answers["no token release"]);
+            Assert.Equal("False", answers["refused"]);
+            Assert.Equal("-1", answers["refused release"]);
+            Assert.Equal("False", answers["settings downloaded"]);
+        }
+    }
+}
