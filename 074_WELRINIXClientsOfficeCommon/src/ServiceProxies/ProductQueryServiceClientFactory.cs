@@ -69,7 +69,7 @@ namespace WELRINIX.Clients.Office.Common.ServiceProxies
 
             public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
             {
-                clientRuntime.ClientMessageInspectors.Add(this);
+                clientRuntime.MessageInspectors.Add(this);
             }
 
             public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }

@@ -127,11 +127,11 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                     {
                         if (topRange != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(topRange);
+                            WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(topRange);
                         }
                         if (bottomRange != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(bottomRange);
+                            WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(bottomRange);
                         }
                     }
                 }
@@ -194,11 +194,11 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                     {
                         if (topRange != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(topRange);
+                            WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(topRange);
                         }
                         if (bottomRange != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(bottomRange);
+                            WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(bottomRange);
                         }
                     }
 
