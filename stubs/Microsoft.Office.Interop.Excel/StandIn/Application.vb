@@ -836,7 +836,42 @@ Namespace Microsoft.Office.Interop.Excel
             End Get
         End Property
 
+        Private _visible As Boolean
+        Private _activeObjectCookie As Integer
+
+        ''' <summary>
+        ''' An Excel shown to the user is the running Excel: the first time, it is registered in the OLE active-object
+        ''' table, as a started Excel does (Quit revokes it); without OLE beside the assembly nothing is registered.
+        ''' </summary>
         Public Property Visible As Boolean Implements _Application.Visible
+            Get
+                Return _visible
+            End Get
+            Set(v As Boolean)
+                If v AndAlso _activeObjectCookie = 0 Then
+                    Try
+                        Dim clsid As Guid
+                        If CLSIDFromProgID("Excel.Application", clsid) = 0 Then RegisterActiveObject(Me, clsid, 0, _activeObjectCookie)
+                    Catch ex As DllNotFoundException
+                    Catch ex As EntryPointNotFoundException
+                    End Try
+                End If
+                _visible = v
+            End Set
+        End Property
+
+        <DllImport("ole32.dll", CharSet:=CharSet.Unicode)>
+        Private Shared Function CLSIDFromProgID(progId As String, ByRef clsid As Guid) As Integer
+        End Function
+
+        <DllImport("oleaut32.dll")>
+        Private Shared Function RegisterActiveObject(<MarshalAs(UnmanagedType.IUnknown)> punk As Object, ByRef clsid As Guid, flags As Integer, ByRef cookie As Integer) As Integer
+        End Function
+
+        <DllImport("oleaut32.dll")>
+        Private Shared Function RevokeActiveObject(cookie As Integer, reserved As IntPtr) As Integer
+        End Function
+
         Public Property Width As Double = 1200 Implements _Application.Width
         Public Property WindowState As XlWindowState = XlWindowState.xlMaximized Implements _Application.WindowState
 
@@ -990,6 +1025,10 @@ Namespace Microsoft.Office.Interop.Excel
                 book.Close(False)
             Next
             Quitted = WorkbookList.Count = 0
+            If _activeObjectCookie <> 0 Then
+                RevokeActiveObject(_activeObjectCookie, IntPtr.Zero)
+                _activeObjectCookie = 0
+            End If
         End Sub
 
         ''' <summary>Runs a macro the host registered; an unknown macro fails as in Excel.</summary>

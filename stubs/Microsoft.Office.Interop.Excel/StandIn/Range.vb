@@ -486,8 +486,8 @@ Namespace Microsoft.Office.Interop.Excel
                 Dim a = First
                 If IsMissing(ColumnIndex) Then
                     Dim i = Convert.ToInt32(RowIndex)
-                    If _unit = 1 Then Return Sheet.MakeRange(New CellArea(a.Row1 + i - 1, a.Col1, a.Row1 + i - 1, a.Col2))
-                    If _unit = 2 Then Return Sheet.MakeRange(New CellArea(a.Row1, a.Col1 + i - 1, a.Row2, a.Col1 + i - 1))
+                    If _unit = 1 Then Return Sheet.MakeRange(New CellArea(a.Row1 + i - 1, a.Col1, a.Row1 + i - 1, a.Col2)).AsUnit(1)
+                    If _unit = 2 Then Return Sheet.MakeRange(New CellArea(a.Row1, a.Col1 + i - 1, a.Row2, a.Col1 + i - 1)).AsUnit(2)
                     Dim r = a.Row1 + (i - 1) \ a.Cols, c = a.Col1 + (i - 1) Mod a.Cols
                     Return Sheet.MakeRange(New CellArea(r, c, r, c))
                 End If

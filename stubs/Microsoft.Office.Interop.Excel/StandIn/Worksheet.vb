@@ -393,6 +393,13 @@ Namespace Microsoft.Office.Interop.Excel
         Public Sub Paste(Optional Destination As Object = Nothing, Optional Link As Object = Nothing) Implements _Worksheet.Paste
             Dim target = If(TypeOf Destination Is RangeClass, DirectCast(Destination, RangeClass), MakeRange(SelectionAreas))
             If RangeClass.IsMissing(Link) OrElse Not CBool(Link) Then
+                ' Nothing of Excel's copied and a picture on the system clipboard: it goes in as a picture at the cell, as large
+                ' as the image (its size unknown where the clipboard hands no image back: 0 x 0).
+                If Workbook.App.ClipboardCells Is Nothing AndAlso System.Windows.Forms.Clipboard.ContainsImage() Then
+                    Dim image = System.Windows.Forms.Clipboard.GetImage()
+                    _shapes.AddNew(Global.Microsoft.Office.Core.MsoShapeType.msoPicture, "Picture", CSng(target.Left), CSng(target.Top), If(image Is Nothing, 0, image.Width * 72.0F / 96), If(image Is Nothing, 0, image.Height * 72.0F / 96))
+                    Return
+                End If
                 target.PasteSpecial(XlPasteType.xlPasteAll)
                 Return
             End If
