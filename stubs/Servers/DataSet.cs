@@ -55,6 +55,12 @@ namespace Servers
             }
         }
 
+        /// <summary>The identifiers the data set holds values of.</summary>
+        public IEnumerable<string> Identifiers
+        {
+            get { return this.values.Keys; }
+        }
+
         public bool HasIdentifier(string identifier)
         {
             return identifier != null && this.values.ContainsKey(identifier);

@@ -3,7 +3,10 @@
 // current release of its formula definitions and whether the client's copies (of that release or not) have expired;
 // POST /Excel/218/<version>.axd answers the legacy settings page's options (RefData/legacySettings.xml); the settings
 // web service's GetSettingsForUserForMI (SOAP, /Excel/<version>/SettingsWebServiceForMI.asmx) answers a user's saved
-// preferences (RefData/legacyUserSettings.xml). Without an issued token: an error envelope, or 401 from the web service.
+// preferences (RefData/legacyUserSettings.xml); the screening web service's RunScreenForExcelClientForMI (SOAP,
+// /MELMEFENDotNet/Screening/<version>/ScreeningForMIExcel.asmx) runs a saved screen (RefData/screens.xml) over the data
+// set: the identifiers whose field is at least the screen's minimum, largest first, as many as asked (-1: all).
+// Without an issued token: an error envelope, or 401 from the web services.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,15 +20,19 @@ namespace Servers
         public const string LoginPath = "/Excel/206/";
         public const string SettingsPath = "/Excel/218/";
         public const string SettingsServicePath = "/Excel/10.0.0.0/SettingsWebServiceForMI.asmx";
+        public const string ScreeningServicePath = "/MELMEFENDotNet/Screening/10.0.0.0/ScreeningForMIExcel.asmx";
 
         private const string SettingsServiceNamespace = "https://www.settings-service.example/DotNet/Excel/SettingsWebService";
+        private const string ScreeningServiceNamespace = "http://www.LanbeLio.com/MELMEFENDotNet/Screening/ScreeningForMIExcel";
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
 
         private readonly SignInService signIn;
+        private readonly DataSet data;
 
-        public LegacyService(SignInService signIn)
+        public LegacyService(SignInService signIn, DataSet data)
         {
             this.signIn = signIn;
+            this.data = data;
         }
 
         /// <summary>The release of the formula definitions the server hands out now.</summary>
@@ -62,29 +69,75 @@ namespace Servers
 
         public void HandleSettingsService(HttpListenerContext context)
         {
-            XElement body = XElement.Parse(ServerHost.ReadBody(context.Request)).Element(Soap + "Body");
-            if (this.signIn.Authorize(context.Request) == null)
+            XElement call = this.ReadCall(context, XName.Get("GetSettingsForUserForMI", SettingsServiceNamespace));
+            if (call == null)
             {
-                ServerHost.Reply(context, HttpStatusCode.Unauthorized, "text/plain", "Sign in first");
-                return;
-            }
-
-            XElement call = body?.Elements().FirstOrDefault();
-            if (call == null || call.Name != XName.Get("GetSettingsForUserForMI", SettingsServiceNamespace))
-            {
-                ServerHost.Reply(context, HttpStatusCode.NotImplemented, "text/plain", "Not served here: " + call?.Name.LocalName);
                 return;
             }
 
             // the saved preferences in no namespace, as the client's dictionary reads its items
             XElement settings = XElement.Load(RefDataFile("legacyUserSettings.xml"));
-            var result = new XElement(XName.Get("GetSettingsForUserForMIResult", SettingsServiceNamespace),
-                settings.Elements().Select(item => new XElement(item)));
+            ReplySoap(context, new XElement(XName.Get("GetSettingsForUserForMIResult", SettingsServiceNamespace),
+                settings.Elements().Select(item => new XElement(item))));
+        }
+
+        public void HandleScreeningService(HttpListenerContext context)
+        {
+            XNamespace ns = ScreeningServiceNamespace;
+            XElement call = this.ReadCall(context, ns + "RunScreenForExcelClientForMI");
+            if (call == null)
+            {
+                return;
+            }
+
+            XElement screen = XElement.Load(RefDataFile("screens.xml")).Elements("Screen").FirstOrDefault(s => (string)s.Attribute("id") == (string)call.Element(ns + "screenId"));
+            if (screen == null)
+            {
+                ServerHost.Reply(context, HttpStatusCode.InternalServerError, "text/xml; charset=utf-8", new XElement(Soap + "Envelope", new XElement(Soap + "Body",
+                    new XElement(Soap + "Fault", new XElement("faultcode", "soap:Server"), new XElement("faultstring", "No such screen")))).ToString());
+                return;
+            }
+
+            string field = (string)screen.Attribute("field");
+            double min = (double)screen.Attribute("min");
+            int count = (int)call.Element(ns + "numOfResults");
+            var peers = this.data.Identifiers
+                .Select(id => new { id, value = this.data.Get(id, field) as double? })
+                .Where(p => p.value >= min)
+                .OrderByDescending(p => p.value)
+                .Select(p => p.id);
+            ReplySoap(context, new XElement(ns + "RunScreenForExcelClientForMIResult",
+                (count < 0 ? peers : peers.Take(count)).Select(id => new XElement(ns + "string", id))));
+        }
+
+        /// <summary>The SOAP call in the request's body when it is the operation served and the user is signed in; else the reply is sent and null returned.</summary>
+        private XElement ReadCall(HttpListenerContext context, XName operation)
+        {
+            XElement call = XElement.Parse(ServerHost.ReadBody(context.Request)).Element(Soap + "Body")?.Elements().FirstOrDefault();
+            if (this.signIn.Authorize(context.Request) == null)
+            {
+                ServerHost.Reply(context, HttpStatusCode.Unauthorized, "text/plain", "Sign in first");
+                return null;
+            }
+
+            if (call == null || call.Name != operation)
+            {
+                ServerHost.Reply(context, HttpStatusCode.NotImplemented, "text/plain", "Not served here: " + call?.Name.LocalName);
+                return null;
+            }
+
+            return call;
+        }
+
+        /// <summary>Answers the operation's result in its response element.</summary>
+        private static void ReplySoap(HttpListenerContext context, XElement result)
+        {
+            XName response = XName.Get(result.Name.LocalName.Substring(0, result.Name.LocalName.Length - "Result".Length) + "Response", result.Name.NamespaceName);
             ServerHost.Reply(context, HttpStatusCode.OK, "text/xml; charset=utf-8",
                 new XElement(Soap + "Envelope",
                     new XAttribute(XNamespace.Xmlns + "soap", Soap),
                     new XAttribute(XNamespace.Xmlns + "xsi", "http://www.w3.org/2001/XMLSchema-instance"),
-                    new XElement(Soap + "Body", new XElement(XName.Get("GetSettingsForUserForMIResponse", SettingsServiceNamespace), result))).ToString(SaveOptions.DisableFormatting));
+                    new XElement(Soap + "Body", new XElement(response, result))).ToString(SaveOptions.DisableFormatting));
         }
 
         private static XElement ReadEnvelope(HttpListenerContext context)

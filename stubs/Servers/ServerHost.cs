@@ -41,7 +41,7 @@ namespace Servers
             this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.IdLookup = new IdLookupService(this.SignIn);
             this.ProductQuery = new ProductQueryService(this.SignIn, data);
-            this.Legacy = new LegacyService(this.SignIn);
+            this.Legacy = new LegacyService(this.SignIn, data);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
@@ -54,6 +54,7 @@ namespace Servers
             this.Route(LegacyService.LoginPath, this.Legacy.HandleLogin);
             this.Route(LegacyService.SettingsPath, this.Legacy.HandleSettings);
             this.Route(LegacyService.SettingsServicePath, this.Legacy.HandleSettingsService);
+            this.Route(LegacyService.ScreeningServicePath, this.Legacy.HandleScreeningService);
             this.Route(ReferenceDataService.ExcelPath, this.ReferenceData.Handle);
         }
 

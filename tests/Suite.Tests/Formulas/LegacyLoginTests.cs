@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Extensibility;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.Unity;
@@ -13,13 +14,15 @@ using WELRINIX.Clients.Office.Common.Models;
 using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using WELRINIX.Clients.Office.Excel.Legacy;
+using WELRINIX.Services.Common.Client.DataContract;
 using Xunit;
 
 namespace Suite.Tests.Formulas
 {
     // The legacy MELMEFEN login as the Excel add-in runs it once it holds the user's token: its legacy request
     // manager signs in at the legacy login handler (the server stand-in), keeps the release id and the formulas'
-    // expiry flags, and downloads the user's preferred settings once; the legacy settings page's options download.
+    // expiry flags, and downloads the user's preferred settings once; the legacy settings page's options download;
+    // a CIQSCREEN function runs the user's saved screen on the screening service.
     public class LegacyLoginTests
     {
         /// <summary>Office's part, in an application domain of its own (the add-in's start fills process-wide state).</summary>
@@ -54,6 +57,7 @@ namespace Suite.Tests.Formulas
                             { "LanbeLioSettingUri", servers.Address(LegacyService.SettingsPath + "10.0.0.0.axd").ToString() },
                             { "LanbeLioDataUri", servers.Address("/Excel/203/10.0.0.0.axd").ToString() },
                             { "LanbeLioSettingsServiceUri", servers.Address(LegacyService.SettingsServicePath).ToString() },
+                            { "LanbeLioCIQSCREENServiceUri", servers.Address(LegacyService.ScreeningServicePath).ToString() },
                         });
                         var container = model.LegacyRequestManager.Container.CreateChildContainer();
                         container.RegisterInstance(metadata);
@@ -99,7 +103,7 @@ namespace Suite.Tests.Formulas
                 }
             }
 
-            private static Dictionary<string, string> Job(string job, ServerHost servers, OfficeLegacyRequestManager legacy)
+            private static Dictionary<string, string> Job(string job, ServerHost servers, ExcelLegacyRequestManager legacy)
             {
                 var answers = new Dictionary<string, string>();
                 if (job == "signed in")
@@ -113,6 +117,22 @@ namespace Suite.Tests.Formulas
                     answers["expiredAgain"] = legacy.SecuritySessionFolder.GetStoreItemValue<bool>("melmefenFormulasExpired", true).ToString();
                     answers["currencies"] = string.Join(",", legacy.DownloadSettings().GetControlOptions("Preferences", "Currency").Items.Select(i => i.ItemActualValue));
                 }
+                else if (job == "screening")
+                {
+                    legacy.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityMelmefenAccessTokenName, servers.SignIn.Issue("analyst"));
+                    var screens = new FunctionsRequest
+                    {
+                        Requests = new[]
+                        {
+                            new FunctionRequest { Id = 0, DispId = ExcelLegacyRequestManager.MELMEFENScreenRequestType, Parameters = new object[] { "IQS1", null, "IQ_ALL_RESULTS" } },
+                            new FunctionRequest { Id = 1, DispId = ExcelLegacyRequestManager.MELMEFENScreenRequestType, Parameters = new object[] { "2", null, "1" } },
+                        }
+                    };
+                    var response = legacy.ExecuteFunctionsAsync(CancellationToken.None, screens).Result;
+                    answers["logged in"] = legacy.IsAuthenticated.ToString();
+                    answers["screen 1"] = Peers(response.Responses[0].Result);
+                    answers["screen 2"] = Peers(response.Responses[1].Result);
+                }
                 else
                 {
                     answers["no token"] = legacy.Authenticate().ToString();
@@ -124,6 +144,12 @@ namespace Suite.Tests.Formulas
                 }
                 return answers;
             }
+        }
+
+        /// <summary>The values of an array function's result, one a row (its second part; the first is its style).</summary>
+        private static string Peers(object result)
+        {
+            return string.Join(",", ((DataFormatStructure[][])((object[])result)[1]).Select(row => Convert.ToString(row[0].Data)));
         }
 
         private static Dictionary<string, string> Run(string job)
@@ -152,6 +178,16 @@ namespace Suite.Tests.Formulas
             Assert.Equal("True", answers["again"]);
             Assert.Equal("False", answers["expiredAgain"]);
             Assert.Equal("LOCAL,USD,EUR", answers["currencies"]);
+        }
+
+        [Fact]
+        public void AScreenFunctionListsTheIdentifiersOfTheUsersSavedScreen()
+        {
+            var answers = Run("screening");
+
+            Assert.Equal("True", answers["logged in"]);
+            Assert.Equal("AAPL,MSFT", answers["screen 1"]);
+            Assert.Equal("IBM", answers["screen 2"]);
         }
 
         [Fact]
