@@ -12,6 +12,7 @@ using FENDALIO.Word;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
+using MITEZA.Localization;
 using MITEZA.Settings.QuickKeySettings;
 using MITEZA.WordLinkingApi;
 using Newtonsoft.Json;
@@ -20,6 +21,7 @@ using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Xunit;
+using ExcelInterop = Microsoft.Office.Interop.Excel;
 
 namespace Suite.Tests.Word
 {
@@ -243,6 +245,49 @@ namespace Suite.Tests.Word
                 manager.InvalidateBindings();
                 CoreSettings.Instance.LastActiveConfiguration = configurationBefore;
                 File.Delete(path + ".mi");
+            }
+        }
+
+        [Fact]
+        public void TheQuickKeyListIsExportedToANewWorkbookOfTheExcelShownToTheUser()
+        {
+            var api = SignedInWithADocument();
+            _ = Services.Value;
+            bool excelRanBefore = FENDALIO.ExcelWrappers.Application.BindToRunningApplication() != null;
+            var quickKeys = new List<QuickKeyDetails>
+            {
+                new QuickKeyDetails("85", "Subscript", "Font", "Subscripts the selection", "NativeWord", "Ctrl+="),
+                new QuickKeyDetails("6", "Update Selection", "Linking", "Updates the selected links", "Linking", "Ctrl+Alt+Shift+U")
+            };
+
+            var exported = (ApiResponse)api.InvokeService("ExportQuickKeysToExcel", "ExportQuickKeysToExcelMethod", new object[] { JsonConvert.SerializeObject(quickKeys), "WORD" });
+            Assert.True(exported.Success, exported.Message);
+
+            // the Excel the export started (or found) is the running one, as the user sees it
+            ExcelInterop.Application excel = FENDALIO.ExcelWrappers.Application.BindToRunningApplication().GetUnsafeApplication();
+            try
+            {
+                var sheet = (ExcelInterop.Worksheet)excel.ActiveSheet;
+                Func<int, int, ExcelInterop.Range> cell = (row, column) => (ExcelInterop.Range)sheet.Cells[row, column];
+                Assert.Equal(ResourceStrings.View_QuickKeys_In_Excel_AppType_Word_QuickKeyApplication_caption, sheet.Name);
+                Assert.Equal(ResourceStrings.View_QuickKeys_In_Excel_ToolName, cell(4, 1).Value2);
+                Assert.True((bool)cell(4, 5).Font.Bold);
+                Assert.Equal(new object[] { "Subscript", "Ctrl+=", "Font", ResourceStrings.View_QuickKeys_In_Excel_AppType_Word_caption, "Subscripts the selection" },
+                    Enumerable.Range(1, 5).Select(c => cell(5, c).Value2).ToArray());
+                Assert.Equal(new object[] { "Update Selection", "Ctrl+Alt+Shift+U", "Linking", ResourceStrings.View_QuickKeys_In_Excel_ObleVia, "Updates the selected links" },
+                    Enumerable.Range(1, 5).Select(c => cell(6, c).Value2).ToArray());
+                Assert.Equal(34.0, Convert.ToDouble(((ExcelInterop.Range)sheet.Columns[1]).ColumnWidth));
+                Assert.Equal(1, sheet.Shapes.Count);
+                Assert.True(excel.ActiveWindow.FreezePanes);
+                Assert.Equal(4, excel.ActiveWindow.SplitRow);
+                Assert.True(sheet.AutoFilterMode);
+            }
+            finally
+            {
+                if (!excelRanBefore)
+                {
+                    excel.Quit();
+                }
             }
         }
 }
