@@ -166,7 +166,7 @@ namespace FENDALIO.PowerPoint
                 }
                 else if (string.Equals("GetDefaultKeyBindings", action, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return this.InvokeMethod(CoreSettings.Instance, "GetDefaultPowerPointKeyBindings", parameters);
+                    return this.InvokeMethod(MITEZA.Settings.QuickKeySettings.PowerPointQuickKeyManager.Instance, "GetDefaultKeyBindings", parameters);
                 }
                 else if (string.Equals("SetOfficeApplicationLanguage", action, StringComparison.InvariantCultureIgnoreCase))
                 {
