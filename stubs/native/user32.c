@@ -29,6 +29,14 @@ int SetForegroundWindow(intptr_t hWnd)
     return 0;
 }
 
+/* No top-level window of any class or title (CharSet.Auto: the ANSI entry under Mono). */
+intptr_t FindWindowA(const char *lpClassName, const char *lpWindowName)
+{
+    (void)lpClassName;
+    (void)lpWindowName;
+    return 0;
+}
+
 intptr_t FindWindowExW(intptr_t hwndParent, intptr_t hwndChildAfter, const void *lpszClass, const void *lpszWindow)
 {
     (void)hwndParent;
