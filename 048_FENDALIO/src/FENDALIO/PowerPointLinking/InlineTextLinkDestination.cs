@@ -442,7 +442,7 @@ namespace FENDALIO.PowerPointLinking {
               shapeForPasting.Left=leftPos;
               shapeForPasting.Top=topPos;
 
-              shapeForPasting.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = SourceType.PowerPointText }.ToString());
+              shapeForPasting.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = SourceType.InlineTextLink }.ToString());
 
               var linkInfoSet = string.IsNullOrEmpty(shapeForPasting.GetTag("CIQLINKSET"))
                                   ? new LinkInfoSet()
@@ -589,7 +589,7 @@ namespace FENDALIO.PowerPointLinking {
       var liSet = new LinkInfoSet();
       liSet.Add(LinkInfo);
       _shape.DeleteTag("MELMEFENLink");
-      _shape.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = SourceType.PowerPointText }.ToString());
+      _shape.SetTag(LinkInfo.TagName, new LinkInfo { SourceType = SourceType.InlineTextLink }.ToString());
       _shape.SetTag("CIQLINKSET", liSet.ToString());
       _shape.SetTag("CIQKNOWNTEXT", LinkInfo.LinkedText);
     }
