@@ -1,7 +1,10 @@
 // Stand-in for PowerPoint itself (Microsoft.Office.Interop.PowerPoint.ApplicationClass): an in-memory PowerPoint
 // with presentations, document windows, the selection of the active window and a clipboard of shapes and slides.
-// It raises WindowSelectionChange, SlideSelectionChanged and PresentationBeforeSave when its state changes.
+// It raises WindowSelectionChange, SlideSelectionChanged and PresentationBeforeSave when its state changes; shown
+// (Visible), it is the running PowerPoint of the OLE active-object table.
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
 
@@ -93,14 +96,61 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void Activate()
         {
-            Set(nameof(Visible), MsoTriState.msoTrue);
+            Visible = MsoTriState.msoTrue;
         }
+
+        private int activeObjectCookie;
+
+        /// <summary>
+        /// A PowerPoint shown to the user is the running PowerPoint: the first time, it is registered in the OLE
+        /// active-object table, as a started PowerPoint does (Quit revokes it); without OLE beside the assembly
+        /// nothing is registered.
+        /// </summary>
+        public MsoTriState Visible
+        {
+            get => Get<MsoTriState>(nameof(Visible));
+            set
+            {
+                if (value == MsoTriState.msoTrue && activeObjectCookie == 0)
+                {
+                    try
+                    {
+                        Guid clsid;
+                        if (CLSIDFromProgID("PowerPoint.Application", out clsid) == 0)
+                        {
+                            RegisterActiveObject(this, ref clsid, 0, out activeObjectCookie);
+                        }
+                    }
+                    catch (DllNotFoundException)
+                    {
+                    }
+                    catch (EntryPointNotFoundException)
+                    {
+                    }
+                }
+                Set(nameof(Visible), value);
+            }
+        }
+
+        [DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+        private static extern int CLSIDFromProgID(string progId, out Guid clsid);
+
+        [DllImport("oleaut32.dll")]
+        private static extern int RegisterActiveObject([MarshalAs(UnmanagedType.IUnknown)] object punk, ref Guid clsid, int flags, out int cookie);
+
+        [DllImport("oleaut32.dll")]
+        private static extern int RevokeActiveObject(int cookie, IntPtr reserved);
 
         public void Quit()
         {
             foreach (PresentationImpl presentation in new List<PresentationImpl>(presentations.Items))
             {
                 presentation.Close();
+            }
+            if (activeObjectCookie != 0)
+            {
+                RevokeActiveObject(activeObjectCookie, IntPtr.Zero);
+                activeObjectCookie = 0;
             }
         }
 

@@ -10,7 +10,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public PpAlertLevel DisplayAlerts { get => Get<PpAlertLevel>(nameof(DisplayAlerts)); set => Set(nameof(DisplayAlerts), value); }
         public bool IsSandboxed => Get<bool>(nameof(IsSandboxed));
-        public MsoTriState Visible { get => Get<MsoTriState>(nameof(Visible)); set => Set(nameof(Visible), value); }
         public PpWindowState WindowState { get => Get<PpWindowState>(nameof(WindowState)); set => Set(nameof(WindowState), value); }
     }
 
