@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
-using Extensibility;
-using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.Unity;
 using Servers;
+using Suite.Tests.ProductQuery;
 using WELRINIX.Clients.Office.Common;
-using WELRINIX.Clients.Office.Common.Interop;
 using WELRINIX.Clients.Office.Common.Legacy;
-using WELRINIX.Clients.Office.Common.Models;
-using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using WELRINIX.Clients.Office.Excel.Legacy;
 using WELRINIX.Services.Common.Client.DataContract;
@@ -23,67 +18,54 @@ namespace Suite.Tests.Formulas
     // manager signs in at the legacy login handler (the server stand-in), keeps the release id and the formulas'
     // expiry flags, and downloads the user's preferred settings once; the legacy settings page's options download;
     // a CIQSCREEN function runs the user's saved screen on the screening service.
-    public class LegacyLoginTests
+    public class LegacyLoginTests : IClassFixture<ExcelAddInHost>
     {
-        /// <summary>Office's part, in an application domain of its own (the add-in's start fills process-wide state).</summary>
-        public class Office : MarshalByRefObject
+        private readonly ExcelAddInHost host;
+
+        public LegacyLoginTests(ExcelAddInHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>The jobs, run in the add-in's domain with its legacy request manager addressed at the stand-in; what they store is put back.</summary>
+        public class Legacy : MarshalByRefObject
         {
             private static readonly string[] SessionItems = { CommonConstants.SecurityMelmefenAccessTokenName, "melmefenExcelReleaseId", "melmefenFormulasExpired" };
             private static readonly string[] SettingsItems = { "isLegacySettingDownloaded", "melmefenCurrency", "melmefenConversionMode" };
 
-            /// <summary>Connects the add-in, runs the job with its legacy request manager (addressed at the stand-in) and puts back what it stored.</summary>
             public Dictionary<string, string> Run(string job)
             {
-                string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.Excel.dll.settings");
-                if (!File.Exists(settingsFile))
-                {
-                    File.WriteAllText(settingsFile, "<configuration><appSettings><MinimumRequiredIEVersion>4.0.0.0</MinimumRequiredIEVersion><LanbeLioHostName>127.0.0.1</LanbeLioHostName></appSettings></configuration>");
-                }
                 using (var servers = new ServerHost(new Random().Next(40001, 60000)).Start())
                 {
-                    var excel = new Microsoft.Office.Interop.Excel.ApplicationClass();
-                    var comAddIn = ((COMAddInsStandIn)excel.COMAddInsObject).Add("WELRINIX.Clients.Office.Excel.ExcelAddIn", null, "Excel");
-                    ((COMAddInsStandIn)excel.COMAddInsObject).Add("MITEZA.ExcelShell", null, "shell").Connect = true;
-                    var addIn = (AddInBase)new WELRINIX.Clients.Office.Excel.Interop.ExcelActivator().AddIn;
-                    Array custom = new object[0];
-                    addIn.OnConnection(excel, ext_ConnectMode.ext_cm_Startup, comAddIn, ref custom);
+                    // the add-in's legacy addresses, here the stand-in's
+                    var metadata = Suite.Tests.Welrinix.MetadataTests.CreateManager(new UnityContainer(), new Dictionary<string, object>
+                    {
+                        { "LanbeLioLoginUri", servers.Address(LegacyService.LoginPath + "10.0.0.0.axd").ToString() },
+                        { "LanbeLioSettingUri", servers.Address(LegacyService.SettingsPath + "10.0.0.0.axd").ToString() },
+                        { "LanbeLioDataUri", servers.Address("/Excel/203/10.0.0.0.axd").ToString() },
+                        { "LanbeLioSettingsServiceUri", servers.Address(LegacyService.SettingsServicePath).ToString() },
+                        { "LanbeLioCIQSCREENServiceUri", servers.Address(LegacyService.ScreeningServicePath).ToString() },
+                    });
+                    var container = ConnectedExcel.Current.Model.LegacyRequestManager.Container.CreateChildContainer();
+                    container.RegisterInstance(metadata);
+                    container.RegisterType<LanbeLioSettingsManager>(new ContainerControlledLifetimeManager());
+                    var legacy = container.Resolve<ExcelLegacyRequestManager>();
+
+                    var session = SessionItems.ToDictionary(i => i, i => legacy.SecuritySessionFolder.GetStoreItemValue<object>(i, null));
+                    var settings = SettingsItems.ToDictionary(i => i, i => legacy.OfficeSettingsFolder.GetStoreItemValue<object>(i, null));
                     try
                     {
-                        var model = (OfficeModel)((IOfficeModelProvider)addIn).Model;
-                        // the add-in's legacy addresses, here the stand-in's
-                        var metadata = Suite.Tests.Welrinix.MetadataTests.CreateManager(new UnityContainer(), new Dictionary<string, object>
+                        foreach (string item in SessionItems)
                         {
-                            { "LanbeLioLoginUri", servers.Address(LegacyService.LoginPath + "10.0.0.0.axd").ToString() },
-                            { "LanbeLioSettingUri", servers.Address(LegacyService.SettingsPath + "10.0.0.0.axd").ToString() },
-                            { "LanbeLioDataUri", servers.Address("/Excel/203/10.0.0.0.axd").ToString() },
-                            { "LanbeLioSettingsServiceUri", servers.Address(LegacyService.SettingsServicePath).ToString() },
-                            { "LanbeLioCIQSCREENServiceUri", servers.Address(LegacyService.ScreeningServicePath).ToString() },
-                        });
-                        var container = model.LegacyRequestManager.Container.CreateChildContainer();
-                        container.RegisterInstance(metadata);
-                        container.RegisterType<LanbeLioSettingsManager>(new ContainerControlledLifetimeManager());
-                        var legacy = container.Resolve<ExcelLegacyRequestManager>();
-
-                        var session = SessionItems.ToDictionary(i => i, i => legacy.SecuritySessionFolder.GetStoreItemValue<object>(i, null));
-                        var settings = SettingsItems.ToDictionary(i => i, i => legacy.OfficeSettingsFolder.GetStoreItemValue<object>(i, null));
-                        try
-                        {
-                            foreach (string item in SessionItems)
-                            {
-                                legacy.SecuritySessionFolder.RemoveStoreItemValue(item);
-                            }
-                            legacy.OfficeSettingsFolder.SetStoreItemValue("isLegacySettingDownloaded", false);
-                            return Job(job, servers, legacy);
+                            legacy.SecuritySessionFolder.RemoveStoreItemValue(item);
                         }
-                        finally
-                        {
-                            Restore(legacy.SecuritySessionFolder, session);
-                            Restore(legacy.OfficeSettingsFolder, settings);
-                        }
+                        legacy.OfficeSettingsFolder.SetStoreItemValue("isLegacySettingDownloaded", false);
+                        return Job(job, servers, legacy);
                     }
                     finally
                     {
-                        addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+                        Restore(legacy.SecuritySessionFolder, session);
+                        Restore(legacy.OfficeSettingsFolder, settings);
                     }
                 }
             }
@@ -152,23 +134,15 @@ namespace Suite.Tests.Formulas
             return string.Join(",", ((DataFormatStructure[][])((object[])result)[1]).Select(row => Convert.ToString(row[0].Data)));
         }
 
-        private static Dictionary<string, string> Run(string job)
+        private Dictionary<string, string> Run(string job)
         {
-            var domain = AppDomain.CreateDomain("LegacyLogin", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                return ((Office)domain.CreateInstanceAndUnwrap(typeof(Office).Assembly.FullName, typeof(Office).FullName)).Run(job);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            return this.host.Create<Legacy>().Run(job);
         }
 
         [Fact]
         public void ASignedInUserLogsInAndGetsTheReleaseHisPreferencesAndTheSettingsOptions()
         {
-            var answers = Run("signed in");
+            var answers = this.Run("signed in");
 
             Assert.Equal("True", answers["login"]);
             Assert.Equal("1", answers["release"]);
@@ -183,7 +157,7 @@ namespace Suite.Tests.Formulas
         [Fact]
         public void AScreenFunctionListsTheIdentifiersOfTheUsersSavedScreen()
         {
-            var answers = Run("screening");
+            var answers = this.Run("screening");
 
             Assert.Equal("True", answers["logged in"]);
             Assert.Equal("AAPL,MSFT", answers["screen 1"]);
@@ -193,7 +167,7 @@ namespace Suite.Tests.Formulas
         [Fact]
         public void WithoutAnIssuedTokenTheLoginFails()
         {
-            var answers = Run("refused");
+            var answers = this.Run("refused");
 
             Assert.Equal("False", answers["no token"]);
             Assert.Equal("none", answers["no token release"]);

@@ -15,14 +15,14 @@ using Xunit;
 namespace Suite.Tests.ProductQuery
 {
     // The add-ins' feature flags as their default flag service reads them (the MELMEFEN Pro one the settings enable):
-    // signed in, the flags of the add-ins' project come from the feature flag service (its stand-in); a flag it does
-    // not serve, or any flag without a sign-in, keeps the caller's default.
+    // once signed in, the flags of the add-ins' project come from the feature flag service (its stand-in); a flag it
+    // does not serve, or any flag before the sign-in, keeps the caller's default.
     public class FeatureFlagServiceTests
     {
         /// <summary>The add-in's part, in an application domain of its own (the common module and the flag cache are process-wide).</summary>
         public class AddIn : MarshalByRefObject
         {
-            public string[] ReadFlags(bool signedIn)
+            public string[] ReadFlags()
             {
                 string application = "SuiteTests" + Guid.NewGuid().ToString("N");
                 using (var servers = new ServerHost(new Random().Next(40001, 60000)).Start())
@@ -45,16 +45,13 @@ namespace Suite.Tests.ProductQuery
                     container.ConfigureEntLib(application, metadata);
                     // the module an add-in starts: the flag client takes the security provider from its container
                     new CommonModule(container);
-                    if (signedIn)
-                    {
-                        container.Resolve<SecurityProvider>().SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, servers.SignIn.Issue("analyst"));
-                    }
-
                     var service = new FeatureFlagServiceMELMEFENPro(metadata);
                     service.Initialize(null, container.Resolve<StorageFolder>(@"security\loginSession"));
                     try
                     {
-                        return new[] { service.GetFeatureFlag("fflag_mios_enable_context_menu", false).ToString(), service.GetFeatureFlag("fflag_not_served", "fallback") };
+                        string signedOut = service.GetFeatureFlag("fflag_mios_enable_context_menu", false).ToString();
+                        container.Resolve<SecurityProvider>().SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, servers.SignIn.Issue("analyst"));
+                        return new[] { signedOut, service.GetFeatureFlag("fflag_mios_enable_context_menu", false).ToString(), service.GetFeatureFlag("fflag_not_served", "fallback") };
                     }
                     finally
                     {
@@ -64,12 +61,12 @@ namespace Suite.Tests.ProductQuery
             }
         }
 
-        private static string[] Run(bool signedIn)
+        private static string[] Run()
         {
             var domain = AppDomain.CreateDomain("FeatureFlags", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                return ((AddIn)domain.CreateInstanceAndUnwrap(typeof(AddIn).Assembly.FullName, typeof(AddIn).FullName)).ReadFlags(signedIn);
+                return ((AddIn)domain.CreateInstanceAndUnwrap(typeof(AddIn).Assembly.FullName, typeof(AddIn).FullName)).ReadFlags();
             }
             finally
             {
@@ -78,15 +75,14 @@ namespace Suite.Tests.ProductQuery
         }
 
         [Fact]
-        public void SignedInTheProjectsFlagsComeFromTheFlagService()
+        public void OnceSignedInTheProjectsFlagsComeFromTheFlagService()
         {
-            Assert.Equal(new[] { "True", "fallback" }, Run(true));
-        }
+            var flags = Run();
 
-        [Fact]
-        public void WithoutASignInEveryFlagKeepsItsDefault()
-        {
-            Assert.Equal(new[] { "False", "fallback" }, Run(false));
+            // before the sign-in: the caller's default
+            Assert.Equal("False", flags[0]);
+            Assert.Equal("True", flags[1]);
+            Assert.Equal("fallback", flags[2]);
         }
     }
 }
