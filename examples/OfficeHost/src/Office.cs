@@ -11,6 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Xml.Linq;
 using Extensibility;
 using FENDALIO.Interfaces;
@@ -247,10 +248,27 @@ namespace OfficeHost
             }
 
             // The add-in's background page (a renderer, not run here) tells the add-in it has loaded and, asked to
-            // initialize security, that it has: the example does that part of the page too.
-            model.BackgroundInitializationComplete();
-            model.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token);
+            // initialize and then synchronize security once the add-in has taken the token, that it has: the
+            // example does that part of the page too.
+            using (AutoResetEvent taken = new AutoResetEvent(false))
+            {
+                EventHandler tokenAcquired = (sender, e) => taken.Set();
+                model.SecurityProvider.TokenAcquired += tokenAcquired;
+                model.BackgroundInitializationComplete();
+                model.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token);
+                // the add-in's storage may tell it of the token more than once: taken once it has been quiet a second
+                if (taken.WaitOne(TimeSpan.FromSeconds(30)))
+                {
+                    while (taken.WaitOne(TimeSpan.FromSeconds(1)))
+                    {
+                    }
+                }
+
+                model.SecurityProvider.TokenAcquired -= tokenAcquired;
+            }
+
             model.SecurityInitializationComplete();
+            model.SecuritySynchronizationComplete();
             this.output.WriteLine("signed in as {0}: the token {1} {2}", user, model.SecurityProvider.AccessToken == token ? "reached" : "did not reach", progId);
         }
 

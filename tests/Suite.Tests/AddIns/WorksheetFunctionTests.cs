@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using OfficeHost;
 using Servers;
 using Xunit;
@@ -11,66 +14,89 @@ namespace Suite.Tests.AddIns
 {
     /// <summary>
     /// The Excel add-in's worksheet functions, as a user works them in the example: Excel with the WELRINIX
-    /// add-in and its functions' automation add-in, the server stand-ins on the port the example's settings name.
+    /// add-in and its functions' automation add-in, the server stand-ins on a free port that the add-in's local
+    /// settings (the example's, beside it) name for the run.
     /// </summary>
     public class WorksheetFunctionTests
     {
         /// <summary>
         /// Office's part, run in an application domain of its own (the add-in's start fills process-wide state):
-        /// the typed lines, then what each named cell shows and how many function requests the service answered.
+        /// what each typed line printed (by its position), then what each named cell shows.
         /// </summary>
         public class Session : MarshalByRefObject
         {
-            public Dictionary<string, string> Run(string[] lines, string[] cells)
+            public Dictionary<string, string> Run(int port, string[] lines, string[] cells)
             {
-                using (var servers = new ServerHost(8766).Start())
+                // the add-in's waits hold pool threads; at the pool's minimum (the cores) its storage events queue
+                // behind them for long: the process's minimum is raised for the run and put back after it
+                int workers, ports;
+                ThreadPool.GetMinThreads(out workers, out ports);
+                ThreadPool.SetMinThreads(Math.Max(workers, 16), ports);
+                try
                 {
-                    var output = new StringWriter();
-                    var office = new Office("Excel", output);
-                    office.Start();
-                    foreach (string line in lines)
+                    using (var servers = new ServerHost(port).Start())
                     {
-                        if (line.StartsWith("sheet ", StringComparison.Ordinal))
+                        var output = new StringWriter();
+                        var office = new Office("Excel", output);
+                        office.Start();
+                        var shown = new Dictionary<string, string>();
+                        for (int i = 0; i < lines.Length; i++)
                         {
-                            ((ExcelInterop.Worksheet)office.Application.ActiveWorkbook.Worksheets[line.Substring(6)]).Activate();
+                            string line = lines[i];
+                            int printed = output.ToString().Length;
+                            if (line.StartsWith("sheet ", StringComparison.Ordinal))
+                            {
+                                ((ExcelInterop.Worksheet)office.Application.ActiveWorkbook.Worksheets[line.Substring(6)]).Activate();
+                            }
+                            else if (line == "new sheet")
+                            {
+                                office.Application.ActiveWorkbook.Worksheets.Add();
+                            }
+                            else
+                            {
+                                office.Execute(line);
+                            }
+                            shown[i.ToString(CultureInfo.InvariantCulture)] = output.ToString().Substring(printed);
                         }
-                        else if (line == "new sheet")
-                        {
-                            office.Application.ActiveWorkbook.Worksheets.Add();
-                        }
-                        else
-                        {
-                            office.Execute(line);
-                        }
-                    }
 
-                    var shown = new Dictionary<string, string>();
-                    ExcelInterop.Workbook book = office.Application.ActiveWorkbook;
-                    foreach (string cell in cells)
-                    {
-                        string[] parts = cell.Split('!');
-                        ExcelInterop.Range range = ((ExcelInterop.Worksheet)book.Worksheets[parts[0]]).Range[parts[1]];
-                        shown[cell] = Convert.ToString(range.Value2, CultureInfo.InvariantCulture) + "|" + range.Formula;
+                        ExcelInterop.Workbook book = office.Application.ActiveWorkbook;
+                        foreach (string cell in cells)
+                        {
+                            string[] parts = cell.Split('!');
+                            ExcelInterop.Range range = ((ExcelInterop.Worksheet)book.Worksheets[parts[0]]).Range[parts[1]];
+                            shown[cell] = Convert.ToString(range.Value2, CultureInfo.InvariantCulture) + "|" + range.Formula;
+                        }
+                        shown["output"] = output.ToString();
+                        office.Quit();
+                        return shown;
                     }
-                    shown["answered"] = servers.Functions.RequestsAnswered.ToString(CultureInfo.InvariantCulture);
-                    shown["output"] = output.ToString();
-                    office.Quit();
-                    return shown;
+                }
+                finally
+                {
+                    ThreadPool.SetMinThreads(workers, ports);
                 }
             }
         }
 
         private static Dictionary<string, string> Run(string[] lines, params string[] cells)
         {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.Excel.dll.settings");
+            string settings = File.ReadAllText(settingsFile);
+            File.WriteAllText(settingsFile, settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port));
             var domain = AppDomain.CreateDomain("WorksheetFunctions", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
-                return session.Run(lines, cells);
+                return session.Run(port, lines, cells);
             }
             finally
             {
                 AppDomain.Unload(domain);
+                File.WriteAllText(settingsFile, settings);
             }
         }
 
@@ -84,14 +110,16 @@ namespace Suite.Tests.AddIns
                 "new sheet", "select A1", "type =MELMEFEN(\"MSFT\",\"IQ_NI\")", "sheet Sheet1", "menu menurefreshdatasheet", "menu menurefreshdatawb",
             }, "Sheet1!B2", "Sheet1!B3", "Sheet2!A1");
 
-            string output = shown["output"], n = Environment.NewLine;
-            Assert.DoesNotContain("failed:", output);
-            Assert.Contains("signed in as analyst: the token reached WELRINIX.Clients.Office.Excel.ExcelAddIn", output);
+            Assert.DoesNotContain("failed:", shown["output"]);
+            Assert.Contains("signed in as analyst: the token reached WELRINIX.Clients.Office.Excel.ExcelAddIn", shown["2"]);
             // typed, a function waits for a refresh (data requests are not allowed); the refresh of its cell fetches it
-            Assert.Contains("WELRINIX > Refresh Selected Cells" + n + "  Sheet1!B2: '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = #PEND' -> '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = 62753'", output);
+            Assert.Contains("Sheet1!B2: '' -> '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = #PEND'", shown["1"]);
+            Assert.Contains("Sheet1!B2: '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = #PEND' -> '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = 62753'", shown["3"]);
             // a cell outside the selection waits for the sheet's refresh; a cell of another sheet for the workbook's
-            Assert.Contains("WELRINIX > Refresh Selected Cells" + n + "WELRINIX > Refresh Sheet" + n + "  Sheet1!B3: '=MELMEFEN(\"MSFT\",\"IQ_COMPANY_NAME\") = #PEND' -> '=MELMEFEN(\"MSFT\",\"IQ_COMPANY_NAME\") = Microsoft Corporation'", output);
-            Assert.Contains("WELRINIX > Refresh Sheet" + n + "WELRINIX > Refresh Workbook" + n + "  Sheet2!A1: '=MELMEFEN(\"MSFT\",\"IQ_NI\") = #PEND' -> '=MELMEFEN(\"MSFT\",\"IQ_NI\") = 88136'", output);
+            Assert.DoesNotContain("Sheet1!B3", shown["7"]);
+            Assert.Contains("Sheet1!B3: '=MELMEFEN(\"MSFT\",\"IQ_COMPANY_NAME\") = #PEND' -> '=MELMEFEN(\"MSFT\",\"IQ_COMPANY_NAME\") = Microsoft Corporation'", shown["8"]);
+            Assert.DoesNotContain("Sheet2!A1", shown["13"]);
+            Assert.Contains("Sheet2!A1: '=MELMEFEN(\"MSFT\",\"IQ_NI\") = #PEND' -> '=MELMEFEN(\"MSFT\",\"IQ_NI\") = 88136'", shown["14"]);
             Assert.Equal("62753|=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", shown["Sheet1!B2"]);
             Assert.Equal("88136|=MELMEFEN(\"MSFT\",\"IQ_NI\")", shown["Sheet2!A1"]);
         }
@@ -105,10 +133,10 @@ namespace Suite.Tests.AddIns
                 "signin analyst", "menu menurefreshdatasheet", "select B2", "menu menuunlinkdatacell", "menu menuunlinkdatasheet",
             }, "Sheet1!B2", "Sheet1!B3", "Sheet1!B4");
 
-            string output = shown["output"], n = Environment.NewLine;
-            Assert.DoesNotContain("failed:", output);
+            Assert.DoesNotContain("failed:", shown["output"]);
             // the selected cell keeps its value without the function, the other cells keep their formulas
-            Assert.Contains("WELRINIX > Convert Selected Cells to Values" + n + "  Sheet1!B2: '=MELMEFEN(\"IBM\",\"IQ_NI\") = 7502' -> '7502'" + n + "WELRINIX > Convert Sheet to Values" + n, output);
+            Assert.Contains("Sheet1!B2: '=MELMEFEN(\"IBM\",\"IQ_NI\") = 7502' -> '7502'", shown["9"]);
+            Assert.DoesNotContain("Sheet1!B3", shown["9"]);
             // the sheet's: every function of the add-in; other formulas stay
             Assert.Equal("7502|7502", shown["Sheet1!B2"]);
             Assert.Equal("245122|245122", shown["Sheet1!B3"]);
