@@ -1,5 +1,5 @@
-// Stand-in for the vendor's web services (sign-in, functions, product query, storage, sharing, feature flags, reference
-// data, identifier lookup, legacy login/settings/screening): one small HTTP server on 127.0.0.1 that
+// Stand-in for the vendor's web services (sign-in, functions, product query, storage, sharing, feature flags, error and
+// usage collectors, reference data, identifier lookup, legacy login/settings/screening): one small HTTP server on 127.0.0.1 that
 // routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port [https]]`,
 // or in-process with `new ServerHost(port).Start()`.
 using System;
@@ -44,12 +44,15 @@ namespace Servers
             this.ProductQuery = new ProductQueryService(this.SignIn, data);
             this.Legacy = new LegacyService(this.SignIn, data);
             this.FeatureFlags = new FlagService(this.SignIn);
+            this.Health = new HealthService(this.SignIn);
             this.Route(SignInService.TokenPath, this.SignIn.HandleToken);
             this.Route(SignInService.JwtPath, this.SignIn.HandleJwt);
             this.Route(FunctionsService.GenixPath, this.Functions.HandleGenix);
             this.Route(StorageService.StoredObjectsPath, this.Storage.Handle);
             this.Route(ProductQueryService.ProductQueryPath, this.ProductQuery.Handle);
             this.Route(FlagService.FlagsPath, this.FeatureFlags.Handle);
+            this.Route(HealthService.ErrorsPath, this.Health.HandleErrors);
+            this.Route(HealthService.UsagePath, this.Health.HandleUsage);
             this.Route(SharingService.SharingPath, this.Sharing.Handle);
             this.Route(IdLookupService.SearchPath, this.IdLookup.HandleSearch);
             this.Route(IdLookupService.SecurityPath, this.IdLookup.HandleSecurities);
@@ -82,6 +85,8 @@ namespace Servers
         public LegacyService Legacy { get; }
 
         public FlagService FeatureFlags { get; }
+
+        public HealthService Health { get; }
 
         /// <summary>The address of a path on this server.</summary>
         public Uri Address(string path)
