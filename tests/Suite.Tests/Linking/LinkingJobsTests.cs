@@ -23,7 +23,7 @@ namespace Suite.Tests.Linking
     public class LinkingJobsTests
     {
         // the user answers "yes" to the no-undo and large-selection prompts
-        private class UserSaysYes : PromptManager
+        internal class UserSaysYes : PromptManager
         {
             public override bool WarnAboutNoUndo() { return true; }
             public override bool WarnAboutLargeSelectionSize() { return true; }
@@ -31,7 +31,7 @@ namespace Suite.Tests.Linking
 
         // a saved source workbook with a 2x2 block of values, the given cells selected, copied
         // with link by the Excel command
-        private static string CopyFromExcel(string selection, out Application excel)
+        internal static string CopyFromExcel(string selection, out Application excel)
         {
             SettingsHost.Start();
             excel = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application());
@@ -55,7 +55,7 @@ namespace Suite.Tests.Linking
         }
 
         // the UI add-in beside the Word tools: no window of its own is open
-        private class UiAddIn : IGObleViaWord, IGObleViaPowerPoint
+        internal class UiAddIn : IGObleViaWord, IGObleViaPowerPoint
         {
             public void InvokeAction(string action, string parametersJson) { }
             public void InvokeAsyncAction(string action, string closeIpcEventName) { }

@@ -1,0 +1,394 @@
+using System;
+using System.IO;
+using System.Linq;
+using FENDALIO.Interfaces;
+using FENDALIO.Linking;
+using FENDALIO.PowerPointLinking;
+using FENDALIO.PowerPointWrappers;
+using Microsoft.Office.Core.StandIn;
+using Microsoft.Win32;
+using MITEZA.PowerPointLinkingApi;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ExcelApplication = FENDALIO.ExcelWrappers.Application;
+
+namespace Suite.Tests.Linking
+{
+    // An Excel range linked into PowerPoint, as the PowerPoint linking commands run it (077 actions
+    // over 048) on the Excel and PowerPoint stand-ins. The link clipboard and the link managers are
+    // one per process, so these run with the other linking tests, one after another.
+    [Collection("WordTools")]
+    public class PowerPointLinkingTests
+    {
+        // PowerPoint with the UI add-in beside it and a presentation, its link managers started as
+        // the PowerPoint API starts them
+        private static ApplicationWrapper PowerPoint()
+        {
+            var host = new Microsoft.Office.Interop.PowerPoint.Application();
+            var addIn = ((COMAddInsStandIn)host.COMAddIns).Add("WELRINIX.Clients.Office.PowerPoint.PowerPointAddIn", null, null);
+            addIn.Object = new LinkingJobsTests.UiAddIn();
+            addIn.Connect = true;
+            var powerPoint = ApplicationWrapper.CreateWrapper(host);
+            using (var presentations = powerPoint.Presentations)
+            using (presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            {
+            }
+            ApiPptLinksManager.Instance.Initialize(powerPoint);
+            PowerPointLinkingAdapterFactory.Instance.Initialize(powerPoint);
+            return powerPoint;
+        }
+
+        // a new slide, shown with nothing selected on it
+        private static SlideWrapper NewSlide(ApplicationWrapper powerPoint)
+        {
+            SlideWrapper slide;
+            using (var presentation = powerPoint.ActivePresentation)
+            {
+                slide = presentation.AddBlankSlide();
+            }
+            slide.Select();
+            using (var window = powerPoint.ActiveWindow)
+            using (var selection = window.Selection)
+            {
+                selection.Unselect();
+            }
+            return slide;
+        }
+
+        private static PasteIntoActivePowerPointSelectionAutomationAction PasteCommand(ApplicationWrapper powerPoint, DestinationType type)
+        {
+            return new PasteIntoActivePowerPointSelectionAutomationAction(powerPoint, type, type.ToString(), "LINKING");
+        }
+
+        private static ShapeWrapper OnlyShape(SlideWrapper slide)
+        {
+            using (var shapes = slide.Shapes)
+            {
+                Assert.Equal(1, shapes.Count);
+                return shapes[0];
+            }
+        }
+
+        private static string TableText(ShapeWrapper shape)
+        {
+            string text = "";
+            using (var table = shape.Table)
+            using (var rows = table.Rows)
+            using (var columns = table.Columns)
+            {
+                for (int row = 1; row <= rows.Count; row++)
+                {
+                    for (int column = 1; column <= columns.Count; column++)
+                    {
+                        using (var cell = table.Cell(row, column))
+                        using (var cellShape = cell.Shape)
+                        {
+                            text += cellShape.TextFrame.TextRange.Text.Trim('\u200B') + ";";
+                        }
+                    }
+                }
+            }
+            return text;
+        }
+
+        [Fact]
+        public void ACopiedRangeIsOfferedAsPictureTableAndChart()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (NewSlide(powerPoint))
+            {
+                Assert.True(PasteCommand(powerPoint, DestinationType.PasteRangeAsPicture).CanExecuteAction(true));
+                Assert.True(PasteCommand(powerPoint, DestinationType.PasteRangeAsTable).CanExecuteAction(true));
+                Assert.True(PasteCommand(powerPoint, DestinationType.PasteRangeAsChart).CanExecuteAction(true));
+            }
+        }
+
+        [Theory]
+        [InlineData(DestinationType.PasteRangeAsTable)]
+        [InlineData(DestinationType.PasteRangeAsChart)]
+        public void ARangePastedAsTableOrChartCarriesItsLink(DestinationType type)
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = NewSlide(powerPoint))
+            {
+                string name = LinkClipboard.Instance.GetClipboardData<LinkInfo[]>().Single().Name;
+
+                PasteCommand(powerPoint, type).Execute();
+
+                using (var shape = OnlyShape(slide))
+                {
+                    var link = new LinkInfo(shape.GetTag(LinkInfo.TagName));
+                    Assert.Equal(name, link.Name);
+                    Assert.NotEqual(-1, link.DestinationId);
+                    if (type == DestinationType.PasteRangeAsTable)
+                    {
+                        Assert.Equal("Revenue;120;Cost;80;", TableText(shape));
+                    }
+                    else
+                    {
+                        Assert.True(shape.HasChart);
+                    }
+                }
+            }
+        }
+
+        // the Excel tools installed to load with Excel (the add-in's LoadBehavior 3), as an update
+        // and go to source check before they open the source; taken off again afterwards
+        private static void WithExcelToolsInstalled(Action run)
+        {
+            string key = Path.Combine(@"Software\Microsoft\Office", Path.Combine(@"Excel\Addins", "MITEZA.ExcelShell"));
+            using (var addIn = Registry.CurrentUser.CreateSubKey(key))
+            {
+                addIn.SetValue("LoadBehavior", 3);
+            }
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key);
+            }
+        }
+
+        // a range pasted as a table on a new slide (selected after the paste)
+        private static SlideWrapper PastedTable(ApplicationWrapper powerPoint)
+        {
+            var slide = NewSlide(powerPoint);
+            PasteCommand(powerPoint, DestinationType.PasteRangeAsTable).Execute();
+            return slide;
+        }
+
+        [Fact]
+        public void HighlightMarksTheLinkedTableAndRemoveTakesTheMarkOff()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = PastedTable(powerPoint))
+            using (var shape = OnlyShape(slide))
+            {
+                new HighlightPresentationLinksAutomationAction(powerPoint).Execute();
+
+                Assert.True(shape.ContainsTag(MITEZA.PowerPointLinking.HighlightLinkedItemsHelper.HighlighLinkTag));
+
+                new RemoveHighlightedLinksFromPresentationAutomationAction(powerPoint).Execute();
+
+                Assert.False(shape.ContainsTag(MITEZA.PowerPointLinking.HighlightLinkedItemsHelper.HighlighLinkTag));
+            }
+        }
+
+        private static string SelectedShape(ApplicationWrapper powerPoint)
+        {
+            using (var window = powerPoint.ActiveWindow)
+            using (var selection = window.Selection)
+            using (var shapes = selection.ShapeRange)
+            using (var shape = shapes[0])
+            {
+                return shape.Name;
+            }
+        }
+
+        [Fact]
+        public void NextAndPreviousLinkedItemSelectTheLinkedShapesInTurn()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = NewSlide(powerPoint))
+            {
+                foreach (var type in new[] { DestinationType.PasteRangeAsTable, DestinationType.PasteRangeAsChart, DestinationType.PasteRangeAsTable })
+                {
+                    PasteCommand(powerPoint, type).Execute();
+                    using (var window = powerPoint.ActiveWindow)
+                    using (var selection = window.Selection)
+                    {
+                        selection.Unselect();
+                    }
+                }
+                var selected = new System.Collections.Generic.List<string>();
+                foreach (var step in new[] { NavigateActivity.GotoNextLinkedItem, NavigateActivity.GotoNextLinkedItem, NavigateActivity.GotoNextLinkedItem, NavigateActivity.GotoPreviousLinkedItem })
+                {
+                    new NavigateNextOrPreviousLinkedItemAutomationAction(powerPoint, step, step.ToString(), "LINKING").Execute();
+                    selected.Add(SelectedShape(powerPoint));
+                }
+
+                Assert.Equal(new[] { "Chart 2", "Table 1", "Table 3", "Table 1" }, selected);
+            }
+        }
+
+        [Fact]
+        public void GoToSourceSelectsTheSourceRangeInExcel()
+        {
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                string path = LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+                using (excel)
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                using (var table = OnlyShape(slide))
+                {
+                    table.Select();
+                    // the user's Excel, shown: the running Excel that go to source opens the source in
+                    excel.Visible = true;
+                    try
+                    {
+                        using (var books = excel.Workbooks)
+                        using (var book = books[0])
+                        using (var sheet = book.ActiveSheet)
+                        using (var cell = sheet.GetRange("A1"))
+                        {
+                            cell.Select();
+                        }
+
+                        new GoToSourceAutomationAction(powerPoint).Execute();
+
+                        using (var running = ExcelApplication.BindToRunningApplication())
+                        using (var book = running.GetActiveWorkbook())
+                        using (var selection = running.Selection)
+                        {
+                            FENDALIO.ExcelWrappers.Range range;
+                            Assert.True(selection.TryGetRange(out range));
+                            using (range)
+                            {
+                                Assert.Equal(path, book.FullName);
+                                Assert.Equal("'Sheet1'!A1:B2", range.Address.ToString(false, false));
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        // the user quits that Excel (the wrapper leaves Quit to the user)
+                        excel.GetUnsafeApplication().Quit();
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void TheLinkedItemManagerUnlinksALinkAndLeavesTheTable()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = PastedTable(powerPoint))
+            {
+                var adapter = new ApiPptLinkAdapter();
+                try
+                {
+                    var source = (JObject)JArray.Parse(adapter.GetAllLinksBySource(true)).Single();
+                    string id = (string)((JArray)source["linksInSource"]).Single()["id"];
+
+                    adapter.UnlinkLinks(new JArray(id).ToString());
+
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.False(shape.ContainsTag(LinkInfo.TagName));
+                        Assert.Equal("Revenue;120;Cost;80;", TableText(shape));
+                    }
+                    Assert.Empty(JArray.Parse(adapter.GetAllLinksBySource(true)));
+                }
+                finally
+                {
+                    adapter.Cleanup();
+                }
+            }
+        }
+
+        // PowerPoint shown to the user on a new slide: the running PowerPoint that Excel's send-to
+        // and fit-to-shape find; the user quits it afterwards
+        private static void WithPowerPointShown(Action<ApplicationWrapper, SlideWrapper> run)
+        {
+            using (var powerPoint = PowerPoint())
+            using (var slide = NewSlide(powerPoint))
+            {
+                var host = powerPoint.GetUnsafeApplication();
+                host.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                try
+                {
+                    run(powerPoint, slide);
+                }
+                finally
+                {
+                    host.Quit();
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("A1:B2", DestinationType.Table)]
+        [InlineData("A1:B2", DestinationType.Chart)]
+        [InlineData("B1", DestinationType.Text)]
+        public void SendToPowerPointPastesTheSelectionOntoTheSlideWithItsLink(string selection, DestinationType type)
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel(selection, out excel);
+            using (excel)
+            {
+                WithPowerPointShown((powerPoint, slide) =>
+                {
+                    var send = new MITEZA.OfficeLinking.SendToPPTAutomationAction(excel, "SendExcelToPPTAs" + type, "LINKING", type);
+
+                    // the action ends in its success toast, a WPF window Mono cannot load
+                    Assert.ThrowsAny<Exception>(() => send.Execute());
+
+                    // the link as the program reads it back from the presentation
+                    using (var presentation = powerPoint.ActivePresentation)
+                    using (var links = new PresentationLinkManager(presentation))
+                    {
+                        var link = links.GetLinkedObjects(false).Single();
+                        Assert.StartsWith("CIQANR_", link.LinkInfo.Name);
+                        link.Dispose();
+                    }
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.Equal(type == DestinationType.Table, shape.HasTable);
+                        Assert.Equal(type == DestinationType.Chart, shape.HasChart);
+                        Assert.Equal(type == DestinationType.Text, shape.HasTextFrame && shape.TextFrame.TextRange.Text.Contains("120"));
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void FitToPowerPointShapeSizesTheSelectedRangeLikeTheSelectedShape()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            {
+                WithPowerPointShown((powerPoint, slide) =>
+                {
+                    using (var shapes = slide.Shapes)
+                    using (var box = shapes.AddShape(FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType.msoShapeRectangle, 10, 10, 300, 120))
+                    {
+                        box.Select();
+                    }
+
+                    new FENDALIO.ExcelLinking.FitToPptShapeAutomationAction(new MITEZA.ExcelAutomation.ExcelAutomationContext(excel, new LinkingJobsTests.UserSaysYes())).Execute();
+
+                    using (var selection = excel.Selection)
+                    {
+                        FENDALIO.ExcelWrappers.Range range;
+                        Assert.True(selection.TryGetRange(out range));
+                        using (range)
+                        {
+                            Assert.Equal(300, range.Width, 1);
+                            Assert.Equal(120, range.Height, 1);
+                        }
+                    }
+                });
+            }
+        }
+    }
+}
