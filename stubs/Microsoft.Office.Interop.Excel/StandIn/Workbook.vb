@@ -714,7 +714,6 @@ Namespace Microsoft.Office.Interop.Excel
             SheetList.Clear()
             For Each s In doc.Root.Elements("sheet")
                 Dim sheet As New WorksheetClass(Me, CStr(s.Attribute("name")))
-                sheet.Visible = CType(CInt(s.Attribute("visible")), XlSheetVisibility)
                 For Each e In s.Elements("c")
                     Dim a As CellArea
                     A1.TryParseArea(CStr(e.Attribute("r")), a)
@@ -729,6 +728,10 @@ Namespace Microsoft.Office.Interop.Excel
                     If e.Attribute("nf") IsNot Nothing Then cell.NumberFormat = CStr(e.Attribute("nf"))
                 Next
                 SheetList.Add(sheet)
+            Next
+            ' each sheet's visibility once all are in the list (a hidden first sheet is not the last visible one)
+            For Each pair In SheetList.Zip(doc.Root.Elements("sheet"), Function(sh, el) New With {sh, el})
+                pair.sh.Visible = CType(CInt(pair.el.Attribute("visible")), XlSheetVisibility)
             Next
             For Each n In doc.Root.Elements("name")
                 NamesObject.NameList.Add(New NameClass(NamesObject, CStr(n.Attribute("name")), CStr(n.Attribute("refersTo"))))
