@@ -107,7 +107,9 @@ namespace Microsoft.Office.Interop.Word
         public bool InRange(Range Range)
         {
             RangeImpl other = (RangeImpl)Range;
-            return other.Story == Story && other.start <= start && end <= other.end;
+            // A range in a table's cell lies in a range that holds the table, as the cell's text does in Word.
+            return other.Story == Story && other.start <= start && end <= other.end
+                || other.Story != Story && Story.Table != null && other.Story.Table != Story.Table && Story.Table.IsIn(other);
         }
 
         public int Move(ref object Unit, ref object Count)
@@ -267,11 +269,20 @@ namespace Microsoft.Office.Interop.Word
                 case WdInformation.wdFirstCharacterColumnNumber:
                     return start - (start > 0 ? Story.Text.LastIndexOf('\r', start - 1) + 1 : 0) + 1;
                 case WdInformation.wdHorizontalPositionRelativeToPage:
-                case WdInformation.wdVerticalPositionRelativeToPage:
                 case WdInformation.wdHorizontalPositionRelativeToTextBoundary:
+                {
+                    // Positions on the page come as points (a Single): the stand-in sets each character 6 points wide.
+                    int column = start - (start > 0 ? Story.Text.LastIndexOf('\r', start - 1) + 1 : 0);
+                    return (Type == WdInformation.wdHorizontalPositionRelativeToPage ? DocumentImpl.PageSetup.LeftMargin : 0f) + 6f * column;
+                }
+                case WdInformation.wdVerticalPositionRelativeToPage:
                 case WdInformation.wdVerticalPositionRelativeToTextBoundary:
-                    // Positions on the page come as points (a Single); the stand-in lays out no lines.
-                    return -1f;
+                {
+                    // Each paragraph is one line 14 points high; a page starts after its page break.
+                    string page = Story.Text.Substring(0, start);
+                    int line = page.Substring(page.LastIndexOf('\f') + 1).Count(ch => ch == '\r');
+                    return (Type == WdInformation.wdVerticalPositionRelativeToPage ? DocumentImpl.PageSetup.TopMargin : 0f) + 14f * line;
+                }
                 default:
                     // Positions on the screen: the stand-in shows no document, so the range is not in view.
                     return -1;
@@ -396,6 +407,13 @@ namespace Microsoft.Office.Interop.Word
             {
                 if (Index is string name)
                 {
+                    if (string.Equals(name, "\\Sel", System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        // Word's predefined bookmark \Sel marks the selection; it is in no bookmark list.
+                        BookmarkImpl selection = Document.New<BookmarkImpl>();
+                        selection.Init(name, Document.WindowImpl.SelectionImpl.RangeImpl, false);
+                        return selection;
+                    }
                     return Items.FirstOrDefault(b => string.Equals(b.Name, name, System.StringComparison.OrdinalIgnoreCase))
                         ?? throw Fail("Bookmarks.Item : The requested member of the collection does not exist.");
                 }
@@ -410,7 +428,8 @@ namespace Microsoft.Office.Interop.Word
                 throw Fail("Bookmarks.Add : Bad bookmark name.");
             }
             DocumentImpl document = Document;
-            RangeImpl range = Range as RangeImpl ?? document.WindowImpl.SelectionImpl.RangeImpl;
+            // Without a range, the bookmarks of a range mark that range; the document's mark the selection.
+            RangeImpl range = Range as RangeImpl ?? Owner as RangeImpl ?? document.WindowImpl.SelectionImpl.RangeImpl;
             BookmarkImpl existing = document.BookmarkList.FirstOrDefault(b => string.Equals(b.Name, Name, System.StringComparison.OrdinalIgnoreCase));
             existing?.Delete();
             BookmarkImpl bookmark = document.New<BookmarkImpl>();
@@ -426,11 +445,14 @@ namespace Microsoft.Office.Interop.Word
         private string name;
         internal RangeImpl RangeImpl;
 
-        internal void Init(string name, RangeImpl range)
+        internal void Init(string name, RangeImpl range, bool keep = true)
         {
             this.name = name;
             RangeImpl = range.Copy();
-            RangeImpl.Story.Keep(RangeImpl);
+            if (keep)
+            {
+                RangeImpl.Story.Keep(RangeImpl);
+            }
         }
 
         public string Name => name;
