@@ -1326,6 +1326,7 @@ namespace WELRINIX.Clients.Office.Common.Models
 
             OfficeSettingsFolder.ItemChanged += OfficeSettingsFolderItemChanged;
             SecurityProvider.TokenAcquired += SharedAccessTokenAcquired;
+            FeatureFlagService.Initialize(this, LoginSessionFolder);
             SystemEvents.DisplaySettingsChanged += DisplaySettingsChanged;
 
             IStorageFolderProviderEvents storageFolderEvents = (IStorageFolderProviderEvents)StorageFolderProvider;
