@@ -41,9 +41,11 @@ namespace WELRINIX.Clients.Office.Excel.Functions
         private bool processing;
         private bool scanning;
 
+        /// <summary>Excel's application; the add-in hands itself out as its add-in object, where the Excel add-in looks for it.</summary>
         public void OnConnection(object Application, ext_ConnectMode ConnectMode, object AddInInst, ref Array custom)
         {
             this.excel = (Application)Application;
+            ((COMAddIn)AddInInst).Object = this;
         }
 
         public void OnDisconnection(ext_DisconnectMode RemoveMode, ref Array custom)

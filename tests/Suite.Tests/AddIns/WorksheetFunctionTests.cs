@@ -66,6 +66,8 @@ namespace Suite.Tests.AddIns
                             ExcelInterop.Range range = ((ExcelInterop.Worksheet)book.Worksheets[parts[0]]).Range[parts[1]];
                             shown[cell] = Convert.ToString(range.Value2, CultureInfo.InvariantCulture) + "|" + range.Formula;
                         }
+                        object excelAddIn = "WELRINIX.Clients.Office.Excel.ExcelAddIn";
+                        shown["automation add-in"] = ((FENDALIO.Interfaces.ISNLOfficeExcel)office.COMAddIns.Item(ref excelAddIn).Object).AutomationAddIn.GetType().FullName;
                         shown["output"] = output.ToString();
                         office.Quit();
                         return shown;
@@ -80,13 +82,18 @@ namespace Suite.Tests.AddIns
 
         private static Dictionary<string, string> Run(string[] lines, params string[] cells)
         {
+            return Run(settings => settings, lines, cells);
+        }
+
+        private static Dictionary<string, string> Run(Func<string, string> editSettings, string[] lines, params string[] cells)
+        {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.Excel.dll.settings");
             string settings = File.ReadAllText(settingsFile);
-            File.WriteAllText(settingsFile, settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port));
+            File.WriteAllText(settingsFile, editSettings(settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port)));
             var domain = AppDomain.CreateDomain("WorksheetFunctions", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
@@ -111,6 +118,8 @@ namespace Suite.Tests.AddIns
             }, "Sheet1!B2", "Sheet1!B3", "Sheet2!A1");
 
             Assert.DoesNotContain("failed:", shown["output"]);
+            // the Excel add-in reaches the functions' add-in as Excel has it loaded
+            Assert.Equal("WELRINIX.Clients.Office.Excel.Functions.Functions", shown["automation add-in"]);
             Assert.Contains("signed in as analyst: the token reached WELRINIX.Clients.Office.Excel.ExcelAddIn", shown["2"]);
             // typed, a function waits for a refresh (data requests are not allowed); the refresh of its cell fetches it
             Assert.Contains("Sheet1!B2: '' -> '=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\") = #PEND'", shown["1"]);
