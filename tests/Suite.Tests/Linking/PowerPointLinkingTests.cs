@@ -1,8 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
+using FENDALIO.Logging;
 using FENDALIO.PowerPointLinking;
 using FENDALIO.PowerPointWrappers;
 using Microsoft.Office.Core.StandIn;
@@ -163,6 +166,130 @@ namespace Suite.Tests.Linking
             var slide = NewSlide(powerPoint);
             PasteCommand(powerPoint, DestinationType.PasteRangeAsTable).Execute();
             return slide;
+        }
+
+        // the source's B1 changed to the given value and saved
+        private static void ChangeSource(ExcelApplication excel, double revenue)
+        {
+            using (var books = excel.Workbooks)
+            using (var book = books[0])
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var cell = sheet.GetRange("B1"))
+                {
+                    cell.Value2 = revenue;
+                }
+                book.Save();
+            }
+        }
+
+        // The PowerPoint API starts the program's trace at its start (at the registry's default
+        // level, off) before a link update can run. The trace is process-wide and set up once, and
+        // the logging tests start it themselves: it is put back as it was found.
+        private sealed class ProgramTrace : IDisposable
+        {
+            private readonly FieldInfo[] _fields = typeof(TraceLogger).GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Where(f => !f.IsInitOnly).ToArray();
+            private readonly object[] _found;
+
+            public ProgramTrace()
+            {
+                _found = _fields.Select(f => f.GetValue(TraceLogger.Instance)).ToArray();
+                string folder = Path.Combine(Path.GetTempPath(), "PowerPointLinkingTrace" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                TraceLogger.Instance.Inilialize(folder, 0);
+            }
+
+            public void Dispose()
+            {
+                FieldInfo listener = _fields.Single(f => f.Name == "s_xmlListener");
+                if (listener.GetValue(null) != _found[Array.IndexOf(_fields, listener)])
+                {
+                    ((TraceListener)listener.GetValue(null)).Close();
+                }
+                for (int i = 0; i < _fields.Length; i++)
+                {
+                    _fields[i].SetValue(TraceLogger.Instance, _found[i]);
+                }
+            }
+        }
+
+        private static string UpdateAfterSourceChange(string command)
+        {
+            string text = null;
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+                using (excel)
+                using (new ProgramTrace())
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                {
+                    ChangeSource(excel, 150);
+                    if (command == "UpdateSelection")
+                    {
+                        new UpdateActivePowerPointSelectionAutomationAction(powerPoint).Execute();
+                    }
+                    else if (command == "UpdateSlide")
+                    {
+                        new UpdateActiveSlideAutomationAction(powerPoint).Execute();
+                    }
+                    else
+                    {
+                        new UpdateActivePresentationAutomationAction(powerPoint).Execute();
+                    }
+                    using (var shape = OnlyShape(slide))
+                    {
+                        text = TableText(shape);
+                    }
+                }
+            });
+            return text;
+        }
+
+        [Theory]
+        [InlineData("UpdateSelection")]
+        [InlineData("UpdateSlide")]
+        [InlineData("UpdatePresentation")]
+        public void AnUpdateShowsTheSourcesNewValue(string command)
+        {
+            Assert.Equal("Revenue;150;Cost;80;", UpdateAfterSourceChange(command));
+        }
+
+        [Fact]
+        public void TheLinkedItemManagerListsTheLinkBySourceAndUpdatesIt()
+        {
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+                using (excel)
+                using (new ProgramTrace())
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                {
+                    var adapter = new ApiPptLinkAdapter();
+                    try
+                    {
+                        var source = (JObject)JArray.Parse(adapter.GetAllLinksBySource(true)).Single();
+                        var link = (JObject)((JArray)source["linksInSource"]).Single();
+                        Assert.Equal("$A$1:$B$2", (string)link["sourceAddress"]);
+                        ChangeSource(excel, 170);
+
+                        var result = JObject.Parse(adapter.UpdateLinks(new JArray((string)link["id"]).ToString()));
+
+                        Assert.Equal("SUCCESS", (string)result["result"]);
+                        using (var shape = OnlyShape(slide))
+                        {
+                            Assert.Equal("Revenue;170;Cost;80;", TableText(shape));
+                        }
+                    }
+                    finally
+                    {
+                        adapter.Cleanup();
+                    }
+                }
+            });
         }
 
         [Fact]
