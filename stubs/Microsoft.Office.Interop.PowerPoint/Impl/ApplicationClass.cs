@@ -96,7 +96,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void Activate()
         {
-            Visible = MsoTriState.msoTrue;
+            Set(nameof(Visible), MsoTriState.msoTrue);
         }
 
         private int activeObjectCookie;
