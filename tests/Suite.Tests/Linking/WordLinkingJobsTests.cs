@@ -276,6 +276,30 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void UpdatingTheDocumentShowsTheChangedSourceValuesInTheTable()
+        {
+            CopyFromExcel("A1:B2");
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+            ChangeSource("B1", 150);
+
+            new UpdateActiveDocumentAutomationAction(Context).Execute();
+
+            Assert.Equal(new[,] { { "Revenue", "150" }, { "Cost", "80" } }, FirstTable());
+        }
+
+        [Fact]
+        public void UpdatingTheSelectionRewritesOnlyTheSelectedLinkedText()
+        {
+            TwoTextLinks();
+            ChangeSource("B1", 150);
+            Select("120", 1);
+
+            new UpdateActiveWordSelectionAutomationAction(Context).Execute();
+
+            Assert.Equal("Revenue was 120.\rAgain: 150.\r\r", DocumentText());
+        }
+
+        [Fact]
         public void PreviousAndNextLinkedItemSelectTheLinksAroundTheCursorInDocumentOrder()
         {
             TwoTextLinks();
@@ -309,6 +333,41 @@ namespace Suite.Tests.Linking
 
             new RemoveHighlightLinksActiveDocumentAutomationAction(Context).Execute();
             Assert.Equal(before, shading());
+        }
+
+        [Fact]
+        public void GoToSourceSelectsTheSourceRangeInTheRunningExcel()
+        {
+            TwoTextLinks();
+            using (var books = _excel.Workbooks)
+            using (var book = books[0])
+            using (var sheet = book.ActiveSheet)
+            using (var other = sheet.GetRange("A2"))
+            {
+                other.Select();
+            }
+            Select("120", 1);
+            // the user's Excel, shown: the running Excel that go to source finds the source in
+            _excel.Visible = true;
+            try
+            {
+                new GoToSourceAutomationAction(Context).Execute();
+
+                using (var selection = _excel.Selection)
+                {
+                    FENDALIO.ExcelWrappers.Range selected;
+                    Assert.True(selection.TryGetRange(out selected));
+                    using (selected)
+                    {
+                        Assert.Equal("'Sheet1'!B1", selected.Address.ToString());
+                    }
+                }
+            }
+            finally
+            {
+                // the user quits that Excel
+                _excelHost.Quit();
+            }
         }
 
         [Fact]
