@@ -12,6 +12,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Threading;
 using System.Xml.Linq;
 using Extensibility;
 using FENDALIO.Interfaces;
@@ -80,6 +81,7 @@ namespace OfficeHost
             }
 
             this.output.WriteLine("{0} started", this.Host);
+            this.RecordRuntimes();
 
             // No one sits at this desktop: a dialog an add-in shows is told and answered with its default button.
             System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 200 };
@@ -100,6 +102,13 @@ namespace OfficeHost
             foreach (LoadedAddIn addIn in this.addIns.ToList())
             {
                 this.Connect(addIn);
+            }
+
+            // Office asks the connected add-ins for their ribbons when it draws its window, once its
+            // startup add-ins are loaded.
+            foreach (LoadedAddIn addIn in this.addIns)
+            {
+                this.ReadRibbon(addIn);
             }
 
             // The host has completed its startup once all its add-ins are connected.
@@ -156,11 +165,21 @@ namespace OfficeHost
             catch (Exception e)
             {
                 this.output.WriteLine("{0}: stopped at start: {1}", addIn.ComAddIn.ProgId, Inner(e).Message);
+                // WPF, which Mono lacks, loads on Windows: an add-in that has handed out its object
+                // before its start stopped there stays loaded, as it would be there.
+                if (addIn.ComAddIn.Object != null && Inner(e).Message.Contains("PresentationFramework"))
+                {
+                    this.output.WriteLine("{0}: stays loaded (its start stopped on WPF, which Mono lacks; it has handed out its object)", addIn.ComAddIn.ProgId);
+                    return;
+                }
+
                 addIn.ComAddIn.Connect = false;
                 this.addIns.Remove(addIn);
-                return;
             }
+        }
 
+        private void ReadRibbon(LoadedAddIn addIn)
+        {
             IRibbonExtensibility ribbon = addIn.Object as IRibbonExtensibility;
             string xml = ribbon == null ? null : ribbon.GetCustomUI(RibbonId(this.Host));
             if (string.IsNullOrEmpty(xml))
@@ -175,6 +194,54 @@ namespace OfficeHost
                 {
                     Call(addIn.Object, onLoad, this.ribbonUi);
                 }
+            }
+        }
+
+        /// <summary>
+        /// What the runtimes' setups record in the registry of the machine they are installed on (the
+        /// keys the tools' prerequisite check reads): the .NET Framework 4.8 (Mono's 4.8 profile runs the
+        /// example) and the VSTO runtime (its stand-in, installed beside the add-ins).
+        /// </summary>
+        private void RecordRuntimes()
+        {
+            Type vsto = Type.GetType("Microsoft.Office.Tools.CustomTaskPaneCollection, Microsoft.Office.Tools", false);
+            string[][] runtimes =
+            {
+                new[] { @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full", "4.8.03761", "Microsoft .NET Framework 4.8 (Mono's 4.8 profile)" },
+                new[] { @"SOFTWARE\Microsoft\VSTO Runtime Setup\v4R", vsto == null ? null : vsto.Assembly.GetName().Version.ToString(), "Visual Studio Tools for Office Runtime (its stand-in)" },
+            };
+            foreach (string[] runtime in runtimes.Where(r => r[1] != null))
+            {
+                try
+                {
+                    using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(runtime[0]))
+                    {
+                        key.SetValue("Install", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                        key.SetValue("Version", runtime[1]);
+                    }
+
+                    this.output.WriteLine("installed: {0}, recorded as its setup does (HKLM\\{1})", runtime[2], runtime[0]);
+                }
+                catch (Exception e)
+                {
+                    this.output.WriteLine("{0} not recorded: {1}", runtime[2], e.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Serves what waits for the main thread: its window messages (timers) and the calls queued on
+        /// its dispatcher by other threads.
+        /// </summary>
+        public void Pump()
+        {
+            System.Windows.Forms.Application.DoEvents();
+            DispatcherFrame frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(f => ((DispatcherFrame)f).Continue = false), frame);
+            Dispatcher.PushFrame(frame);
+            if (this.lastState != null)
+            {
+                this.PrintChanges();
             }
         }
 

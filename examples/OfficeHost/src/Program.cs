@@ -3,6 +3,7 @@
 // lines (select RANGE, type TEXT, click CONTROL-ID, run COMMAND-ID, menu TAG, signin USER, quit)
 // until quit or the end of the input.
 using System;
+using System.Threading.Tasks;
 
 namespace OfficeHost
 {
@@ -13,13 +14,27 @@ namespace OfficeHost
             Office office = new Office(args.Length > 0 ? args[0] : "Excel", Console.Out);
             office.Start();
 
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            // Office's message loop: while it waits for the user, the add-ins' calls onto its main
+            // thread are served.
+            Task<string> next = Task.Run(() => Console.ReadLine());
+            while (true)
             {
-                if (!office.Execute(line))
+                while (!next.Wait(50))
+                {
+                    office.Pump();
+                }
+
+                if (next.Result == null)
+                {
+                    break;
+                }
+
+                if (!office.Execute(next.Result))
                 {
                     return 0;
                 }
+
+                next = Task.Run(() => Console.ReadLine());
             }
 
             office.Quit();
