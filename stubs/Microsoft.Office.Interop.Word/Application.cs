@@ -42,6 +42,7 @@ namespace Microsoft.Office.Interop.Word
         bool Visible { get; set; }
         WdWindowState WindowState { get; set; }
         Windows Windows { get; }
+        void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
         event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange;
     }
 

@@ -2,6 +2,7 @@
 // one window per document and its selection, and a clipboard of text. It raises WindowSelectionChange when the
 // selection of the active window changes.
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
 
@@ -70,8 +71,64 @@ namespace Microsoft.Office.Interop.Word
 
         public void Activate()
         {
-            Visible = true;
+            Set(nameof(Visible), true);
         }
+
+        private int activeObjectCookie;
+
+        /// <summary>
+        /// A Word shown to the user is the running Word: the first time, it is registered in the OLE active-object
+        /// table, as a started Word is (Quit revokes it); without OLE beside the assembly nothing is registered.
+        /// </summary>
+        public bool Visible
+        {
+            get
+            {
+                return Get<bool>(nameof(Visible));
+            }
+            set
+            {
+                if (value && activeObjectCookie == 0)
+                {
+                    try
+                    {
+                        System.Guid clsid;
+                        if (CLSIDFromProgID("Word.Application", out clsid) == 0)
+                        {
+                            RegisterActiveObject(this, ref clsid, 0, out activeObjectCookie);
+                        }
+                    }
+                    catch (System.DllNotFoundException)
+                    {
+                    }
+                    catch (System.EntryPointNotFoundException)
+                    {
+                    }
+                }
+                Set(nameof(Visible), value);
+            }
+        }
+
+        /// <summary>Closes the documents without saving them and ends this Word (it is no longer the running Word).</summary>
+        public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        {
+            documents.Items.Clear();
+            ActiveWindowImpl = null;
+            if (activeObjectCookie != 0)
+            {
+                RevokeActiveObject(activeObjectCookie, System.IntPtr.Zero);
+                activeObjectCookie = 0;
+            }
+        }
+
+        [DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+        private static extern int CLSIDFromProgID(string progId, out System.Guid clsid);
+
+        [DllImport("oleaut32.dll")]
+        private static extern int RegisterActiveObject([MarshalAs(UnmanagedType.IUnknown)] object punk, ref System.Guid clsid, int flags, out int cookie);
+
+        [DllImport("oleaut32.dll")]
+        private static extern int RevokeActiveObject(int cookie, System.IntPtr reserved);
 
         // Office measures in points: 72 to the inch, 72 / 2.54 to the centimetre, 12 to a line.
         public float PointsToInches(float Points) => Points / 72f;

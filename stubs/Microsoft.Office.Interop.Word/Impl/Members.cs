@@ -14,7 +14,6 @@ namespace Microsoft.Office.Interop.Word
         public Options Options => (Options)Child<OptionsImpl>(nameof(Options));
         public bool ScreenUpdating { get => Get<bool>(nameof(ScreenUpdating)); set => Set(nameof(ScreenUpdating), value); }
         public UndoRecord UndoRecord => (UndoRecord)Child<UndoRecordImpl>(nameof(UndoRecord));
-        public bool Visible { get => Get<bool>(nameof(Visible)); set => Set(nameof(Visible), value); }
         public WdWindowState WindowState { get => Get<WdWindowState>(nameof(WindowState)); set => Set(nameof(WindowState), value); }
     }
 
