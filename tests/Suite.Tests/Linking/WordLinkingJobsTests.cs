@@ -36,6 +36,7 @@ namespace Suite.Tests.Linking
         private readonly object _loadBehavior;
         private readonly Microsoft.Office.Interop.Excel.Application _excelHost;
         private readonly Application _excel;
+        private readonly Microsoft.Office.Interop.Word.Application _wordHost;
         private readonly ApplicationWrapper _word;
         private readonly string _source;
         private readonly bool _startedTracing;
@@ -69,11 +70,11 @@ namespace Suite.Tests.Linking
             }
 
             // Word with the UI add-in beside the tools, one document open
-            var host = new Microsoft.Office.Interop.Word.Application();
-            var addIn = ((COMAddInsStandIn)host.COMAddIns).Add("WELRINIX.Clients.Office.Word.WordAddIn", null, null);
+            _wordHost = new Microsoft.Office.Interop.Word.Application();
+            var addIn = ((COMAddInsStandIn)_wordHost.COMAddIns).Add("WELRINIX.Clients.Office.Word.WordAddIn", null, null);
             addIn.Object = new UiAddIn();
             addIn.Connect = true;
-            _word = ApplicationWrapper.CreateWrapper(host);
+            _word = ApplicationWrapper.CreateWrapper(_wordHost);
             using (var documents = _word.Documents)
             using (documents.AddNewDocument())
             {
@@ -387,6 +388,56 @@ namespace Suite.Tests.Linking
             finally
             {
                 adapter.Cleanup();
+            }
+        }
+
+        [Fact]
+        public void TheLinkedItemManagerUpdatesOnlyTheLinkItIsAskedFor()
+        {
+            TwoTextLinks();
+            ChangeSource("B1", 150);
+            var adapter = new ApiWordLinkAdapter();
+            try
+            {
+                adapter.GetInitializeLimInformation();
+                string second = ApiWordLinksManager.Instance.LinkDestinations.Keys.ElementAt(1);
+
+                string result = adapter.UpdateLinks("[\"" + second + "\"]");
+
+                Assert.Contains("\"result\":\"SUCCESS\"", result);
+                Assert.Equal("Revenue was 120.\rAgain: 150.\r\r", DocumentText());
+            }
+            finally
+            {
+                adapter.Cleanup();
+            }
+        }
+
+        [Fact]
+        public void SendToWordPastesTheSelectedRangeAsALinkedTableIntoTheRunningWord()
+        {
+            using (var books = _excel.Workbooks)
+            using (var book = books[0])
+            using (var sheet = book.ActiveSheet)
+            using (var selected = sheet.GetRange("A1:B2"))
+            {
+                selected.Select();
+            }
+            // the user's Word, shown: the running Word that the send finds
+            _wordHost.Visible = true;
+            try
+            {
+                new MITEZA.OfficeLinking.SendToWordAutomationAction(_excel, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).Execute();
+
+                Assert.Equal(new[,] { { "Revenue", "120" }, { "Cost", "80" } }, FirstTable());
+                var link = Assert.Single(Links());
+                Assert.StartsWith("CIQANR_", link.LinkInfo.Name);
+            }
+            finally
+            {
+                // the user quits that Word
+                object missing = System.Type.Missing;
+                _wordHost.Quit(ref missing, ref missing, ref missing);
             }
         }
 
