@@ -194,12 +194,26 @@ namespace WELRINIX.Clients.Office.Common
         }
 
         /// <summary>
-        /// Dispatcher.Invoke(Action) in a method of its own: Mono's WindowsBase lacks that overload, and a
-        /// method calling it fails as a whole there, the inline path of InvokeOnThread too.
+        /// Runs the action on the dispatcher's thread and waits for it, with what Mono's WindowsBase has too
+        /// (it lacks Invoke(Action), and its Invoke(priority, delegate) never returns to the caller).
         /// </summary>
         private static void InvokeOnDispatcher(Dispatcher dispatcher, Action action)
         {
-            dispatcher.Invoke(action);
+            using (var done = new ManualResetEventSlim())
+            {
+                dispatcher.BeginInvoke(DispatcherPriority.Send, (Action)(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                }));
+                done.Wait();
+            }
         }
 
         public static void SafeReleaseComObject(this object obj)
