@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using OfficeHost;
 using Servers;
@@ -150,6 +151,19 @@ namespace Suite.Tests.AddIns
             Assert.Equal("7502|7502", shown["Sheet1!B2"]);
             Assert.Equal("245122|245122", shown["Sheet1!B3"]);
             Assert.Equal("|=B2*2", shown["Sheet1!B4"]);
+        }
+
+        [Fact]
+        public void TheFunctionsServiceGetsTheFunctionsTheFlagReadAfterSignInNames()
+        {
+            // no setting names the functions of that service: the flag service's answer for the signed-in user does
+            var shown = Run(settings => Regex.Replace(settings, "<GenixDelegatedFunctions>.*</GenixDelegatedFunctions>", string.Empty), new[]
+            {
+                "select B2", "type =MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", "signin analyst", "menu menurefreshdatacell",
+            }, "Sheet1!B2");
+
+            Assert.DoesNotContain("failed:", shown["output"]);
+            Assert.Equal("62753|=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", shown["Sheet1!B2"]);
         }
     }
 }
