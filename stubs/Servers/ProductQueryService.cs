@@ -34,9 +34,6 @@ namespace Servers
             this.data = data;
         }
 
-        /// <summary>The number of product queries answered so far.</summary>
-        public int QueriesAnswered { get; private set; }
-
         public void Handle(HttpListenerContext context)
         {
             string user = this.signIn.Authorize(context.Request);
@@ -97,10 +94,6 @@ namespace Servers
                 foreach (object[] row in rows)
                 {
                     formatter.Serialize(stream, row);
-                }
-                lock (this)
-                {
-                    this.QueriesAnswered++;
                 }
                 return stream.ToArray();
             }
