@@ -59,20 +59,6 @@ namespace MITEZA.Automators
       return false;
     }
 
-    /// <summary>
-    ///   The running instance of an Office program registered for its program id, found the way
-    ///   Marshal.GetActiveObject finds it (which Mono lacks): a failing HRESULT, such as
-    ///   MK_E_UNAVAILABLE when none runs, is thrown as a COMException.
-    /// </summary>
-    public static object GetActiveObject(string progId)
-    {
-      Guid clsid;
-      System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(Ole32.CLSIDFromProgID(progId, out clsid));
-      object activeObject;
-      System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(OleAut32.GetActiveObject(ref clsid, IntPtr.Zero, out activeObject));
-      return activeObject;
-    }
-
     public static bool IsFileLocked(string fullFileName)
     {
       Stream stream = null;

@@ -138,7 +138,7 @@ namespace MITEZA.Automators
 
             // Throws PowerPointNotOpenException, through the MK_E_UNAVAILABLE handling, when no
             // instance is registered.
-            CreateAppWithTimeoutWarning(() => { app = ApplicationWrapper.CreateWrapper((Microsoft.Office.Interop.PowerPoint.Application)OfficeAutomator.GetActiveObject("PowerPoint.Application")); }, TIMEOUT_MS);
+            CreateAppWithTimeoutWarning(() => { app = ApplicationWrapper.CreateWrapper((Microsoft.Office.Interop.PowerPoint.Application)FENDALIO.PlatformInvoke.OleAut32.GetActiveObject("PowerPoint.Application")); }, TIMEOUT_MS);
 
             return app;
         }

@@ -41,7 +41,7 @@ namespace MITEZA.Automators
       CreateAppWithTimeoutWarning(delegate
       {
         // Throws WordNotOpenException when no running Word instance is registered.
-        app = ApplicationWrapper.CreateWrapper((Application)OfficeAutomator.GetActiveObject("Word.Application"));
+        app = ApplicationWrapper.CreateWrapper((Application)FENDALIO.PlatformInvoke.OleAut32.GetActiveObject("Word.Application"));
       }, TIMEOUT_MS);
       return app;
     }

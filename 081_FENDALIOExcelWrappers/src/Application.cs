@@ -630,7 +630,7 @@ namespace FENDALIO.ExcelWrappers
             {
                 // This only finds an instance registered in the running object table. It does not
                 // start a new one.
-                Excel.Application app = (Excel.Application)GetActiveExcelObject();
+                Excel.Application app = (Excel.Application)OleAut32.GetActiveObject("Excel.Application");
                 Application wrapped = CreateWrapper(app);
                 return wrapped;
             }
@@ -744,21 +744,7 @@ namespace FENDALIO.ExcelWrappers
         {
             // Unlike BindToRunningApplication, this does not retry or catch anything. Every COM
             // failure, including no running instance, reaches the caller.
-            return (Application.CreateWrapper((Excel.Application)GetActiveExcelObject()));
-        }
-
-        /// <summary>
-        /// The running Excel registered in the running object table, found the way
-        /// Marshal.GetActiveObject finds it (which Mono lacks): a failing HRESULT, such as
-        /// MK_E_UNAVAILABLE when no Excel runs, is thrown as a COMException.
-        /// </summary>
-        private static object GetActiveExcelObject()
-        {
-            Guid clsid;
-            Marshal.ThrowExceptionForHR(Ole32.CLSIDFromProgID("Excel.Application", out clsid));
-            object activeObject;
-            Marshal.ThrowExceptionForHR(OleAut32.GetActiveObject(ref clsid, IntPtr.Zero, out activeObject));
-            return activeObject;
+            return (Application.CreateWrapper((Excel.Application)OleAut32.GetActiveObject("Excel.Application")));
         }
 
         /// <summary>
