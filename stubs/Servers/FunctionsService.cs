@@ -2,7 +2,7 @@
 // FunctionsRequest ({"requests":[{"id","dispid","parameters":[identifier, field, ...]}]}) from a signed-in
 // user answers a FunctionsResponse ({"responses":[{"id","result","error"}]}) whose results are the values
 // of the requested fields for the requested identifiers in the stand-in's data set (an empty result and an
-// error where it has none).
+// error where it has none: [request id, severity, message, throttle action], as the add-in reads it).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -14,6 +14,8 @@ namespace Servers
     public class FunctionsService
     {
         public const string GenixPath = "/apisv3/ht/office-micro-data-service/v1/ProductQuery";
+
+        private const int CriticalSeverity = 1;
 
         private readonly SignInService signIn;
         private readonly DataSet data;
@@ -51,9 +53,11 @@ namespace Servers
             string identifier = parameters.Count > 0 ? (string)parameters[0] : null;
             string field = parameters.Count > 1 ? (string)parameters[1] : null;
             object value = this.data.Get(identifier, field);
-            string error = value != null ? null
-                : !this.data.HasIdentifier(identifier) ? "Invalid identifier: " + identifier
-                : "No data for " + field;
+            JArray error = value != null ? null : new JArray(
+                functionRequest["id"],
+                CriticalSeverity,
+                !this.data.HasIdentifier(identifier) ? "Invalid identifier: " + identifier : "No data for " + field,
+                0);
             lock (this)
             {
                 this.RequestsAnswered++;

@@ -94,8 +94,8 @@ namespace Servers
 
         private JObject Share(string owner, JObject request)
         {
-            var access = request["SharedItemAccess"] as JArray;
-            if (string.IsNullOrEmpty((string)request["OID"]) || access == null || access.Count == 0)
+            var access = request["sharedItemAccess"] as JArray;
+            if (string.IsNullOrEmpty((string)request["oid"]) || access == null || access.Count == 0)
             {
                 return new JObject(new JProperty("ErrorMsg", "An item and whom it is shared with are needed"));
             }
@@ -106,16 +106,16 @@ namespace Servers
                 {
                     this.accesses.Add(new JObject(
                         new JProperty("KeyOnlineSharedItem", "item_" + this.accesses.Count),
-                        new JProperty("KeyOnlineSharingCategory", request["KeyOnlineSharingCategory"]),
-                        new JProperty("Oid", request["OID"]),
-                        new JProperty("KeyOnlineSharingGroup", to["KeyOnlineSharingGroup"]),
-                        new JProperty("KeyOnlineAccount", to["KeyOnlineAccount"]),
+                        new JProperty("KeyOnlineSharingCategory", request["keyOnlineSharingCategory"]),
+                        new JProperty("Oid", request["oid"]),
+                        new JProperty("KeyOnlineSharingGroup", to["keyOnlineSharingGroup"]),
+                        new JProperty("KeyOnlineAccount", (string)to["keyOnlineAccount"] ?? "0"),
                         new JProperty("KeyOnlineUser", this.UserKey(owner).ToString()),
                         new JProperty("OwnerName", owner),
-                        new JProperty("ProductCaption", request["OnlineSharedItem"]),
+                        new JProperty("ProductCaption", request["onlineSharedItem"]),
                         new JProperty("OnlineSharedItemDate", DateTime.UtcNow.ToString("o")),
                         new JProperty("OnlineSharedItemDateModified", DateTime.UtcNow.ToString("o")),
-                        new JProperty("ShareType", to["KeyOnlineSharingGroup"] != null && to["KeyOnlineSharingGroup"].Type != JTokenType.Null ? "Group" : "Account")));
+                        new JProperty("ShareType", to["keyOnlineSharingGroup"] != null && to["keyOnlineSharingGroup"].Type != JTokenType.Null ? "Group" : "Account")));
                 }
             }
 

@@ -84,6 +84,36 @@ namespace Suite.Tests.OfficeToolsManager
             Assert.False(AutoBackupSettingsInformation.Instance.IsEligibleToAutoBackup());
         }
 
+        private void SignInAs(string user)
+        {
+            string token = _servers.SignIn.Issue(user);
+            CoreSettings.Instance.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token);
+            Tracking.Instance.AccessToken = token;
+        }
+
+        [Fact]
+        public void SettingsPublishedToAGroupAreListedAndImportedByAnotherMemberOnly()
+        {
+            Guid team = _servers.Sharing.AddGroup("Team", "alice", "bob");
+            CoreSettings.Instance.IncreaseZoomPercentage = 30;
+            string model = JsonConvert.SerializeObject(new SharedSettingsModel { Name = "Team settings", Excel = true, PowerPoint = true, Word = true, ToolConfiguration = true });
+
+            // the publish job ends in its toast, a WPF window Mono cannot load
+            Assert.ThrowsAny<Exception>(() => SharedSettingsManager.Instance.PublishGroupSettings(team, model));
+            CoreSettings.Instance.IncreaseZoomPercentage = 40;
+
+            SignInAs("carol");
+            Assert.Empty(JsonConvert.DeserializeObject<List<SharedItemWithMe>>(SharedSettingsManager.Instance.GetSharedItemWithMe()));
+            SignInAs("bob");
+            SharedItemWithMe item = Assert.Single(JsonConvert.DeserializeObject<List<SharedItemWithMe>>(SharedSettingsManager.Instance.GetSharedItemWithMe()));
+            Assert.Equal("Team settings", item.ProductCaption);
+            Assert.Equal("Team", item.GroupName);
+            var import = JsonUtilities.ParseJson<ImportingJsonInformation>(SharedSettingsManager.Instance.GetServerSettingsConfigDetails(item.Oid, false));
+            OfficeSettingsHelper.ImportSettings(import, SharedSettingsManager.Instance.GetSharedSettingByOid(item.Oid));
+
+            Assert.Equal(30, CoreSettings.Instance.IncreaseZoomPercentage);
+        }
+
         [Fact]
         public void TheToolsManagerOffersTheSharingGroupsTheSignedInUserIsIn()
         {
