@@ -416,8 +416,8 @@ namespace MITEZA.OfficeLinking
                         {
                             using (Areas areas = selectedRange.Areas)
                             {
-                                // Areas is one-based, so index 1 is the first area.
-                                using (Range firstArea = areas[1])
+                                // Areas is zero-based, so index 0 is the first area.
+                                using (Range firstArea = areas[0])
                                 {
                                     if (areas.Count == 1 && firstArea.IsEmpty())
                                     {

@@ -29,7 +29,7 @@ namespace Suite.Tests.Linking
             public override bool WarnAboutLargeSelectionSize() { return true; }
         }
 
-        // a saved source workbook with a 2x2 block of values, the given cells selected, copied
+        // a saved source workbook with a 3x2 block of values, the given cells selected, copied
         // with link by the Excel command
         internal static string CopyFromExcel(string selection, out Application excel)
         {
@@ -40,9 +40,9 @@ namespace Suite.Tests.Linking
             using (var book = books.AddNewBook())
             using (var sheet = book.ActiveSheet)
             {
-                using (var values = sheet.GetRange("A1:B2"))
+                using (var values = sheet.GetRange("A1:B3"))
                 {
-                    values.Value2 = new object[,] { { "Revenue", 120.0 }, { "Cost", 80.0 } };
+                    values.Value2 = new object[,] { { "Revenue", 120.0 }, { "Cost", 80.0 }, { "Profit", 40.0 } };
                 }
                 book.SaveAs(path);
                 using (var selected = sheet.GetRange(selection))

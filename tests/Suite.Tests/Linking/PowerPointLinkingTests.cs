@@ -257,6 +257,38 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void AThreeByTwoRangePastedAsTableShowsThreeRowsOfTwoColumnsAndUpdates()
+        {
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:B3", out excel);
+                using (excel)
+                using (new ProgramTrace())
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                {
+                    using (var shape = OnlyShape(slide))
+                    using (var table = shape.Table)
+                    using (var rows = table.Rows)
+                    using (var columns = table.Columns)
+                    {
+                        Assert.Equal(new[] { 3, 2 }, new[] { rows.Count, columns.Count });
+                        Assert.Equal("Revenue;120;Cost;80;Profit;40;", TableText(shape));
+                    }
+                    ChangeSource(excel, 150);
+
+                    new UpdateActiveSlideAutomationAction(powerPoint).Execute();
+
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.Equal("Revenue;150;Cost;80;Profit;40;", TableText(shape));
+                    }
+                }
+            });
+        }
+
+        [Fact]
         public void TheLinkedItemManagerListsTheLinkBySourceAndUpdatesIt()
         {
             WithExcelToolsInstalled(() =>

@@ -413,13 +413,15 @@ namespace Suite.Tests.Linking
             }
         }
 
-        [Fact]
-        public void SendToWordPastesTheSelectedRangeAsALinkedTableIntoTheRunningWord()
+        [Theory]
+        [InlineData("A1:B2", "Table", DestinationType.WordTable)]
+        [InlineData("B2", "Text", DestinationType.Text)]
+        public void SendToWordPastesTheSelectedRangeWithItsLinkIntoTheRunningWord(string cells, string asWhat, DestinationType type)
         {
             using (var books = _excel.Workbooks)
             using (var book = books[0])
             using (var sheet = book.ActiveSheet)
-            using (var selected = sheet.GetRange("A1:B2"))
+            using (var selected = sheet.GetRange(cells))
             {
                 selected.Select();
             }
@@ -427,9 +429,18 @@ namespace Suite.Tests.Linking
             _wordHost.Visible = true;
             try
             {
-                new MITEZA.OfficeLinking.SendToWordAutomationAction(_excel, "SendExcelToWdAsTable", "LINKING", DestinationType.WordTable).Execute();
-
-                Assert.Equal(new[,] { { "Revenue", "120" }, { "Cost", "80" } }, FirstTable());
+                var send = new MITEZA.OfficeLinking.SendToWordAutomationAction(_excel, "SendExcelToWdAs" + asWhat, "LINKING", type);
+                if (type == DestinationType.Text)
+                {
+                    // the action ends in its success toast, a WPF window Mono cannot load
+                    Assert.ThrowsAny<Exception>(() => send.Execute());
+                    Assert.Equal("80\r", DocumentText());
+                }
+                else
+                {
+                    send.Execute();
+                    Assert.Equal(new[,] { { "Revenue", "120" }, { "Cost", "80" } }, FirstTable());
+                }
                 var link = Assert.Single(Links());
                 Assert.StartsWith("CIQANR_", link.LinkInfo.Name);
             }

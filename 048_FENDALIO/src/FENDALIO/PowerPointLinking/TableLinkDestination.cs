@@ -320,11 +320,8 @@ namespace FENDALIO.PowerPointLinking
                 }
 
                 // contentText is indexed [row, col], as WriteAsNewTable and WriteIntoTable show.
-                // So colCount here actually holds the row count and rowCount holds the column
-                // count. For a 3-row by 2-column range, colCount is 3 and rowCount is 2. The names
-                // are swapped, but every use below passes them the same way.
-                int colCount = contentText.GetUpperBound(0) + 1;
-                int rowCount = contentText.GetUpperBound(1) + 1;
+                int rowCount = contentText.GetUpperBound(0) + 1;
+                int colCount = contentText.GetUpperBound(1) + 1;
 
                 // Paste-into mode writes at the first selected cell of an existing table and grows
                 // the table as needed.
@@ -350,8 +347,7 @@ namespace FENDALIO.PowerPointLinking
                         _upperLeftAnchor = _destinationTable.GetFirstSelection();
                         WriteIntoTable(_upperLeftAnchor, contentText);
                         // The anchor is inclusive. A block starting at (2,3) with 4 rows and 5
-                        // columns ends at (5,7). The row and column counts here are the swapped
-                        // pair described above.
+                        // columns ends at (5,7).
                         _bottomRightAnchor = new CellPosition(_upperLeftAnchor.Row + rowCount - 1,
                             _upperLeftAnchor.Col + colCount - 1);
 
