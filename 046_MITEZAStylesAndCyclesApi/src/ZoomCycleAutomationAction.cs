@@ -24,9 +24,11 @@ namespace MITEZA.StylesAndCyclesApi
     /// </summary>
     public class ZoomCycleAutomationAction : ExcelAutomationAction
     {
-        int _lastExecutionStateIndex;
-        string _lastExecutiontStateSheetName = string.Empty;
-        double _lastExecutedZoom;
+        // Kept across instances, as the range format cycles keep theirs: the action map builds a new
+        // action while the cycle settings are not stored yet.
+        static int _lastExecutionStateIndex;
+        static string _lastExecutiontStateSheetName = string.Empty;
+        static double _lastExecutedZoom;
         ExcelAutomationContext _context;
         protected IEnumerable<FormatCycleStep> _listZoomCycleSettings;
         private Application _app;
@@ -43,8 +45,6 @@ namespace MITEZA.StylesAndCyclesApi
 
             // A deferred query: the enabled filter runs again on every Count and ElementAt call.
             _listZoomCycleSettings = cycle.FormatCycleSteps.Where(z => z.Enabled);
-            // Starts at the last index so the first step advances to index 0.
-            _lastExecutionStateIndex = _listZoomCycleSettings.Count() - 1;
         }
 
         protected override void PreAutomationTasks()
