@@ -22,7 +22,7 @@ namespace Suite.Tests.ExcelTools
     // Command ids reach the Excel tools through the Excel command router as ExcelApi.Startup joins
     // it: initialized once on the host's application, the UI add-in connected beside it.
     [Collection("Settings")]
-    public class ExcelCommandRouterTests
+    public partial class ExcelCommandRouterTests
     {
         // the UI add-in's side of the bridge, as the tools call it
         private class UiAddIn : ISNLOfficeExcel
