@@ -252,7 +252,16 @@ namespace OfficeHost
                 // Mono's message box keeps its text in a field of its own
                 FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 this.output.WriteLine("dialog '{0}' answered: {1}", form.Text, message == null ? string.Empty : message.GetValue(form));
-                form.Close();
+                // its default button: the one Enter presses, else the one that has the focus
+                System.Windows.Forms.IButtonControl button = form.AcceptButton ?? form.ActiveControl as System.Windows.Forms.IButtonControl;
+                if (button != null)
+                {
+                    button.PerformClick();
+                }
+                else
+                {
+                    form.Close();
+                }
             }
         }
 
