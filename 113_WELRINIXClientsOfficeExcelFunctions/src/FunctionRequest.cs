@@ -21,6 +21,9 @@ namespace WELRINIX.Clients.Office.Excel.Functions
 
         public object[] Request { get; private set; }
 
+        /// <summary>The function's name in the catalogue.</summary>
+        public string Name { get; set; }
+
         public object Result { get; set; }
 
         public bool Matches(FunctionRequest other)

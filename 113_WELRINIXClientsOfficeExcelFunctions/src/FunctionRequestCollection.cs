@@ -33,12 +33,25 @@ namespace WELRINIX.Clients.Office.Excel.Functions
 
         public IFunctionTraceWriter TraceWriter { get; set; }
 
-        /// <summary>Each response's value goes to its cell, which is calculated again to show it.</summary>
+        /// <summary>
+        /// Each response's value goes to its cell, which is calculated again to show it; the errors the responses
+        /// carry go to the error handler, which keeps them and asks for the error summary.
+        /// </summary>
         public void Render(object[] responses, object varContext, bool autosizeColumns)
         {
+            var errors = new List<object>();
             for (int i = 0; i < this.Requests.Count; i++)
             {
                 this.functions.Answer(this.Requests[i], CellValue(responses[i]));
+                object[] error = Error(this.Requests[i], responses[i]);
+                if (error != null)
+                {
+                    errors.Add(error);
+                }
+            }
+            if (errors.Count > 0)
+            {
+                this.ErrorHandler.HandleErrors(errors.ToArray(), errors.Count, true);
             }
             foreach (FunctionRequest request in this.Requests)
             {
@@ -50,12 +63,17 @@ namespace WELRINIX.Clients.Office.Excel.Functions
             }
         }
 
-        /// <summary>What a cell shows of a response: an error's or a data response's first value, an array's first element.</summary>
+        /// <summary>
+        /// What a cell shows of a response: an error's or a data response's first value (an error's message where
+        /// it carries no value), an array's first element.
+        /// </summary>
         private static object CellValue(object response)
         {
             if (response is ExcelDataResponse)
             {
-                return CellValue(((ExcelDataResponse)response).Data);
+                var data = (ExcelDataResponse)response;
+                object value = CellValue(data.Data);
+                return string.IsNullOrEmpty(Convert.ToString(value)) && !string.IsNullOrEmpty(data.ErrorMessage) ? data.ErrorMessage : value;
             }
             var array = response as Array;
             if (array == null)
@@ -67,6 +85,20 @@ namespace WELRINIX.Clients.Office.Excel.Functions
                 return null;
             }
             return CellValue(array.Rank == 2 ? array.GetValue(array.GetLowerBound(0), array.GetLowerBound(1)) : array.GetValue(array.GetLowerBound(0)));
+        }
+
+        /// <summary>A response's error as the error handler reads it: function name, message id, severity, site (sheet!cell), throttle action.</summary>
+        private static object[] Error(FunctionRequest request, object response)
+        {
+            var wrapped = response as object[];
+            object single = wrapped != null && wrapped.Length == 1 ? wrapped[0] : response;
+            if (!(single is ExcelDataResponse) || string.IsNullOrEmpty(((ExcelDataResponse)single).ErrorMessage))
+            {
+                return null;
+            }
+            var data = (ExcelDataResponse)single;
+            string site = ((Worksheet)request.Site.Worksheet).Name + "!" + request.Site.get_Address(false, false, XlReferenceStyle.xlA1, false, Type.Missing);
+            return new object[] { request.Name, data.ErrorMessage, data.Severity, site, data.ThrottleActionType };
         }
 
         public bool TryGetResult(object[] request, object site, out object result)

@@ -3,7 +3,8 @@
 // C# from the Excel add-in's interfaces and their callers, for the part the refresh jobs reach: the
 // functions of the catalogue (IExcelModel.FunctionModel) answer by name, as Excel calls them through
 // IDispatch; it sinks the model's TriggerFunctionRefresh and SubmitExecutableRequests, sends the
-// queued requests through FunctionChannel.SubmitRequests and renders the results into the cells.
+// queued requests through FunctionChannel.SubmitRequests and renders the results into the cells (their
+// errors to the function model's error handler).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,7 +105,7 @@ namespace WELRINIX.Clients.Office.Excel.Functions
             }
 
             Range site = (Range)this.excel.Caller;
-            var request = new FunctionRequest(site, new object[] { descriptor.DispId }.Concat(arguments).ToArray());
+            var request = new FunctionRequest(site, new object[] { descriptor.DispId }.Concat(arguments).ToArray()) { Name = descriptor.Name };
             FunctionRequest answered;
             if (!this.scanning && this.results.TryGetValue(request.SiteKey, out answered) && answered.Matches(request))
             {
@@ -189,7 +190,7 @@ namespace WELRINIX.Clients.Office.Excel.Functions
         /// <summary>The model's go-ahead: the queued requests go through a channel of the function model; without a token none is executed.</summary>
         private void OnSubmitExecutableRequests(bool bExecuteRequests, object varContext)
         {
-            var batch = new FunctionRequestCollection(this, this.queued.Values.ToList());
+            var batch = new FunctionRequestCollection(this, this.queued.Values.ToList()) { ErrorHandler = this.Model.FunctionModel.ErrorHandler };
             this.queued.Clear();
             object[] context = (object[])((object[])varContext).Clone();
             context[0] = bExecuteRequests && (bool)context[0];

@@ -6,8 +6,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Microsoft.Practices.Unity;
+using Newtonsoft.Json.Linq;
 using OfficeHost;
 using Servers;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
+using WELRINIX.Clients.Office.Excel.Models;
 using Xunit;
 using ExcelInterop = Microsoft.Office.Interop.Excel;
 
@@ -69,6 +73,8 @@ namespace Suite.Tests.AddIns
                         }
                         object excelAddIn = "WELRINIX.Clients.Office.Excel.ExcelAddIn";
                         shown["automation add-in"] = ((FENDALIO.Interfaces.ISNLOfficeExcel)office.COMAddIns.Item(ref excelAddIn).Object).AutomationAddIn.GetType().FullName;
+                        shown["function errors"] = ((ExcelModel)office.COMAddIns.Item(ref excelAddIn).Object).FunctionModel.UnityContainer
+                            .Resolve<StorageFolder>(@"errors\functions").GetStoreItemValue<string>("errors", null);
                         shown["output"] = output.ToString();
                         office.Quit();
                         return shown;
@@ -132,6 +138,23 @@ namespace Suite.Tests.AddIns
             Assert.Contains("Sheet2!A1: '=MELMEFEN(\"MSFT\",\"IQ_NI\") = #PEND' -> '=MELMEFEN(\"MSFT\",\"IQ_NI\") = 88136'", shown["14"]);
             Assert.Equal("62753|=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", shown["Sheet1!B2"]);
             Assert.Equal("88136|=MELMEFEN(\"MSFT\",\"IQ_NI\")", shown["Sheet2!A1"]);
+        }
+
+        [Fact]
+        public void AnInvalidIdentifiersErrorIsKeptUnderTheFunctionErrorsWhileTheOtherCellsOfTheRefreshGetTheirValues()
+        {
+            var shown = Run(new[]
+            {
+                "select B2", "type =MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", "select B3", "type =MELMEFEN(\"NOSUCH\",\"IQ_TOTAL_REV\")",
+                "signin analyst", "menu menurefreshdatasheet",
+            }, "Sheet1!B2", "Sheet1!B3");
+
+            Assert.DoesNotContain("failed:", shown["output"]);
+            Assert.Equal("62753|=MELMEFEN(\"IBM\",\"IQ_TOTAL_REV\")", shown["Sheet1!B2"]);
+            // the functions service's message: in the cell, and kept for the error summary
+            Assert.Equal("Invalid identifier: NOSUCH|=MELMEFEN(\"NOSUCH\",\"IQ_TOTAL_REV\")", shown["Sheet1!B3"]);
+            JToken error = Assert.Single(JObject.Parse(shown["function errors"])["errors"]);
+            Assert.Equal("MELMEFEN Sheet1!B3 Invalid identifier: NOSUCH", error["name"] + " " + error["sheet"] + "!" + error["site"] + " " + error["errorMessage"]);
         }
 
         [Fact]
