@@ -184,7 +184,7 @@ namespace Microsoft.Office.Interop.Word
                 case WdStatistic.wdStatisticParagraphs:
                     return text.Split('\r').Count(p => p.Trim().Length > 0);
                 case WdStatistic.wdStatisticPages:
-                    return 1 + text.Count(ch => ch == '\f');
+                    return PageStarts().Count;
                 case WdStatistic.wdStatisticLines:
                     return text.Split('\r').Length - 1;
                 default:
@@ -225,7 +225,31 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
-        /// <summary>The start of a page: pages are counted by the page breaks in the text, relative moves from the selection's page.</summary>
+        /// <summary>
+        /// The starts of the pages of the main text, laid out as a paragraph a line 14 points high: a page holds the
+        /// lines that fit its height between the margins, and a page break starts the next page.
+        /// </summary>
+        internal List<int> PageStarts()
+        {
+            string text = Main.Text;
+            int lines = System.Math.Max(1, (int)((PageSetup.PageHeight - PageSetup.TopMargin - PageSetup.BottomMargin) / 14f));
+            List<int> starts = new List<int> { 0 };
+            for (int i = 0, line = 0; i + 1 < text.Length; i++)
+            {
+                line += text[i] == '\r' ? 1 : 0;
+                if (text[i] == '\f' || line == lines)
+                {
+                    starts.Add(i + 1);
+                    line = 0;
+                }
+            }
+            return starts;
+        }
+
+        /// <summary>The page (1-based) of a position in the main text.</summary>
+        internal int PageOf(int position) => PageStarts().Count(start => start <= position);
+
+        /// <summary>The start of a page as laid out (PageStarts), relative moves from the selection's page.</summary>
         public Range GoTo(ref object What, ref object Which, ref object Count, ref object Name)
         {
             WdGoToItem what = What is WdGoToItem item ? item : (WdGoToItem)System.Convert.ToInt32(What);
@@ -235,20 +259,15 @@ namespace Microsoft.Office.Interop.Word
             }
             int which = Which == null || Which == System.Type.Missing ? (int)WdGoToDirection.wdGoToAbsolute : System.Convert.ToInt32(Which);
             int count = Count == null || Count == System.Type.Missing ? 1 : System.Convert.ToInt32(Count);
-            string text = Main.Text;
-            int pages = 1 + text.Count(ch => ch == '\f');
-            int current = 1 + text.Substring(0, WindowImpl.SelectionImpl.RangeImpl.Story == Main ? WindowImpl.SelectionImpl.RangeImpl.Start : 0).Count(ch => ch == '\f');
+            List<int> starts = PageStarts();
+            int pages = starts.Count;
+            int current = PageOf(WindowImpl.SelectionImpl.RangeImpl.Story == Main ? WindowImpl.SelectionImpl.RangeImpl.Start : 0);
             int page = which == (int)WdGoToDirection.wdGoToNext ? current + count
                 : which == (int)WdGoToDirection.wdGoToPrevious ? current - count
                 : which == (int)WdGoToDirection.wdGoToLast ? pages
                 : count;
             page = System.Math.Max(1, System.Math.Min(page, pages));
-            int at = 0;
-            for (int p = 1; p < page; p++)
-            {
-                at = text.IndexOf('\f', at) + 1;
-            }
-            return RangeImpl.Over(this, Main, at, at);
+            return RangeImpl.Over(this, Main, starts[page - 1], starts[page - 1]);
         }
 
         internal Range NextStory(Story story)

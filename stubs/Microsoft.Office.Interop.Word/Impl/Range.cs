@@ -254,8 +254,8 @@ namespace Microsoft.Office.Interop.Word
             switch (Type)
             {
                 case WdInformation.wdActiveEndPageNumber:
-                    // Pages are counted by the page breaks in the text; the stand-in lays out no lines.
-                    return 1 + Story.Text.Substring(0, end).Count(ch => ch == '\f');
+                    // The page as the main text is laid out (DocumentImpl.PageStarts); a table's cell is on its table's page.
+                    return DocumentImpl.PageOf(MainPosition(end));
                 case WdInformation.wdWithInTable:
                     return Story.Table != null;
                 case WdInformation.wdInHeaderFooter:
@@ -278,9 +278,9 @@ namespace Microsoft.Office.Interop.Word
                 case WdInformation.wdVerticalPositionRelativeToPage:
                 case WdInformation.wdVerticalPositionRelativeToTextBoundary:
                 {
-                    // Each paragraph is one line 14 points high; a page starts after its page break.
-                    string page = Story.Text.Substring(0, start);
-                    int line = page.Substring(page.LastIndexOf('\f') + 1).Count(ch => ch == '\r');
+                    // Each paragraph is one line 14 points high, counted from the start of its page.
+                    int top = Story == DocumentImpl.Main ? DocumentImpl.PageStarts().Last(s => s <= start) : 0;
+                    int line = Story.Text.Substring(top, start - top).Count(ch => ch == '\r');
                     return (Type == WdInformation.wdVerticalPositionRelativeToPage ? DocumentImpl.PageSetup.TopMargin : 0f) + 14f * line;
                 }
                 default:
@@ -288,6 +288,9 @@ namespace Microsoft.Office.Interop.Word
                     return -1;
             }
         }
+
+        /// <summary>A position of this range in the main text: a cell's is its table's; other stories' lie at its start.</summary>
+        internal int MainPosition(int position) => Story == DocumentImpl.Main ? position : Story.Table?.Anchor.Start ?? 0;
 
         public Tables Tables => TablesImpl.Of(this, DocumentImpl.TableList.Where(t => t.IsIn(this)));
 
@@ -413,6 +416,16 @@ namespace Microsoft.Office.Interop.Word
                         BookmarkImpl selection = Document.New<BookmarkImpl>();
                         selection.Init(name, Document.WindowImpl.SelectionImpl.RangeImpl, false);
                         return selection;
+                    }
+                    if (string.Equals(name, "\\Page", System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        // Word's predefined bookmark \Page marks the page that holds the selection, as laid out.
+                        RangeImpl selected = Document.WindowImpl.SelectionImpl.RangeImpl;
+                        List<int> starts = Document.PageStarts();
+                        int page = Document.PageOf(selected.MainPosition(selected.End));
+                        BookmarkImpl bookmark = Document.New<BookmarkImpl>();
+                        bookmark.Init(name, RangeImpl.Over(Document, Document.Main, starts[page - 1], page < starts.Count ? starts[page] : Document.Main.Text.Length), false);
+                        return bookmark;
                     }
                     return Items.FirstOrDefault(b => string.Equals(b.Name, name, System.StringComparison.OrdinalIgnoreCase))
                         ?? throw Fail("Bookmarks.Item : The requested member of the collection does not exist.");

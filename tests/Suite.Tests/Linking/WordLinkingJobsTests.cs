@@ -200,6 +200,17 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // puts the cursor in the document's last paragraph
+        private void SelectEnd()
+        {
+            using (var document = _word.ActiveDocument)
+            using (var content = document.Content)
+            using (var end = document.Range(content.End - 1, content.End - 1))
+            {
+                end.Select();
+            }
+        }
+
         private int SelectionStart()
         {
             using (var selection = _word.Selection)
@@ -334,6 +345,26 @@ namespace Suite.Tests.Linking
 
             new RemoveHighlightLinksActiveDocumentAutomationAction(Context).Execute();
             Assert.Equal(before, shading());
+        }
+
+        [Fact]
+        public void HighlightingThePageMarksTheLinksOnThatPageOnly()
+        {
+            // a linked text on the first page; a page of empty lines later, a linked table
+            CopyFromExcel("B1");
+            Type("Revenue was X." + new string('\r', 50));
+            Select("X");
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.RichText).Execute();
+            CopyFromExcel("A1:B2");
+            SelectEnd();
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+            SelectEnd();
+
+            new HighlightLinksActivePageAutomationAction(Context).Execute();
+
+            var links = Links();
+            Assert.True(links.Single(l => l.DestinationType == DestinationType.WordTable).IsLinkDestinationHighlighted(true));
+            Assert.False(links.Single(l => l.DestinationType != DestinationType.WordTable).IsLinkDestinationHighlighted(true));
         }
 
         [Fact]
