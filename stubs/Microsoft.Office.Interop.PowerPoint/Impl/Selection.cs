@@ -58,6 +58,12 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             get
             {
+                // With a shape selected whole, PowerPoint answers the shape's text; the stand-in's text ranges lie in
+                // one frame, so it answers one selected shape's.
+                if (Type == PpSelectionType.ppSelectionShapes && shapes.Count == 1 && shapes[0].HasTextFrame == MsoTriState.msoTrue)
+                {
+                    return shapes[0].TextFrame.TextRange;
+                }
                 if (Type != PpSelectionType.ppSelectionText)
                 {
                     throw Fail("Selection.TextRange : Invalid request. Nothing appropriate is currently selected.");

@@ -229,6 +229,34 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void TheLibrarysFontColourWithAWholeShapeSelectedColoursItsText()
+        {
+            SignedIn();
+            OnNewSlide(shapes =>
+            {
+                using (var box = Box(shapes, 10, 20, 100, 50))
+                {
+                    using (var frame = box.TextFrame)
+                    using (var text = frame.TextRange)
+                    {
+                        text.Text = "Sales";
+                    }
+                    box.Select();
+
+                    new EmpowerAdapter(App.Value).EmpowerSetFontColor(0x0000FF, true);
+
+                    using (var frame = box.TextFrame)
+                    using (var text = frame.TextRange)
+                    using (var font = text.Font)
+                    using (var color = font.Color)
+                    {
+                        Assert.Equal(0x0000FF, color.RGB);
+                    }
+                }
+            });
+        }
+
+        [Fact]
         public void ANameOnlyNativeCommandIsLeftToPowerPoint()
         {
             var router = SignedIn();
