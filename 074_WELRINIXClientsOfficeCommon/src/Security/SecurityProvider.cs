@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Net;
 
+using FENDALIO.IPC.SharedMemory;
 using Microsoft.Practices.Unity;
 
 using WELRINIX.Clients.Office.Common.Interop;
@@ -12,11 +13,14 @@ namespace WELRINIX.Clients.Office.Common.Security
     /// <summary>
     /// Holds the tokens that the sign-in service handed out and the proxy credentials, all kept in
     /// the security storage folders. The sign-in page writes the tokens there; TokenAcquired tells
-    /// listeners when one arrives.
+    /// listeners when one arrives. Once initialized, the access token with its expiry is shared
+    /// under one name with the other add-ins' providers (the UI add-in's and the tools' in one
+    /// Office), which answer it while their own session holds none.
     /// </summary>
     public class SecurityProvider : IAuthenticate, IDisposable
     {
         private bool initialized;
+        private PubSubSharedMemoryClipboard sharedAccessToken;
 
         [Dependency(CommonConstants.SecuritySessionFolder)]
         public StorageFolder SecuritySessionFolder { get; set; }
@@ -118,6 +122,8 @@ namespace WELRINIX.Clients.Office.Common.Security
 
             this.initialized = true;
             this.SecuritySessionFolder.ItemChanged += this.SecuritySessionFolderItemChanged;
+            this.sharedAccessToken = new PubSubSharedMemoryClipboard(CommonConstants.SharedClipboardSecurityAccessTokenName, 1024, 524288, 5000, SharedClipboardFormat.String);
+            this.sharedAccessToken.Subscribe(this.SharedAccessTokenChanged);
         }
 
         public void Dispose()
@@ -125,6 +131,8 @@ namespace WELRINIX.Clients.Office.Common.Security
             if (this.initialized)
             {
                 this.SecuritySessionFolder.ItemChanged -= this.SecuritySessionFolderItemChanged;
+                this.sharedAccessToken.Unsubscribe(this.SharedAccessTokenChanged);
+                this.sharedAccessToken.Dispose();
                 this.initialized = false;
             }
         }
@@ -136,24 +144,44 @@ namespace WELRINIX.Clients.Office.Common.Security
             {
                 this.TokenAcquired?.Invoke(this, EventArgs.Empty);
             }
+
+            // A sign-in, sign-out or new expiry here is shared with the other providers.
+            if (e.Item == CommonConstants.SecurityAccessTokenName || e.Item == CommonConstants.SecurityAccessTokenExpires)
+            {
+                this.sharedAccessToken.SetClipboardData(Tuple.Create(this.SecuritySessionFolder.GetStoreItemValue<string>(CommonConstants.SecurityAccessTokenName), this.SecuritySessionFolder.GetStoreItemValue<DateTime?>(CommonConstants.SecurityAccessTokenExpires)));
+            }
+        }
+
+        private void SharedAccessTokenChanged()
+        {
+            if (this.AccessToken != null)
+            {
+                this.TokenAcquired?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         private string GetToken(string tokenName, string expiresName)
         {
-            var token = this.SecuritySessionFolder.GetStoreItemValue<string>(tokenName);
-            if (string.IsNullOrEmpty(token))
+            var token = Tuple.Create(this.SecuritySessionFolder.GetStoreItemValue<string>(tokenName), this.SecuritySessionFolder.GetStoreItemValue<DateTime?>(expiresName));
+
+            // Signed in through another add-in's provider: the access token it shared.
+            if (string.IsNullOrEmpty(token.Item1) && tokenName == CommonConstants.SecurityAccessTokenName && this.initialized && this.sharedAccessToken.DataAvailable)
+            {
+                token = this.sharedAccessToken.GetClipboardData<Tuple<string, DateTime?>>();
+            }
+
+            if (string.IsNullOrEmpty(token.Item1))
             {
                 return null;
             }
 
             // A token whose expiry has passed is no token.
-            var expires = this.SecuritySessionFolder.GetStoreItemValue<DateTime?>(expiresName);
-            if (expires.HasValue && expires.Value.ToUniversalTime() <= DateTime.UtcNow)
+            if (token.Item2.HasValue && token.Item2.Value.ToUniversalTime() <= DateTime.UtcNow)
             {
                 return null;
             }
 
-            return token;
+            return token.Item1;
         }
 
         private Uri GetProxyUri(string addressName, string portName)
