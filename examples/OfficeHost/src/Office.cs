@@ -55,6 +55,7 @@ namespace OfficeHost
         private readonly List<LoadedAddIn> addIns = new List<LoadedAddIn>();
         private readonly RibbonUIStandIn ribbonUi = new RibbonUIStandIn();
         private Dictionary<string, string> lastState;
+        private readonly System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 200 };
 
         public Office(string host, TextWriter output)
         {
@@ -84,9 +85,8 @@ namespace OfficeHost
             this.RecordRuntimes();
 
             // No one sits at this desktop: a dialog an add-in shows is told and answered with its default button.
-            System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 200 };
-            dialogs.Tick += (sender, e) => this.AnswerDialogs();
-            dialogs.Start();
+            this.dialogs.Tick += (sender, e) => this.AnswerDialogs();
+            this.dialogs.Start();
             foreach (string[] registration in Registered.Where(r => r[0] == this.Host))
             {
                 Type type = Type.GetType(registration[2], false);
@@ -516,6 +516,7 @@ namespace OfficeHost
             }
 
             this.addIns.Clear();
+            this.dialogs.Stop();
             this.output.WriteLine("{0} quit", this.Host);
         }
 
