@@ -115,7 +115,7 @@ namespace Suite.Tests.Linking
         public void ARangePastedAsTableOrChartCarriesItsLink(DestinationType type)
         {
             ExcelApplication excel;
-            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            LinkingJobsTests.CopyFromExcel("A1:B3", out excel);
             using (excel)
             using (var powerPoint = PowerPoint())
             using (var slide = NewSlide(powerPoint))
@@ -131,7 +131,7 @@ namespace Suite.Tests.Linking
                     Assert.NotEqual(-1, link.DestinationId);
                     if (type == DestinationType.PasteRangeAsTable)
                     {
-                        Assert.Equal("Revenue;120;Cost;80;", TableText(shape));
+                        Assert.Equal("Revenue;120;Cost;80;Profit;40;", TableText(shape));
                     }
                     else
                     {
@@ -219,7 +219,7 @@ namespace Suite.Tests.Linking
             WithExcelToolsInstalled(() =>
             {
                 ExcelApplication excel;
-                LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+                LinkingJobsTests.CopyFromExcel("A1:B3", out excel);
                 using (excel)
                 using (new ProgramTrace())
                 using (var powerPoint = PowerPoint())
@@ -253,39 +253,7 @@ namespace Suite.Tests.Linking
         [InlineData("UpdatePresentation")]
         public void AnUpdateShowsTheSourcesNewValue(string command)
         {
-            Assert.Equal("Revenue;150;Cost;80;", UpdateAfterSourceChange(command));
-        }
-
-        [Fact]
-        public void AThreeByTwoRangePastedAsTableShowsThreeRowsOfTwoColumnsAndUpdates()
-        {
-            WithExcelToolsInstalled(() =>
-            {
-                ExcelApplication excel;
-                LinkingJobsTests.CopyFromExcel("A1:B3", out excel);
-                using (excel)
-                using (new ProgramTrace())
-                using (var powerPoint = PowerPoint())
-                using (var slide = PastedTable(powerPoint))
-                {
-                    using (var shape = OnlyShape(slide))
-                    using (var table = shape.Table)
-                    using (var rows = table.Rows)
-                    using (var columns = table.Columns)
-                    {
-                        Assert.Equal(new[] { 3, 2 }, new[] { rows.Count, columns.Count });
-                        Assert.Equal("Revenue;120;Cost;80;Profit;40;", TableText(shape));
-                    }
-                    ChangeSource(excel, 150);
-
-                    new UpdateActiveSlideAutomationAction(powerPoint).Execute();
-
-                    using (var shape = OnlyShape(slide))
-                    {
-                        Assert.Equal("Revenue;150;Cost;80;Profit;40;", TableText(shape));
-                    }
-                }
-            });
+            Assert.Equal("Revenue;150;Cost;80;Profit;40;", UpdateAfterSourceChange(command));
         }
 
         [Fact]
