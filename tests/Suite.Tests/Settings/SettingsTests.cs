@@ -23,10 +23,26 @@ namespace Suite.Tests.Settings
 
         private class HostSynchronizer : SettingsSynchronizer
         {
+            // the handler runs on a pool thread, where an exception ends a host's process (the test
+            // host lets it pass): it is kept here for the test to see
+            public readonly ManualResetEventSlim Faulted = new ManualResetEventSlim();
+
             public HostSynchronizer()
             {
                 // as each host's synchronizer does when its add-in starts
                 Initialize();
+            }
+
+            public override void OnSettingsHaveImported()
+            {
+                try
+                {
+                    base.OnSettingsHaveImported();
+                }
+                catch (Exception)
+                {
+                    Faulted.Set();
+                }
             }
         }
 
@@ -156,6 +172,20 @@ namespace Suite.Tests.Settings
                     CoreSettings.Instance.SettingsImported -= onImported;
                 }
             }
+        }
+
+        [Fact]
+        public void AnImportAfterAnAddInsSynchronizerIsDisposedDoesNotReachIt()
+        {
+            var disposed = new HostSynchronizer();
+            disposed.Dispose();
+            using (var other = new HostSynchronizer())
+            {
+                other.SettingsImported();
+            }
+
+            // signalled by the import or the other's Dispose, its handler would read its disposed flag
+            Assert.False(disposed.Faulted.Wait(TimeSpan.FromSeconds(2)));
         }
 
         [Fact]

@@ -68,6 +68,7 @@ namespace MITEZA.Settings
         /// </summary>
         public virtual void Dispose()
         {
+            _settingsHaveImportedFlag.Unsubscribe(OnSettingsHaveImported);
             _settingsHaveImportedFlag.Clear();
             _settingsHaveImportedFlag.Dispose();
         }
