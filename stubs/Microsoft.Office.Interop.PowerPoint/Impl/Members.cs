@@ -648,7 +648,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class CellImpl : StandInObject, Cell
     {
         public Borders Borders => (Borders)Child<BordersImpl>(nameof(Borders));
-        public bool Selected => Get<bool>(nameof(Selected));
     }
 
     public partial class BordersImpl : StandInObject, Borders

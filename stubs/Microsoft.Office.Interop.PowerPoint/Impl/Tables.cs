@@ -207,6 +207,10 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Shape Shape => ShapeImpl;
 
+        // The cursor is in the cell: the text selected is the cell's.
+        public bool Selected => App.ActiveWindowImpl?.SelectionImpl is SelectionImpl selection && selection.Type == PpSelectionType.ppSelectionText
+            && ((TextRangeImpl)selection.TextRange).Frame.Owner == ShapeImpl;
+
         public void Merge(Cell MergeTo)
         {
             // The cells stay in the grid; the merged-into cell is remembered.

@@ -11,7 +11,8 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         internal string Text = "";
 
-        internal ShapeImpl Shape => Owner as ShapeImpl;
+        // The shape on the slide that holds the text: a table cell's text is in the table's shape.
+        internal ShapeImpl Shape => Owner is ShapeImpl shape && shape.Owner is CellImpl cell ? (ShapeImpl)((TableImpl)cell.Owner).Owner : Owner as ShapeImpl;
 
         public object Parent => Owner;
 

@@ -40,9 +40,9 @@ namespace Suite.Tests.Linking
             using (var book = books.AddNewBook())
             using (var sheet = book.ActiveSheet)
             {
-                using (var values = sheet.GetRange("A1:B3"))
+                using (var values = sheet.GetRange("A1:D3"))
                 {
-                    values.Value2 = new object[,] { { "Revenue", 120.0 }, { "Cost", 80.0 }, { "Profit", 40.0 } };
+                    values.Value2 = new object[,] { { "Revenue", 120.0, 130.0, 140.0 }, { "Cost", 80.0, 85.0, 90.0 }, { "Profit", 40.0, 45.0, 50.0 } };
                 }
                 book.SaveAs(path);
                 using (var selected = sheet.GetRange(selection))

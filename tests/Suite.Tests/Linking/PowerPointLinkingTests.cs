@@ -72,7 +72,7 @@ namespace Suite.Tests.Linking
             }
         }
 
-        private static string TableText(ShapeWrapper shape)
+        internal static string TableText(ShapeWrapper shape)
         {
             string text = "";
             using (var table = shape.Table)
@@ -143,7 +143,7 @@ namespace Suite.Tests.Linking
 
         // the Excel tools installed to load with Excel (the add-in's LoadBehavior 3), as an update
         // and go to source check before they open the source; taken off again afterwards
-        private static void WithExcelToolsInstalled(Action run)
+        internal static void WithExcelToolsInstalled(Action run)
         {
             string key = Path.Combine(@"Software\Microsoft\Office", Path.Combine(@"Excel\Addins", "MITEZA.ExcelShell"));
             using (var addIn = Registry.CurrentUser.CreateSubKey(key))
@@ -169,7 +169,7 @@ namespace Suite.Tests.Linking
         }
 
         // the source's B1 changed to the given value and saved
-        private static void ChangeSource(ExcelApplication excel, double revenue)
+        internal static void ChangeSource(ExcelApplication excel, double revenue)
         {
             using (var books = excel.Workbooks)
             using (var book = books[0])
@@ -186,7 +186,7 @@ namespace Suite.Tests.Linking
         // The PowerPoint API starts the program's trace at its start (at the registry's default
         // level, off) before a link update can run. The trace is process-wide and set up once, and
         // the logging tests start it themselves: it is put back as it was found.
-        private sealed class ProgramTrace : IDisposable
+        internal sealed class ProgramTrace : IDisposable
         {
             private readonly FieldInfo[] _fields = typeof(TraceLogger).GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Where(f => !f.IsInitOnly).ToArray();
             private readonly object[] _found;

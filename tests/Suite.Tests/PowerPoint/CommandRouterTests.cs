@@ -4,17 +4,20 @@ using System.Linq;
 using Empower.AddIn;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPoint;
+using FENDALIO.PowerPointLinking;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.Settings;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
 using MITEZA.Empower;
 using MITEZA.EmpowerApi;
+using Suite.Tests.Linking;
 using Suite.Tests.Settings;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Xunit;
+using ExcelApplication = FENDALIO.ExcelWrappers.Application;
 using AutoShapeType = FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType;
 using TriState = FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState;
 
@@ -252,6 +255,56 @@ namespace Suite.Tests.PowerPoint
                     {
                         Assert.Equal(0x0000FF, color.RGB);
                     }
+                }
+            });
+        }
+
+        // A 2 x 4 range linked into an ordinary 4 x 5 table from the cell that holds the cursor, (4,3): the block
+        // passes the table's bottom and right edges, so it grows there; the other cells keep their text.
+        [Fact]
+        public void ARangePastedAsTableWithACellsTextSelectedFillsTheTableFromThatCellAndUpdates()
+        {
+            var router = SignedIn();
+            PowerPointLinkingTests.WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:D2", out excel);
+                using (excel)
+                using (new PowerPointLinkingTests.ProgramTrace())
+                {
+                    // the link manager started on this PowerPoint, as the PowerPoint API starts it
+                    ApiPptLinksManager.Instance.Initialize(App.Value);
+                    OnNewSlide(shapes =>
+                    {
+                        using (var table = shapes.AddTable(4, 5, 10, 10, 500, 200))
+                        using (var shape = table.ParentShape)
+                        {
+                            for (int row = 1; row <= 4; row++)
+                            {
+                                for (int column = 1; column <= 5; column++)
+                                {
+                                    using (var cell = table.Cell(row, column))
+                                    using (var cellShape = cell.Shape)
+                                    using (var frame = cellShape.TextFrame)
+                                    using (var text = frame.TextRange)
+                                    {
+                                        text.Text = row + "" + column;
+                                        if (row == 4 && column == 3)
+                                        {
+                                            text.Select();
+                                        }
+                                    }
+                                }
+                            }
+
+                            Assert.True(router.RouteCommand("PasteRangeAsTable"));
+
+                            Assert.Equal("11;12;13;14;15;;21;22;23;24;25;;31;32;33;34;35;;41;42;Revenue;120;130;140;;;Cost;80;85;90;", PowerPointLinkingTests.TableText(shape));
+                            PowerPointLinkingTests.ChangeSource(excel, 150);
+                            Assert.True(router.RouteCommand("UpdateSelection"));
+                            Assert.Equal("11;12;13;14;15;;21;22;23;24;25;;31;32;33;34;35;;41;42;Revenue;150;130;140;;;Cost;80;85;90;", PowerPointLinkingTests.TableText(shape));
+                        }
+                    });
                 }
             });
         }

@@ -764,12 +764,12 @@ namespace FENDALIO.PowerPointLinking
                         // CutRowTo.
                         if (rows.Count == 1 || rows.Count == 2)
                         {
-                            rows.AddRows(rows.Count, rowCountInText - rowCountInDestination);
+                            rows.AddRows(rowCountInText - rowCountInDestination);
                         }
                         else
                         {
-                            rows.AddRows(rows.Count - 1, rowCountInText - rowCountInDestination);
-                            rows.CutRowTo(pos.Row + rowCountInDestination - 2, rows.Count - 1);
+                            rows.AddRows(rows.Count, rowCountInText - rowCountInDestination);
+                            rows.CutRowTo(pos.Row + rowCountInDestination - 1, rows.Count);
                         }
                     }
 
@@ -777,12 +777,12 @@ namespace FENDALIO.PowerPointLinking
                     {
                         if (columns.Count == 1 || columns.Count == 2)
                         {
-                            columns.AddColumns(columns.Count, colCountInText - colCountInDestination);
+                            columns.AddColumns(colCountInText - colCountInDestination);
                         }
                         else
                         {
-                            columns.AddColumns(columns.Count - 1, colCountInText - colCountInDestination);
-                            columns.CutColumnTo(pos.Col + colCountInDestination - 2, columns.Count - 1);
+                            columns.AddColumns(columns.Count, colCountInText - colCountInDestination);
+                            columns.CutColumnTo(pos.Col + colCountInDestination - 1, columns.Count);
                         }
                     }
 
