@@ -1,4 +1,4 @@
-// Stand-in for the vendor's web services (sign-in, functions, product query, storage, sharing, feature flags, error and
+// Stand-in for the vendor's web services (sign-in, functions, product query, storage, sharing, user profile, feature flags, error and
 // usage collectors, reference data, identifier lookup, legacy login/settings/screening): one small HTTP server on 127.0.0.1 that
 // routes each request by path to a service holding its own data. Start it with `mono Servers.exe [port [https]]`,
 // or in-process with `new ServerHost(port).Start()`.
@@ -39,6 +39,7 @@ namespace Servers
             this.Functions = new FunctionsService(this.SignIn, data);
             this.ReferenceData = new ReferenceDataService(this.SignIn, data);
             this.Sharing = new SharingService(this.SignIn);
+            var userProfiles = new UserProfileService(this.SignIn, this.Sharing);
             this.Storage = new StorageService(this.SignIn, this.Sharing);
             this.IdLookup = new IdLookupService(this.SignIn);
             this.ProductQuery = new ProductQueryService(this.SignIn, data);
@@ -54,6 +55,7 @@ namespace Servers
             this.Route(HealthService.ErrorsPath, this.Health.HandleErrors);
             this.Route(HealthService.UsagePath, this.Health.HandleUsage);
             this.Route(SharingService.SharingPath, this.Sharing.Handle);
+            this.Route(UserProfileService.ProfilePath, userProfiles.Handle);
             this.Route(IdLookupService.SearchPath, this.IdLookup.HandleSearch);
             this.Route(IdLookupService.SecurityPath, this.IdLookup.HandleSecurities);
             this.Route(IdLookupService.TransactionPath, this.IdLookup.HandleTransactions);

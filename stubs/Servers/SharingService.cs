@@ -1,9 +1,10 @@
-// Stand-in for the vendor's sharing service (MITEZA.Services.Sharing.Service): sharing groups of users (set up
-// with AddGroup), shared items and the groups or accounts they are shared to, and the items shared with a
-// signed-in user through the groups they are in.
+// Stand-in for the vendor's sharing service (MITEZA.Services.Sharing.Service): sharing groups of users (read from
+// its Data/groups.csv at start, more set up with AddGroup), shared items and the groups or accounts they are
+// shared to, and the items shared with a signed-in user through the groups they are in.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
@@ -23,6 +24,20 @@ namespace Servers
         public SharingService(SignInService signIn)
         {
             this.signIn = signIn;
+            using (var stream = typeof(SharingService).Assembly.GetManifestResourceStream("Servers.Data.groups.csv"))
+            using (var reader = new StreamReader(stream))
+            {
+                reader.ReadLine();
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    string[] cells = line.Split(',');
+                    if (cells.Length == 2)
+                    {
+                        this.AddGroup(cells[0], cells[1].Split(';'));
+                    }
+                }
+            }
         }
 
         /// <summary>A sharing group of the named users; answers its key.</summary>
@@ -47,7 +62,8 @@ namespace Servers
             return new JObject(new JProperty("Key", storageKey), new JProperty("SharingGroupName", group.Item1));
         }
 
-        private int UserKey(string user)
+        /// <summary>The key of a user (the user-profile stand-in answers it too).</summary>
+        public int UserKey(string user)
         {
             return this.userKeys.GetOrAdd(user, u => this.userKeys.Count + 1);
         }

@@ -47,6 +47,7 @@ namespace Suite.Tests.OfficeToolsManager
             Tracking.Instance.AccessToken = token;
             SharedSettingsManager.Instance.Initialize(_servers.BaseUri);
             AutoBackupSettingsInformation.Instance.Initialize(_servers.BaseUri);
+            CoreSettings.Instance.Initialize(_servers.BaseUri);
             _zoomBefore = CoreSettings.Instance.IncreaseZoomPercentage;
         }
 
@@ -63,6 +64,8 @@ namespace Suite.Tests.OfficeToolsManager
             }
             Tracking.Instance.AccessToken = _trackingTokenBefore;
             AutoBackupSettingsInformation.Instance.UpdateServerAutobackupFiles();
+            CoreSettings.Instance.Initialize(null);
+            CoreSettings.Instance.ClearCachedData();
             _servers.Dispose();
         }
 
@@ -89,6 +92,8 @@ namespace Suite.Tests.OfficeToolsManager
             string token = _servers.SignIn.Issue(user);
             CoreSettings.Instance.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token);
             Tracking.Instance.AccessToken = token;
+            // as the tools do on a sign-in
+            CoreSettings.Instance.ClearCachedData();
         }
 
         [Fact]
@@ -132,6 +137,24 @@ namespace Suite.Tests.OfficeToolsManager
                     Assert.Equal("Team", group.OnlineSharingGroup);
                 }
             }
+        }
+
+        [Fact]
+        public void TheSignedInUsersProfileIsTheUserProfileServicesAndOnlyAUserWithSharingOnCanPublishToAGroup()
+        {
+            // no profile in the login session: the tools ask the user-profile service with the user's token
+            SignInAs("analyst");
+            UserProfile profile = CoreSettings.Instance.CurrentUserProfile;
+            Assert.Equal("analyst@example.com Ann Lyst", profile.Email + " " + profile.FirstName + " " + profile.LastName);
+            SharedSettingsManager.Instance.ResetCachedGroups();
+            GroupInfo group = Assert.Single(SharedSettingsManager.Instance.GetMyGroupWithNotification());
+            Assert.Equal("Research", group.OnlineSharingGroup);
+            Assert.Equal(group.KeyOnlineUser, profile.KeyOnlineUser);
+            Assert.True(SharedSettingsManager.Instance.CanPublishToGroup());
+
+            SignInAs("viewer");
+            Assert.Equal("viewer@example.com", CoreSettings.Instance.CurrentUserProfile.Email);
+            Assert.False(SharedSettingsManager.Instance.CanPublishToGroup());
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Empower.AddIn;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPoint;
@@ -11,6 +13,9 @@ using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
 using MITEZA.Empower;
 using MITEZA.EmpowerApi;
+using MITEZA.SharedSettings;
+using Newtonsoft.Json.Linq;
+using Servers;
 using Suite.Tests.Linking;
 using Suite.Tests.Settings;
 using WELRINIX.Clients.Office.Common;
@@ -20,6 +25,7 @@ using Xunit;
 using ExcelApplication = FENDALIO.ExcelWrappers.Application;
 using AutoShapeType = FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType;
 using TriState = FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState;
+using Tracking = FENDALIO.UsageTracking.UsageTracking;
 
 namespace Suite.Tests.PowerPoint
 {
@@ -35,9 +41,10 @@ namespace Suite.Tests.PowerPoint
         private class UiAddIn : IGObleViaPowerPoint
         {
             public readonly List<string> Actions = new List<string>();
+            public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
 
             public void InvokeAsyncAction(string action, string closeIpcEventName) { Actions.Add(action); }
-            public object GetSetting(string key) { return null; }
+            public object GetSetting(string key) { string value; return Settings.TryGetValue(key, out value) ? value : null; }
             public void InvokeAction(string action, string parametersJson) { Actions.Add(action); }
             public void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value) { }
             public bool IsUiWindowOpen(string uiAction, bool includeHibernatedWindow) { return false; }
@@ -78,11 +85,11 @@ namespace Suite.Tests.PowerPoint
             return app;
         });
 
-        private static PowerPointCommandRouter SignedIn()
+        private static PowerPointCommandRouter SignedIn(string token = null)
         {
             var app = App.Value;
             var provider = ServiceLocator.Current.GetInstance<SecurityProvider>();
-            provider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, "token-" + Guid.NewGuid().ToString("N"));
+            provider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, token ?? "token-" + Guid.NewGuid().ToString("N"));
             CoreSettings.Instance.SecurityProvider = provider;
             return PowerPointCommandRouter.Instance;
         }
@@ -316,6 +323,43 @@ namespace Suite.Tests.PowerPoint
 
             Assert.False(router.RouteCommand("NativePowerPointCopy"));
             Assert.True(router.CanExecute("SwapPositions"));
+        }
+
+        [Fact]
+        public void TheSlideLibrarysSignInGetsItsTokenFromTheJwtServiceForTheSignedInUser()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var servers = new ServerHost(port).Start())
+            {
+                // signed in through the server stand-ins, which the UI add-in's settings name; the tools hand the token on
+                string token = servers.SignIn.Issue("analyst"), trackingToken = Tracking.Instance.AccessToken;
+                SignedIn(token);
+                Tracking.Instance.AccessToken = token;
+                CoreSettings.Instance.Initialize(servers.BaseUri);
+                CoreSettings.Instance.ClearCachedData();
+                SharedSettingsManager.Instance.Initialize(servers.BaseUri);
+                Ui.Settings["EmpowerJwtAuthenticationUri"] = servers.Address(SignInService.JwtPath).ToString();
+                EmpowerAuthenticationCallback.Instance.Initialize(App.Value);
+                try
+                {
+                    EmpowerAuthenticationHelper.SendAuthenticationToken(App.Value);
+
+                    // the library's token is one the JWT service issued for the user's e-mail, with the user's groups
+                    var client = new WebClient();
+                    client.Headers["Authorization"] = "Bearer " + Library.Interop.AuthenticationToken;
+                    Assert.Equal("analyst@example.com", (string)JObject.Parse(client.DownloadString(servers.Address("apisv3/userprofile-service/v2/UP?$select=email")))["email"]);
+                    Assert.Equal(new[] { "Research" }, CoreSettings.Instance.ContentLibraryUserGroups);
+                }
+                finally
+                {
+                    Tracking.Instance.AccessToken = trackingToken;
+                    CoreSettings.Instance.Initialize(null);
+                    CoreSettings.Instance.ClearCachedData();
+                }
+            }
         }
     }
 }
