@@ -14,21 +14,30 @@ namespace Servers
         public static DataSet Load()
         {
             var set = new DataSet();
-            using (var stream = typeof(DataSet).Assembly.GetManifestResourceStream("Servers.Data.values.csv"))
+            foreach (string[] cells in Rows("values.csv", 3))
+            {
+                set.Set(cells[0], cells[1], cells[2]);
+            }
+            return set;
+        }
+
+        /// <summary>The rows of an embedded Data/ file after its heading, cut in the given number of cells; other rows are left out.</summary>
+        public static IEnumerable<string[]> Rows(string file, int count)
+        {
+            using (var stream = typeof(DataSet).Assembly.GetManifestResourceStream("Servers.Data." + file))
             using (var reader = new StreamReader(stream))
             {
                 reader.ReadLine();
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
-                    string[] cells = line.Split(new[] { ',' }, 3);
-                    if (cells.Length == 3)
+                    string[] cells = line.Split(new[] { ',' }, count);
+                    if (cells.Length == count)
                     {
-                        set.Set(cells[0], cells[1], cells[2]);
+                        yield return cells;
                     }
                 }
             }
-            return set;
         }
 
         public void Set(string identifier, string field, string value)

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
@@ -24,19 +23,9 @@ namespace Servers
         public SharingService(SignInService signIn)
         {
             this.signIn = signIn;
-            using (var stream = typeof(SharingService).Assembly.GetManifestResourceStream("Servers.Data.groups.csv"))
-            using (var reader = new StreamReader(stream))
+            foreach (string[] cells in DataSet.Rows("groups.csv", 2))
             {
-                reader.ReadLine();
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    string[] cells = line.Split(',');
-                    if (cells.Length == 2)
-                    {
-                        this.AddGroup(cells[0], cells[1].Split(';'));
-                    }
-                }
+                this.AddGroup(cells[0], cells[1].Split(';'));
             }
         }
 

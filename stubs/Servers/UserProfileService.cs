@@ -5,7 +5,6 @@
 // 401 without a token the sign-in stand-in issued.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
@@ -25,19 +24,9 @@ namespace Servers
         {
             this.signIn = signIn;
             this.sharing = sharing;
-            using (var stream = typeof(UserProfileService).Assembly.GetManifestResourceStream("Servers.Data.users.csv"))
-            using (var reader = new StreamReader(stream))
+            foreach (string[] cells in DataSet.Rows("users.csv", 5))
             {
-                reader.ReadLine();
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    string[] cells = line.Split(',');
-                    if (cells.Length == 5)
-                    {
-                        this.users[cells[0]] = cells;
-                    }
-                }
+                this.users[cells[0]] = cells;
             }
         }
 
