@@ -19,6 +19,7 @@ namespace Microsoft.Office.Interop.Word
             range.start = start;
             range.end = end;
             range.Clamp();
+            story.Keep(range);
             return range;
         }
 
@@ -414,7 +415,7 @@ namespace Microsoft.Office.Interop.Word
                     {
                         // Word's predefined bookmark \Sel marks the selection; it is in no bookmark list.
                         BookmarkImpl selection = Document.New<BookmarkImpl>();
-                        selection.Init(name, Document.WindowImpl.SelectionImpl.RangeImpl, false);
+                        selection.Init(name, Document.WindowImpl.SelectionImpl.RangeImpl);
                         return selection;
                     }
                     if (string.Equals(name, "\\Page", System.StringComparison.OrdinalIgnoreCase))
@@ -424,7 +425,7 @@ namespace Microsoft.Office.Interop.Word
                         List<int> starts = Document.PageStarts();
                         int page = Document.PageOf(selected.MainPosition(selected.End));
                         BookmarkImpl bookmark = Document.New<BookmarkImpl>();
-                        bookmark.Init(name, RangeImpl.Over(Document, Document.Main, starts[page - 1], page < starts.Count ? starts[page] : Document.Main.Text.Length), false);
+                        bookmark.Init(name, RangeImpl.Over(Document, Document.Main, starts[page - 1], page < starts.Count ? starts[page] : Document.Main.Text.Length));
                         return bookmark;
                     }
                     return Items.FirstOrDefault(b => string.Equals(b.Name, name, System.StringComparison.OrdinalIgnoreCase))
@@ -458,14 +459,10 @@ namespace Microsoft.Office.Interop.Word
         private string name;
         internal RangeImpl RangeImpl;
 
-        internal void Init(string name, RangeImpl range, bool keep = true)
+        internal void Init(string name, RangeImpl range)
         {
             this.name = name;
             RangeImpl = range.Copy();
-            if (keep)
-            {
-                RangeImpl.Story.Keep(RangeImpl);
-            }
         }
 
         public string Name => name;

@@ -14,7 +14,6 @@ namespace Microsoft.Office.Interop.Word
         {
             RangeImpl?.Story.Forget(RangeImpl);
             RangeImpl = RangeImpl.Over(this, story, start, end);
-            story.Keep(RangeImpl);
             SelectedShape = null;
             if (raise)
             {

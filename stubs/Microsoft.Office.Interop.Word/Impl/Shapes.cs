@@ -98,7 +98,6 @@ namespace Microsoft.Office.Interop.Word
         {
             this.type = type;
             AnchorImpl = RangeImpl.Over(this, range.Story, range.Start, range.Start + 1);
-            range.Story.Keep(AnchorImpl);
             LockAspectRatio = MsoTriState.msoTrue;
         }
 
@@ -226,7 +225,6 @@ namespace Microsoft.Office.Interop.Word
             originalWidth = width;
             originalHeight = height;
             AnchorImpl = RangeImpl.Over(this, anchor.Story, anchor.Start, anchor.Start);
-            anchor.Story.Keep(AnchorImpl);
             LockAspectRatio = type == MsoShapeType.msoPicture ? MsoTriState.msoTrue : MsoTriState.msoFalse;
             ((WrapFormatImpl)WrapFormat).Type = WdWrapType.wdWrapSquare;
         }

@@ -1,6 +1,6 @@
 // Stand-in for Word's text stories (Microsoft.Office.Interop.Word): the text of a story (the main text, a
-// header or footer, a table cell) and the positions kept in it (bookmarks, anchors, selections), which move
-// with the text when it changes before or around them.
+// header or footer, a table cell) and the ranges made over it (those the callers hold, bookmarks, anchors,
+// selections), which move with the text when it changes before or around them, as Word's ranges do.
 using System.Collections.Generic;
 
 namespace Microsoft.Office.Interop.Word

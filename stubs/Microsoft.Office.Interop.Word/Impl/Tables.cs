@@ -56,7 +56,6 @@ namespace Microsoft.Office.Interop.Word
         internal void Init(RangeImpl at, int rows, int columns)
         {
             Anchor = RangeImpl.Over(this, at.Story, at.Start, at.Start);
-            at.Story.Keep(Anchor);
             PageSetup page = DocumentImpl.PageSetup;
             float width = (page.PageWidth - page.LeftMargin - page.RightMargin) / columns;
             for (int i = 0; i < rows; i++)

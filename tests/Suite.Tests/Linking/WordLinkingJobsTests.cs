@@ -348,6 +348,21 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void UpdatingTheDocumentUpdatesATableAfterLinkedTextsThatGrow()
+        {
+            TwoTextLinks();
+            CopyFromExcel("A1:B2");
+            SelectEnd();
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+            ChangeSource("B1", 150.25);
+
+            new UpdateActiveDocumentAutomationAction(Context).Execute();
+
+            Assert.StartsWith("Revenue was 150.25.\rAgain: 150.25.\r", DocumentText());
+            Assert.Equal(new[,] { { "Revenue", "150.25" }, { "Cost", "80" } }, FirstTable());
+        }
+
+        [Fact]
         public void HighlightingThePageMarksTheLinksOnThatPageOnly()
         {
             // a linked text on the first page; a page of empty lines later, a linked table
