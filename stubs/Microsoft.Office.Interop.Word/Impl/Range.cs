@@ -25,7 +25,8 @@ namespace Microsoft.Office.Interop.Word
 
         internal RangeImpl Copy() => Over(this, Story, start, end);
 
-        /// <summary>Moves the range with a change of the text between from and to by delta characters.</summary>
+        /// <summary>Moves the range with a change of the text between from and to by delta characters; text written at
+        /// its end (or at a collapsed range, an insertion point) goes after it, as in Word.</summary>
         internal void Shift(int from, int to, int delta)
         {
             start = Moved(start, from, to, delta, true);
@@ -34,7 +35,7 @@ namespace Microsoft.Office.Interop.Word
 
         private int Moved(int position, int from, int to, int delta, bool isStart)
         {
-            if (position > to || (position == to && (isStart ? position > from : true)))
+            if (position > to || (position == to && position > from))
             {
                 return position + delta;
             }

@@ -499,6 +499,41 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void TwoSendsAsTextInARowLandOneAfterTheOtherEachWithItsLink()
+        {
+            Type("Intro line.\r\rClosing line.");
+            using (var document = _word.ActiveDocument)
+            using (var empty = document.Range(12, 12))
+            {
+                empty.Select();
+            }
+            _wordHost.Visible = true;
+            try
+            {
+                foreach (string cell in new[] { "B1", "B2" })
+                {
+                    using (var books = _excel.Workbooks)
+                    using (var book = books[0])
+                    using (var sheet = book.ActiveSheet)
+                    using (var selected = sheet.GetRange(cell))
+                    {
+                        selected.Select();
+                    }
+                    // each ends in its success toast, a WPF window Mono cannot load
+                    Assert.ThrowsAny<Exception>(() => new MITEZA.OfficeLinking.SendToWordAutomationAction(_excel, "SendExcelToWdAsText", "LINKING", DestinationType.Text).Execute());
+                }
+
+                Assert.Equal("Intro line.\r12080\rClosing line.\r", DocumentText());
+                Assert.Equal(new[] { "120", "80" }, Links().Select(l => l.LinkInfo.LinkedText));
+            }
+            finally
+            {
+                object missing = System.Type.Missing;
+                _wordHost.Quit(ref missing, ref missing, ref missing);
+            }
+        }
+
+        [Fact]
         public void UnlinkingKeepsTheTextButNotItsLink()
         {
             TwoTextLinks();
