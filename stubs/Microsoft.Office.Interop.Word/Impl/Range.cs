@@ -197,8 +197,30 @@ namespace Microsoft.Office.Interop.Word
 
         public WdColorIndex HighlightColorIndex
         {
-            get { return DocumentImpl.Get(nameof(HighlightColorIndex), WdColorIndex.wdNoHighlight); }
-            set { DocumentImpl.Set(nameof(HighlightColorIndex), value); }
+            get { return Formatting.Get(nameof(HighlightColorIndex), WdColorIndex.wdNoHighlight); }
+            set { Formatting.Set(nameof(HighlightColorIndex), value); }
+        }
+
+        /// <summary>The text the range covers as the holder of its character formatting (font, highlight): Word keeps
+        /// formatting with the text, so ranges over the same text share it; text first formatted takes the formatting
+        /// of the formatted text around it.</summary>
+        private RangeImpl Formatting
+        {
+            get
+            {
+                RangeImpl text = Story.Formatted.FirstOrDefault(r => r.start == start && r.end == end);
+                if (text == null)
+                {
+                    text = Copy();
+                    RangeImpl around = Story.Formatted.LastOrDefault(r => r.start <= start && end <= r.end);
+                    if (around != null)
+                    {
+                        text.CopyValuesFrom(around);
+                    }
+                    Story.Formatted.Add(text);
+                }
+                return text;
+            }
         }
 
         public Range Next(ref object Unit, ref object Count)
@@ -356,7 +378,7 @@ namespace Microsoft.Office.Interop.Word
 
         public Font Font
         {
-            get { return (Font)DocumentImpl.Child<FontImpl>(nameof(Font)); }
+            get { return (Font)Formatting.Child<FontImpl>(nameof(Font)); }
             set { ((FontImpl)Font).CopyValuesFrom((FontImpl)value); }
         }
 

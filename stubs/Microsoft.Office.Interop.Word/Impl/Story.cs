@@ -1,6 +1,7 @@
 // Stand-in for Word's text stories (Microsoft.Office.Interop.Word): the text of a story (the main text, a
 // header or footer, a table cell) and the ranges made over it (those the callers hold, bookmarks, anchors,
-// selections), which move with the text when it changes before or around them, as Word's ranges do.
+// selections), which move with the text when it changes before or around them, as Word's ranges do; and the
+// character formatting of its text.
 using System.Collections.Generic;
 
 namespace Microsoft.Office.Interop.Word
@@ -21,6 +22,9 @@ namespace Microsoft.Office.Interop.Word
         internal DocumentImpl Document { get; }
 
         internal WdStoryType Type { get; }
+
+        /// <summary>The stretches of its text given character formatting of their own (RangeImpl.Formatting).</summary>
+        internal readonly List<RangeImpl> Formatted = new List<RangeImpl>();
 
         /// <summary>The table whose cell this story is, or null.</summary>
         internal TableImpl Table { get; }

@@ -363,6 +363,20 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void RemovingTheHighlightAfterAPageHighlightTakesItOffBothLinks()
+        {
+            TwoTextLinks();
+            new HighlightLinksActivePageAutomationAction(Context).Execute();
+
+            new RemoveHighlightLinksActiveDocumentAutomationAction(Context).Execute();
+
+            // the first link highlighted again on its own: the second is not
+            Select("120");
+            new HighlightLinksActiveSelectionAutomationAction(Context).Execute();
+            Assert.Equal(new[] { true, false }, Links().Select(l => l.IsLinkDestinationHighlighted(true)));
+        }
+
+        [Fact]
         public void HighlightingThePageMarksTheLinksOnThatPageOnly()
         {
             // a linked text on the first page; a page of empty lines later, a linked table

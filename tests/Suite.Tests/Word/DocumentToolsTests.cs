@@ -33,18 +33,6 @@ namespace Suite.Tests.Word
             }
         }
 
-        // The stand-in keeps one font per document: the target is set plain before a format goes onto it.
-        private static void PlainFont(ApplicationWrapper app)
-        {
-            using (var selection = app.Selection)
-            using (var font = selection.Font)
-            {
-                font.Bold = 0;
-                font.Italic = 0;
-                font.Size = 11;
-            }
-        }
-
         [Fact]
         public void CopiedFormatIsPastedOntoOtherText()
         {
@@ -61,7 +49,6 @@ namespace Suite.Tests.Word
                 TextFormatManager.Instance.CopyFormat();
 
                 Select(app, 8, 12);
-                PlainFont(app);
                 TextFormatManager.Instance.ApplyCopiedFormat(PasteFormatOptions.Format | PasteFormatOptions.Size);
 
                 using (var document = app.ActiveDocument)
@@ -96,7 +83,6 @@ namespace Suite.Tests.Word
                 Assert.True(manager.IsFormatNameInUse("Word test title"));
 
                 Select(app, 10, 14);
-                PlainFont(app);
                 manager.ApplySavedFormat("Word test title", PasteFormatOptions.Format | PasteFormatOptions.Size);
 
                 using (var document = app.ActiveDocument)
