@@ -72,7 +72,7 @@ namespace Suite.Tests.Linking
             // Word with the UI add-in beside the tools, one document open
             _wordHost = new Microsoft.Office.Interop.Word.Application();
             var addIn = ((COMAddInsStandIn)_wordHost.COMAddIns).Add("WELRINIX.Clients.Office.Word.WordAddIn", null, null);
-            addIn.Object = new UiAddIn();
+            addIn.Object = new LinkingJobsTests.UiAddIn();
             addIn.Connect = true;
             _word = ApplicationWrapper.CreateWrapper(_wordHost);
             using (var documents = _word.Documents)
@@ -128,20 +128,6 @@ namespace Suite.Tests.Linking
         {
             public override bool WarnAboutNoUndo() { return true; }
             public override bool WarnAboutLargeSelectionSize() { return true; }
-        }
-
-        // the UI add-in beside the Word tools: no window of its own is open
-        private class UiAddIn : IGObleViaWord
-        {
-            public void InvokeAction(string action, string parametersJson) { }
-            public void InvokeAsyncAction(string action, string closeIpcEventName) { }
-            public void UpdateHostVisibility(string actionaName, bool visibility, string metaData) { }
-            public object GetSetting(string key) { return null; }
-            public void SetSessionStoreItemValue(string storageFolderName, string storageItemId, string value) { }
-            public bool IsUiWindowOpen(string uiAction, bool includeHibernatedWindow) { return false; }
-            public void CloseUiWindow(string uiAction) { }
-            public void InvokeViewAction(string uiAction, string actionName, string actionParametersJson) { }
-            public object OfficeApiSettings() { return null; }
         }
 
         private WordAutomationContext Context => new WordAutomationContext(_word);
