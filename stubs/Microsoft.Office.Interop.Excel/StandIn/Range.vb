@@ -1047,6 +1047,7 @@ Namespace Microsoft.Office.Interop.Excel
                 End If
             Next
             For Each kv In moved : Sheet.CellMap(kv.Key) = kv.Value : Next
+            ShiftNames(a, up, False)
             NotifyChange()
             Return True
         End Function
@@ -1065,9 +1066,17 @@ Namespace Microsoft.Office.Interop.Excel
                 End If
             Next
             For Each kv In moved : Sheet.CellMap(kv.Key) = kv.Value : Next
+            ShiftNames(a, down, True)
             NotifyChange()
             Return True
         End Function
+
+        ' the names of the book and of its sheets follow the cells inserted or deleted
+        Private Sub ShiftNames(a As CellArea, down As Boolean, insert As Boolean)
+            For Each n In Sheet.Workbook.NamesObject.NameList.Concat(Sheet.Workbook.SheetList.SelectMany(Function(s) DirectCast(s.Names, NamesClass).NameList))
+                n.Shift(Sheet, a, down, insert)
+            Next
+        End Sub
 
         ' Copy and paste within the stand-in
 

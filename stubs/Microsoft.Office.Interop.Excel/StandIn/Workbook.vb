@@ -116,6 +116,41 @@ Namespace Microsoft.Office.Interop.Excel
         Public Sub Delete() Implements Name.Delete
             _owner.NameList.Remove(Me)
         End Sub
+
+        ''' <summary>
+        ''' Follows cells of the sheet inserted or deleted as Excel does (the area's rows where down,
+        ''' else its columns): a reference past them moves, one spanning an insertion grows, one that
+        ''' loses cells shrinks, one wholly deleted becomes #REF!. A reference reaching beyond the
+        ''' area across the shift, or over the whole sheet along it, stays; so do constants and formulas.
+        ''' </summary>
+        Friend Sub Shift(sheet As WorksheetClass, a As CellArea, down As Boolean, insert As Boolean)
+            Dim text = CStr(RefersTo)
+            Dim sheetName As String = Nothing, rest As String = Nothing
+            A1.SplitSheet(text, sheetName, rest)
+            If If(sheetName Is Nothing, _owner.Scope, _owner.Workbook.FindSheet(sheetName)) IsNot sheet Then Return
+            Dim first = If(down, a.Row1, a.Col1), last = If(down, a.Row2, a.Col2), count = last - first + 1, max = If(down, A1.MaxRows, A1.MaxCols)
+            Dim parts = rest.Split(","c)
+            For i = 0 To parts.Length - 1
+                Dim r As CellArea
+                If Not A1.TryParseArea(parts(i), r) Then Return
+                Dim lo = If(down, r.Row1, r.Col1), hi = If(down, r.Row2, r.Col2)
+                Dim within = If(down, r.Col1 >= a.Col1 AndAlso r.Col2 <= a.Col2, r.Row1 >= a.Row1 AndAlso r.Row2 <= a.Row2)
+                If Not within OrElse (lo = 1 AndAlso hi = max) Then Continue For
+                If insert Then
+                    If lo >= first Then lo += count
+                    If hi >= first Then hi = Math.Min(hi + count, max)
+                ElseIf lo >= first AndAlso hi <= last Then
+                    parts(i) = "#REF!"
+                    Continue For
+                Else
+                    lo = If(lo > last, lo - count, Math.Min(lo, first))
+                    hi = If(hi > last, hi - count, If(hi >= first, first - 1, hi))
+                End If
+                r = If(down, New CellArea(lo, r.Col1, hi, r.Col2), New CellArea(r.Row1, lo, r.Row2, hi))
+                parts(i) = A1.AreaAddress(r, parts(i).Contains("$"), parts(i).Contains("$"))
+            Next
+            RefersTo = text.Substring(0, text.Length - rest.Length) & String.Join(",", parts)
+        End Sub
     End Class
 
     Public Class NamesClass

@@ -256,6 +256,54 @@ namespace Suite.Tests.Linking
             Assert.Equal("Revenue;150;Cost;80;Profit;40;", UpdateAfterSourceChange(command));
         }
 
+        // A row inserted in the source as a user inserts it in Excel grows the link's name over it, a
+        // row deleted shrinks it: an update of the slide takes the source's new size.
+        [Fact]
+        public void AnUpdateAfterARowIsInsertedOrDeletedInTheSourceResizesTheTable()
+        {
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:B3", out excel);
+                using (excel)
+                using (new ProgramTrace())
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                using (var books = excel.Workbooks)
+                using (var book = books[0])
+                using (var sheet = book.ActiveSheet)
+                {
+                    using (var cell = sheet.GetRange("A2"))
+                    using (var row = cell.EntireRow)
+                    {
+                        row.Insert();
+                    }
+                    using (var values = sheet.GetRange("A2:B2"))
+                    {
+                        values.Value2 = new object[,] { { "Tax", 10.0 } };
+                    }
+                    book.Save();
+                    new UpdateActiveSlideAutomationAction(powerPoint).Execute();
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.Equal("Revenue;120;Tax;10;Cost;80;Profit;40;", TableText(shape));
+                    }
+
+                    using (var cell = sheet.GetRange("A3"))
+                    using (var row = cell.EntireRow)
+                    {
+                        row.Delete();
+                    }
+                    book.Save();
+                    new UpdateActiveSlideAutomationAction(powerPoint).Execute();
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.Equal("Revenue;120;Tax;10;Profit;40;", TableText(shape));
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void TheLinkedItemManagerListsTheLinkBySourceAndUpdatesIt()
         {
