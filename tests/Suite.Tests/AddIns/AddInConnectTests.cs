@@ -86,7 +86,7 @@ namespace Suite.Tests.AddIns
             }
         }
 
-        private static Dictionary<string, string> Run(string app)
+        internal static Dictionary<string, string> Run(string app)
         {
             var domain = AppDomain.CreateDomain(app, null, AppDomain.CurrentDomain.SetupInformation);
             try

@@ -1,9 +1,11 @@
 using System;
 using FENDALIO.Settings;
+using FENDALIO.Utilities;
 using MITEZA.Settings;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
+using Suite.Tests.AddIns;
 using WELRINIX.Clients.Office.Common;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
 using Xunit;
@@ -20,7 +22,7 @@ namespace Suite.Tests.Settings
     /// <summary>
     /// Sets up the settings stores as an add-in does at start: the storage folders registered in
     /// the container, the service locator pointed at it (a configuration of the test run) and the
-    /// client version handed on.
+    /// client version the UI add-in hands on.
     /// </summary>
     internal static class SettingsHost
     {
@@ -40,8 +42,10 @@ namespace Suite.Tests.Settings
                     // the settings store keeps the folder it first resolved: tests that start a host
                     // API point the locator at their own container and dispose it afterwards
                     StorageFolderWrapper.StaticMethodsWrapper = new StaticStorageMethodsWrapper(ServiceLocator.Current.GetInstance<StorageFolder>("settings\\office"));
-                    // the host API hands on the client version that the UI add-in reports
-                    CoreSettings.Instance.OfficeApiSettings = new OfficeApiSettings { ClientVersion = "1.0.22067.0", FriendlyClientVersion = "22.6" };
+                    // the client version the UI add-in reports (its own assembly's), handed on as the tools' start
+                    // takes it (067 PowerPointApi.InitializeOfficeApiSettings): the add-in's settings read through
+                    // its COM add-in object, connected as Office connects it (in a domain of its own), and parsed
+                    CoreSettings.Instance.OfficeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>(AddInConnectTests.Run("PowerPoint")["settings"]);
                     _container = container;
                 }
             }
