@@ -16,6 +16,7 @@ using System.Windows.Threading;
 using System.Xml.Linq;
 using Extensibility;
 using FENDALIO.Interfaces;
+using FENDALIO.WindowsHelper;
 using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
 using Newtonsoft.Json.Linq;
@@ -56,6 +57,7 @@ namespace OfficeHost
         private readonly RibbonUIStandIn ribbonUi = new RibbonUIStandIn();
         private Dictionary<string, string> lastState;
         private readonly System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 200 };
+        private static System.Windows.Forms.Form window;
 
         public Office(string host, TextWriter output)
         {
@@ -83,6 +85,7 @@ namespace OfficeHost
 
             this.output.WriteLine("{0} started", this.Host);
             this.RecordRuntimes();
+            OpenWindow();
 
             // No one sits at this desktop: a dialog an add-in shows is told and answered with its default button.
             this.dialogs.Tick += (sender, e) => this.AnswerDialogs();
@@ -144,6 +147,22 @@ namespace OfficeHost
             }
 
             this.lastState = this.ReadState();
+        }
+
+        /// <summary>
+        /// Office's main window (hidden: no one sits at this desktop), made on the calling thread, Office's main
+        /// thread, once a process as Office has one. The add-ins own their boxes by Office's window (001
+        /// OfficeApplicationWindow), which under Mono they find neither as the process's main window nor by its
+        /// class, so Office hands them this one through the hook they offer for reporting it.
+        /// </summary>
+        public static void OpenWindow()
+        {
+            if (window == null)
+            {
+                window = new System.Windows.Forms.Form { Text = "Office", ShowInTaskbar = false };
+                IntPtr handle = window.Handle;
+                OfficeApplicationWindow.GetWindowHandleCallback = () => handle;
+            }
         }
 
         private void Connect(LoadedAddIn addIn)
@@ -401,8 +420,8 @@ namespace OfficeHost
         }
 
         /// <summary>
-        /// Does what one typed line says: select RANGE, type TEXT, click CONTROL-ID, run COMMAND-ID,
-        /// menu TAG, signin USER, quit. Prints what changed; false after quit.
+        /// Does what one typed line says: select RANGE, type TEXT, slide NOTES, click CONTROL-ID, run
+        /// COMMAND-ID, menu TAG, signin USER, quit. Prints what changed; false after quit.
         /// </summary>
         public bool Execute(string line)
         {
@@ -420,6 +439,9 @@ namespace OfficeHost
                     case "type":
                         ((Excel.Application)this.Application).ActiveCell.Formula = argument;
                         break;
+                    case "slide":
+                        this.Slide(argument);
+                        break;
                     case "click":
                         this.Click(argument);
                         break;
@@ -436,7 +458,7 @@ namespace OfficeHost
                         this.Quit();
                         return false;
                     default:
-                        this.output.WriteLine("select RANGE | type TEXT | click CONTROL-ID | run COMMAND-ID | menu TAG | signin USER | quit");
+                        this.output.WriteLine("select RANGE | type TEXT | slide NOTES | click CONTROL-ID | run COMMAND-ID | menu TAG | signin USER | quit");
                         return true;
                 }
             }
@@ -447,6 +469,14 @@ namespace OfficeHost
 
             this.PrintChanges();
             return true;
+        }
+
+        /// <summary>PowerPoint's New Slide at the end of the presentation, NOTES typed into its notes pane.</summary>
+        private void Slide(string notes)
+        {
+            PowerPoint.Presentation presentation = ((PowerPoint.Application)this.Application).ActivePresentation;
+            PowerPoint.Slide slide = presentation.Slides.AddSlide(presentation.Slides.Count + 1, presentation.SlideMaster.CustomLayouts[2]);
+            slide.NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = notes;
         }
 
         private void Click(string id)
@@ -520,7 +550,7 @@ namespace OfficeHost
             this.output.WriteLine("{0} quit", this.Host);
         }
 
-        /// <summary>What a user sees: cells, selection, built-in commands run, task panes, windows, ribbon refreshes.</summary>
+        /// <summary>What a user sees: cells, selection, slides' notes, built-in commands run, task panes, windows, ribbon refreshes.</summary>
         private Dictionary<string, string> ReadState()
         {
             Dictionary<string, string> state = new Dictionary<string, string>();
@@ -543,6 +573,14 @@ namespace OfficeHost
                             state[sheet.Name + "!" + cell.get_Address(false, false)] = text;
                         }
                     }
+                }
+            }
+
+            if (this.Host == "PowerPoint")
+            {
+                foreach (PowerPoint.Slide slide in ((PowerPoint.Application)this.Application).ActivePresentation.Slides)
+                {
+                    state["slide " + slide.SlideIndex + " notes"] = string.Concat(slide.NotesPage.Shapes.Placeholders.Cast<PowerPoint.Shape>().Select(s => s.TextFrame.TextRange.Text));
                 }
             }
 

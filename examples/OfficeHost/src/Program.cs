@@ -1,7 +1,7 @@
 // The example that does Office's part: starts the Office stand-in for one host (Excel unless the
 // first argument names PowerPoint or Word), loads the add-ins registered for it and reads typed
-// lines (select RANGE, type TEXT, click CONTROL-ID, run COMMAND-ID, menu TAG, signin USER, quit)
-// until quit or the end of the input.
+// lines (select RANGE, type TEXT, slide NOTES, click CONTROL-ID, run COMMAND-ID, menu TAG, signin
+// USER, quit) until quit or the end of the input.
 using System;
 using System.Threading.Tasks;
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
 using Empower.AddIn;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPoint;
@@ -13,8 +15,10 @@ using Microsoft.Office.Core.StandIn;
 using Microsoft.Practices.ServiceLocation;
 using MITEZA.Empower;
 using MITEZA.EmpowerApi;
+using MITEZA.Localization;
 using MITEZA.SharedSettings;
 using Newtonsoft.Json.Linq;
+using OfficeHost;
 using Servers;
 using Suite.Tests.Linking;
 using Suite.Tests.Settings;
@@ -314,6 +318,72 @@ namespace Suite.Tests.PowerPoint
                     });
                 }
             });
+        }
+
+        // No one sits at this desktop: as the example host does, a modal box is told and answered, here with its
+        // default button (the one Enter presses) or with the one Esc presses (a Yes/No box's No).
+        private static List<string> AnswerBoxes(bool no, Action act)
+        {
+            var told = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        // Mono's message box keeps its text in a field of its own
+                        told.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        (no ? box.CancelButton : box.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                act();
+            }
+            return told;
+        }
+
+        // The text of each slide's notes page, slide by slide.
+        private static string[] Notes(params SlideWrapper[] slides)
+        {
+            return slides.Select(slide => string.Concat(slide.GetUnsafeSlide().NotesPage.Shapes.Placeholders.Cast<Microsoft.Office.Interop.PowerPoint.Shape>()
+                .Select(shape => shape.TextFrame.TextRange.Text))).ToArray();
+        }
+
+        // Deleting all slides' notes asks first, in a box owned by PowerPoint's window: the window the example, doing
+        // PowerPoint's part, hands the tools.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeletingAllSlidesNotesAsksFirstAndDeletesThemOnlyWhenAnsweredYes(bool no)
+        {
+            var router = SignedIn();
+            Office.OpenWindow();
+            // the tools' tracing on, as Startup starts it (the action traces PowerPoint's screen updating)
+            using (new PowerPointLinkingTests.ProgramTrace())
+            using (var presentation = App.Value.ActivePresentation)
+            using (var first = presentation.AddBlankSlide())
+            using (var second = presentation.AddBlankSlide())
+            {
+                first.GetUnsafeSlide().NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = "Revenue grew";
+                second.GetUnsafeSlide().NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = "Costs fell";
+
+                List<string> told = AnswerBoxes(no, () =>
+                {
+                    try
+                    {
+                        router.RouteCommand("DeleteAllSlidesNotes");
+                    }
+                    // answered No, the action is cancelled, and its handling of the cancel (021
+                    // OfficeAutomationAction.HandleExceptions) holds the tools' toast, a WPF window, whose type Mono
+                    // cannot load: the command stops there
+                    catch (BadImageFormatException) when (no)
+                    {
+                    }
+                });
+
+                Assert.Equal(new[] { ResourceStrings.PPT_DeleteSlideNotes_ConfirmationDialogMessage }, told);
+                Assert.Equal(no ? new[] { "Revenue grew", "Costs fell" } : new[] { "", "" }, Notes(first, second));
+            }
         }
 
         [Fact]
