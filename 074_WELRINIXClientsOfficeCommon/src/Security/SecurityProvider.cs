@@ -15,7 +15,8 @@ namespace WELRINIX.Clients.Office.Common.Security
     /// the security storage folders. The sign-in page writes the tokens there; TokenAcquired tells
     /// listeners when one arrives. Once initialized, the access token with its expiry is shared
     /// under one name with the other add-ins' providers (the UI add-in's and the tools' in one
-    /// Office), which answer it while their own session holds none.
+    /// Office). Every provider, initialized or not, answers the shared token while its own session
+    /// holds none; only an initialized one tells its listeners when it arrives.
     /// </summary>
     public class SecurityProvider : IAuthenticate, IDisposable
     {
@@ -164,10 +165,18 @@ namespace WELRINIX.Clients.Office.Common.Security
         {
             var token = Tuple.Create(this.SecuritySessionFolder.GetStoreItemValue<string>(tokenName), this.SecuritySessionFolder.GetStoreItemValue<DateTime?>(expiresName));
 
-            // Signed in through another add-in's provider: the access token it shared.
-            if (string.IsNullOrEmpty(token.Item1) && tokenName == CommonConstants.SecurityAccessTokenName && this.initialized && this.sharedAccessToken.DataAvailable)
+            // Signed in through another add-in's provider: the access token it shared. A provider never
+            // initialized (the service locator hands out new ones) opens the shared token for the read.
+            if (string.IsNullOrEmpty(token.Item1) && tokenName == CommonConstants.SecurityAccessTokenName)
             {
-                token = this.sharedAccessToken.GetClipboardData<Tuple<string, DateTime?>>();
+                using (var reader = this.initialized ? null : new SharedMemoryClipboard(CommonConstants.SharedClipboardSecurityAccessTokenName, 1024, 524288, 5000, SharedClipboardFormat.String))
+                {
+                    var shared = reader ?? this.sharedAccessToken;
+                    if (shared.DataAvailable)
+                    {
+                        token = shared.GetClipboardData<Tuple<string, DateTime?>>();
+                    }
+                }
             }
 
             if (string.IsNullOrEmpty(token.Item1))

@@ -65,6 +65,7 @@ namespace Suite.Tests.Word
                         ui.OfficeModelingApiProvider.TriggerLoginDialogStatusChange(false);
                         PumpUntil(office, () => commandBars.ExecutedMso.Contains(WordIdMso.NativeSubscript));
                         shown["after sign-in"] = string.Join(",", commandBars.ExecutedMso);
+                        shown["usage tracking has the token"] = (FENDALIO.UsageTracking.UsageTracking.Instance.AccessToken == ui.SecurityProvider.AccessToken).ToString();
 
                         // the add-in signs out, then signs in again and its token expires
                         ui.SecurityProvider.SecuritySessionFolder.RemoveStoreItemValue(CommonConstants.SecurityAccessTokenName);
@@ -112,6 +113,7 @@ namespace Suite.Tests.Word
             Assert.Equal("True", shown["routed"]);
             Assert.Equal("", shown["before sign-in"]);
             Assert.Equal(WordIdMso.NativeSubscript, shown["after sign-in"]);
+            Assert.Equal("True", shown["usage tracking has the token"]);
             Assert.Equal("False", shown["tools signed out"]);
             Assert.Equal("False", shown["expired"]);
             Assert.DoesNotContain("failed:", shown["output"]);
