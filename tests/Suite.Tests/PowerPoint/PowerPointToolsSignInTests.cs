@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Empower.AddIn;
 using FENDALIO.PowerPointWrappers;
 using FENDALIO.Settings;
@@ -15,6 +13,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OfficeHost;
 using Servers;
+using Suite.Tests.Word;
 using Xunit;
 
 namespace Suite.Tests.PowerPoint
@@ -26,97 +25,56 @@ namespace Suite.Tests.PowerPoint
     /// </summary>
     public class PowerPointToolsSignInTests
     {
-        /// <summary>Office's part, in an application domain of its own (the add-ins' starts fill process-wide state).</summary>
-        public class Session : MarshalByRefObject
+        public class PowerPointSession : WordToolsSignInTests.Session
         {
-            private static void PumpUntil(Office office, Func<bool> done)
+            protected override Dictionary<string, string> Run(ServerHost servers)
             {
-                for (int i = 0; i < 300 && !done(); i++)
+                // another member of Research publishes settings to the group (a stored object shared to it)
+                var client = new WebClient();
+                client.Headers["Authorization"] = "Bearer " + servers.SignIn.Issue("associate");
+                string research = (string)JArray.Parse(client.DownloadString(servers.Address("MITEZA.Services.Sharing.Service/sharinggroup/getMySharingGroup?groupType=0")))
+                    .Single(g => (string)g["OnlineSharingGroup"] == "Research")["KeyOnlineSharingGroup"];
+                string key = (string)JObject.Parse(client.UploadString(servers.Address("WELRINIX.Services.Storage.Service/v1/StoredObjects"), "{\"StoredObjectType\":\"OfficeToolsSharing\",\"OfficeSettingName\":\"Desk settings\"}"))["Key"];
+                client.UploadString(servers.Address("MITEZA.Services.Sharing.Service/shareditemaccess/CreateSharedItemAccess"),
+                    "{\"oid\":\"" + key.Split('_')[1] + "\",\"keyOnlineSharingCategory\":6,\"onlineSharedItem\":\"Desk settings\",\"sharedItemAccess\":[{\"keyOnlineSharingGroup\":\"" + research + "\"}]}");
+
+                var office = new Office("PowerPoint", TextWriter.Null);
+                office.Start();
+                object library = EmpowerAddIn.ProgId;
+                var slides = (EmpowerAddIn)office.COMAddIns.Item(ref library).Object;
+                // the tools' start after its WPF stop, the steps the login handling uses: shared settings, the library
+                var app = ApplicationWrapper.CreateWrapper((Microsoft.Office.Interop.PowerPoint.Application)office.Application);
+                SharedSettingsManager.Instance.Initialize(servers.BaseUri);
+                EmpowerInitializedCallback.Instance.Initialize(app);
+                EmpowerAuthenticationCallback.Instance.Initialize(app);
+
+                office.Execute("signin analyst");
+                PumpUntil(office, () => slides.Interop.AuthenticationToken != null);
+                var shown = new Dictionary<string, string>();
+                shown["groups"] = string.Join(",", SharedSettingsManager.Instance.GetMyGroupNames());
+                // the groups 018 put in the claims it sent for the library's token
+                shown["library groups"] = string.Join(",", CoreSettings.Instance.ContentLibraryUserGroups);
+
+                // importing the item shared to the group downloads its file
+                string oid = string.Join(",", JsonConvert.DeserializeObject<List<SharedItemWithMe>>(SharedSettingsManager.Instance.GetSharedItemWithMe()).Select(i => i.Oid));
+                string folder = Path.Combine(Path.GetTempPath(), "shared-" + Guid.NewGuid().ToString("N")), file = Path.Combine(folder, "settings.json");
+                HTTPWebRequestClient.DownloadFile(servers.Address("WELRINIX.Services.Storage.Service/v1/StoredObjects('OfficeToolsSharing_" + oid + "')"), file);
+                PumpUntil(office, () => File.Exists(file) && new FileInfo(file).Length > 0);
+                shown["downloaded"] = File.Exists(file) ? File.ReadAllText(file) : "";
+                if (Directory.Exists(folder))
                 {
-                    office.Pump();
-                    Thread.Sleep(100);
+                    Directory.Delete(folder, true);
                 }
-            }
 
-            public Dictionary<string, string> Run(int port)
-            {
-                // the add-ins' waits hold pool threads, as in the Word sign-in test
-                int workers, ports;
-                ThreadPool.GetMinThreads(out workers, out ports);
-                ThreadPool.SetMinThreads(Math.Max(workers, 16), ports);
-                try
-                {
-                    using (var servers = new ServerHost(port).Start())
-                    {
-                        // another member of Research publishes settings to the group (a stored object shared to it)
-                        var client = new WebClient();
-                        client.Headers["Authorization"] = "Bearer " + servers.SignIn.Issue("associate");
-                        string research = (string)JArray.Parse(client.DownloadString(servers.Address("MITEZA.Services.Sharing.Service/sharinggroup/getMySharingGroup?groupType=0")))
-                            .Single(g => (string)g["OnlineSharingGroup"] == "Research")["KeyOnlineSharingGroup"];
-                        string key = (string)JObject.Parse(client.UploadString(servers.Address("WELRINIX.Services.Storage.Service/v1/StoredObjects"), "{\"StoredObjectType\":\"OfficeToolsSharing\",\"OfficeSettingName\":\"Desk settings\"}"))["Key"];
-                        client.UploadString(servers.Address("MITEZA.Services.Sharing.Service/shareditemaccess/CreateSharedItemAccess"),
-                            "{\"oid\":\"" + key.Split('_')[1] + "\",\"keyOnlineSharingCategory\":6,\"onlineSharedItem\":\"Desk settings\",\"sharedItemAccess\":[{\"keyOnlineSharingGroup\":\"" + research + "\"}]}");
-
-                        var office = new Office("PowerPoint", TextWriter.Null);
-                        office.Start();
-                        object library = EmpowerAddIn.ProgId;
-                        var slides = (EmpowerAddIn)office.COMAddIns.Item(ref library).Object;
-                        // the tools' start after its WPF stop, the steps the login handling uses: shared settings, the library
-                        var app = ApplicationWrapper.CreateWrapper((Microsoft.Office.Interop.PowerPoint.Application)office.Application);
-                        SharedSettingsManager.Instance.Initialize(servers.BaseUri);
-                        EmpowerInitializedCallback.Instance.Initialize(app);
-                        EmpowerAuthenticationCallback.Instance.Initialize(app);
-
-                        office.Execute("signin analyst");
-                        PumpUntil(office, () => slides.Interop.AuthenticationToken != null);
-                        var shown = new Dictionary<string, string>();
-                        shown["groups"] = string.Join(",", SharedSettingsManager.Instance.GetMyGroupNames());
-                        // the groups 018 put in the claims it sent for the library's token
-                        shown["library groups"] = string.Join(",", CoreSettings.Instance.ContentLibraryUserGroups);
-
-                        // importing the item shared to the group downloads its file
-                        string oid = string.Join(",", JsonConvert.DeserializeObject<List<SharedItemWithMe>>(SharedSettingsManager.Instance.GetSharedItemWithMe()).Select(i => i.Oid));
-                        string folder = Path.Combine(Path.GetTempPath(), "shared-" + Guid.NewGuid().ToString("N")), file = Path.Combine(folder, "settings.json");
-                        HTTPWebRequestClient.DownloadFile(servers.Address("WELRINIX.Services.Storage.Service/v1/StoredObjects('OfficeToolsSharing_" + oid + "')"), file);
-                        PumpUntil(office, () => File.Exists(file) && new FileInfo(file).Length > 0);
-                        shown["downloaded"] = File.Exists(file) ? File.ReadAllText(file) : "";
-                        if (Directory.Exists(folder))
-                        {
-                            Directory.Delete(folder, true);
-                        }
-
-                        office.Quit();
-                        return shown;
-                    }
-                }
-                finally
-                {
-                    ThreadPool.SetMinThreads(workers, ports);
-                }
+                office.Quit();
+                return shown;
             }
         }
 
         [Fact]
         public void AfterTheUiAddInsSignInTheToolsListTheUsersGroupsForTheLibraryAndDownloadAnItemSharedToThem()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.PowerPoint.dll.settings");
-            string settings = File.ReadAllText(settingsFile);
-            File.WriteAllText(settingsFile, settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port));
-            var domain = AppDomain.CreateDomain("PowerPointSignIn", null, AppDomain.CurrentDomain.SetupInformation);
-            Dictionary<string, string> shown;
-            try
-            {
-                shown = ((Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName)).Run(port);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                File.WriteAllText(settingsFile, settings);
-            }
+            Dictionary<string, string> shown = WordToolsSignInTests.Session.RunInDomain<PowerPointSession>("PowerPoint");
 
             Assert.Equal("Research", shown["groups"]);
             Assert.Equal("Research", shown["library groups"]);

@@ -24,10 +24,13 @@ namespace Suite.Tests.Word
     /// </summary>
     public class WordToolsSignInTests
     {
-        /// <summary>Office's part, in an application domain of its own (the add-ins' starts fill process-wide state).</summary>
-        public class Session : MarshalByRefObject
+        /// <summary>
+        /// Office's part, in an application domain of its own (the add-ins' starts fill process-wide state), with the
+        /// server stand-ins running.
+        /// </summary>
+        public abstract class Session : MarshalByRefObject
         {
-            private static void PumpUntil(Office office, Func<bool> done)
+            protected static void PumpUntil(Office office, Func<bool> done)
             {
                 for (int i = 0; i < 300 && !done(); i++)
                 {
@@ -35,6 +38,8 @@ namespace Suite.Tests.Word
                     Thread.Sleep(100);
                 }
             }
+
+            protected abstract Dictionary<string, string> Run(ServerHost servers);
 
             public Dictionary<string, string> Run(int port)
             {
@@ -45,40 +50,9 @@ namespace Suite.Tests.Word
                 ThreadPool.SetMinThreads(Math.Max(workers, 16), ports);
                 try
                 {
-                    using (new ServerHost(port).Start())
+                    using (var servers = new ServerHost(port).Start())
                     {
-                        var output = new StringWriter();
-                        var office = new Office("Word", output);
-                        office.Start();
-                        object shell = "MITEZA.WordShell", addIn = "WELRINIX.Clients.Office.Word.WordAddIn";
-                        var tools = (WordApi)office.COMAddIns.Item(ref shell).Object;
-                        var ui = (OfficeModel)office.COMAddIns.Item(ref addIn).Object;
-                        var commandBars = (CommandBarsStandIn)office.Application.CommandBars;
-                        var shown = new Dictionary<string, string>();
-
-                        // signed out, the tools' router parks the command and asks the UI add-in for its login
-                        shown["routed"] = tools.ExecuteById(WordCommandIds.NativeSubscript).ToString();
-                        shown["before sign-in"] = string.Join(",", commandBars.ExecutedMso);
-                        office.Execute("signin analyst");
-                        PumpUntil(office, () => CoreSettings.Instance.IsLoggedIn);
-                        // the login window closes after the sign-in (its page is not run here): the add-in tells the tools
-                        ui.OfficeModelingApiProvider.TriggerLoginDialogStatusChange(false);
-                        PumpUntil(office, () => commandBars.ExecutedMso.Contains(WordIdMso.NativeSubscript));
-                        shown["after sign-in"] = string.Join(",", commandBars.ExecutedMso);
-                        shown["usage tracking has the token"] = (FENDALIO.UsageTracking.UsageTracking.Instance.AccessToken == ui.SecurityProvider.AccessToken).ToString();
-
-                        // the add-in signs out, then signs in again and its token expires
-                        ui.SecurityProvider.SecuritySessionFolder.RemoveStoreItemValue(CommonConstants.SecurityAccessTokenName);
-                        PumpUntil(office, () => !CoreSettings.Instance.IsLoggedIn);
-                        shown["tools signed out"] = CoreSettings.Instance.IsLoggedIn.ToString();
-                        office.Execute("signin analyst");
-                        PumpUntil(office, () => CoreSettings.Instance.IsLoggedIn);
-                        ui.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenExpires, DateTime.UtcNow.AddMinutes(-1));
-                        PumpUntil(office, () => !CoreSettings.Instance.IsLoggedIn);
-                        shown["expired"] = CoreSettings.Instance.IsLoggedIn.ToString();
-                        shown["output"] = output.ToString();
-                        office.Quit();
-                        return shown;
+                        return this.Run(servers);
                     }
                 }
                 finally
@@ -86,29 +60,76 @@ namespace Suite.Tests.Word
                     ThreadPool.SetMinThreads(workers, ports);
                 }
             }
+
+            /// <summary>
+            /// Runs a session of TSession in its own domain, the server stand-ins on a free port that the host's UI
+            /// add-in's local settings name for the run.
+            /// </summary>
+            internal static Dictionary<string, string> RunInDomain<TSession>(string host) where TSession : Session
+            {
+                var free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office." + host + ".dll.settings");
+                string settings = File.ReadAllText(settingsFile);
+                File.WriteAllText(settingsFile, settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port));
+                var domain = AppDomain.CreateDomain(host + "SignIn", null, AppDomain.CurrentDomain.SetupInformation);
+                try
+                {
+                    return ((TSession)domain.CreateInstanceAndUnwrap(typeof(TSession).Assembly.FullName, typeof(TSession).FullName)).Run(port);
+                }
+                finally
+                {
+                    AppDomain.Unload(domain);
+                    File.WriteAllText(settingsFile, settings);
+                }
+            }
+        }
+
+        public class WordSession : Session
+        {
+            protected override Dictionary<string, string> Run(ServerHost servers)
+            {
+                var output = new StringWriter();
+                var office = new Office("Word", output);
+                office.Start();
+                object shell = "MITEZA.WordShell", addIn = "WELRINIX.Clients.Office.Word.WordAddIn";
+                var tools = (WordApi)office.COMAddIns.Item(ref shell).Object;
+                var ui = (OfficeModel)office.COMAddIns.Item(ref addIn).Object;
+                var commandBars = (CommandBarsStandIn)office.Application.CommandBars;
+                var shown = new Dictionary<string, string>();
+
+                // signed out, the tools' router parks the command and asks the UI add-in for its login
+                shown["routed"] = tools.ExecuteById(WordCommandIds.NativeSubscript).ToString();
+                shown["before sign-in"] = string.Join(",", commandBars.ExecutedMso);
+                office.Execute("signin analyst");
+                PumpUntil(office, () => CoreSettings.Instance.IsLoggedIn);
+                // the login window closes after the sign-in (its page is not run here): the add-in tells the tools
+                ui.OfficeModelingApiProvider.TriggerLoginDialogStatusChange(false);
+                PumpUntil(office, () => commandBars.ExecutedMso.Contains(WordIdMso.NativeSubscript));
+                shown["after sign-in"] = string.Join(",", commandBars.ExecutedMso);
+                shown["usage tracking has the token"] = (FENDALIO.UsageTracking.UsageTracking.Instance.AccessToken == ui.SecurityProvider.AccessToken).ToString();
+
+                // the add-in signs out, then signs in again and its token expires
+                ui.SecurityProvider.SecuritySessionFolder.RemoveStoreItemValue(CommonConstants.SecurityAccessTokenName);
+                PumpUntil(office, () => !CoreSettings.Instance.IsLoggedIn);
+                shown["tools signed out"] = CoreSettings.Instance.IsLoggedIn.ToString();
+                office.Execute("signin analyst");
+                PumpUntil(office, () => CoreSettings.Instance.IsLoggedIn);
+                ui.SecurityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenExpires, DateTime.UtcNow.AddMinutes(-1));
+                PumpUntil(office, () => !CoreSettings.Instance.IsLoggedIn);
+                shown["expired"] = CoreSettings.Instance.IsLoggedIn.ToString();
+                shown["output"] = output.ToString();
+                office.Quit();
+                return shown;
+            }
         }
 
         [Fact]
         public void ACommandParkedForTheLoginRunsOnceTheUiAddInIsSignedInAndItsSignOutOrExpiredTokenSignsTheToolsOut()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WELRINIX.Clients.Office.Word.dll.settings");
-            string settings = File.ReadAllText(settingsFile);
-            File.WriteAllText(settingsFile, settings.Replace("127.0.0.1:8766", "127.0.0.1:" + port));
-            var domain = AppDomain.CreateDomain("WordSignIn", null, AppDomain.CurrentDomain.SetupInformation);
-            Dictionary<string, string> shown;
-            try
-            {
-                shown = ((Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName)).Run(port);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                File.WriteAllText(settingsFile, settings);
-            }
+            Dictionary<string, string> shown = Session.RunInDomain<WordSession>("Word");
 
             Assert.Equal("True", shown["routed"]);
             Assert.Equal("", shown["before sign-in"]);
