@@ -105,6 +105,9 @@ namespace Suite.Tests.Word
                 shown["before sign-in"] = string.Join(",", commandBars.ExecutedMso);
                 office.Execute("signin analyst");
                 PumpUntil(office, () => CoreSettings.Instance.IsLoggedIn);
+                // tracking restarts for the signed-in user under the key the user-profile service gives, before the login window closes
+                PumpUntil(office, () => FENDALIO.UsageTracking.UsageTracking.Instance.KOU == servers.Sharing.UserKey("analyst"));
+                shown["usage tracking user"] = (FENDALIO.UsageTracking.UsageTracking.Instance.KOU == servers.Sharing.UserKey("analyst")).ToString();
                 // the login window closes after the sign-in (its page is not run here): the add-in tells the tools
                 ui.OfficeModelingApiProvider.TriggerLoginDialogStatusChange(false);
                 PumpUntil(office, () => commandBars.ExecutedMso.Contains(WordIdMso.NativeSubscript));
@@ -135,6 +138,7 @@ namespace Suite.Tests.Word
             Assert.Equal("", shown["before sign-in"]);
             Assert.Equal(WordIdMso.NativeSubscript, shown["after sign-in"]);
             Assert.Equal("True", shown["usage tracking has the token"]);
+            Assert.Equal("True", shown["usage tracking user"]);
             Assert.Equal("False", shown["tools signed out"]);
             Assert.Equal("False", shown["expired"]);
             Assert.DoesNotContain("failed:", shown["output"]);

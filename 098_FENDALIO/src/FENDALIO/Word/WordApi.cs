@@ -90,6 +90,7 @@ namespace FENDALIO.Word
                     InitializeRegistrySettings();
                     InitializeOfficeApiSettings();
                     InitializeLogging();
+                    InitializeCoreSettings();
                     // Throws when any prerequisite is missing, which aborts the rest of startup
                     // through the catch below.
                     PrerequisitesExist();
@@ -232,6 +233,10 @@ namespace FENDALIO.Word
         private void InitializeImportAndExportInformation()
         {
             _ImportAndExportInformation = ImportAndExportInformation.Instance;
+        }
+        private void InitializeCoreSettings()
+        {
+            CoreSettings.Instance.Initialize(GetEnvironmentUri(_applicationWrapper));
         }
         private void InitializeSharedSettings()
         {
