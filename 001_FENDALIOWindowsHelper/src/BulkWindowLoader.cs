@@ -54,6 +54,7 @@ namespace FENDALIO.WindowsHelper
             // Each child window satisfies at most the first entry it matches that is not yet
             // Found.
             string className = User32.GetClassName(hWnd), windowText = null;
+            int windowTextSize = 0;
 
             foreach (WindowInfo windowInfo in _windowsToFind)
             {
@@ -71,12 +72,12 @@ namespace FENDALIO.WindowsHelper
                 
                 if (windowInfo.Caption != null)
                 {                    
-                    // The window text is read lazily and cached for this hWnd; it is sized by the
-                    // first caption pattern that needs it, so a longer window title may come back
-                    // cut short.
-                    if (windowText == null)//Evaluate this only when need it - performacne reason: not every window has classname and caption specified, but when it does,the caption is evaluated only when class name matches
+                    // The window text is read lazily and cached for this hWnd; it is read again
+                    // with a larger buffer when a longer caption pattern needs it.
+                    if (windowText == null || windowInfo.Caption.Length + 10 > windowTextSize)//Evaluate this only when need it - performacne reason: not every window has classname and caption specified, but when it does,the caption is evaluated only when class name matches
                     {
-                        windowText = User32.GetWindowText(hWnd, windowInfo.Caption.Length + 10); //10 ensures reserve space if the FENDALIO.Common.Frameworks.WindowsHelper.User32.GetWindowText() wasn't able to determine the real size                                                                          
+                        windowTextSize = windowInfo.Caption.Length + 10;
+                        windowText = User32.GetWindowText(hWnd, windowTextSize); //10 ensures reserve space if the FENDALIO.Common.Frameworks.WindowsHelper.User32.GetWindowText() wasn't able to determine the real size                                                                          
                     }
                                         
                     if ((windowInfo.Caption.EndsWith("*") && !windowText.StartsWith(windowInfo.Caption.Substring(0, windowInfo.Caption.Length - 1))) ||
