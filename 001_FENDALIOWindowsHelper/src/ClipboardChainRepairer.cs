@@ -78,6 +78,7 @@ namespace FENDALIO.WindowsHelper
         static private GlobalReaderWriterLock s_readerWriterLock = new GlobalReaderWriterLock("MELMEFENClipboardChainLock", 1);
         static private FileSystemWatcher s_fileWatcher;
         static private bool s_fileWatcherChanging = false;
+        static private volatile bool s_fileWatcherPending = false;
         
         private ClipboardChainRepairer()
         {
@@ -113,10 +114,10 @@ namespace FENDALIO.WindowsHelper
 
         static void _fileWatcher_Changed(object sender, FileSystemEventArgs e)
         {
-            // Notifications are paused while reloading, because the read below could otherwise
-            // trigger further events; they are always re-enabled in finally.
-            s_fileWatcher.EnableRaisingEvents = false;
-            if (!s_fileWatcherChanging)
+            // Notifications stay on while reloading, so a change made meanwhile marks another
+            // reload as pending; the finally only makes sure they are on.
+            s_fileWatcherPending = true;
+            while (s_fileWatcherPending && !s_fileWatcherChanging)
             {
                 lock (_sync)
                 {
@@ -125,6 +126,7 @@ namespace FENDALIO.WindowsHelper
                         try
                         {
                             s_fileWatcherChanging = true;
+                            s_fileWatcherPending = false;
                             // The whole dictionary is replaced, so callers keep a local reference
                             // for the duration of an update-and-write.
                             Default._activeClipboardHandles = Default.ReadListFromFile();
