@@ -212,6 +212,7 @@ namespace FENDALIO.WindowsHelper
                 // Destroy is guarded by an _isDestroyed flag in each strategy, so repeated calls,
                 // such as WM_DESTROY followed by DestroyNotifier, unregister only once.
                 this._notificationStrategy.Destroy();
+                this._ednw.EventHandler -= new WndProcEventHandler(clipboardEventHandler);
                 // _instance is cleared only after Destroy succeeds; when Destroy throws, the
                 // singleton stays in place.
                 _instance = null;
@@ -273,8 +274,8 @@ namespace FENDALIO.WindowsHelper
         {
             if (this._clipboardTimer == null)
             {
-                // The first change starts a one-shot timer at 100 ms. The current delegate is
-                // passed as timer state, so subscribers added later are not seen by this timer.
+                // The first change starts a one-shot timer at 100 ms. Subscribers are read when the
+                // timer fires, so handlers added or removed later are honoured.
                 this._clipboardTimer = new Timer(this.OnClipboardChanged, this.ClipboardChanged, INIT_CLIPBOARD_TIMEOUT, Timeout.Infinite);
             }
             else
@@ -295,13 +296,13 @@ namespace FENDALIO.WindowsHelper
         /// <summary>
         /// Handle Clipboard Changed after a wait.
         /// </summary>
-        /// <param name="state">EventHandler to raise.</param>
+        /// <param name="state">Timer state; the current subscribers are raised instead.</param>
         private void OnClipboardChanged(object state)
         {
             // This runs on a thread-pool thread, not the UI thread; the backoff resets before
             // handlers run so the next burst starts again at 100 ms.
             this.ResetTimeout();
-            EventHandler eventHandler = (EventHandler)state;
+            EventHandler eventHandler = this.ClipboardChanged;
             if (eventHandler != null)
             {
                 eventHandler(this, EventArgs.Empty);
