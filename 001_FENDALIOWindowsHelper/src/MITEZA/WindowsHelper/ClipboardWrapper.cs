@@ -388,8 +388,8 @@ namespace MITEZA.WindowsHelper
 
         /// <summary>
         /// Reads the enhanced metafile on the clipboard, saves it to a temporary file and returns
-        /// its size in points (1/72 inch). The clipboard is always closed and the EMF handle
-        /// released in the finally block, even on failure.
+        /// its size in points (1/72 inch). The clipboard is always closed in the finally block,
+        /// even on failure; the EMF handle stays owned by the clipboard.
         /// </summary>
         public static ImageInfo SaveMetafile(IntPtr handle, string imageName)
         {
@@ -431,7 +431,7 @@ namespace MITEZA.WindowsHelper
                         }
                         
                         // convert the handle to a GDI+ Metafile object:
-                        Metafile outputMetafile = new Metafile(EmfHandle, true);
+                        Metafile outputMetafile = new Metafile(EmfHandle, false);
                         imageInfo = new ImageInfo();
 
                         float horizontalLogPixels, verticalLogPixels;
@@ -487,10 +487,9 @@ namespace MITEZA.WindowsHelper
             }
             finally
             {
-                // Runs even when the open failed, and DeleteEnhMetaFile runs even when EmfHandle
-                // is still zero.
+                // Runs even when the open failed. The EMF handle belongs to the clipboard and is
+                // not deleted here.
                 CloseClipboard();
-                Gdi32.DeleteEnhMetaFile(EmfHandle);    // Free the metafile resources
             }
 
             return imageInfo;
