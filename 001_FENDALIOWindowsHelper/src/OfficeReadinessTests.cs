@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Text;
@@ -225,7 +226,7 @@ namespace FENDALIO.WindowsHelper
                                 string extension = Path.GetExtension(fileName);
                                 // Only file names ending in .xlsx, .xlsm or .xls are bound. Other
                                 // monikers of the same class are skipped.
-                                if (_excelFileExtensions.Contains(extension))
+                                if (_excelFileExtensions.Contains(extension, StringComparer.OrdinalIgnoreCase))
                                 {
                                     Excel.Workbook mk = null;
                                     Excel.Application app = null;
