@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using FENDALIO.PlatformInvoke;
 using FENDALIO.PlatformInvoke.Constants;
 using FENDALIO.PlatformInvoke.Structs;
@@ -53,6 +54,7 @@ namespace FENDALIO.WindowsHelper
         /// </summary>
         private IntPtr _windowHandle;
         private ComCtl32.Win32SubClassProc _winProc;
+        private GCHandle _selfHandle;
         private static int _nextSubclassId = 0;
         private int _subclassId;
         private bool _disposed;
@@ -87,6 +89,8 @@ namespace FENDALIO.WindowsHelper
             _winProc = new ComCtl32.Win32SubClassProc(WinProc);
             ComCtl32.SetWindowSubclass(hWnd, _winProc,
                 new IntPtr(_subclassId), IntPtr.Zero);
+            if (!_selfHandle.IsAllocated)
+                _selfHandle = GCHandle.Alloc(this);
         }
 
         /// <summary>
@@ -157,11 +161,11 @@ namespace FENDALIO.WindowsHelper
                         OnSizeOrPositionchanged();
                         break;
                     case WindowMessage.WM_PARENTNOTIFY:
-                        // The low word of wParam is reduced modulo 18 before it is matched, so
+                        // Only the low word of wParam (the event) is matched, so
                         // only create and destroy notifications reach the child events. lParam
                         // carries the child handle for those notifications.
                         OnChildMessageReceived(
-                           (WindowMessage)(wParam.ToInt32() % 18),
+                           (WindowMessage)(wParam.ToInt32() & 0xFFFF),
                            wParam.ToInt32() >> 16,
                            lParam);
                         break;
@@ -200,8 +204,15 @@ namespace FENDALIO.WindowsHelper
             WindowMessage message = (WindowMessage)(int)msg;
             // PostLeftMouseButtonDown runs only after the default procedure has handled the click,
             // so handlers see the resulting window state.
-            if (message == WindowMessage.WM_LBUTTONDOWN)
-                OnPostLeftMouseButtonDown();
+            try
+            {
+                if (message == WindowMessage.WM_LBUTTONDOWN)
+                    OnPostLeftMouseButtonDown();
+            }
+            catch (Exception ex)
+            {
+                FENDALIO.Logging.Logger.Default.Error(ex);
+            }
             return result;
         }
 
@@ -316,6 +327,8 @@ namespace FENDALIO.WindowsHelper
                     _winProc, new IntPtr(_subclassId));
                 _windowHandle = IntPtr.Zero;
                 _winProc = null;
+                if (_selfHandle.IsAllocated)
+                    _selfHandle.Free();
             }
         }
 
