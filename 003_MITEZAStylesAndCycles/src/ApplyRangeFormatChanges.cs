@@ -913,8 +913,8 @@ namespace MITEZA.StylesAndCycles
         }
 
         /// <summary>
-        /// Every change value in the step must be a case keyword. A step that also holds, say, a
-        /// Bold change with value "true" throws here. Each case is applied to the original text, so
+        /// Every CharacterCase change value in the step must be a case keyword. Changes to other
+        /// properties are skipped here. Each case is applied to the original text, so
         /// the last keyword wins.
         /// </summary>
         public string SetCharacterCase(string originalString)
@@ -922,6 +922,11 @@ namespace MITEZA.StylesAndCycles
             var returnString = originalString;
             foreach (var change in _listFormatChanges)
             {
+                if (change.Property != "CharacterCase")
+                {
+                    continue;
+                }
+
                 switch (change.Value)
                 {
                     case "Lowercase":

@@ -173,6 +173,28 @@ namespace Suite.Tests.ExcelTools
         }
 
         [Fact]
+        public void ACycleStepThatChangesTheCaseAndSetsBoldDoesBoth()
+        {
+            var cycle = new FormatCycle
+            {
+                Name = "MyCaseCycle",
+                FormatCycleSteps = new List<FormatCycleStep>
+                {
+                    new FormatCycleStep("Upper bold", new FormatChangesList { FormatChanges = new List<FormatChange> { new FormatChange("CharacterCase", "Uppercase"), new FormatChange("Bold", "true") } }, true, false)
+                }
+            };
+            OnSheet("D4", (app, sheet, context) =>
+            {
+                Set(sheet, "D4", "net revenue");
+
+                new RangeFormatCycleAutomationAction(context, "MyCaseCycle", "FORMATTING", cycle).Execute();
+
+                Assert.Equal("NET REVENUE", Read(sheet, "D4", c => c.Value2));
+                Assert.Equal(true, Read(sheet, "D4", c => { using (var font = c.Font) { return font.Bold; } }));
+            });
+        }
+
+        [Fact]
         public void AutoColourOfTheSelectionColoursInputsPartialInputsAndFormulasApart()
         {
             OnSheet("A1:A3", (app, sheet, context) =>
