@@ -63,18 +63,19 @@ namespace FENDALIO.QuickKeysCycles
 
         public override string ToString()
         {
-            // Throws if BorderColorEntity was never set.
-            return string.Format("border: {0}, {1}, {2}", ColorTranslator.ToHtml(BorderColorEntity.Color), BorderStyle, BorderWeight);
+            // A border with no colour set shows an empty colour.
+            return string.Format("border: {0}, {1}, {2}", ColorTranslator.ToHtml(BorderColorEntity == null ? Color.Empty : BorderColorEntity.Color), BorderStyle, BorderWeight);
         }
 
         /// <summary>
-        /// Shallow copy: the clone shares the same BorderLineStyle and ColorEntity instances, so
-        /// setting BorderStyle or BorderWeight on either item changes both.
+        /// The clone gets its own BorderLineStyle with the same style and weight, and shares
+        /// the same ColorEntity instance.
         /// </summary>
         public object Clone()
         {
             BorderStyleItem styleItem = new BorderStyleItem
-                {BorderLineStyle = this.BorderLineStyle,
+                {BorderStyle = this.BorderStyle,
+                 BorderWeight = this.BorderWeight,
                  BorderColorEntity = BorderColorEntity};
             return styleItem;
         }
@@ -94,11 +95,16 @@ namespace FENDALIO.QuickKeysCycles
             if (!(obj is BorderStyleItem otherStyle))
                 return false;
 
-            // Compares only line style and weight; colour is not part of equality, although
-            // GetHashCode includes it.
+            // Compares line style, weight and colour, matching GetHashCode.
             if (_borderLineStyle.LineStyle != otherStyle.BorderStyle || _borderLineStyle.LineWeight != otherStyle.BorderWeight)
                 return false;
-            if (_borderLineStyle.LineStyle != otherStyle.BorderStyle || _borderLineStyle.LineWeight != otherStyle.BorderWeight)
+            ColorEntity otherColor = otherStyle.BorderColorEntity;
+            if ((_borderColorEntity == null) != (otherColor == null))
+                return false;
+            if (_borderColorEntity != null &&
+                (_borderColorEntity.ItemType != otherColor.ItemType ||
+                 _borderColorEntity.TintAndShade != otherColor.TintAndShade ||
+                 _borderColorEntity.Color.ToArgb() != otherColor.Color.ToArgb()))
                 return false;
             return true;
         }
@@ -107,9 +113,11 @@ namespace FENDALIO.QuickKeysCycles
         {
             unchecked
             {
-                // Reads the colour, so this throws while BorderColorEntity is null.
+                // Includes the colour only when BorderColorEntity is set.
                 int hashCode = (int) _borderLineStyle.LineStyle;
                 hashCode = (hashCode*397) ^ (int) _borderLineStyle.LineWeight;
+                if (_borderColorEntity == null)
+                    return hashCode;
                 hashCode = (hashCode*397) ^ (int) _borderColorEntity.ItemType;
                 hashCode = (hashCode*397) ^ (int) _borderColorEntity.TintAndShade;
                 hashCode = (hashCode*397) ^ (_borderColorEntity.Color.A);
