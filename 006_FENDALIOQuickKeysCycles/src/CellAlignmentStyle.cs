@@ -28,12 +28,13 @@ namespace FENDALIO.QuickKeysCycles
             ShrinkToFit = SettableEx.WrapToISettable(ExcelYesNoGuess.xlNo, false);
             MergeCells = SettableEx.WrapToISettable(ExcelYesNoGuess.xlNo, false);
             TextDirection = SettableEx.WrapToISettable(OfficeWrappers.OfficeWrapperEnums.TextDirection.Context, false);
+            Orientation = SettableEx.WrapToISettable(default(int), false);
+            Indent = SettableEx.WrapToISettable(default(int), false);
         }
         public override string ToString()
         {
             List<string> pairs = new List<string>();
-            // Orientation and Indent are not created by the constructor, so reading them here
-            // throws unless a caller assigned them first.
+            // Orientation and Indent are created unset by the constructor, like the other fields.
             if (HorizontalAlignment.IsSet)
                 pairs.Add(string.Format("Horiz: {0}", System.Enum.GetName(typeof (ExcelHAlign), HorizontalAlignment.Value)));
             if (VerticalAlignment.IsSet)
