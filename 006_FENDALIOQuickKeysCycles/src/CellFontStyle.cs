@@ -24,8 +24,8 @@ namespace FENDALIO.QuickKeysCycles
 		}
 
 		/// <summary>
-		/// Only Underline gets a default here; every other parameter stays null until assigned, so
-		/// ToString throws on a null one.
+		/// Only Underline gets a default here; every other parameter stays null until assigned, and
+		/// ToString skips a null one.
 		/// </summary>
 		private void InitWithDefaultValues()
 		{
@@ -54,28 +54,28 @@ namespace FENDALIO.QuickKeysCycles
 		{
 			List<string> ls = new List<string>();
 
-			if (Strikethrough.IsSet)
+			if (Strikethrough != null && Strikethrough.IsSet)
 			{
 				// Any value other than Yes, including a guess, is shown as N.
 				ls.Add(string.Format("Strike: {0}", Strikethrough.Value == ExcelYesNoGuess.Yes ? "Y" : "N"));
 			}
 
-			if (Bold.IsSet)
+			if (Bold != null && Bold.IsSet)
 			{
 				ls.Add(string.Format("Bold: {0}", Bold.Value == ExcelYesNoGuess.Yes ? "Y" : "N"));
 			}
 
-			if (Italics.IsSet)
+			if (Italics != null && Italics.IsSet)
 			{
 				ls.Add(string.Format("Italics: {0}", Italics.Value == ExcelYesNoGuess.Yes ? "Y" : "N"));
 			}
 
-			if (FontName.IsSet)
+			if (FontName != null && FontName.IsSet)
 			{
 				ls.Add(string.Format("Font: {0}", FontName.Value));
 			}
 
-			if (FontSize.IsSet)
+			if (FontSize != null && FontSize.IsSet)
 			{
 				// FontStyle is never included in the summary.
 				ls.Add(string.Format("Size: {0}", FontSize.Value));
@@ -86,13 +86,13 @@ namespace FENDALIO.QuickKeysCycles
 				ls.Add(string.Format("Underline: {0}", Enum.GetName(typeof(ExcelUnderlineStyle), Underline.Value)));
 			}
 
-			if (Color.IsSet)
+			if (Color != null && Color.IsSet)
 			{
 				// Colours are shown in HTML form through ColorTranslator.
 				ls.Add(string.Format("Color: {0}", ColorTranslator.ToHtml(Color.Value.Color)));
 			}
 
-			if (FillColor.IsSet)
+			if (FillColor != null && FillColor.IsSet)
 			{
 				ls.Add(string.Format("FillColor: {0}", ColorTranslator.ToHtml(FillColor.Value.Color)));
 			}
