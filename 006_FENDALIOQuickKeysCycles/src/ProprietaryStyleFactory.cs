@@ -238,6 +238,8 @@ namespace FENDALIO.QuickKeysCycles
       string styleGUID)
     {
       CellStyleData cellStyleData = CellStyle.DefaultCellStyle;
+      cellStyleData.Id = styleGUID;
+      cellStyleData.Name = styleName;
       // Every alignment field copies its value and set flag from the matching property of
       // cellAlignment. A null cellAlignment gives default values with the flags left at their
       // defaults.
