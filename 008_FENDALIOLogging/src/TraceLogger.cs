@@ -53,7 +53,7 @@ namespace FENDALIO.Logging
                 EnsureInitialized();
                 // Every source is created with the same level, so the dummy's switch answers for
                 // all categories.
-                return s_dummySource.Switch.ShouldTrace(et);
+                return s_dummySource != null && s_dummySource.Switch.ShouldTrace(et);
             }
             else
             {
@@ -175,6 +175,21 @@ namespace FENDALIO.Logging
             }
             catch (Exception e)
             {
+                lock (typeof(TraceLogger))
+                {
+                    if (!s_initialized)
+                    {
+                        // Until a later setup succeeds, Get hands back a dummy that drops events.
+                        s_level = SourceLevels.Off;
+                        if (s_dummySource == null)
+                        {
+                            s_dummySource = new TraceSource("DUMMY");
+                            s_dummySource.Switch = new SourceSwitch("DUMMY");
+                            s_dummySource.Switch.Level = SourceLevels.Off;
+                            s_dummySource.Listeners.Clear();
+                        }
+                    }
+                }
                 Logger.Default.Error(e);
             }
           }

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using FENDALIO.Logging;
 using Xunit;
 
@@ -71,6 +73,34 @@ namespace Suite.Tests.Core
             string text = ReadShared(Path.Combine(dir, "TraceLog.xml"));
             Assert.Contains("core trace line", text);
             Assert.Contains("KeyMaskingAndMacroEvents", text);
+        }
+
+        [Fact]
+        public void ATraceSourceAskedForBeforeTracingStartsDropsWhatIsTraced()
+        {
+            // 030's automators trace through TraceLogger.Instance.Get(category), also before a
+            // start has called Inilialize; the trace is process-wide, so it is put back afterwards
+            FieldInfo[] fields = typeof(TraceLogger).GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Where(f => !f.IsInitOnly).ToArray();
+            object[] found = fields.Select(f => f.GetValue(TraceLogger.Instance)).ToArray();
+            try
+            {
+                foreach (FieldInfo field in fields.Where(f => f.Name != "_lock"))
+                {
+                    field.SetValue(TraceLogger.Instance, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+
+                TraceSource source = TraceLogger.Instance.Get(TraceCategory.Automation);
+
+                Assert.NotNull(source);
+                source.TraceInformation("before the start");
+            }
+            finally
+            {
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    fields[i].SetValue(TraceLogger.Instance, found[i]);
+                }
+            }
         }
     }
 }
