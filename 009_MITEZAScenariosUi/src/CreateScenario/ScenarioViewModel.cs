@@ -46,6 +46,7 @@ namespace MITEZA.ScenariosUi.CreateScenario
          // Hooked after the initial fill, so the loaded rows are not added to the model a second
          // time.
          Inputs.CollectionChanged += Inputs_CollectionChanged;
+         HasInvalidInput = DoesInputsHaveValidationErrors();
       }
 
       /// <summary>

@@ -52,5 +52,25 @@ namespace Suite.Tests.ExcelCopyTrace
                 System.IO.File.Delete(path);
             }
         }
+
+        [Fact]
+        public void AStoredScenarioWithoutInputsOpenedForEditingCannotBeSaved()
+        {
+            SettingsHost.Start();
+            using (var app = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application()))
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            {
+                ScenarioManagerPool.Instance.Initialize(app);
+                using (var adapter = new ScenarioAdapter(app))
+                {
+                    // the edit window's view model over a scenario as the manager lists it
+                    var stored = Newtonsoft.Json.JsonConvert.DeserializeObject<MITEZA.ScenariosUi.Models.Scenario>("{\"id\":\"s1\",\"scenarioName\":\"High\",\"scenarioInputsList\":[]}");
+                    var scenario = new MITEZA.ScenariosUi.CreateScenario.ScenarioViewModel(adapter, stored);
+
+                    Assert.True(scenario.HasAnyValidationErrors());
+                }
+            }
+        }
     }
 }
