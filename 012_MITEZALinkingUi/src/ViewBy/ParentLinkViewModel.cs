@@ -60,16 +60,20 @@ namespace MITEZA.LinkingUi.ViewBy
 
 		public object Clone()
 		{
-			// The new view model's constructor builds fresh children, which this initializer then
-			// replaces with clones. The handlers were hooked on the constructed collection, so the
-			// cloned children are not subscribed to ChildLink_PropertyChanged. Setting
-			// ParentLinkIsChecked here also writes that value onto each constructed child.
-			return new ParentLinkViewModel(ParentLinkModelInfo, Adapter, AppType, this.PubSub)
+			// The new view model's constructor builds fresh children, which are then swapped for
+			// clones inside the same collection, so ChildLink_CollectionChanged unhooks the
+			// constructed children and hooks the cloned ones. Setting ParentLinkIsChecked here
+			// also writes that value onto each constructed child.
+			ParentLinkViewModel clone = new ParentLinkViewModel(ParentLinkModelInfo, Adapter, AppType, this.PubSub)
 			{
 				ParentLinkIsChecked = this.ParentLinkIsChecked,
-				ParentLinkIsExpanded = this.ParentLinkIsExpanded,
-				ParentLinkInfo = CloneChildLinks()
+				ParentLinkIsExpanded = this.ParentLinkIsExpanded
 			};
+			while (clone.ParentLinkInfo.Count > 0)
+				clone.ParentLinkInfo.RemoveAt(0);
+			foreach (ChildLinkViewModel clonedChild in CloneChildLinks())
+				clone.ParentLinkInfo.Add(clonedChild);
+			return clone;
 		}
 
 		public ObservableCollection<ChildLinkViewModel> CloneChildLinks()
