@@ -302,13 +302,16 @@ namespace MITEZA.LinkingUi.ViewBy
 
         public ScenarioDataModel SelectedPresentationScenario
         {
-            // AllLinks[0] is read before anything else, so this getter throws when there are no
-            // parent links.
+            // With no parent links this getter returns null, which shows an empty selection.
             get
             {
                 // Get the selected scenario from the first ParentLink, and iterate through all
                 // other ParentLink scenarios to see if they are all the same. If so - the 
                 // selected presentation scenario matches the ParentLink - else set it to scenario mixed.
+                if (AllLinks.Count == 0)
+                {
+                    return null;
+                }
                 string scenarioId = AllLinks[0].SelectedParentLinkScenario.Id;
                 // May be null if the scenario list lacks the mixed id.
                 ScenarioDataModel scenarioMixed = GetScenarioModel(this.defaultPresentationScenarioId);
