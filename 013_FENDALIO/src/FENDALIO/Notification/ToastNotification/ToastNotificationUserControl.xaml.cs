@@ -17,6 +17,7 @@ namespace FENDALIO.Notification.ToastNotification
     {
         DoubleAnimation _da;
         private AnimationClock _clock;
+        private bool _closed;
 
         IToastNotificationManager _manager;
         ToastNotificationType _type;
@@ -100,6 +101,10 @@ namespace FENDALIO.Notification.ToastNotification
 
         private void ToastNotificationUserControl_MouseLeave(object sender, MouseEventArgs e)
         {
+            if (_closed)
+            {
+                return;
+            }
             SetFadingAnimation();
         }
 
@@ -176,6 +181,7 @@ namespace FENDALIO.Notification.ToastNotification
         {
             // Closing only makes the toast invisible and leaves it in the panel. It then follows
             // the same count update as a finished fade.
+            _closed = true;
             Opacity = 0;
             UpdateMessageCount();
         }
