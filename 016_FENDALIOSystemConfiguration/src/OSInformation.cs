@@ -109,11 +109,12 @@ namespace FENDALIO.SystemConfiguration
                         case 0:
                             switch (productType)
                             {
-                                // Product type 1 marks a workstation and 3 a server; other values
-                                // leave the result WinUndefined.
+                                // Product type 1 marks a workstation, 2 a domain controller and 3 a
+                                // server; other values leave the result WinUndefined.
                                 case 1:
                                     version = Version.WinVista;
                                     break;
+                                case 2:
                                 case 3:
                                     version = Version.Win2008;
                                     break;
@@ -126,6 +127,7 @@ namespace FENDALIO.SystemConfiguration
                                 case 1:
                                     version = Version.Win7;
                                     break;
+                                case 2:
                                 case 3:
                                     version = Version.Win2008R2;
                                     break;
@@ -138,6 +140,7 @@ namespace FENDALIO.SystemConfiguration
                                 case 1:
                                     version = Version.Win8;
                                     break;
+                                case 2:
                                 case 3:
                                     version = Version.Win2012;
                                     break;
@@ -150,6 +153,7 @@ namespace FENDALIO.SystemConfiguration
                                 case 1:
                                     version = Version.Win81;
                                     break;
+                                case 2:
                                 case 3:
                                     version = Version.Win2012R2;
                                     break;
