@@ -55,6 +55,10 @@ namespace MITEZA.ExcelCharting.AutomationAction
                 
                 return ExcelChartingHelper.Instance.IsValidChartingProfile();
             }
+            if (_isChartOpenInWeb)
+            {
+                return ExcelChartingHelper.Instance.IsValidChartingProfile();
+            }
             if(ExcelChartingHelper.Instance.IsOperationInProgress || !(ExcelChartingHelper.Instance.IsValidChartingProfile()))
             {
                 return false;
