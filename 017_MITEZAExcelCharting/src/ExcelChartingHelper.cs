@@ -69,7 +69,7 @@ namespace MITEZA.ExcelCharting
                 // longer exists, nothing is inserted.
                 using (var workBook = this.GetWorkbookByName(app, workbookName, false))
                 { 
-                    using (var workSheet = workBook.GetWorksheetByName(pageName))
+                    using (var workSheet = workBook?.GetWorksheetByName(pageName))
                     {
                         if (workSheet != null)
                         {
