@@ -101,7 +101,7 @@ namespace MITEZA.Empower
                 case OfficeToolsEnvironment.BetaProduction:
                 case OfficeToolsEnvironment.IntentProduction:
                 case OfficeToolsEnvironment.RCProduction:
-                    uri = new Uri(DEV_JWT_AUTHENTICATION);
+                    uri = new Uri(PROD_JWT_AUTHENTICATION);
                     break;
                 case OfficeToolsEnvironment.Staging:
                 case OfficeToolsEnvironment.InsiderStaging:
