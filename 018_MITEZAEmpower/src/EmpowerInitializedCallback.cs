@@ -20,6 +20,7 @@ namespace MITEZA.Empower
     public class EmpowerInitializedCallback : IInitializedCallback
     {
         private static readonly object _syncLock = new object();
+        private static readonly string _contentLibraryBaseCategory = CommandCategory.CONTENT_LIBRARY;
 
         private static EmpowerInitializedCallback _instance;
         private ApplicationWrapper _app;
@@ -89,9 +90,9 @@ namespace MITEZA.Empower
                     EmpowerEdition = bridge.GetEdition();
                     if (Enum.IsDefined(typeof(Edition), EmpowerEdition))
                     {
-                        // Appends the edition each time this runs, so a second Initialized call
-                        // yields a doubled suffix, for example "X_ENTERPRISE_ENTERPRISE".
-                        CommandCategory.CONTENT_LIBRARY = CommandCategory.CONTENT_LIBRARY + "_" + EmpowerEdition.ToString().ToUpper();
+                        // Builds the name from the original category each time this runs, so the
+                        // edition suffix appears once, for example "X_ENTERPRISE".
+                        CommandCategory.CONTENT_LIBRARY = _contentLibraryBaseCategory + "_" + EmpowerEdition.ToString().ToUpper();
                     }
 
                     // The mode and admin status arrive asynchronously, and each result invalidates

@@ -243,6 +243,15 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void TheLibrarysCommandCategoryNamesItsEditionOnceAfterTheLibraryInitializesAgain()
+        {
+            SignedIn();
+            Library.Interop.CompleteInitialization();
+
+            Assert.Equal("CONTENT_LIBRARY_ENTERPRISE", CommandCategory.CONTENT_LIBRARY);
+        }
+
+        [Fact]
         public void TheLibrarysFontColourWithAWholeShapeSelectedColoursItsText()
         {
             SignedIn();
