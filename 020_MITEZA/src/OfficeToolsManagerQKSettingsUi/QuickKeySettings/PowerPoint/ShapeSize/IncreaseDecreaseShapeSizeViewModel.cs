@@ -89,12 +89,18 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.PowerPoint.Shap
         }
 
         /// <summary>
-        /// Writes both steps to the adapter, then closes the host form.
+        /// If both values parse as numbers, writes both steps to the adapter, then closes the host form.
         /// </summary>
         private void SaveShapeSizeSettings(Visual wpfControl)
         {
-            Adapter.IncreaseShapeSizeBy = float.Parse(_increaseShapeSizeValue);
-            Adapter.DecreaseShapeSizeBy = float.Parse(_decreaseShapeSizeValue);
+            float increaseBy;
+            float decreaseBy;
+            if (!float.TryParse(_increaseShapeSizeValue, out increaseBy) || !float.TryParse(_decreaseShapeSizeValue, out decreaseBy))
+            {
+                return;
+            }
+            Adapter.IncreaseShapeSizeBy = increaseBy;
+            Adapter.DecreaseShapeSizeBy = decreaseBy;
             BaseOfficeWinHost parentForm = UIHelper.GetParentHostForm(wpfControl);
             parentForm?.Close();
         }
