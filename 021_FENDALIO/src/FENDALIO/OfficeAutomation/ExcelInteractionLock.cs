@@ -31,7 +31,15 @@ namespace FENDALIO.OfficeAutomation
             if (_performLocking)
             {
                 BuildActiveExcelApplicationCache();
-                LockActiveApplications();
+                try
+                {
+                    LockActiveApplications();
+                }
+                catch
+                {
+                    Dispose();
+                    throw;
+                }
             }
         }
 
@@ -80,9 +88,9 @@ namespace FENDALIO.OfficeAutomation
                             monikers[0].GetDisplayName(bindCtx, null, out fileName);
 
                             string testFileExtension = Path.GetExtension(fileName);
-                            // The match is case-sensitive, so ".XLSX", ".xlsb" and names without
-                            // an extension are skipped.
-                            if (_excelFileExtensions.Contains(testFileExtension))
+                            // The match ignores case; ".xlsb" and names without an extension are
+                            // skipped.
+                            if (_excelFileExtensions.Exists(ext => String.Equals(ext, testFileExtension, StringComparison.OrdinalIgnoreCase)))
                             {
                                 try
                                 {
@@ -161,7 +169,14 @@ namespace FENDALIO.OfficeAutomation
                     // Restore all of the active excel instances such that they can accept focus and returned to normal functioning
                     foreach (var app in _activeApplicationCache.Values)
                     {
-                        app.Interactive = true;
+                        try
+                        {
+                            app.Interactive = true;
+                        }
+                        catch (Exception e)
+                        {
+                            Logger.Default.Error(e);
+                        }
                         Marshal.ReleaseComObject(app);
                     }
                     _activeApplicationCache.Clear();
