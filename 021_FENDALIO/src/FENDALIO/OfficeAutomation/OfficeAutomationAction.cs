@@ -152,9 +152,9 @@ namespace FENDALIO.OfficeAutomation
                         // restored, so it still runs with events disabled.
                         CleanUp();
 
-                        // The token's duration is read here, so this depends on the token having
-                        // been created above whenever default logging is on.
-                        if (_useDefaultKibanaLogging && _shouldLogActionPerformanceLocally)
+                        // The token's duration is read here, so this is skipped when no token
+                        // was created above.
+                        if (_useDefaultKibanaLogging && _shouldLogActionPerformanceLocally && this._usageTrackingToken != null)
                         {
                             new PerformanceLogger().LogExternallyCapturedPerformanceInMilliseconds(
                                 string.IsNullOrEmpty(additionalPerformanceLoggingContext)
