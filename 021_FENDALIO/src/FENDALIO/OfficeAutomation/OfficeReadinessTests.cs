@@ -172,7 +172,7 @@ namespace FENDALIO.OfficeAutomation
                                 excelMonikers[0].GetDisplayName(bindContext, null, out displayName);
 
                                 // Check if it's an Excel file.
-                                bool isExcelFile = _excelFileExtensions.Contains(Path.GetExtension(displayName));
+                                bool isExcelFile = _excelFileExtensions.Exists(ext => String.Equals(ext, Path.GetExtension(displayName), StringComparison.OrdinalIgnoreCase));
 
                                 if (isExcelFile)
                                 {
