@@ -321,9 +321,17 @@ namespace MITEZA.OfficeAutomation
 
 
             // Replaces the synchronization context of the calling thread, which is the UI thread
-            // when reached from the login sequence.
+            // when reached from the login sequence, only while the logger is set, then restores it.
+            var previousContext = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-            FENDALIO.UsageTracking.UsageTracking.Instance.Logger = Logger.Default;
+            try
+            {
+                FENDALIO.UsageTracking.UsageTracking.Instance.Logger = Logger.Default;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previousContext);
+            }
         }
         public void NotifyLoginDialogStatus(bool status)
         {
