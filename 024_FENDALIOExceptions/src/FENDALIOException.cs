@@ -574,7 +574,7 @@ namespace FENDALIO.Exceptions
 
   public class ExcelFileNotSavedException : LinkingException
   {
-    public ExcelFileNotSavedException() : base( FENDALIO.Localization.LocalString.Get( "WorkBookProtected_SelectionDisabled" ) ) { }
+    public ExcelFileNotSavedException() : base( "The Excel workbook has not been saved. Please save the workbook and then try again." ) { }
   }
 
   public class ExcelDialogOpenException : LinkingException
