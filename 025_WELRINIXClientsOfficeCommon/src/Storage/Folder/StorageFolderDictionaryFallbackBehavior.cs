@@ -13,7 +13,8 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
 
         protected override object GetFallbackValue(string item)
         {
-            return fallback[item];
+            object value;
+            return fallback.TryGetValue(item, out value) ? value : null;
         }
     }
 }
