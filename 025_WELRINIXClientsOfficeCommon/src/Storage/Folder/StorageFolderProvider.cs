@@ -160,7 +160,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                 if (!this.HandleException(ex, "GetItem({0}, {1}) failed.", (string)folder, persistent, item))
                     throw;
                 else
-                    return this.HasItem(folder, item, persistent);
+                    return null;
             }
         }
 
