@@ -11,7 +11,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
         {
             this.overrides = new Dictionary<string, object>();
             foreach (SettingsProperty property in settings.Properties)
-                this.overrides.Add(property.Name, property.DefaultValue);
+                this.overrides.Add(property.Name, settings[property.Name]);
         }
 
         protected override bool TryGetOverrideValue(string item, out object value)
