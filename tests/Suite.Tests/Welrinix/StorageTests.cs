@@ -53,6 +53,19 @@ namespace Suite.Tests.Welrinix
         }
 
         [Fact]
+        public void AListSettingIsReadBackAsAList()
+        {
+            var configurationName = "SuiteTests" + Guid.NewGuid().ToString("N");
+            using (var container = CreateContainer(configurationName))
+            {
+                var folder = container.Resolve<StorageFolder>(@"settings\office");
+                folder.SetStoreItemValue("RecentFolders", new[] { "Reports", "Budgets" });
+
+                Assert.Equal(new[] { "Reports", "Budgets" }, folder.GetStoreItemValue<string[]>("RecentFolders"));
+            }
+        }
+
+        [Fact]
         public void SessionItemsDoNotOutliveTheProvider()
         {
             var configurationName = "SuiteTests" + Guid.NewGuid().ToString("N");

@@ -57,7 +57,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             if (token.GetType().IsAssignableFrom(resultType) && resultType != typeof(IComparable) && resultType != typeof(IFormattable))
                 return Convert.ChangeType((object)token, resultType);
             if (!(token is JValue jvalue))
-                return ((JToken)(JObject)token).ToObject(resultType);
+                return token.ToObject(resultType);
             if (ReflectionUtilities.IsNullableType(resultType))
             {
                 if (jvalue.Value == null)
