@@ -86,7 +86,7 @@ namespace WELRINIX.Clients.Office.Common.Utilities
         /// </summary>
         public static TraceLogEntry CreateDiagnosticTraceLogEntry(StackFrame frame = null)
         {
-            return CreateTraceLogEntry(frame, GeneralCategory, LowPriority, TraceEventType.Verbose);
+            return CreateTraceLogEntry(frame ?? new StackFrame(1), GeneralCategory, LowPriority, TraceEventType.Verbose);
         }
 
         /// <summary>
