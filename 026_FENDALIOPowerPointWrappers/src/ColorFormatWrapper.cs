@@ -39,12 +39,15 @@ namespace FENDALIO.PowerPointWrappers
       }
 
       /// <summary>
-      /// Type and SchemeColor are auto-properties held on the wrapper, not read from or written to
-      /// the COM object.
+      /// Type is an auto-property held on the wrapper, not read from the COM object.
       /// </summary>
       public Microsoft.Office.Core.MsoColorType Type { get; }
 
-      public PpColorSchemeIndex SchemeColor { get; set; }
+      public PpColorSchemeIndex SchemeColor
+      {
+         get { return _wrappedObject.SchemeColor; }
+         set { _wrappedObject.SchemeColor = value; }
+      }
 
       public float TintAndShade
       {

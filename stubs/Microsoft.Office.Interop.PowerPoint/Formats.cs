@@ -9,6 +9,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         float Brightness { get; set; }
         MsoThemeColorIndex ObjectThemeColor { get; set; }
         int RGB { get; set; }
+        PpColorSchemeIndex SchemeColor { get; set; }
         float TintAndShade { get; set; }
         MsoColorType Type { get; }
     }

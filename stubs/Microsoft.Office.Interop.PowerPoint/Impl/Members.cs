@@ -399,6 +399,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float Brightness { get => Get<float>(nameof(Brightness)); set => Set(nameof(Brightness), value); }
         public MsoThemeColorIndex ObjectThemeColor { get => Get<MsoThemeColorIndex>(nameof(ObjectThemeColor)); set => Set(nameof(ObjectThemeColor), value); }
         public int RGB { get => Get<int>(nameof(RGB)); set => Set(nameof(RGB), value); }
+        public PpColorSchemeIndex SchemeColor { get => Get<PpColorSchemeIndex>(nameof(SchemeColor)); set => Set(nameof(SchemeColor), value); }
         public float TintAndShade { get => Get<float>(nameof(TintAndShade)); set => Set(nameof(TintAndShade), value); }
         public MsoColorType Type => Get<MsoColorType>(nameof(Type));
     }
