@@ -216,7 +216,7 @@ namespace FENDALIO.PowerPointWrappers
 			{
 				using (layout)
 				using (SlidesWrapper slides = this.Slides)
-					return slides.AddSlide(slides.Count > 0 ? slides.Count : 1, layout);
+					return slides.AddSlide(slides.Count + 1, layout);
 			}
 			// just return null if this presentation doesn't have a blank layout... 
 			return null;

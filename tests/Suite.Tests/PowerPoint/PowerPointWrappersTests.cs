@@ -60,6 +60,20 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
+        public void ABlankSlideIsAddedAfterTheLastSlide()
+        {
+            using (var app = NewPowerPoint())
+            using (var presentations = app.Presentations)
+            using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            using (var first = presentation.AddBlankSlide())
+            using (var second = presentation.AddBlankSlide())
+            {
+                Assert.Equal(1, first.SlideIndex);
+                Assert.Equal(2, second.SlideIndex);
+            }
+        }
+
+        [Fact]
         public void SelectingAShapeReachesTheWindowSelectionChangeEvent()
         {
             using (var app = NewPowerPoint())
