@@ -56,13 +56,13 @@ namespace FENDALIO.PowerPointWrappers
         public TextRangeWrapper Characters(int index, int length) { return CreateWrapper(this.WrappedObject.Characters(index, length)); }
 
         /// <summary>
-        /// Defaults of 0 are passed straight to the interop Paragraphs call. Each returned wrapper
+        /// Defaults of 0 are passed to the interop Paragraphs call as -1, meaning all. Each returned wrapper
         /// is pooled and must be disposed by the caller.
         /// </summary>
         public List<TextRangeWrapper> Paragraphs(int index = 0, int length = 0)
         {
             List<TextRangeWrapper> list = new List<TextRangeWrapper>();
-            foreach(Microsoft.Office.Interop.PowerPoint.TextRange tr in this.WrappedObject.Paragraphs(index, length))
+            foreach(Microsoft.Office.Interop.PowerPoint.TextRange tr in this.WrappedObject.Paragraphs(index == 0 ? -1 : index, length == 0 ? -1 : length))
             {
                 list.Add(CreateWrapper(tr));
             }
