@@ -77,18 +77,14 @@ namespace FENDALIO.Events
 			PubSubSharedMemoryClipboard clipboard;
 			// The cache is keyed by the caller's name only, so a later call with the same name but
 			// a different isGlobal gets the channel created first.
-			if (_clipboards.TryGetValue(clipboardName, out clipboard) == false)
+			lock (_syncObject)
 			{
-				lock (_syncObject)
+				if (_clipboards.TryGetValue(clipboardName, out clipboard) == false)
 				{
-					// Check if the clipboard was added between the first TryGetValue and when the lock is obtained.
-					if (_clipboards.TryGetValue(clipboardName, out clipboard) == false)
-					{
-						// add
-						clipboard = new
-							PubSubSharedMemoryClipboard(GetApiClipboardName(clipboardName, isGlobal), minClipboardSizeBytes, maxClipboardSizeBytes, timeout, SharedClipboardFormat.Json); ;
-						_clipboards.Add(clipboardName, clipboard);
-					}
+					// add
+					clipboard = new
+						PubSubSharedMemoryClipboard(GetApiClipboardName(clipboardName, isGlobal), minClipboardSizeBytes, maxClipboardSizeBytes, timeout, SharedClipboardFormat.Json); ;
+					_clipboards.Add(clipboardName, clipboard);
 				}
 			}
 
