@@ -111,8 +111,8 @@ namespace MITEZA.Automators
         {
           if(TraceLogger.Instance.ShouldTrace(TraceEventType.Information))
             TraceLogger.Instance.Get(TraceCategory.Automation).TraceInformation(string.Format("Binding to a running workbook ({0}) from {1}.", fullFileName, GetType().FullName));
-            // If the cache is not initialized, workbookOpened stays null and is still passed to
-            // OnOpenFileFinished.
+            // If the cache is not initialized or has no workbook for the path, the file is reported
+            // as not found.
             workbookOpened = null;
             if(OpenExcelApplicationCache.Instance.Initialized)
             {
@@ -125,6 +125,10 @@ namespace MITEZA.Automators
                   throw new FileNotFoundException(ResourceStrings.General_Validation_FileNotFound);
                 }
               }
+            }
+            if(workbookOpened == null)
+            {
+              throw new FileNotFoundException(ResourceStrings.General_Validation_FileNotFound);
             }
         }
         else
