@@ -51,8 +51,8 @@ namespace MITEZA.Automators
 
         public ApplicationWrapper CreateNewApplicationViaWrapper(bool closeOnDispose)
         {
-            // The closeOnDispose parameter is not passed on; false is always used.
-            ApplicationWrapper appW = ApplicationWrapper.CreateNewApplication(false);
+            // The closeOnDispose parameter is passed on to the wrapper.
+            ApplicationWrapper appW = ApplicationWrapper.CreateNewApplication(closeOnDispose);
             appW.Visible = FENDALIO.PowerPointWrappers.EnumsWrapper.MsoTriState.msoTrue;
             return appW;
         }
@@ -103,9 +103,13 @@ namespace MITEZA.Automators
                         if (presentation == null)
                         {
                             System.Threading.Thread.Sleep(2000);
-                            // Only one retry is made; if it still returns null, the Application
-                            // read on the next line throws.
+                            // Only one retry is made; if it still returns null, an attach
+                            // failure is thrown.
                             presentation = OpenPptApplicationCache.Instance.GetPresentationRCW(FilePath);
+                            if (presentation == null)
+                            {
+                                throw new Exception(ResourceStrings.PptAutomator_AttachFailed);
+                            }
                         }
                         app = ApplicationWrapper.CreateWrapper(presentation.Application);
                         app.CloseOnDispose = closeOnDispose;
