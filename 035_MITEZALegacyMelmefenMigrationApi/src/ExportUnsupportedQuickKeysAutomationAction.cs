@@ -68,6 +68,7 @@ namespace MITEZA.LegacyMelmefenMigrationApi
             // failure path.
             _application.ScreenUpdating = false;
 
+            var displayAlerts = _application.DisplayAlerts;
             _application.DisplayAlerts = false;
 
             using (var workBooks = _application.Workbooks)
@@ -128,6 +129,7 @@ namespace MITEZA.LegacyMelmefenMigrationApi
             }
 
             _application.ScreenUpdating = true;
+            _application.DisplayAlerts = displayAlerts;
         }
 
 
