@@ -328,7 +328,7 @@ namespace MITEZA.EmpowerApi
         {
             using (ShapeRangeWrapper shapes = GetShapeRange(selection))
             {
-                if (shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
+                if (shapes != null && shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
                 {
                     for (int i = 0; i < shapes.Count; i++)
                     {
@@ -364,7 +364,7 @@ namespace MITEZA.EmpowerApi
         {
             using (ShapeRangeWrapper shapes = GetShapeRange(selection))
             {
-                if (shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
+                if (shapes != null && shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
                 {
                     if (shapes.Count > 0)
                     {
@@ -388,7 +388,7 @@ namespace MITEZA.EmpowerApi
         {
             using (ShapeRangeWrapper shapes = GetShapeRange(selection))
             {
-                if (shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
+                if (shapes != null && shapes.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.msoSmartArt)
                 {
                     if (shapes.Count > 0)
                     {
