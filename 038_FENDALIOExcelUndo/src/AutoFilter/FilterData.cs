@@ -55,7 +55,7 @@ namespace FENDALIO.ExcelUndo.AutoFilter
 
             if (_on)
             {
-                _criteria1 = filter.Criteria1 ?? FixNumberSeparator(filter.Criteria1);
+                _criteria1 = FixNumberSeparator(filter.Criteria1);
 
                 if (filter.Operator != default(ExcelAutoFilterOperator))
                 {
@@ -65,7 +65,7 @@ namespace FENDALIO.ExcelUndo.AutoFilter
                     if (_operator != ExcelAutoFilterOperator.xlFilterValues
                         && _operator != ExcelAutoFilterOperator.xlFilterDynamic)
                     {
-                        _criteria2 = filter.Criteria2 ?? FixNumberSeparator(filter.Criteria2);
+                        _criteria2 = FixNumberSeparator(filter.Criteria2);
                     }
                 }
             }
@@ -82,7 +82,7 @@ namespace FENDALIO.ExcelUndo.AutoFilter
             {
                 return Regex.Replace(
                     strCriteria,
-                    $@"(\d){NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator}(\d)",
+                    $@"(\d){Regex.Escape(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)}(\d)",
                     $"$1{NumberFormatInfo.InvariantInfo.CurrencyDecimalSeparator}$2");
             }
 
