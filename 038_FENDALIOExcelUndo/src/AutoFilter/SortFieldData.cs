@@ -37,6 +37,11 @@ namespace FENDALIO.ExcelUndo.AutoFilter
             {
                 using (var af = ws.AutoFilter)
                 {
+                    if (af == null)
+                    {
+                        return;
+                    }
+
                     using (var sort = af.Sort)
                     {
                         using (var sortFields = sort.SortFields)
