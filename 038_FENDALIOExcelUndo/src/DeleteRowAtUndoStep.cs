@@ -147,8 +147,8 @@ namespace FENDALIO.ExcelUndo
 		private void LearnCurrentState(Range range)
 		{
 			var worksheet = range.Worksheet;
-			// Only the first row of the range is recorded, even when the range spans several rows.
-			this.LearnCurrentState(worksheet, range.Row, 1);
+			// Every row that the range spans is recorded, starting at its first row.
+			this.LearnCurrentState(worksheet, range.Row, range.Rows.Count);
 		}
 
 		private void LearnCurrentState(Worksheet worksheet, int index, int consecutiveRows)
