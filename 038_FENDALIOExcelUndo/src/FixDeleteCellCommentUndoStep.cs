@@ -18,6 +18,11 @@ namespace FENDALIO.ExcelUndo
 		/// </summary>
 		private readonly List<CellCommentInfo> _commentInfoList = new List<CellCommentInfo>();
 
+		/// <summary>
+		/// Position of the worksheet each entry of _commentInfoList was taken from.
+		/// </summary>
+		private readonly List<int> _commentSheetIndexList = new List<int>();
+
 
 		private FixDeleteCellCommentUndoStep(bool persistSelectionOnly, Workbook workbook, Range selection)
 		{
@@ -33,8 +38,10 @@ namespace FENDALIO.ExcelUndo
 			this.PersistByName(workbook, true, true);
 			using (var worksheets = workbook.Worksheets)
 			{
+				int sheetIndex = 0;
 				foreach (var worksheet in worksheets)
 				{
+					var currentSheetIndex = sheetIndex++;
 					Range rangeToInspect = null;
 					using (worksheet)
 					{
@@ -60,6 +67,7 @@ namespace FENDALIO.ExcelUndo
 										if (cell.Comment != null)
 										{
                                             AddToCommentInfoList(Cell.CreateWrapper(cell));
+                                            this._commentSheetIndexList.Add(currentSheetIndex);
 										}
 										// Returning true keeps the enumeration going over the
 										// remaining cells.
@@ -110,16 +118,19 @@ namespace FENDALIO.ExcelUndo
 		{
 			using (var targetSheets = persistedWorkbook.Worksheets)
 			{
+				int commentIndex = -1;
 				foreach (var persistedCommentInfo in this._commentInfoList)
 				{
-					// Each saved comment is applied to every worksheet where the address resolves,
-					// not just the sheet it came from.
+					commentIndex++;
+					// Each saved comment is applied only to the worksheet it came from.
+					int sheetIndex = 0;
 					foreach (var targetSheet in targetSheets)
 					{
 						using (targetSheet)
 						{
 							Range target;
-							if (targetSheet.TryGetRange(persistedCommentInfo.CellAddress.ToString(), out target))
+							if (sheetIndex++ == this._commentSheetIndexList[commentIndex] &&
+								targetSheet.TryGetRange(persistedCommentInfo.CellAddress.ToString(), out target))
 							{
 								// Only the first cell of the resolved range receives the comment.
 								var targetCell = target.Cells.First();
