@@ -103,7 +103,7 @@ namespace FENDALIO.ExcelUndo
 
 		private void LearnCurrentState(Range range)
 		{
-			Worksheet worksheet = range.Worksheet;
+			using (Worksheet worksheet = range.Worksheet)
 			{
 				// Only the first column of the range is used, so a multi-column insert is only
 				// partly undone.
