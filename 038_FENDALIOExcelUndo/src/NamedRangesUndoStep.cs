@@ -321,7 +321,10 @@ namespace FENDALIO.ExcelUndo
                 {
                     if (names.Contains(name))
                     {
-                        _states.Add(new NamedRangeState(names[name]));
+                        using (Name nm = names[name])
+                        {
+                            _states.Add(new NamedRangeState(nm));
+                        }
                     }
                     else
                     {
