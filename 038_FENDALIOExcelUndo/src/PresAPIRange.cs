@@ -228,8 +228,8 @@ namespace FENDALIO.ExcelUndo
         /// </summary>
         private static LanbeLio.Excel.Undo.WorkspaceSheetsValidator _persistedWorkspaceSheets; // it is assumed this exists between UndoStep operations until undo is triggered
         /// <summary>
-        /// Set only for steps that do not support sheet renaming, so only those steps can be put
-        /// back on the undo stack after a cancelled undo.
+        /// Set for every registered step, so the current step can be put back on the undo stack
+        /// after a cancelled undo.
         /// </summary>
         private static UndoStep _lastRegisteredUndoStep;
         private static string _lastRegisteredUndoText;
@@ -369,6 +369,8 @@ namespace FENDALIO.ExcelUndo
                     // A step that supports renaming never needs the check, so any older snapshot
                     // is dropped.
                     _persistedWorkspaceSheets = null;
+                    _lastRegisteredUndoStep = undoStep;
+                    _lastRegisteredUndoText = undoText;
                 }
 
                 //we are not explicitly disposing this ExcelUndoStep 
