@@ -112,6 +112,14 @@ namespace FENDALIO.ExcelUndo
             }
         }
 
+        private static bool HasUniformRowHeight(Range range)
+        {
+            using (Range entireRow = range.EntireRow)
+            {
+                return entireRow.RowHeight is double;
+            }
+        }
+
         private void LearnCurrentState(Range range, bool splitByRows)
         {
             // persists the state
@@ -130,7 +138,7 @@ namespace FENDALIO.ExcelUndo
                     {
                         // Splitting by rows keeps a height per row, so rows of different heights
                         // are each restored.
-                        if (splitByRows)
+                        if (splitByRows || !HasUniformRowHeight(areaRange))
                         {
                             using (Range rows = areaRange.Rows)
                             {
