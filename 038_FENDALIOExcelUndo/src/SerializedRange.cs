@@ -118,6 +118,7 @@ namespace FENDALIO.ExcelUndo
                 catch (Exception ex)
                 {
                     Logger.Default.Error(ex, "Error during range deserialization.");
+                    throw;
                 }
                 finally
                 {
