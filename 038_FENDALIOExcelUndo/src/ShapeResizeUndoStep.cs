@@ -14,6 +14,8 @@ namespace FENDALIO.ExcelUndo
         private int _id;
         private float _height;
         private float _width;
+        private float _top;
+        private float _left;
 
         private ShapeResizeUndoStep(Shape shape)
         {
@@ -37,6 +39,8 @@ namespace FENDALIO.ExcelUndo
                             // scrolling to it.
                             shape.Width = _width;
                             shape.Height = _height;
+                            shape.Top = _top;
+                            shape.Left = _left;
                             shape.SelectWithoutGoTo();
                         }
                     }
@@ -77,7 +81,7 @@ namespace FENDALIO.ExcelUndo
         }
 
         /// <summary>
-        /// The sheet is persisted without its selection state, as only the shape's size is needed.
+        /// The sheet is persisted without its selection state, as only the shape's size and position are needed.
         /// </summary>
         private void LearnCurrentState(Shape shape)
         {
@@ -90,6 +94,8 @@ namespace FENDALIO.ExcelUndo
                 _id = shape.ID;
                 _width = shape.Width;
                 _height = shape.Height;
+                _top = shape.Top;
+                _left = shape.Left;
             }
         }
     }
