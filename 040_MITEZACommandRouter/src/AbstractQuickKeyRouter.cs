@@ -196,9 +196,13 @@ namespace MITEZA.CommandRouter
         KeyBindings[commandID].KeyMask = oldNativeKeyMask;
       }
 
-      // The swapped bindings are restored only when routing returns true; on false they stay
-      // swapped.
-      if (_commandRouter.RouteCommand(commandID, keyMaskIsNative))
+      // The swapped bindings are restored once routing has finished, whatever its outcome.
+      bool routed;
+      try
+      {
+        routed = _commandRouter.RouteCommand(commandID, keyMaskIsNative);
+      }
+      finally
       {
         // reset key stash if it was used
         if (oldNativeKeyMask != null)
@@ -210,7 +214,10 @@ namespace MITEZA.CommandRouter
           // restore the command's own key binding
           KeyBindings[commandID].KeyMask = keyMask;
         }
+      }
 
+      if (routed)
+      {
         e.EatKey = true;
       }
     }

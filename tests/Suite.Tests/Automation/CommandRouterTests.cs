@@ -105,6 +105,29 @@ namespace Suite.Tests.Automation
         }
 
         [Fact]
+        public void AQuickKeyOnANativeCommandLeavesTheUsersBindingsAsTheyWere()
+        {
+            CoreSettings.Instance.SecurityProvider = SignIn("token-" + Guid.NewGuid().ToString("N"));
+            var router = new ExcelToolsRouter();
+            router.Initialize(null);
+            var quickKeys = new ExcelQuickKeys(router);
+            var selectAll = ExcelQuickKeyManager.Instance.KeyBindingsByCommandId[ExcelCommandIds.NativeExcelSelectAll];
+            var nativeMask = selectAll.KeyMask;
+
+            // the user moved Select All (natively Ctrl+A) onto Ctrl+Alt+Shift+F11; no tool routes it
+            selectAll.KeyMask = "CAS-F11";
+            try
+            {
+                Assert.False(quickKeys.Press(Keys.Control | Keys.Alt | Keys.Shift | Keys.F11));
+                Assert.Equal("CAS-F11", selectAll.KeyMask);
+            }
+            finally
+            {
+                selectAll.KeyMask = nativeMask;
+            }
+        }
+
+        [Fact]
         public void SignedOutTheFirstCommandWaitsForLoginAndRunsOnceAfterIt()
         {
             var provider = SignIn(null);
