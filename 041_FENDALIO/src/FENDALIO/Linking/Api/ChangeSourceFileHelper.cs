@@ -180,11 +180,11 @@ namespace FENDALIO.Linking.Api
                          && (!string.IsNullOrEmpty(presdocFolder)))
                 {
                     var sourceDirectory = Path.GetDirectoryName(linkToCheck.LinkInfo.FullFileName);
-                    // presdocFolder is compared with ordinal, case-sensitive Equals, so it must
-                    // match the directory's exact casing to count as the source folder.
+                    // presdocFolder is compared ignoring case, so a folder that differs only in
+                    // casing still counts as the source folder.
                     sourceDirectory = sourceDirectory.TrimEnd(Path.DirectorySeparatorChar);
 
-                    if (!(presdocFolder.Equals(sourceDirectory)))
+                    if (!(presdocFolder.Equals(sourceDirectory, StringComparison.InvariantCultureIgnoreCase)))
                     {
                         // The same file name is looked for in the document folder. When that
                         // folder is the source folder, the search is skipped because SourceFolder
@@ -226,7 +226,7 @@ namespace FENDALIO.Linking.Api
                 if (!CloudFileHelper.IsCloudPath(openFilePath) && sourceFolder != null)
                 {                    
                     var directoryOfOpenFile = new FileInfo(openFilePath).DirectoryName;
-                    // Folder matches ignore case here, unlike the check on the document folder in
+                    // Folder matches ignore case here, as does the check on the document folder in
                     // PopulateNewSourceFiles.
                     var isInSourceOrDestinationFolder =  (directoryOfOpenFile.Equals(sourceFolder, StringComparison.InvariantCultureIgnoreCase)
                                                          || directoryOfOpenFile.Equals(presdocFolder, StringComparison.InvariantCultureIgnoreCase));
