@@ -49,7 +49,7 @@ namespace FENDALIO.Linking.Api
 
             // Parsing is tried only when the last character before the extension is a digit and
             // the name is not all digits. Otherwise Version stays -1.
-            if (extensionSeparatorIndex>-1 && Char.IsDigit(File.Name[nameStartIndex-1]) )
+            if (extensionSeparatorIndex>0 && Char.IsDigit(File.Name[nameStartIndex-1]) )
             {
                 if (NormalizedFilename.Any(c => ! Char.IsDigit(c) ))
                 {
@@ -166,8 +166,7 @@ namespace FENDALIO.Linking.Api
         public FileVersionPriorities Priority { get; set; }
         public string NormalizedFilename { get; set; }
         /// <summary>
-        /// Compares by Version first. The difference is clamped to int range and truncated, so
-        /// versions within 1 of each other fall through to comparing names.
+        /// Compares by Version first. Only equal versions fall through to comparing names.
         /// </summary>
         public int CompareTo(object obj)
         {
@@ -190,7 +189,7 @@ namespace FENDALIO.Linking.Api
             }
             else
             {
-                resultInt = (int)result;
+                resultInt = Math.Sign(result);
             }
 
             if (resultInt == 0)
