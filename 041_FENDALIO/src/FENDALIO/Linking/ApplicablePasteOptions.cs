@@ -105,9 +105,9 @@ namespace FENDALIO.Linking
                 }
 
                 var newSourceTypes = clipboardData.Select(t => t.SourceType).Distinct();
-                // Reset before comparison, so the hasMultipleLinks check below always compares
-                // against false.
-                _previousMultipleLinkInfos = false;
+                // Keep the stored value, so the hasMultipleLinks check below compares against
+                // the previous clipboard state.
+                var previousMultipleLinkInfos = _previousMultipleLinkInfos;
                 // Inline text paste is allowed only when there is exactly one link that supports
                 // it.
                 var supportsPasteAsText = clipboardData.Any(t => t.CanPasteAsInlineText()) && clipboardData.Count() == 1;
@@ -118,7 +118,7 @@ namespace FENDALIO.Linking
                 if (newSourceTypes.Count() != _previousSourceTypes.Count ||
                     newSourceTypes.Intersect(_previousSourceTypes).Count() != newSourceTypes.Count() ||
                     supportsPasteAsText != _anyPreviousSupportsPasteAsText ||
-                    hasMultipleLinks != _previousMultipleLinkInfos)
+                    hasMultipleLinks != previousMultipleLinkInfos)
                 {
                     _previousSourceTypes = newSourceTypes.ToList();
                     _anyPreviousSupportsPasteAsText = supportsPasteAsText;
