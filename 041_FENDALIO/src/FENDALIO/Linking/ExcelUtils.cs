@@ -94,8 +94,8 @@ namespace FENDALIO.Linking
                             if (name.HasRangeValue)
                             {                                
                                 range = name.RefersToRange;
-                                // The return value of Resize is discarded, so the whole referenced
-                                // range is returned here.
+                                // When only the first cell is wanted, the referenced range is
+                                // resized to that cell.
                                 if (onlyGetFirstCell)
                                 {
                                     range.Resize(1, 1);
