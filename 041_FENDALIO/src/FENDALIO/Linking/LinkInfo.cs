@@ -495,14 +495,26 @@ namespace FENDALIO.Linking
             return doc.OuterXml;
         }
 
+        private static readonly object s_destinationIdLock = new object();
+        private static long s_lastDestinationId;
+
         /// <summary>
         /// Generate a unique destination id for this linkinfo.
         /// </summary>
         public void GenerateDestinationId()
         {
-            // Uses the current tick count as the id. Two calls within the same clock tick can
-            // produce the same value.
-            this._destinationId = DateTime.Now.Ticks; // Current time in 100-nanosecond ticks
+            // Uses the current tick count as the id. Calls within the same clock tick get the
+            // next value after the last id handed out, so ids stay distinct.
+            long id = DateTime.Now.Ticks; // Current time in 100-nanosecond ticks
+            lock (s_destinationIdLock)
+            {
+                if (id <= s_lastDestinationId)
+                {
+                    id = s_lastDestinationId + 1;
+                }
+                s_lastDestinationId = id;
+            }
+            this._destinationId = id;
         }
 
         /// <summary>
