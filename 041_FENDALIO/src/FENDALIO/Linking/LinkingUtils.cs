@@ -37,8 +37,8 @@ namespace FENDALIO.Linking
         /// <returns>The paths of repaired chart links with time duration to open and close files</returns>
         public static Dictionary<string, double> RepairBrokenLinks(IEnumerable<ILinkDestination> brokenLinks)
         {
-            // Keyed by full file name. Add throws if two broken chart links point to the same
-            // workbook.
+            // Keyed by full file name. Times of broken chart links that point to the same
+            // workbook are summed.
             Dictionary<string, double> linkPathAndTime = new Dictionary<string, double>();
             foreach (var brokenLink in brokenLinks)
             {
@@ -50,7 +50,9 @@ namespace FENDALIO.Linking
                     sw.Start();
                     RepairChartLink(brokenLink);
                     sw.Stop();
-                    linkPathAndTime.Add(brokenLink.LinkInfo.FullFileName, sw.ElapsedMilliseconds);
+                    double previousTime;
+                    linkPathAndTime.TryGetValue(brokenLink.LinkInfo.FullFileName, out previousTime);
+                    linkPathAndTime[brokenLink.LinkInfo.FullFileName] = previousTime + sw.ElapsedMilliseconds;
                 }
             }
             return linkPathAndTime;
@@ -289,7 +291,7 @@ namespace FENDALIO.Linking
                 // Only the parsed name part is compared, not the full link name.
                 NameMatches = _chartLinkNameInfo.Name.Equals(chartLinkNameInfoLI.Name);
                 TypeMatches = ChartType.Equals(chartLinkNameInfoLI.Type);
-                AddressMatches = linkInfo.Address.Equals(ChartAddres);
+                AddressMatches = linkInfo.Address != null && linkInfo.Address.Equals(ChartAddres);
             }
 
             public void UpdateLinkInfo(LinkInfo li)
