@@ -214,8 +214,8 @@ namespace FENDALIO.Linking.NamedRange
                         cacheSheet.Visible = ExcelSheetVisibility.xlSheetVeryHidden;
                     }
 
-                    // Earlier rows are overwritten but never cleared, so if the new list is
-                    // shorter, old rows below it are kept and read back on the next load.
+                    // Earlier rows are overwritten, and any old rows left below a shorter new
+                    // list are cleared so they are not read back on the next load.
                     using (cacheSheet)
                     {
                         using (var headerCell = cacheSheet.GetRange("A" + HiddenCacheHeaderRow))
@@ -231,6 +231,20 @@ namespace FENDALIO.Linking.NamedRange
                                 cell.Value = EscapeRangeAddress(entry.Key)
                                            + CacheEntryDelimiter
                                            + entry.Value;
+                            }
+                            row++;
+                        }
+
+                        while (true)
+                        {
+                            using (var cell = cacheSheet.GetRange("A" + row))
+                            {
+                                if (cell.Value == null ||
+                                    string.IsNullOrEmpty(cell.Value.ToString()))
+                                {
+                                    break;
+                                }
+                                cell.Value = null;
                             }
                             row++;
                         }
