@@ -246,9 +246,9 @@ namespace FENDALIO.Linking.NamedRange
             var fileFlagMapping = new Dictionary<string, bool>();
             foreach (var flag in existingPasteFlags)
             {
-                // Add throws on a duplicate path. Appended paste flags are not deduplicated, so
-                // two flags for one file would fail here.
-                fileFlagMapping.Add(flag.FilePath, flag.Flag);
+                // Appended paste flags are not deduplicated, so a later flag for the same file
+                // replaces an earlier one here.
+                fileFlagMapping[flag.FilePath] = flag.Flag;
             }
             foreach (var fileNameToDelete in flagToDeleteList)
             {
