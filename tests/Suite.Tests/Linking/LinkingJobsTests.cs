@@ -160,5 +160,26 @@ namespace Suite.Tests.Linking
                 }
             }
         }
+
+        [Fact]
+        public void SavingTakesOffTheTimeStampOfTheNameItDeletesAndKeepsTheOthers()
+        {
+            // two linked names stamped on the hidden sheet; the save deletes the first
+            SettingsHost.Start();
+            var excel = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application());
+            using (var books = excel.Workbooks)
+            using (var book = books.AddNewBook())
+            {
+                FENDALIO.Linking.NamedRange.NamedRangeTimeStampCache.Instance.AddTimeStamp("MELMEFEN_First", book);
+                FENDALIO.Linking.NamedRange.NamedRangeTimeStampCache.Instance.AddTimeStamp("MELMEFEN_Second", book);
+                FENDALIO.Linking.NamedRange.NamedRangeTimeStampCache.Instance.RemoveTimeStamp("MELMEFEN_First", book);
+
+                using (var sheet = book.GetWorksheetByName(FENDALIO.Linking.NamedRange.NamedRangeTimeStampCache.TimeStampHiddenWorksheet))
+                using (var cell = sheet.GetCellRange(1, 1))
+                {
+                    Assert.Equal("MELMEFEN_Second", cell.Value);
+                }
+            }
+        }
     }
 }

@@ -72,12 +72,14 @@ namespace FENDALIO.Linking.NamedRange
 
             if (rowCount > TimeStampThresholdNumber)
             {
-              // The two strings are concatenated with no colon, e.g. "A5000" + "B20001" gives
-              // "A5000B20001".
-              using (Range range = worksheet.GetRange(("A" + 5000) + ("B" + rowCount)))
+              // The two strings are joined with a colon, e.g. "A5000" + ":" + "B20001" gives
+              // "A5000:B20001".
+              using (Range range = worksheet.GetRange(("A" + 5000) + ":" + ("B" + rowCount)))
               {
                 range.Delete();
               }
+
+              rowCount = 5000 - 1;
             }
 
             // UsedRange reports one row even on an empty sheet, so A1 is checked to decide whether
@@ -128,7 +130,7 @@ namespace FENDALIO.Linking.NamedRange
                   if (cell != null)
                   {
                     using (Range rows = worksheet.Rows)
-                    using (Range row = rows[Convert.ToInt32(cell.Row)])
+                    using (Range row = rows[Convert.ToInt32(cell.Row) - 1])
                     using (Range entireRow = row.EntireRow)
                     {
                       entireRow.Delete();
