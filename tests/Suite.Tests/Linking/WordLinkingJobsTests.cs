@@ -274,6 +274,16 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void ARowPastedAsTableLeavesOutItsEmptyCells()
+        {
+            CopyFromExcel("A2:C2");
+
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+
+            Assert.Equal(new[,] { { "Cost", "80" } }, FirstTable());
+        }
+
+        [Fact]
         public void UpdatingTheDocumentShowsTheChangedSourceValuesInTheTable()
         {
             CopyFromExcel("A1:B2");

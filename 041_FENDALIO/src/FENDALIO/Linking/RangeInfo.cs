@@ -274,12 +274,12 @@ namespace FENDALIO.Linking
                 }
             }
 
-            // With one row, or when every row is empty so minRow stays 0 on a one-row range, the
-            // input comes back as it is.
+            // When every row is empty so minRow stays 0 on a one-row range, the input comes back
+            // as it is.
             if (minRow == maxRowNotEmptyIndex)
             {
                 // single value range - return it
-                if (IsRowEmpty(text, maxRowNotEmptyIndex) ||
+                if (IsRowEmpty(text, maxRowNotEmptyIndex) &&
                     !RowContainsNotEmptyMergedCells(maxRowNotEmptyIndex, range, mergedCellsAddressesStorage))
                 {
                     return text;
