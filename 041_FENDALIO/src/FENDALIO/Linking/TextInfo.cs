@@ -48,14 +48,14 @@ using FENDALIO.Logging;
 					}
 				}
 
-				// Keeps the aggregated alignment only when it equals xlNotApplicable; any other
-				// value becomes xlCenter.
+				// Keeps the aggregated alignment unless it equals xlNotApplicable, which
+				// becomes xlCenter.
 				HorizontalAlignment = (int) firstcell.HorizontalAlignmentAggregated
-				                      == (int) OfficeWrapperEnums.ExcelConstants.xlNotApplicable
+				                      != (int) OfficeWrapperEnums.ExcelConstants.xlNotApplicable
 					                      ? firstcell.HorizontalAlignmentAggregated
 					                      : OfficeWrapperEnums.ExcelConstants.xlCenter;
 				VerticalAlignment = (int) firstcell.VerticalAlignmentAggregated
-				                    == (int) OfficeWrapperEnums.ExcelConstants.xlNotApplicable
+				                    != (int) OfficeWrapperEnums.ExcelConstants.xlNotApplicable
 					                    ? firstcell.VerticalAlignmentAggregated
 					                    : OfficeWrapperEnums.ExcelConstants.xlCenter;
 				IndentLevel = firstcell.IndentLevel.HasValue ? firstcell.IndentLevel.Value : 0;
