@@ -78,6 +78,8 @@ namespace FENDALIO.Linking
             displayAlerts = exApp.DisplayAlerts;
             exApp.DisplayAlerts = false;
 
+            try
+            {
             foreach (var dest in Links)
             {
                 UpdateLinkActionResult result = null;
@@ -120,14 +122,16 @@ namespace FENDALIO.Linking
                 }
                 finally
                 {
-                    // The alert setting is restored after every link, so later links in the loop
-                    // run with alerts back on.
-                    exApp.DisplayAlerts = displayAlerts;
                     if (onLinkActionCallback != null)
                     {
                         onLinkActionCallback(result);
                     }
 				}
+            }
+            }
+            finally
+            {
+                exApp.DisplayAlerts = displayAlerts;
             }
         }
 
