@@ -128,7 +128,7 @@ namespace FENDALIO.Linking.Validators
 
             // A candidate is accepted only if it has the highest score possible without a GUID
             // match, so partial matches never rewrite the link.
-            if (aChartLinkRepairInfos.Count > 0)
+            if (!valueFound && aChartLinkRepairInfos.Count > 0)
             {
                 var highestRankedInfo = LinkingUtils.ChartLinkRepairInfo.GetHighestRankedRepairInfo(aChartLinkRepairInfos);
                 if (highestRankedInfo.HasHighestPossibleScoreWithoutGuid)
