@@ -167,13 +167,11 @@ namespace MITEZA.Linking
 		/// </summary>
 		private static string BuildLocalPathForCloudSyncedDirectory(string stringToDivideOn, string filename, string localCloudPath, string sourcePath)
 		{
-			var decimalPlace = filename.LastIndexOf('.');
-			// A backslash before the extension makes the pattern end on the file name; a name with
-			// no dot gives -1 here and Insert throws.
-			var filenameWithBackSlashBeforeExtension = filename.Insert(decimalPlace, @"\");
-			// The provider name and file name go into the pattern unescaped, so regex characters
-			// in them change the match.
-			var filenameWithBackSlashBeforeExtensionPathPattern = @".*\\" + stringToDivideOn + @"[^\\]*(.*)" + filenameWithBackSlashBeforeExtension;
+			// Escaping puts a backslash before the extension dot and any other regex characters,
+			// so the pattern ends on the literal file name.
+			var filenameWithBackSlashBeforeExtension = Regex.Escape(filename);
+			// The provider name and file name go into the pattern escaped, so they match literally.
+			var filenameWithBackSlashBeforeExtensionPathPattern = @".*\\" + Regex.Escape(stringToDivideOn) + @"[^\\]*(.*)" + filenameWithBackSlashBeforeExtension;
 
 			Match match = Regex.Match(sourcePath + "\\" + filename, filenameWithBackSlashBeforeExtensionPathPattern, RegexOptions.IgnoreCase);
 			// With no match, group 1 is empty and the result is the local root followed directly
