@@ -27,11 +27,28 @@ namespace MITEZA.Linking
 		{
 			try
 			{
+				bool keyMissing = false;
+
 				foreach (ILinkDestination linkDestination in (this.linkDestinations))
 				{
+					try
+					{
                     // Highlighting is cleared before unlinking.
                     linkDestination.UnHighlightLinkDestination();
 					linkDestination.Unlink();
+					}
+					catch (Exception ex)
+					{
+						if (!ex.Message.Contains("The given key was not present in the dictionary."))
+							throw;
+
+						keyMissing = true;
+					}
+				}
+
+				if (keyMissing)
+				{
+					ToastNotificationManager.Instance.Show(ResourceStrings.UnlinkSuccessInfo, ToastNotificationType.Info);
 				}
 
 				validationResult.Result = "SUCCESS";
