@@ -113,6 +113,16 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void ANewerSourceFoundAfterDetectionWasTurnedOffForTheDocumentTurnsItBackOn()
+        {
+            // the user turned new-version detection off for this document for the session
+            string document = Path.Combine(Path.GetTempPath(), "Report" + Guid.NewGuid().ToString("N") + ".docx");
+            MITEZA.Linking.NewVersionDetectionSessionSetting.Instance.AddFileToCache(document, false);
+
+            Assert.True(MITEZA.Linking.NewVersionDetectionSessionSetting.Instance.CheckForNewerVersions(document, new System.Collections.Generic.List<string> { "Source v2.xlsx" }));
+        }
+
+        [Fact]
         public void ACellPastedIntoWordAsTextShowsTheSourceValue()
         {
             Application excel;

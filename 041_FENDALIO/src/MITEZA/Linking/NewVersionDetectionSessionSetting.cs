@@ -64,8 +64,8 @@ namespace MITEZA.Linking
 					foreach (var filepath in newVersionFilePaths)
 					{
 						// NewVersions can be null for files added through AddFileToCache alone,
-						// which throws here.
-						if (!FileToNewVersionDetectionEnabledMapping[filename].NewVersions.Contains(filepath))
+						// which counts as no paths seen yet.
+						if (FileToNewVersionDetectionEnabledMapping[filename].NewVersions == null || !FileToNewVersionDetectionEnabledMapping[filename].NewVersions.Contains(filepath))
 						{
 							// Any unseen path replaces the whole stored list and turns detection
 							// back on, reporting true.
