@@ -206,9 +206,9 @@ namespace MITEZA.ScenariosApi
         /// </summary>
         public void ClosingScenarioManager()
         {
-            // Throws if no active range was captured at construction, since activeRangeAtStart
+            // Does nothing if no active range was captured at construction, since activeRangeAtStart
             // stays null in that case.
-            activeRangeAtStart.Select();
+            activeRangeAtStart?.Select();
         }
 
         /// <summary>
