@@ -86,7 +86,7 @@ namespace MITEZA.ScenariosApi
             // saved workbook is the one this manager wraps. The handler is hooked for every
             // workbook in the application, so without the path check saving another workbook would
             // write this workbook's scenarios.
-            if (success && scenarioList.isModified && workbook.FullName == WorkbookPath())
+            if (success && scenarioList != null && scenarioList.isModified && workbook.FullName == WorkbookPath())
             {
                 // The flag is cleared before workbook.Save() below. That second save raises this
                 // event again, and the cleared flag makes the nested call skip the whole block
@@ -637,7 +637,7 @@ namespace MITEZA.ScenariosApi
                 // Without a cache file, the current in-memory list is kept.
                 scenarioList = JsonUtilities.ParseJson<ScenarioList>(CacheFileManager.ReadTempFile(WorkbookPath()));
             }
-            if (scenarioList.ScenarioDataList.Count > 0)
+            if (scenarioList.ScenarioDataList != null && scenarioList.ScenarioDataList.Count > 0)
             {
                 ValidateScenarioInputData(workbook);
             }
