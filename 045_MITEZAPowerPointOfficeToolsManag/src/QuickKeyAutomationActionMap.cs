@@ -109,18 +109,19 @@ namespace MITEZA.PowerPointOfficeToolsManagerApi
             // Empty or whitespace input leaves the current settings and cycles untouched.
             if (!string.IsNullOrWhiteSpace(quickKeySettingsJson) && !string.IsNullOrWhiteSpace(quickkeyCycleName))
             {
+                // Going through Instance.CycleInstances rather than the field can first rebuild
+                // every cycle from defaults, when the stored settings are missing or flagged
+                // outdated, so it is read once before the new settings are deserialized.
+                Dictionary<string, ShapeFormatCycleAutomationAction> cycleInstances = Instance.CycleInstances;
                 _quickKeySettings = CoreSettings.Instance.DeserializeQuickKeySetting(quickKeySettingsJson);
                 ShapeFormatCycleAutomationAction quickkey;
 
-                // Going through Instance.CycleInstances rather than the field can first rebuild
-                // every cycle from defaults, when the stored settings are missing or flagged
-                // outdated, before this lookup runs.
-                if (Instance.CycleInstances.TryGetValue(quickkeyCycleName, out quickkey))
+                if (cycleInstances.TryGetValue(quickkeyCycleName, out quickkey))
                 {
                     // The replacement keeps the old cycle's activity type and category and takes
                     // only its format cycle from the newly deserialized settings, which must
                     // contain an entry under this same name or the indexer throws.
-                    Instance.CycleInstances[quickkeyCycleName] = new ShapeFormatCycleAutomationAction(_automationContext, quickkey.ActivityTypeId,
+                    cycleInstances[quickkeyCycleName] = new ShapeFormatCycleAutomationAction(_automationContext, quickkey.ActivityTypeId,
                         quickkey.ActivityCategory,_quickKeySettings.FormatCycles[quickkeyCycleName], false);
                     // Clears the remembered position for this cycle so the next key press starts
                     // the edited sequence from its beginning.
