@@ -32,7 +32,7 @@ namespace MITEZA.StylesAndCyclesApi
         private Selection _selection;
         private bool _isUndoEnabled;
         private readonly string _undoText = ResourceStrings.Excel_Undo_AutoColor;
-        private readonly List<FormatChange> _autoColorSteps;
+        private readonly List<FormatChange> _autoColorSteps = new List<FormatChange>();
         private Range.AutoColorSettingsArgs _autoColorSettingsData;
         private IEnumerable<Range> _autoColorListOfRanges;
         private Range _originalRange;
@@ -40,8 +40,8 @@ namespace MITEZA.StylesAndCyclesApi
         {
             _excelApplication = excelContext.ExcelApplication;
 
-            // With an empty cycle the step list stays null, so building settings later would fail
-            // on it.
+            // With an empty cycle the step list stays empty, so every content type later falls
+            // back to the placeholder colour.
             if (cycle.FormatCycleSteps.Count > 0)
             {
                 _autoColorSteps = cycle.FormatCycleSteps[0].FormatChanges.FormatChanges.Where(x => x.Enabled).ToList();
