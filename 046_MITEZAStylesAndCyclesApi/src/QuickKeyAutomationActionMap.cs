@@ -212,9 +212,20 @@ namespace MITEZA.StylesAndCyclesApi
                 // all actions first.
                 if (Instance.CycleInstances.TryGetValue(quickkeyCycleName, out RangeFormatCycleAutomationAction currentAction))
                 {
-                    // The replacement uses the constructor default useOptimizedRange of false and
-                    // the base action type, whatever the entry held before.
-                    Instance.CycleInstances[quickkeyCycleName] = new RangeFormatCycleAutomationAction(_automationContext, currentAction.ActivityTypeId, currentAction.ActivityCategory, _quickKeySettings.FormatCycles[quickkeyCycleName]);
+                    // The replacement keeps the action type and useOptimizedRange value that the
+                    // entry was built with.
+                    if (currentAction is ColumnWidthRangeFormatCycleAutomationAction)
+                    {
+                        Instance.CycleInstances[quickkeyCycleName] = new ColumnWidthRangeFormatCycleAutomationAction(_automationContext, currentAction.ActivityTypeId, currentAction.ActivityCategory, _quickKeySettings.FormatCycles[quickkeyCycleName], useOptimizedRange: false);
+                    }
+                    else if (currentAction is RowHeightRangeFormatCycleAutomationAction)
+                    {
+                        Instance.CycleInstances[quickkeyCycleName] = new RowHeightRangeFormatCycleAutomationAction(_automationContext, currentAction.ActivityTypeId, currentAction.ActivityCategory, _quickKeySettings.FormatCycles[quickkeyCycleName], useOptimizedRange: false);
+                    }
+                    else
+                    {
+                        Instance.CycleInstances[quickkeyCycleName] = new RangeFormatCycleAutomationAction(_automationContext, currentAction.ActivityTypeId, currentAction.ActivityCategory, _quickKeySettings.FormatCycles[quickkeyCycleName], useOptimizedRange: quickkeyCycleName == "CharacterCaseCycle");
+                    }
                     // Clearing the stored step makes the next press on the rebuilt cycle start at
                     // step 0.
                     RangeFormatCycleAutomationAction.ResetLastUsedCycleInfo(quickkeyCycleName);
