@@ -79,6 +79,12 @@ namespace MITEZA.StylesAndCyclesApi
 
         protected override void AutomationTask()
         {
+            if (!_listZoomCycleSettings.Any())
+            {
+                ToastNotificationManager.Instance.Show(ResourceStrings.QuickKeys_StylesNotEnabledForThisQuickkey, ToastNotificationType.Orange);
+                return;
+            }
+
             using (var activeWindow = _context.ExcelApplication.ActiveWindow)
             {
                 using (var currentWs = _context.ExcelApplication.GetActiveWorksheet())
