@@ -60,7 +60,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
             if (sourceTypes.Contains(SourceType.Excel))
             {
                 DestinationType defaultPasteType;
-                if (lis.Count() == 1 && lis.Any(t => t.CanPasteAsInlineText()))
+                if (lis != null && lis.Count() == 1 && lis.Any(t => t.CanPasteAsInlineText()))
                 {
                     defaultPasteType = PowerPointSettingsHelper.GetDefaultTypeForSingleCell();
                 }
