@@ -56,7 +56,7 @@ namespace FENDALIO.PowerPointLinking {
                   // Overlap test between the selection [start, end) and the link's inclusive range
                   // [destStart, destEnd]. A link touching the selection on either side is counted;
                   // a link that ends just before start is not.
-                  if (end > destStart && start <= destEnd) {
+                  if (end >= destStart && start <= destEnd) {
                     list.Add(destination);
                   }
                 }
@@ -77,7 +77,7 @@ namespace FENDALIO.PowerPointLinking {
       var destinations = new List<ILinkDestination>();
       // Null, not an empty list, means the shape has never held links. Callers such as the
       // selection overload check for null before using the result.
-      if (!shape.ContainsTag("CIQLINKSET")) {
+      if (!shape.ContainsTag("CIQLINKSET") && shape.Type != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ShapeType.Group) {
         return null;
       }
 
@@ -89,7 +89,7 @@ namespace FENDALIO.PowerPointLinking {
           foreach (var gShape in groupItems) {
           // Each group member is cloned so the wrapper being enumerated can be disposed with the
           // group items.
-          destinations.AddRange(GetLinkDestinations(gShape.Clone()));
+          destinations.AddRange(GetLinkDestinations(gShape.Clone()) ?? new List<ILinkDestination>());
           }
         }
       } else if (shape.ContainsTag("CIQLINKSET")) {
