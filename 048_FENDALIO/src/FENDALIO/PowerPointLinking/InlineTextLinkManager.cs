@@ -451,8 +451,10 @@ namespace FENDALIO.PowerPointLinking
 			}
 
 			// process LinkInfoSet.
+			var removedLength = change.Length;
 			foreach (LinkInfo chunk in CachedInlineTextLinkChanges.Instance.LinkInfoSet)
 			{
+				change.Length = removedLength;
 				// Links that end at or before the edit position are not affected; only links
 				// reaching past it are moved or edited.
 				if ((chunk.Position + chunk.LinkedText.Length) > change.Position)
