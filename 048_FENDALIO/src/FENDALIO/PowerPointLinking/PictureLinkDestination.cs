@@ -36,8 +36,8 @@ namespace FENDALIO.PowerPointLinking
         PowerPointWrappers.SlideWrapper _destinationSlide;
         PowerPointPictureDestinationValidator _destinationValidator;
         /// <summary>
-        /// Static, so it is read from the active presentation once per process and then shared by
-        /// every instance, even ones on other presentations.
+        /// Static and shared by every instance; it is read again from the active presentation
+        /// before each use.
         /// </summary>
         static ImageInfo _slideDimensions;
         private ApplicationWrapper _application;
@@ -230,6 +230,7 @@ namespace FENDALIO.PowerPointLinking
                 return;
             }
 
+            this.GetSlideDimensions();
             float top = this._shape.Top;
             float left = this._shape.Left;
 
@@ -264,11 +265,13 @@ namespace FENDALIO.PowerPointLinking
                     new ClipboardState().ToString("LinkInfo.ImageInfo.FileName: " + LinkInfo.ImageInfo.FileName));
             }
             String path = TempFileManager.Instance.FilePathForName(LinkInfo.ImageInfo.FileName);
-            // A missing file is only logged and execution carries on. AddPicture below is then
-            // called with a path that does not exist.
+            // A missing file is logged and fails the update before the old shape is deleted, so
+            // the shape is kept.
             if (!File.Exists(path))
             {
-                Logger.Default.Error(new FileNotFoundException(string.Format("File with name '{0}' was not found.", path)));
+                var notFound = new FileNotFoundException(string.Format("File with name '{0}' was not found.", path));
+                Logger.Default.Error(notFound);
+                throw notFound;
             }
 
             // These tags are read before the old shape is deleted and reapplied to the new
@@ -318,12 +321,12 @@ namespace FENDALIO.PowerPointLinking
             }
         }
         /// <summary>
-        /// The slide size is cached in the static field on first use. After that, the size is never
-        /// read again for other presentations or page-setup changes.
+        /// The slide size is read into the static field on every call, so other presentations and
+        /// page-setup changes are picked up.
         /// </summary>
         void GetSlideDimensions()
         {
-            if (_slideDimensions == null)
+            if (ParentSlide != null)
             {
                 using (PowerPointWrappers.ApplicationWrapper application = ParentSlide.Application)
                 {
@@ -349,6 +352,7 @@ namespace FENDALIO.PowerPointLinking
             float left;
             float top;
             ImageInfo changedImageDimensions;
+            this.GetSlideDimensions();
 
             // Replacing an existing shape: the new size is derived from the old shape's box as a
             // relink. A fresh insert instead starts from the source size and is scaled down only
