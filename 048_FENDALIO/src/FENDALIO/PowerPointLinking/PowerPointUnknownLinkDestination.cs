@@ -92,6 +92,8 @@ namespace FENDALIO.PowerPointLinking
         }
         public override void Unlink()
         {
+            if (_shape == null)
+                return;
             _shape.DeleteTag(LinkInfo.TagName);
             _shape.DeleteTag("MELMEFENId");
         }
@@ -106,6 +108,8 @@ namespace FENDALIO.PowerPointLinking
         }
         public override ILinkDestination Clone()
         {
+            if (_shape == null)
+                return new PowerPointUnknownLinkDestination(this.LinkInfo.Clone(), _parentSlide);
             return new PowerPointUnknownLinkDestination(this.LinkInfo.Clone(),
                 PowerPointWrappers.DestinationShapeWrapper.CreateWrapper(_shape.GetUnsafeShape()));
         }
