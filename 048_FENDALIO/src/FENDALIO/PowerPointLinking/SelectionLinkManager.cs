@@ -446,11 +446,11 @@ namespace FENDALIO.PowerPointLinking
                 // Type and default link type are worked out again for every link, because
                 // inserting a link can change the selection.
                 EnumsWrapper.PPTSelectionType type = GetIntendedType(_selection);
-                // destType is overwritten here, so each later link starts from the previous link's
-                // resolved type, not the caller's value.
-                destType = PowerPointSettingsHelper.GetDefaultLinkTypeAsPerSourceObject(linkInfo, destType, _selection);
+                // The type is resolved into a local for each link, so every link starts from the
+                // caller's value.
+                DestinationType linkDestType = PowerPointSettingsHelper.GetDefaultLinkTypeAsPerSourceObject(linkInfo, destType, _selection);
 
-                ILinkDestination skdDestination = GetLinkDestination(destType, presentation, linkInfo, type, isMultipleSelection, ref destHasNoSlide, isSendToPPT);
+                ILinkDestination skdDestination = GetLinkDestination(linkDestType, presentation, linkInfo, type, isMultipleSelection, ref destHasNoSlide, isSendToPPT);
 
                 if (skdDestination != null)
                 {
@@ -484,7 +484,7 @@ namespace FENDALIO.PowerPointLinking
                 }
                 else
                 {
-                    string message = AddErrorMessageToList(destType, linkInfo, ref pastingChartAsChart);
+                    string message = AddErrorMessageToList(linkDestType, linkInfo, ref pastingChartAsChart);
                     errorMessages.Add(message);
                     break;
                 }
