@@ -243,7 +243,17 @@ namespace FENDALIO.PowerPointLinking
                                 // shape.
                                 if (CanGoToSource(shapeRange, ref isSingleObject))
                                 {
-                                    return true;
+                                    if (!isSingleObject)
+                                    {
+                                        return true;
+                                    }
+
+                                    linkCount++;
+                                    if (linkCount > 1)
+                                    {
+                                        isSingleObject = false;
+                                        return true;
+                                    }
                                 }
 
                                 // Keeps the group shape itself from being checked for tags below.
@@ -307,6 +317,7 @@ namespace FENDALIO.PowerPointLinking
                                     if (selected.Count > 0 && !tableWrapper.Contains(selected, pptTableInfo.UpperLeftAnchor, pptTableInfo.LowerRightAnchor))
                                     {
                                         linkCount--;
+                                        isSingleObject = false;
                                     }
                                 }
                             }
