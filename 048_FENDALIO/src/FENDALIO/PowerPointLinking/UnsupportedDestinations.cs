@@ -225,11 +225,13 @@ namespace FENDALIO.PowerPointLinking
 
         public override void UpgradeLinkInfo()
         {
-            // Every shape on the slide is upgraded, including shapes with no "MELMEFENLink" tag, using
-            // whatever GetTag returns for them.
+            // Only shapes on the slide that carry a "MELMEFENLink" tag are upgraded.
             foreach (ShapeWrapper shape in _slide.Shapes)
             {
-                new UnsupportedShapeLinkDestination(new LinkInfo(shape.GetTag("MELMEFENLink")), shape).UpgradeLinkInfo();
+                if (shape.ContainsTag("MELMEFENLink"))
+                {
+                    new UnsupportedShapeLinkDestination(new LinkInfo(shape.GetTag("MELMEFENLink")), shape).UpgradeLinkInfo();
+                }
             }
             // The slide's own "MELMEFENLink" tag is removed only after its shapes are upgraded, then
             // the current tag is written.
