@@ -204,8 +204,8 @@ namespace MITEZA.PowerPointLinking
                 { Size, shadowWrapper.Size < 0 ? 0.0f : shadowWrapper.Size },
                 { Blur, shadowWrapper.Blur < 0 ? 0.0f : shadowWrapper.Blur },
                 { Transparency, shadowWrapper.Transparency < 0 ? 0.0f : shadowWrapper.Transparency },
-                { OffsetX, shadowWrapper.OffsetX < 0 ? 0.0f : shadowWrapper.OffsetX },
-                { OffsetY, shadowWrapper.OffsetY < 0 ? 0.0f : shadowWrapper.OffsetY },
+                { OffsetX, shadowWrapper.OffsetX },
+                { OffsetY, shadowWrapper.OffsetY },
                 { ForeColor, shadowForeColor.RGB }
             };
             StoreFillColorInfo(shape, shadowInfo);
