@@ -167,8 +167,8 @@ namespace MITEZA.OfficeToolsManagerApi
         }
 
         /// <summary>
-        /// Note that RemoveAll changes the caller's list. Duplicate masks left after filtering make
-        /// ToDictionary throw.
+        /// Note that RemoveAll changes the caller's list. Duplicate masks left after filtering keep
+        /// the first binding.
         /// </summary>
         public List<QuickKey> SearchAvailableCombinations(List<QuickKey> quickKeysToFilterAgainst, HashSet<Keys> candidateKeys, bool includeAssigned, int maxResults = -1)
         {
@@ -176,7 +176,7 @@ namespace MITEZA.OfficeToolsManagerApi
             quickKeysToFilterAgainst.RemoveAll(key => !key.KeyCombination.HasAssignment || !candidateKeys.Contains(key.KeyCombination.Key));
 
             // Build a dictionary for easy identification of keydefs matching a KeyMask (for efficiency)
-            Dictionary<string, QuickKey> assignedKeyDefsDictionary = quickKeysToFilterAgainst.ToDictionary(key => key.KeyCombination.KeyMask);
+            Dictionary<string, QuickKey> assignedKeyDefsDictionary = quickKeysToFilterAgainst.GroupBy(key => key.KeyCombination.KeyMask).ToDictionary(group => group.Key, group => group.First());
 
             // Generate combinations, removing reserved ones or ones assigned at keydefs dictionary
             List<QuickKey> availableKeyDefs = new List<QuickKey>();

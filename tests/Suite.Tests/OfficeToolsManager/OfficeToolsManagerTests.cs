@@ -90,6 +90,21 @@ namespace Suite.Tests.OfficeToolsManager
         }
 
         [Fact]
+        public void KeysAreRecommendedWhenTwoCommandsShareOneKey()
+        {
+            var manager = ExcelQuickKeyManager.Instance;
+            List<QuickKeyBinding> bindings = manager.GetDefaultKeyBindings().BindingsList;
+            bindings.Single(b => b.CommandId == ExcelCommandIds.IncreaseZoom).KeyMask = "C-B";
+            manager.SaveKeyBindingListToIsolatedStorage(bindings);
+            manager.InvalidateBindings();
+
+            List<QuickKey> recommended = JsonConvert.DeserializeObject<List<QuickKey>>(_adapter.GetRecommendedKeyCombinations("Bold", 20));
+
+            Assert.NotEmpty(recommended);
+            Assert.DoesNotContain(recommended, q => q.KeyCombination.KeyMask == "C-B");
+        }
+
+        [Fact]
         public void AFavouriteIsStoredListedAndAnnounced()
         {
             var announced = new List<string>();
