@@ -49,12 +49,12 @@ namespace MITEZA.OfficeUi.Core {
             _formId = GetType().FullName;
 
             _baseHostForm = new BaseOfficeWinHost(_formId, windowTitle);
+            _baseHostForm.FormClosing += OnFormClosing;
             // The element host hooks the form's Load and FormClosing itself, and puts this view
             // into the form only when the form loads.
             _elementHost = new OfficeElementHost(_baseHostForm, this);
 
             _baseHostForm.Load += OnFormLoad;
-            _baseHostForm.FormClosing += OnFormClosing;
         }
 
         protected virtual void OnFormLoad(object sender, EventArgs e) {
@@ -79,6 +79,9 @@ namespace MITEZA.OfficeUi.Core {
             // Subscribers see WindowClosing first; disposing the element host afterwards also
             // calls this view's Dispose.
             OnWinClosed(sender, e);
+            if (e.Cancel) {
+                return;
+            }
             _baseHostForm.Load -= OnFormLoad;
             _baseHostForm.FormClosing -= OnFormClosing;
             _elementHost.Dispose();
