@@ -53,11 +53,11 @@ namespace MITEZA.OfficeUi
 
             MaxValueProperty =
               DependencyProperty.Register("MaxValue", typeof(Double), typeof(Spinbox),
-                 new PropertyMetadata(Double.MaxValue));
+                 new PropertyMetadata(Double.MaxValue, (d, e) => d.CoerceValue(d is NullableSpinbox ? NullableSpinbox.ValueProperty : ValueProperty)));
 
             MinValueProperty =
             DependencyProperty.Register("MinValue", typeof(Double), typeof(Spinbox),
-               new PropertyMetadata(Double.MinValue));
+               new PropertyMetadata(Double.MinValue, (d, e) => d.CoerceValue(d is NullableSpinbox ? NullableSpinbox.ValueProperty : ValueProperty)));
 
             InputControlStyleProperty =
             DependencyProperty.Register("InputControlStyle", typeof(Style), typeof(Spinbox),
