@@ -68,6 +68,7 @@ namespace FENDALIO.Formulas
         /// </summary>
         private Formula(FormulaReader reader, bool ignoreMissingEquals)
         {
+            _parsedSuccessfully = true;
             bool first = true;
             while (reader.Read())
             {
@@ -92,9 +93,13 @@ namespace FENDALIO.Formulas
                     case FormulaTokenType.LanbeLioFunction:
                     case FormulaTokenType.IncompleteLanbeLioFunction:
                         {
-                            // BuildFunction may return null or clear _parsedSuccessfully. The loop
-                            // still adds the result and keeps reading.
+                            // BuildFunction may return null or clear _parsedSuccessfully. Parsing
+                            // then stops without adding the result.
                             BaseFunction tf = BuildFunction(reader);
+                            if (!_parsedSuccessfully)
+                            {
+                                return;
+                            }
                             _functions.Add(tf);
                             _tokens.Add(tf);
                             break;
