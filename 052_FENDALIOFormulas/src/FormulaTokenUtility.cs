@@ -40,7 +40,7 @@ namespace FENDALIO.Formulas
             // are trimmed.
             if (!preserveWhitespace)
             {
-                if (!String.IsNullOrWhiteSpace(t)) l.Add(new LiteralToken(t.Trim(), start));
+                if (!String.IsNullOrWhiteSpace(t)) l.Add(new LiteralToken(t.Trim(), start + t.Length - t.TrimStart().Length));
             }
             else
             {

@@ -83,7 +83,7 @@ namespace Suite.Tests.Core
         public void SplittingWithoutWhitespaceDropsBlankPiecesAndTrailingColon()
         {
             var tokens = new IFormulaToken[] { new LiteralToken("A1 + B:", 3) };
-            Assert.Equal(new[] { "A1@3", "+@6", "B@7" }, Show(tokens.SplitTokens(false)));
+            Assert.Equal(new[] { "A1@3", "+@6", "B@8" }, Show(tokens.SplitTokens(false)));
         }
     }
 }
