@@ -119,13 +119,13 @@ namespace FENDALIO.Formulas
             {
                 Char currChar = _functionChars[_currentPosition];
 
-                // This toggles on every quote character, so doubled quotes that escape one another
-                // just toggle twice.
-                if (currChar == '"')
+                // This toggles on every quote character outside the other kind of quotes, so doubled
+                // quotes that escape one another just toggle twice.
+                if (currChar == '"' && !WithinSingleQuotes)
                 {
                     WithinDoubleQuotes = !WithinDoubleQuotes;
                 }
-                else if (currChar == '\'')
+                else if (currChar == '\'' && !WithinDoubleQuotes)
                 {
                     WithinSingleQuotes = !WithinSingleQuotes;
                 }

@@ -65,6 +65,13 @@ namespace Suite.Tests.Core
             Assert.Equal(new[] { "A1@12", "\"x,y)\"@15" }, Show(sum.Parameters.Cast<IFormulaToken>().ToArray()));
         }
 
+        [Fact]
+        public void AnApostropheInsideQuotedTextKeepsTheArgumentsApart()
+        {
+            BaseFunction sum = Parse("=SUM(\"it's\",A1)").Functions.Single();
+            Assert.Equal(new[] { "\"it's\"@5", "A1@12" }, Show(sum.Parameters.Cast<IFormulaToken>().ToArray()));
+        }
+
         [Theory]
         [InlineData(true, 1)]
         [InlineData(false, 0)]
