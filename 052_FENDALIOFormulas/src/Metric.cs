@@ -117,7 +117,8 @@ namespace FENDALIO.Formulas
             Metric clone = this.MemberwiseClone() as Metric;
 
             // make deep copies of other fields
-            clone.FunctionSignatureIds = new List<int>(this.FunctionSignatureIds);
+            if (this.FunctionSignatureIds != null)
+                clone.FunctionSignatureIds = new List<int>(this.FunctionSignatureIds);
             if (this.Qualifiers != null)
                 clone.Qualifiers = this.Qualifiers.Select(mq => mq.Clone()).ToList();
 
