@@ -160,12 +160,12 @@ namespace MITEZA.PowerPointLayoutApi
         private void ApplyBorderColorToGroup(SelectionWrapper selection, ShapeWrapper shape)
         {
             // When the user has selected shapes inside the group, only those children are
-            // coloured; the same selection is passed down so nested groups resolve the same way.
-            if (selection.HasChildShapeRange)
+            // coloured; nested groups among them are coloured as a whole.
+            if (selection != null && selection.HasChildShapeRange)
             {
                 using (ShapeRangeWrapper childShapeRange = selection.ChildShapeRange)
                 {
-                    ApplyBorderColor(selection, childShapeRange);
+                    ApplyBorderColor(null, childShapeRange);
                 }
             }
             else
