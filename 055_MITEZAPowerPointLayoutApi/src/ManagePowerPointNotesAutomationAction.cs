@@ -126,6 +126,7 @@ namespace MITEZA.PowerPointLayoutApi
         {
             using (_activePresentation = _application.ActivePresentation)
             {
+                bool notesDone = false;
                 try
                 {
                     var notesData = new PowerPointNotes();
@@ -163,14 +164,19 @@ namespace MITEZA.PowerPointLayoutApi
                                 }
                             }
                         }
-                        // This runs only if every slide was processed. An exception is logged and
-                        // swallowed, so the user then sees no toast and no error.
+                        // This runs only if every slide was processed. An exception before it is
+                        // logged and passed on to the caller, so no success toast is shown.
+                        notesDone = true;
                         PerformPostSuccessActions();
                     }
                 }
                 catch (Exception ex)
                 {
                     Logger.Default.Error(ex.Message + ": " + ex.StackTrace.ToString());
+                    if (!notesDone)
+                    {
+                        throw;
+                    }
                 }
                 finally
                 {
