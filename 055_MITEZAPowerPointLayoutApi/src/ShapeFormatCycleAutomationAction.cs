@@ -31,7 +31,7 @@ namespace MITEZA.PowerPointLayoutApi
         /// map, so a new selection starts every cycle at step 0.
         /// </summary>
         protected static Dictionary<string, int> _allExecutedCycleIndexes = new Dictionary<string, int>();
-        private List<ShapeInfo> _listOfShapes = new List<ShapeInfo>();
+        private static List<ShapeInfo> _listOfShapes = new List<ShapeInfo>();
         protected List<ApplyShapeRangeFormatChanges> _listFormatChanges = new List<ApplyShapeRangeFormatChanges>();
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace MITEZA.PowerPointLayoutApi
             _lastActivityType = this._cycleName;
             // The stored shape info is handed to the step before it is applied. It is only
             // refreshed the first time a distribution cycle runs.
-            _areaShapeFormatChange.shapesList = this._listOfShapes;
+            _areaShapeFormatChange.shapesList = ShapeFormatCycleAutomationAction._listOfShapes;
 
             _areaShapeFormatChange.ApplyChanges(shapeRange, this.IsSmartArt());
         }
@@ -239,10 +239,10 @@ namespace MITEZA.PowerPointLayoutApi
         /// </summary>
         private void StoreShapeInfo(ShapeRangeWrapper shapes)
         {
-            this._listOfShapes = new List<ShapeInfo>();
+            ShapeFormatCycleAutomationAction._listOfShapes = new List<ShapeInfo>();
             for (int count = 0; count < shapes.Count; count++)
             {
-                this._listOfShapes.Add(new ShapeInfo(shapes[count]));
+                ShapeFormatCycleAutomationAction._listOfShapes.Add(new ShapeInfo(shapes[count]));
             }
         }
 
