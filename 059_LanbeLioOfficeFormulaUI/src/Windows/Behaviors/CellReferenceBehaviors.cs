@@ -60,7 +60,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
         private static void bt_Click(object sender, RoutedEventArgs e)
         {
             Button fireButton = (Button)sender;
-            TextBox tb = _buttonToTextBox[fireButton];
+            TextBox tb = (TextBox)GetGetReference(fireButton);
             // The dialog is hidden while the user picks a cell and shown again in
             // GotCellReferenceHandler.
             ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<SetFormVisibilityEvent>().Publish(false);
@@ -148,6 +148,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
             _textboxToAutoGetReferenceProvider[tb].IsActive = true;
             // KeyUp is attached on each focus gain and removed on focus loss, so F4 is only
             // handled while focused.
+            tb.KeyUp -= tb_KeyUp;
             tb.KeyUp += tb_KeyUp;
         }
 
@@ -183,6 +184,11 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
             TextBox tb = (TextBox)sender;
             tb.GotKeyboardFocus -= tb_GotKeyboardFocus;
             tb.LostKeyboardFocus -= tb_LostKeyboardFocus;
+            if (e != null)
+            {
+                tb.Loaded -= tb_Loaded;
+                tb.Loaded += tb_Loaded;
+            }
 
             ICellReferenceProvider cpp = null;
             // Unloaded can arrive for a text box that has no mapping, so the lookup may miss.
@@ -191,6 +197,18 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
                 cpp.Dispose();
                 _textboxToAutoGetReferenceProvider.Remove(tb);
                 cpp = null;
+            }
+        }
+
+        private static void tb_Loaded(object sender, RoutedEventArgs e)
+        {
+            TextBox tb = (TextBox)sender;
+            tb.Loaded -= tb_Loaded;
+            CellReferenceConverter crc = GetAutoGetReference(tb);
+            if (crc != null && !_textboxToAutoGetReferenceProvider.ContainsKey(tb))
+            {
+                tb.Unloaded -= tb_Unloaded;
+                OnAutoGetReferenceChanged(tb, new DependencyPropertyChangedEventArgs(AutoGetReferenceProperty, null, crc));
             }
         }
 
