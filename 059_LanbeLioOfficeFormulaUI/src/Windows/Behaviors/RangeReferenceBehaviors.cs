@@ -68,7 +68,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
         private static void bt_Click(object sender, RoutedEventArgs e)
         {
             Button bt = (Button)sender;
-            TextBox tb = _buttonToTextBox[bt];
+            TextBox tb = (TextBox)GetGetReference(bt);
             // The form is hidden before the pick so the user can select cells in the sheet;
             // GotRangeReferenceHandler publishes true to show it again.
             ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<SetFormVisibilityEvent>().Publish(false);
@@ -187,6 +187,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
             // The focus handlers assume the map entry exists; after tb_Unloaded has removed it, a
             // focus event would throw KeyNotFoundException.
             _textboxToAutoGetReferenceProvider[tb].IsActive = true;
+            tb.KeyUp -= tb_KeyUp;
             tb.KeyUp += tb_KeyUp;
         }
 
@@ -226,12 +227,29 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Behaviors
             TextBox tb = (TextBox)sender;
             tb.GotKeyboardFocus -= tb_GotKeyboardFocus;
             tb.LostKeyboardFocus -= tb_LostKeyboardFocus;
+            if (e != null)
+            {
+                tb.Loaded -= tb_Loaded;
+                tb.Loaded += tb_Loaded;
+            }
             IRangeReferenceProvider refprovider;
             if (_textboxToAutoGetReferenceProvider.TryGetValue(tb, out refprovider))
             {
                 refprovider.Dispose();
                 _textboxToAutoGetReferenceProvider.Remove(tb);
                 refprovider = null;
+            }
+        }
+
+        private static void tb_Loaded(object sender, RoutedEventArgs e)
+        {
+            TextBox tb = (TextBox)sender;
+            tb.Loaded -= tb_Loaded;
+            RangeReferenceConverter converter = GetAutoGetReference(tb);
+            if (converter != null && !_textboxToAutoGetReferenceProvider.ContainsKey(tb))
+            {
+                tb.Unloaded -= tb_Unloaded;
+                OnAutoGetReferenceChanged(tb, new DependencyPropertyChangedEventArgs(AutoGetReferenceProperty, null, converter));
             }
         }
 
