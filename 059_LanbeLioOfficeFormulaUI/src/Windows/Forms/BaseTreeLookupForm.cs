@@ -246,7 +246,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 		{
 			for (int i = 0; i < searchTreeView.searchList.Count; i++)
 			{
-				if (currentLocation + i == searchTreeView.searchList.Count)
+				if (currentLocation + i >= searchTreeView.searchList.Count)
 				{
 					currentLocation = -1 * i;
 				}
