@@ -22,6 +22,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 
         public void RefreshTree() {
             // Built before BeginUpdate, so a failed parse leaves the existing view to be cleared.
+            searchList.Clear();
             List<TreeNode> treeItems = GetTreeAndPopulateSearchList();
             BeginUpdate();
             Nodes.Clear();
@@ -30,6 +31,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
             if (RootNode == null) {
                 nodes = Nodes;
             } else {
+                RootNode.Nodes.Clear();
                 Nodes.Add(RootNode);
                 nodes = RootNode.Nodes;
             }
