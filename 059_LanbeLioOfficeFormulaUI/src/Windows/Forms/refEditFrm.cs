@@ -193,9 +193,9 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms {
         }
 
         protected void tbSelectedAddress_TextChanged(object sender, EventArgs e) {
-            // Typed text is parsed only while no address is held; once a sheet click or parse sets
-            // one, further typing leaves _cellAddress unchanged.
-            if (_cellAddress == null && !string.IsNullOrEmpty(tbSelectedAddress.Text)) {
+            // Typed text is parsed whenever the box is not empty, so edits replace the address
+            // held from an earlier sheet click or parse.
+            if (!string.IsNullOrEmpty(tbSelectedAddress.Text)) {
                 Address.TryParse(LanbeLio.Excel.Addin.Default.GlobalApplicationWapper_DoNotDispose, tbSelectedAddress.Text, out _cellAddress, false);
             }
         }
