@@ -591,7 +591,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
             // taken, even if several are highlighted.
             if (dgIdResults.SelectedItem != null && !dgSelectedIds.IsVisible)
             {
-                if (mLastFocused == null)
+                if (mLastFocused == null || mLastFocused.SelectedItem == null)
                 {
                     mLastFocused = dgIdResults;
                 }
