@@ -236,7 +236,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
 			// text that does not parse leaves the typed value null.
 			if (DateTime.TryParseExact(AnnouncedDate,
 			                           new[] {"M/d/yyyy", "M/yyyy", "yyyy"},
-			                           CultureInfo.CurrentCulture,
+			                           CultureInfo.InvariantCulture,
 			                           DateTimeStyles.None,
 			                           out awkwardDate))
 				AnnouncedDateTyped = awkwardDate;
