@@ -49,7 +49,7 @@ namespace MITEZA.PowerPointCharting.AutomationAction
             {
                 return PowerPointChartingHelper.Instance.IsValidChartingProfile();
             }
-            if ((PowerPointChartingHelper.Instance.IsOperationInProgress)
+            if ((PowerPointChartingHelper.Instance.IsOperationInProgress && !_isChartOpenInWeb)
               || (!PowerPointChartingHelper.Instance.IsValidChartingProfile()))
             {
                 return false;
@@ -133,7 +133,7 @@ namespace MITEZA.PowerPointCharting.AutomationAction
             }
 
             // This flag is set only after the pane is launched, and it makes CanExecute refuse
-            // every operation except SendToPower until it is cleared.
+            // every operation except SendToPower and open-in-web launches until it is cleared.
             PowerPointChartingHelper.Instance.IsOperationInProgress = true;
         }
     }
