@@ -202,12 +202,21 @@ namespace FENDALIO.UsageTracking
             }
 
             _connection = SqlHelper.GetConnection(_dbFileName, password);
-            _connection.Open();
+            try
+            {
+                _connection.Open();
 
-            // Load reusuable commands
-            _cmdInsertEvent = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_INSERT_EVENT);
-            _cmdCopyEvents = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_COPY_EVENTS_TO_UPLOAD);
-            _cmdDeleteSessionEvents = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_DELETE_SESSION_EVENTS);
+                // Load reusuable commands
+                _cmdInsertEvent = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_INSERT_EVENT);
+                _cmdCopyEvents = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_COPY_EVENTS_TO_UPLOAD);
+                _cmdDeleteSessionEvents = SqlHelper.CreateCommandFromResourceSql(_connection, DbResources.SQL_DELETE_SESSION_EVENTS);
+            }
+            catch
+            {
+                _connection.Dispose();
+                _connection = null;
+                throw;
+            }
         }
 
 

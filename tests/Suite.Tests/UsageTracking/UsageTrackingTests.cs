@@ -126,6 +126,18 @@ namespace Suite.Tests.UsageTracking
             }
         }
 
+        [Fact]
+        public void AConnectThatFailsToOpenCanBeRetriedAndDisposed()
+        {
+            // the database's folder does not exist, so opening the connection fails
+            string dbFileName = Path.Combine("SuiteTests" + Guid.NewGuid().ToString("N"), "usage.db");
+            using (DatabaseHandler dbHandler = new DatabaseHandler(dbFileName))
+            {
+                Assert.Throws<SqliteException>(() => dbHandler.Connect(null));
+                Assert.Throws<SqliteException>(() => dbHandler.Connect(null));
+            }
+        }
+
         [Theory]
         [InlineData(null, 4, null)]
         [InlineData("", 4, "")]
