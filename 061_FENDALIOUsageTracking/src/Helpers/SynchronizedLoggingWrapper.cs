@@ -19,7 +19,7 @@ namespace FENDALIO.UsageTracking.Helpers
         internal SynchronizedLoggingWrapper(ILogger logger)
         {
             _logger = logger;
-            // If this is null, off-thread calls reach null.Post and throw.
+            // If this is null, calls run directly on the calling thread.
             _callbackSyncContext = SynchronizationContext.Current;
         }
 
@@ -57,7 +57,7 @@ namespace FENDALIO.UsageTracking.Helpers
         {
             // Calls from other threads are posted without waiting, so their order relative to this
             // thread is not guaranteed.
-            if (SynchronizationContext.Current != _callbackSyncContext)
+            if (_callbackSyncContext != null && SynchronizationContext.Current != _callbackSyncContext)
             {
                 _callbackSyncContext.Post(action, null);
                 return;

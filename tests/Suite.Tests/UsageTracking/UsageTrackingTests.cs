@@ -138,6 +138,23 @@ namespace Suite.Tests.UsageTracking
             }
         }
 
+        [Fact]
+        public void ALoggerSetOnAThreadWithoutASynchronizationContextStillLogsFromOneThatHasIt()
+        {
+            // the logger is handed over on a worker thread, which has no synchronization context
+            SynchronizedLoggingWrapper logging = Task.Factory.StartNew(() => new SynchronizedLoggingWrapper(Logger.Default), TaskCreationOptions.LongRunning).Result;
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                Assert.Null(Record.Exception(() => logging.Log("usage tracking log line")));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
         [Theory]
         [InlineData(null, 4, null)]
         [InlineData("", 4, "")]
