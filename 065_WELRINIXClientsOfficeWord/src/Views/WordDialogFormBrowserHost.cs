@@ -378,6 +378,7 @@ namespace WELRINIX.Clients.Office.Word.Views
                 // ignored so that only one prompt is shown at a time.
                 if (actionCriticalDialogShown[this.ActionName])
                 {
+                    e.Cancel = true;
                     return;
                 }
 
