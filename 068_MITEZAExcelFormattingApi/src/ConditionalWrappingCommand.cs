@@ -111,10 +111,9 @@ namespace MITEZA.ExcelFormattingApi
             if (formula != replacementFormula)
             {
                 IsDirty = true;
+                // The formula is written only when it changes.
+                cell.SetFormula(replacementFormula);
             }
-
-            // The formula is written even when it is unchanged.
-            cell.SetFormula(replacementFormula);
         }
 
         /// <summary>

@@ -256,6 +256,24 @@ namespace Suite.Tests.ExcelTools
         }
 
         [Fact]
+        public void ConditionalWrappingTakesItsOwnIfWrapOffAgainAndLeavesTextAsTyped()
+        {
+            OnSheet("A1:A2", (app, sheet, context) =>
+            {
+                using (var a1 = sheet.GetRange("A1")) { a1.SetFormula("=B1/C1"); }
+                Set(sheet, "A2", "'007");
+
+                new ConditionalWrappingCommand(context, "ISERROR({0})", "N/A", "ConditionalWrappingIsError", "FORMULAS").Invoke();
+                Assert.Equal("=IF(ISERROR(B1/C1),\"N/A\",B1/C1)", Read(sheet, "A1", c => c.Formula));
+
+                // a second press takes the wrap off again, and the text cell keeps its leading zeros
+                new ConditionalWrappingCommand(context, "ISERROR({0})", "N/A", "ConditionalWrappingIsError", "FORMULAS").Invoke();
+                Assert.Equal("=B1/C1", Read(sheet, "A1", c => c.Formula));
+                Assert.Equal("007", Read(sheet, "A2", c => c.Value2));
+            });
+        }
+
+        [Fact]
         public void TheMultiStepUndoTakesBackAToolsZoom()
         {
             OnSheet("A1", (app, sheet, context) =>
