@@ -230,11 +230,14 @@ namespace MITEZA.ExcelFormattingApi
                     }
                 }
 
-                // A null first colour is not stored as a match, so for a first cell with no colour
-                // the next cell's colour is taken as the reference.
+                // A first cell with no colour means there is no single colour, so null is returned.
                 if (uniqueColorInRange == null)
                 {
                     uniqueColorInRange = color;
+                    if (color == null)
+                    {
+                        break;
+                    }
                 }
                 else
                 {
