@@ -242,8 +242,8 @@ namespace MITEZA.ExcelFormattingApi
                         // For Insert, counter holds the rows inserted so far. Adding it moves this
                         // block below the earlier inserts. Example: after inserting rows 2-3
                         // (counter 2), the original rows 5-5 are now at 7-7.
-                        Range rowRange = worksheet.GetRange(FIRSTCOLUMNTEXT + (iRowPosition + counter).ToString(),
-                                                 LASTCOLUMNTEXT + (jRowPosition + counter).ToString());
+                        Range rowRange = worksheet.GetRange(FIRSTCOLUMNTEXT + (iRowPosition + counter - popcounter).ToString(),
+                                                 LASTCOLUMNTEXT + (jRowPosition + counter - popcounter).ToString());
                         try
                         {
                             if (rowCmdType == CommandType.Insert)
@@ -262,8 +262,8 @@ namespace MITEZA.ExcelFormattingApi
                                 int temp1 = iRowPosition;
                                 int temp2 = jRowPosition;
                                 // Every earlier deletion lifts later rows up by popcounter, so the
-                                // positions are reduced by it. The range deleted, however, is
-                                // built from the unadjusted positions above.
+                                // positions are reduced by it. The range deleted above is built
+                                // from the same reduced positions.
                                 iRowPosition -= popcounter;
                                 jRowPosition -= popcounter;
 
@@ -382,8 +382,8 @@ namespace MITEZA.ExcelFormattingApi
                         // Columns already inserted by earlier blocks (counter) are added to this
                         // block's column numbers, pushing it right.
                         using (Range colRange = worksheet.GetRange(
-                            ExcelAddinUtils.GetExcelColumnName(iColumnPosition + counter) + FIRSTROWNUMBER,
-                            ExcelAddinUtils.GetExcelColumnName(jColumnPosition + counter) + LASTROWNUMBER))
+                            ExcelAddinUtils.GetExcelColumnName(iColumnPosition + counter - popcounter) + FIRSTROWNUMBER,
+                            ExcelAddinUtils.GetExcelColumnName(jColumnPosition + counter - popcounter) + LASTROWNUMBER))
                         {
 
                             if (colCmdType == CommandType.Insert)
