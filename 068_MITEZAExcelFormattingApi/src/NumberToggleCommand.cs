@@ -56,9 +56,9 @@ namespace MITEZA.ExcelFormattingApi
                         string formula = cell.Formula.ToString().Substring(1);  // cuts the equal sign
                         string newFormula;
 
-                        // Only the exact prefix "-1*(" plus a final ")" counts as wrapped. A
-                        // formula like "-1*(A1)+(B1)" would also match this text test.
-                        if (formula.StartsWith("-1*(") && formula.EndsWith(")"))
+                        // Only the exact prefix "-1*(" plus a final ")" that closes that same
+                        // bracket counts as wrapped, so "-1*(A1)+(B1)" is wrapped again.
+                        if (formula.StartsWith("-1*(") && formula.EndsWith(")") && WrapperClosesAtEnd(formula))
                         {
                             newFormula = formula.Substring(4);      // cuts the -1*( part
                             newFormula = newFormula.Remove(newFormula.Length - 1);  // cuts the bracket ')'
@@ -78,6 +78,34 @@ namespace MITEZA.ExcelFormattingApi
                     }
                 }
             }
+        }
+
+        private static bool WrapperClosesAtEnd(string formula)
+        {
+            int depth = 0;
+            char quote = '\0';
+            for (int i = 3; i < formula.Length; i++)
+            {
+                char c = formula[i];
+                if (quote != '\0')
+                {
+                    if (c == quote) quote = '\0';
+                }
+                else if (c == '"' || c == '\'')
+                {
+                    quote = c;
+                }
+                else if (c == '(')
+                {
+                    depth++;
+                }
+                else if (c == ')')
+                {
+                    depth--;
+                    if (depth == 0) return i == formula.Length - 1;
+                }
+            }
+            return false;
         }
     }
 }
