@@ -321,7 +321,7 @@ namespace FENDALIO.ExcelLinking.Api
         {
             // The destinations are cloned with the new path; the originals in LinkDestinations
             // change only in ChangeSourcePostUpdate after every clone is valid. The clones are
-            // disposed in finally.
+            // disposed in finally unless they were kept as the cache.
             Dictionary<string, ILinkDestination> newLinkDestinationsSelection = ChangeSourceUiHelper.CloneAndSetNewPathForLinkDestinations(ids, LinkDestinations, path);
 
             try
@@ -365,8 +365,8 @@ namespace FENDALIO.ExcelLinking.Api
                     }
                 }
 
-                // The cache points at the same dictionary that finally disposes when this method
-                // returns, so after return its entries are already disposed and cleared.
+                // The cache points at this dictionary, so finally leaves it for
+                // CleanNewSourceLinkDestinationCache to dispose.
                 _newSourceLinkDestinationCache = newLinkDestinationsSelection; //set the valid (at the moment) list selection to cache
                 return ChangeSourcePostUpdate(_newSourceLinkDestinationCache);
 
@@ -386,7 +386,10 @@ namespace FENDALIO.ExcelLinking.Api
             }
             finally
             {
-                DisposableListManager.DisposeAndClear(newLinkDestinationsSelection);
+                if (!ReferenceEquals(_newSourceLinkDestinationCache, newLinkDestinationsSelection))
+                {
+                    DisposableListManager.DisposeAndClear(newLinkDestinationsSelection);
+                }
             }
         }
         /// <summary>
