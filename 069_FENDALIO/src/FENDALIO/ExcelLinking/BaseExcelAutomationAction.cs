@@ -48,6 +48,7 @@ namespace FENDALIO.ExcelLinking
             base.PreAutomationTasks();
 
             // Assumes there is an active workbook; GetActiveWorkbook is not checked for null here.
+            if (_app != null)
             using (Workbook workBook = _app.GetActiveWorkbook())
             {
                 if(workBook.Final == true)
