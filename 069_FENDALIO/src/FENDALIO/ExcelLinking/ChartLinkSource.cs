@@ -260,8 +260,11 @@ namespace FENDALIO.ExcelLinking
                         selection = s.GetUnsafeSelection();
                     }
 
-                    width = chartObject.Width;
-                    height = chartObject.Height;
+                    if (chartObject != null)
+                    {
+                        width = chartObject.Width;
+                        height = chartObject.Height;
+                    }
 
                     // we need to copy new size of chart for update scenario
                     if (this._usedForUpdate && (this._linkInfo.ImageInfo != null) && chartObject != null &&
@@ -309,7 +312,7 @@ namespace FENDALIO.ExcelLinking
                                 imageInfo.Width = this._linkInfo.ImageInfo.Width;
                                 imageInfo.Height = this._linkInfo.ImageInfo.Height;
                             }
-                            else
+                            else if (chartObject != null)
                             {
                                 imageInfo.Width = (float)width;
                                 imageInfo.Height = (float)height;
