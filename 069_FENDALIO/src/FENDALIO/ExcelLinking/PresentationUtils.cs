@@ -65,7 +65,7 @@ namespace FENDALIO.ExcelLinking
                 {
                     var f = new FileInfo(fullFilename).Name;
                     currentDocumentsPath ??= appFilePath;
-                    var p = Path.Combine(currentDocumentsPath, f);
+                    var p = currentDocumentsPath == null ? null : Path.Combine(currentDocumentsPath, f);
                     if (File.Exists(p))
                     {
                         result = new LinkedFileInfo(p, exists: true);
@@ -121,7 +121,7 @@ namespace FENDALIO.ExcelLinking
             else if (ld.LinkInfo.SourceType == SourceType.OtherOfficeDocument)
             {
                 //Open other office document with local relative path
-                Process.Start(ld.LinkInfo.FullFileName);
+                Process.Start(effectiveFullFilename);
             }
         }
 
