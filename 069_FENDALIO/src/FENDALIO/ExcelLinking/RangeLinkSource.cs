@@ -1133,6 +1133,13 @@ namespace FENDALIO.ExcelLinking
                 {
                     TraceLogger.Instance.Get(TraceCategory.UI).TraceEvent(TraceEventType.Verbose, (int)ExcelEventID.SetRangeLinkInfo, ex.ToString());
                 }
+
+                // The wrapper turns Excel's failed CopyPicture into its own exception; it goes back
+                // to Export as that COM error, so Export's copy-failure handling runs.
+                if (ex is CopyPictureFailedException)
+                {
+                    throw new COMException(ex.Message, -2146827284);
+                }
             }
             finally
             {
