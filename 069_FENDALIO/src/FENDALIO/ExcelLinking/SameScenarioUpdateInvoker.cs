@@ -147,6 +147,10 @@ namespace FENDALIO.ExcelLinking
         /// </summary>
         private void RevertAppliedScenario(Workbook workbook)
         {
+            if (_undoStep == null)
+            {
+                return;
+            }
             workbook.Activate();
             _undoStep.Execute(_application);
         }
