@@ -228,7 +228,7 @@ namespace MITEZA.ExcelLinking.Api
                     sourceSheetErrorIds.Add(destination.Key);
                     validationSheetRows.Add(
                         destination.Value.LinkInfo.FullSheetName,
-                        BuildValidateSourceRow(destination.Value, _sourceRowCounter, sourceSheetIds, sourceSheetErrorIds, true));
+                        BuildValidateSourceRow(destination.Value, validationSheetRows.Count + 1, sourceSheetIds, sourceSheetErrorIds, true));
                 }
             }
         }
