@@ -46,12 +46,12 @@ namespace MITEZA.Utilities
                 // text; any other parse failure is rethrown.
                 if (e.Message.Contains(ResourceStrings.Utilites_IndexOutOfBoundsArray))
                 {
-                    // A name containing a slash is sent towards the end; if neither name has one,
+                    // A name containing a slash is sent towards the end; if both or neither name has one,
                     // the two are treated as equal.
-                    if (str1Val.Contains("/") || str2Val.Contains("/"))
+                    if (str1Val.Contains("/") != str2Val.Contains("/"))
                     {
                         // Send the one with folder in end
-                        return -1;
+                        return str1Val.Contains("/") ? 1 : -1;
                     }
                     else
                     {
