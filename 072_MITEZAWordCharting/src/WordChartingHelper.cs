@@ -86,14 +86,8 @@ namespace MITEZA.WordCharting
                                     {
                                         float left = shapw.Left;
                                         float top = shapw.Top;
-                                        // The shape's own Left/Top are combined with its anchor's
-                                        // page position less the page margin. Example: Left 10,
-                                        // anchor at 100 pt on the page, left margin 72 gives 10 +
-                                        // 28 = 38.
-                                        float selectionLeft = (float)range.GetInformation(WordInformation.wdHorizontalPositionRelativeToPage);
-                                        float selectionTop = (float)range.GetInformation(WordInformation.wdVerticalPositionRelativeToPage);
-                                        left += (selectionLeft - setup.LeftMargin);
-                                        top += (selectionTop - setup.TopMargin);
+                                        // The shape's own Left/Top are already relative to the
+                                        // same anchor, so they are used as they are.
                                         // The new picture is added before the old shape is
                                         // deleted, so the old shape's range is still valid to
                                         // anchor to.
@@ -197,8 +191,16 @@ namespace MITEZA.WordCharting
                 // GetshapeById returns null when no shape matches.
                 using (DocumentWrapper document = GetDocumentByName(app, pageName, false))
                 {
+                    if (document == null)
+                    {
+                        return;
+                    }
                     using (FloatingShapeWrapper shape = GetshapeById(document, chartName, chartId))
                     {
+                        if (shape == null)
+                        {
+                            return;
+                        }
                         using (RangeWrapper range = shape.Range)
                         {
                             AddShape(app, metaData, parsed, document, shape.Top, shape.Left, shape.Width, shape.Height, range);

@@ -71,5 +71,44 @@ namespace Suite.Tests.Word
                 }
             }
         }
+
+        [Fact]
+        public void AChartInsertedOverTheSelectedChartTakesItsPlace()
+        {
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.Word.Application()))
+            {
+                // the chart goes in below two paragraphs, so its anchor is not at the top of the page
+                using (var documents = app.Documents)
+                using (documents.AddNewDocument())
+                using (var selection = app.Selection)
+                {
+                    selection.TypeText("Results");
+                    selection.TypeParagraph();
+                    selection.TypeParagraph();
+                }
+                WordChartingHelper.Instance.InsertSvgChart(app, Svg, Metadata);
+                float left;
+                float top;
+                using (var document = app.ActiveDocument)
+                using (var shapes = document.Shapes)
+                using (var shape = shapes[0])
+                {
+                    left = shape.Left;
+                    top = shape.Top;
+                }
+
+                // the inserted chart is still selected, so the new drawing replaces it
+                WordChartingHelper.Instance.InsertSvgChart(app, Svg.Replace("#336699", "#993366"), Metadata);
+
+                using (var document = app.ActiveDocument)
+                using (var shapes = document.Shapes)
+                using (var shape = shapes[0])
+                {
+                    Assert.Equal(1, shapes.Count);
+                    Assert.Equal(left, shape.Left);
+                    Assert.Equal(top, shape.Top);
+                }
+            }
+        }
     }
 }
