@@ -79,7 +79,7 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
     private string SanitizeFlagValue<T>(T flagValue)
     {
       /* sanitize this value, since "flagValue" isn't always a string */
-      string s = flagValue.ToString();
+      string s = flagValue?.ToString() ?? "null";
 
       /* this is needed because the linq tries to find a {holder} linked to the value, which can be null in certain cases (1:14PM 9/19/2022) */
       s = s.Replace("{", "{{");
