@@ -53,6 +53,10 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
       BypassCacheItems = metadataManager.GetObject<string>(MetadataType.Setting, "MELMEFENProFeatureFlagBypassCacheItems");
       this.ClientFFlagServiceRequestManager = new FFlagServiceRequestManager(metadataManager);
       this.CancellationTokenSource = new CancellationTokenSource();
+      if (rwl == null)
+      {
+        rwl = new ReaderWriterLock();
+      }
     }
 
     public Task<bool> Initialize(IOfficeModel model, StorageFolder loginSessionFolder)
@@ -238,7 +242,7 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
       }
 
       // The lock is static, so this clears it for every instance; a later call on any instance
-      // then fails, and those calls return their default.
+      // then fails until a new provider is constructed, and those calls return their default.
       if (rwl != null)
       {
         rwl.ReleaseLock();

@@ -22,7 +22,7 @@ namespace Suite.Tests.ProductQuery
         /// <summary>The add-in's part, in an application domain of its own (the common module and the flag cache are process-wide).</summary>
         public class AddIn : MarshalByRefObject
         {
-            public string[] ReadFlags()
+            public string[] ReadFlags(bool afterASignOut)
             {
                 string application = "SuiteTests" + Guid.NewGuid().ToString("N");
                 using (var servers = new ServerHost(new Random().Next(40001, 60000)).Start())
@@ -45,6 +45,11 @@ namespace Suite.Tests.ProductQuery
                     container.ConfigureEntLib(application, metadata);
                     // the module an add-in starts: the flag client takes the security provider from its container
                     new CommonModule(container);
+                    if (afterASignOut)
+                    {
+                        // an earlier session's flag service, disposed as at a sign-out
+                        new FeatureFlagServiceMELMEFENPro(metadata).Dispose();
+                    }
                     var service = new FeatureFlagServiceMELMEFENPro(metadata);
                     service.Initialize(null, container.Resolve<StorageFolder>(@"security\loginSession"));
                     try
@@ -61,12 +66,12 @@ namespace Suite.Tests.ProductQuery
             }
         }
 
-        private static string[] Run()
+        private static string[] Run(bool afterASignOut = false)
         {
             var domain = AppDomain.CreateDomain("FeatureFlags", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                return ((AddIn)domain.CreateInstanceAndUnwrap(typeof(AddIn).Assembly.FullName, typeof(AddIn).FullName)).ReadFlags();
+                return ((AddIn)domain.CreateInstanceAndUnwrap(typeof(AddIn).Assembly.FullName, typeof(AddIn).FullName)).ReadFlags(afterASignOut);
             }
             finally
             {
@@ -83,6 +88,14 @@ namespace Suite.Tests.ProductQuery
             Assert.Equal("False", flags[0]);
             Assert.Equal("True", flags[1]);
             Assert.Equal("fallback", flags[2]);
+        }
+
+        [Fact]
+        public void AFlagServiceMadeAfterAnotherWasDisposedStillServesTheFlags()
+        {
+            var flags = Run(true);
+
+            Assert.Equal("True", flags[1]);
         }
     }
 }
