@@ -106,10 +106,11 @@ namespace WELRINIX.Clients.Office.Common.Genix
       return httpRequest.GetRequestStreamAsync(cancellationToken, httpRequest.Timeout).ContinueWith(
         (t) =>
         {
-          // Disposing the writer closes the request stream, which ends the body.
-          using (var streamWriter = new StreamWriter(t.Result))
+          // Disposing the request stream ends the body.
+          using (var requestStream = t.Result)
           {
-            this.WriteRequestAsString(streamWriter);
+            var bytes = this.ToBytes();
+            requestStream.Write(bytes, 0, bytes.Length);
           }
         }, cancellationToken, TaskContinuationOptions.None, TaskScheduler.Default);
     }
@@ -123,10 +124,11 @@ namespace WELRINIX.Clients.Office.Common.Genix
       httpRequest.Method = "POST";
       httpRequest.ContentType = this.ContentType;
 
-      // Only the JSON text is written, even when EnableCompression makes ContentType claim gzip.
-      using (var stream = new StreamWriter(httpRequest.GetRequestStream()))
+      // The JSON text is written, gzipped when EnableCompression makes ContentType claim gzip.
+      using (var stream = httpRequest.GetRequestStream())
       {
-        this.WriteRequestAsString(stream);
+        var bytes = this.ToBytes();
+        stream.Write(bytes, 0, bytes.Length);
       }
     }
 
