@@ -175,7 +175,9 @@ namespace WELRINIX.Clients.Office.Common.IPC
         if (references <= 0)
         {
           // Try to remove the context and unsubscribe its event handler
+          context.Timer.Dispose();
           context.Clipboard.Unsubscribe(context.EventHandler);
+          context.Clipboard.Dispose();
           this.registeredClipboards.TryRemove(name, out context);
         }
 
