@@ -18,6 +18,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
   {
     private readonly SharedMemoryClipboardProvider clipboardProvider;
     private HashSet<string> registeredClipboards = new HashSet<string>();
+    private readonly Dictionary<string, int> registrationCounts = new Dictionary<string, int>();
 
     public SharedMemoryClipboardProviderWebviewAdapter(SharedMemoryClipboardProvider clipboardProvider)
     {
@@ -25,13 +26,15 @@ namespace WELRINIX.Clients.Office.Common.IPC
     }
 
     /// <summary>
-    /// Each call adds one reference in the provider, but the set holds the name once, so disposal
-    /// releases only one reference per name even after repeated registrations.
+    /// Each call adds one reference in the provider; the number of registrations per name is counted
+    /// so disposal releases every reference this wrapper still holds.
     /// </summary>
     public void RegisterClipboard(string name, bool isGlobal)
     {
       this.clipboardProvider.RegisterClipboard(name, isGlobal);
       this.registeredClipboards.Add(name);
+      this.registrationCounts.TryGetValue(name, out var count);
+      this.registrationCounts[name] = count + 1;
     }
 
     public bool UnregisterClipboard(string name)
@@ -39,9 +42,16 @@ namespace WELRINIX.Clients.Office.Common.IPC
       var unregistered = this.clipboardProvider.UnregisterClipboard(name);
       if (unregistered)
       {
-        // The name is dropped after a single successful unregister even if this wrapper registered
-        // it more than once.
-        this.registeredClipboards.Remove(name);
+        // The name is dropped once every registration made through this wrapper has been released.
+        if (this.registrationCounts.TryGetValue(name, out var count) && count > 1)
+        {
+          this.registrationCounts[name] = count - 1;
+        }
+        else
+        {
+          this.registrationCounts.Remove(name);
+          this.registeredClipboards.Remove(name);
+        }
       }
 
       return unregistered;
@@ -61,7 +71,15 @@ namespace WELRINIX.Clients.Office.Common.IPC
       foreach (var registeredClipboard in this.registeredClipboards)
       {
         // Ensure their clipboards get properly unregistered
-        this.clipboardProvider.UnregisterClipboard(registeredClipboard);
+        if (!this.registrationCounts.TryGetValue(registeredClipboard, out var count))
+        {
+          count = 1;
+        }
+
+        for (var i = 0; i < count; i++)
+        {
+          this.clipboardProvider.UnregisterClipboard(registeredClipboard);
+        }
       }
     }
   }
