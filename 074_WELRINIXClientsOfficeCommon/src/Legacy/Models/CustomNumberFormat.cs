@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 
 namespace WELRINIX.Clients.Office.Common.Legacy.Models
 {
@@ -34,7 +35,23 @@ namespace WELRINIX.Clients.Office.Common.Legacy.Models
                 {
                     if (DisplayImage != null)
                     {
-                        Metafile cloned = (Metafile)DisplayImage.Clone();
+                        using (Metafile cloned = (Metafile)DisplayImage.Clone())
+                        {
+                            IntPtr hEmf = cloned.GetHenhmetafile();
+                            try
+                            {
+                                uint size = GetEnhMetaFileBits(hEmf, 0, null);
+                                byte[] bits = new byte[size];
+                                if (size > 0 && GetEnhMetaFileBits(hEmf, size, bits) == size)
+                                {
+                                    result = bits;
+                                }
+                            }
+                            finally
+                            {
+                                DeleteEnhMetaFile(hEmf);
+                            }
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -64,5 +81,11 @@ namespace WELRINIX.Clients.Office.Common.Legacy.Models
         /// Format string to apply to the value, irrelevant if skip format is true or display is defined
         /// </summary>
         public string FormatString { get; set; }
+
+        [DllImport("gdi32.dll")]
+        private static extern uint GetEnhMetaFileBits(IntPtr hemf, uint cbBuffer, [Out] byte[] lpbBuffer);
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteEnhMetaFile(IntPtr hemf);
     }
 }
