@@ -294,9 +294,10 @@ namespace WELRINIX.Clients.Office.Common.Legacy.Models
                 }
                 else
                 {
-                    // Type.GetType returns null for a name it cannot resolve, so an unknown type
+                    // A name that neither Type.GetType nor any loaded assembly can resolve
                     // silently becomes no options control.
-                    _optionsControl = Type.GetType(value); 
+                    _optionsControl = Type.GetType(value) ?? AppDomain.CurrentDomain.GetAssemblies()
+                        .Select(a => a.GetType(value)).FirstOrDefault(t => t != null); 
                 }
             }
         }
