@@ -699,7 +699,7 @@ namespace WELRINIX.Clients.Office.Common.Legacy.Models
         {
             get
             {
-                string s = GetStringValue(SettingId.ExcelDefaultTemplatePath, string.Empty);
+                string s = GetStringValue(SettingId.ExcelDefaultTemplatePath, string.Empty) ?? string.Empty;
                 // Collapses each doubled backslash to one. For example, "\\\\srv\\\\t.xlt", with
                 // four and then two backslashes, becomes "\\srv\\t.xlt", with two and then one. A
                 // leading UNC "\\" also collapses to a single backslash.
