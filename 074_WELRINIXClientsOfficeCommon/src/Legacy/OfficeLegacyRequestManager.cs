@@ -123,9 +123,10 @@ namespace WELRINIX.Clients.Office.Common.Legacy
         {
             get
             {
-                // The session counts as signed in for any non-empty release id, and a failed
-                // sign-in stores "-1", so after a failure this still returns true.
-                return !string.IsNullOrEmpty(SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null));
+                // The session counts as signed in for any non-empty release id other than the
+                // "-1" that a failed sign-in stores.
+                var releaseId = SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null);
+                return !string.IsNullOrEmpty(releaseId) && releaseId != "-1";
             }
         }
 
@@ -290,8 +291,8 @@ namespace WELRINIX.Clients.Office.Common.Legacy
                         if (!string.IsNullOrEmpty(errorMessage))
                         {
                             Logger.Writer.WriteErrorMessage("ProcessAuthenticationResponse :: Server response is error: {0} ", errorMessage);                            
-                            // A server error stores "-1", which is non-empty, so IsAuthenticated
-                            // will report true afterwards.
+                            // A server error stores "-1", which IsAuthenticated treats as not
+                            // signed in.
                             SecuritySessionFolder.SetStoreItemValue("melmefenExcelReleaseId", "-1");
                             return false;
                         }
@@ -476,7 +477,7 @@ namespace WELRINIX.Clients.Office.Common.Legacy
         #region Methods
 
         /// <summary>
-        /// Returns true right away when a release id is stored, even "-1" from a failed sign-in.
+        /// Returns true right away when a release id is stored, other than "-1" from a failed sign-in.
         /// </summary>
         public bool EnsureLogin()
         {

@@ -115,6 +115,14 @@ namespace Suite.Tests.Formulas
                     answers["screen 1"] = Peers(response.Responses[0].Result);
                     answers["screen 2"] = Peers(response.Responses[1].Result);
                 }
+                else if (job == "refused then signed in")
+                {
+                    legacy.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityMelmefenAccessTokenName, "not-issued");
+                    answers["refused"] = legacy.Authenticate().ToString();
+                    legacy.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityMelmefenAccessTokenName, servers.SignIn.Issue("analyst"));
+                    answers["login"] = legacy.EnsureLogin().ToString();
+                    answers["release"] = legacy.SecuritySessionFolder.GetStoreItemValue<string>("melmefenExcelReleaseId", null);
+                }
                 else
                 {
                     answers["no token"] = legacy.Authenticate().ToString();
@@ -174,6 +182,17 @@ namespace Suite.Tests.Formulas
             Assert.Equal("False", answers["refused"]);
             Assert.Equal("-1", answers["refused release"]);
             Assert.Equal("False", answers["settings downloaded"]);
+        }
+
+        [Fact]
+        public void AfterARefusedLoginTheNextLoginSignsInWithTheUsersToken()
+        {
+            var answers = this.Run("refused then signed in");
+
+            Assert.Equal("False", answers["refused"]);
+            // the "-1" a refused login stores is no sign-in, so the login signs in and gets the release
+            Assert.Equal("True", answers["login"]);
+            Assert.Equal("1", answers["release"]);
         }
     }
 }
