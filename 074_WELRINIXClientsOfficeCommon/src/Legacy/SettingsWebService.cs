@@ -163,10 +163,11 @@ namespace WELRINIX.Clients.Office.Common.Legacy
             if ((this.GetSettingsForUserOperationCompleted == null)) {
                 this.GetSettingsForUserOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetSettingsForUserOperationCompleted);
             }
-            this.InvokeAsync("GetSettingsForUser", new object[] {
+            this.InvokeAsync("GetSettingsForUserForMI", new object[] {
                         currentSettings,
                         groupId,
-                        releaseId}, this.GetSettingsForUserOperationCompleted, userState);
+                        releaseId,
+                        null}, this.GetSettingsForUserOperationCompleted, userState);
         }
 
         private void OnGetSettingsForUserOperationCompleted(object arg) {
