@@ -230,7 +230,7 @@ namespace WELRINIX.Clients.Office.Common.Modeling
                     string allowedColors = (string)commandRouter.GetCustomAllowedFormats();
                     // The router returns three colour lists in a fixed order: font, fill, then
                     // line. Fewer than three lists gives null; any beyond the third are ignored.
-                    var customColors = JsonConvert.DeserializeObject<List<List<FormattingColor>>>(allowedColors);
+                    var customColors = allowedColors == null ? null : JsonConvert.DeserializeObject<List<List<FormattingColor>>>(allowedColors);
                     if (customColors != null && customColors.Count >= 3)
                     {
                         var formats = new AllowedFormats();
