@@ -126,8 +126,8 @@ namespace WELRINIX.Clients.Office.Common.Models.Controls
             // Defaults.
             Enabled = true;
             Visible = true;
-            // A control is pressed unless the manifest says otherwise.
-            Pressed = true;
+            // A control is unpressed unless the manifest says otherwise.
+            Pressed = false;
             HideOnEmptyCell = false;
             HideOnFormulaCell = false;
             HideOnMultiSelect = false;
