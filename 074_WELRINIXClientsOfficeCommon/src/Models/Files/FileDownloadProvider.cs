@@ -166,7 +166,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Files
                 if (match.Success)
                 {
                     fileLocation = words[i].Trim();
-                    fileLocation = Regex.Replace(fileLocation, keyword, string.Empty, RegexOptions.IgnoreCase);
+                    fileLocation = Regex.Replace(fileLocation, keyword, string.Empty, RegexOptions.IgnoreCase).Trim().Trim('"');
                     break;
                 }
             }
