@@ -23,7 +23,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Legacy
         {
             var toBeParsedXMl = new XmlDocument();
             toBeParsedXMl.LoadXml(ToBeParsed);
-            var parentNode = toBeParsedXMl.ChildNodes[0].ChildNodes;
+            var parentNode = toBeParsedXMl.DocumentElement.ChildNodes;
             foreach (XmlNode node in parentNode)
             {
 
