@@ -54,6 +54,15 @@ namespace WELRINIX.Clients.Office.Common.Models.ProgressIndicator
             return _isOpen;
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!_isOpen)
+            {
+                FormClose();
+            }
+        }
+
         private void InitializeResources()
         {
             this.Text = Resources.RefreshProgressMessage;
