@@ -60,6 +60,7 @@ namespace WELRINIX.Clients.Office.Common.Models.ScriptInvoker
                     return null;
                 }
                 
+                currentInvocation = null;
                 currentInvocation = scriptInvoker.GetInvocation();
                 if (currentInvocation == null)
                 {
@@ -79,8 +80,10 @@ namespace WELRINIX.Clients.Office.Common.Models.ScriptInvoker
 
                 return WELRINIX.Services.Common.Client.Json.JsonUtilities.ToJson(obj, true, false);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                currentInvocation?.Reject(ex.Message);
+                currentInvocation = null;
                 return null;
             }
         }
