@@ -195,6 +195,6 @@ namespace WELRINIX.Clients.Office.Common.Net
         /// <summary>
         /// The default security protocol.
         /// </summary>
-        public const SecurityProtocolType DefaultSecurityProtocol = (SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | Tls11 | Tls12);
+        public const SecurityProtocolType DefaultSecurityProtocol = (SecurityProtocolType.Tls | Tls11 | Tls12);
     }
 }
