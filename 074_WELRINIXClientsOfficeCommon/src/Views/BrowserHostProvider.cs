@@ -178,7 +178,7 @@ namespace WELRINIX.Clients.Office.Common.Views
                     host = this.CreateDialogFormBrowserHost(hostId, actionName, this.EnsurePrimaryFocusHook(), form);
                 }
 
-                if(browser != null)
+                if(browser != null && host != null)
                 {
                     // Browser initialization runs on the host's main thread, since the browser
                     // control belongs to the thread that created it. For remote forms browser
@@ -193,6 +193,7 @@ namespace WELRINIX.Clients.Office.Common.Views
                 if(host == null)
                 {
                     Logger.Writer.WriteInfoMessage("Host for \"" + actionName + "\" didn't initialize successfully and is null.");
+                    return null;
                 }
 
                 host.CloseIpcEventName = closeIpcEventName;
@@ -238,9 +239,11 @@ namespace WELRINIX.Clients.Office.Common.Views
                     // called on it during DisposeManaged. Creating Dispatcher.CurrentDispatcher
                     // here binds a dispatcher to this thread so other threads can marshal form
                     // creation onto it.
+                    var dispatcherCreated = new ManualResetEventSlim(false);
                     this.secondaryThread = new Thread(() =>
                     {
                         var dispatcher = Dispatcher.CurrentDispatcher;
+                        dispatcherCreated.Set();
 
                         if(this.secondaryFocusMessageHook == null)
                         {
@@ -257,9 +260,8 @@ namespace WELRINIX.Clients.Office.Common.Views
                     this.secondaryThread.SetApartmentState(ApartmentState.STA);
                     this.secondaryThread.Start();
                     // The secondary thread publishes its dispatcher only once it runs, so this
-                    // wait lets Dispatcher.FromThread find it; if the thread has not started
-                    // within 100 ms the lookup returns null and the throw below fires.
-                    this.secondaryThread.Join(100); // Give it some time to startup
+                    // wait lets Dispatcher.FromThread find it.
+                    dispatcherCreated.Wait(); // Give it some time to startup
 
                     this.secondaryThreadDispatcher = Dispatcher.FromThread(this.secondaryThread);
 
@@ -275,6 +277,7 @@ namespace WELRINIX.Clients.Office.Common.Views
 
         public IRemoteHost GetOrCreateRemoteHost(ActionDescriptor action)
         {
+            lock(this.hosts)
             lock(this.remoteHosts)
             {
                 var appendHostId = action.HostId ?? action.Name;
@@ -398,6 +401,7 @@ namespace WELRINIX.Clients.Office.Common.Views
 
         public IRemoteHost GetRemoteHost(string id)
         {
+            lock(this.hosts)
             lock(this.remoteHosts)
             {
                 IRemoteHost remoteHost = null;
@@ -443,6 +447,11 @@ namespace WELRINIX.Clients.Office.Common.Views
                     catch(System.Runtime.Remoting.RemotingException)
                     {
                     }
+
+                    foreach(var taskPaneHosts in this.taskPanes.Values)
+                    {
+                        taskPaneHosts.Remove(host);
+                    }
                 }
                 return this.hosts.Remove(id);
             }
@@ -450,6 +459,7 @@ namespace WELRINIX.Clients.Office.Common.Views
 
         public bool RemoveRemoteHost(string id)
         {
+            lock(this.hosts)
             lock(this.remoteHosts)
             {
                 // The form is removed from the map before its browser host is disposed, so a
