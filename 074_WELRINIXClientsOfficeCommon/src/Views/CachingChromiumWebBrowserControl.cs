@@ -172,6 +172,10 @@ namespace WELRINIX.Clients.Office.Common.Views
         LogWriterExtensions.WriteErrorMessage(Logger.Writer, "Could not open page with Webview2 : {0}", ex.Message);
         ExceptionExtensions.HandleException(ex, false, false);
         MessageBox.Show(string.Format("Could not open page with Webview2 : {0}", ex.Message));
+        if (!BrowserInitialized.IsCompleted)
+        {
+          this.browserInitializedDeferred.Reject(ex);
+        }
       }
 
       watch.Stop();
@@ -673,6 +677,12 @@ namespace WELRINIX.Clients.Office.Common.Views
     /// <param name="keyValuePairs"></param>
     private void SetCookie(IDictionary<string, string> keyValuePairs)
     {
+      if (!CoreWebView2Exists && !BrowserInitialized.IsCompleted)
+      {
+        BrowserInitialized.ContinueWith(t => SetCookie(keyValuePairs), TaskContinuationOptions.OnlyOnRanToCompletion);
+        return;
+      }
+
       this.BrowserSafeInvoke(() =>
       {
         string value = string.Empty;
@@ -697,8 +707,8 @@ namespace WELRINIX.Clients.Office.Common.Views
 
         CoreWebView2CookieManager cookieManager = webBrowser.CoreWebView2.CookieManager;
         CoreWebView2Cookie cookie = cookieManager.CreateCookie(name, value, domain, path);
-        // SameSite None lets the cookie go with cross-site requests.
-        cookie.SameSite = CoreWebView2CookieSameSiteKind.None;
+        // SameSite None lets a secure cookie go with cross-site requests.
+        cookie.SameSite = secure ? CoreWebView2CookieSameSiteKind.None : CoreWebView2CookieSameSiteKind.Lax;
         cookie.IsSecure = secure;
         cookie.IsHttpOnly = httpOnly;
 
