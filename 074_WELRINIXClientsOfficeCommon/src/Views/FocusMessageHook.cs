@@ -103,8 +103,8 @@ namespace WELRINIX.Clients.Office.Common.Views
         /// </summary>
         private struct CWPSTRUCT
         {
-            internal int lParam;
-            internal uint wParam;
+            internal IntPtr lParam;
+            internal IntPtr wParam;
             internal uint message;
             internal IntPtr hwnd;
         }
@@ -115,7 +115,7 @@ namespace WELRINIX.Clients.Office.Common.Views
         {
             GC.KeepAlive(this);
             // if nCode is less than zero, we must immediately return the result of calling CallNextHookEx without further processing
-            if (nCode >= 0 && wParam.ToInt32() == 0)
+            if (nCode >= 0 && wParam.ToInt32() != 0)
             {
                 var message = (MSG)Marshal.PtrToStructure(lParam, typeof(MSG));
                 // Check for the left mouse button down message
@@ -141,7 +141,7 @@ namespace WELRINIX.Clients.Office.Common.Views
                 if (cwp.message == NativeConstants.WM_SETFOCUS)
                 {
                     // Raise the window focus event
-                    NotifyWindowFocus(cwp.hwnd, new IntPtr(cwp.wParam));
+                    NotifyWindowFocus(cwp.hwnd, cwp.wParam);
                 }
             }
 
