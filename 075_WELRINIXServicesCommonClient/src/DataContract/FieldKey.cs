@@ -164,8 +164,8 @@ namespace WELRINIX.Services.Common.Client.DataContract
 
         /// <summary>
         /// Primary is matched case-insensitively and the other keys exactly. Formula parameters
-        /// must be the same list instance. ContextJson and the period overrides are not compared
-        /// even though they are hashed, so equal keys can hash differently.
+        /// must be the same list instance. ContextJson and the period overrides are compared
+        /// exactly, matching the fields that are hashed.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -179,6 +179,9 @@ namespace WELRINIX.Services.Common.Client.DataContract
             return this.Primary.Equals(key.Primary, StringComparison.OrdinalIgnoreCase)
                 && this.Secondary == key.Secondary
                 && this.Tertiary == key.Tertiary
+                && this.ContextJson == key.ContextJson
+                && this.PeriodStartOverride == key.PeriodStartOverride
+                && this.PeriodEndOverride == key.PeriodEndOverride
                 && this.IsStatisticalFormula == key.IsStatisticalFormula
                 && this.StatisticalFormulaType == key.StatisticalFormulaType
                 && ReferenceEquals(this.StatisticalFormulaParameters, key.StatisticalFormulaParameters);
