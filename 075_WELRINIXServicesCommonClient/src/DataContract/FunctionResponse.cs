@@ -29,7 +29,7 @@ namespace WELRINIX.Services.Common.Client.DataContract
         /// <summary>
         /// The "result" key must be present, but its value may be null.
         /// </summary>
-        [JsonProperty("result", Required = Required.Always)]
+        [JsonProperty("result", Required = Required.AllowNull)]
         [MarshalAs(UnmanagedType.Struct)]
         public object Result;
 
