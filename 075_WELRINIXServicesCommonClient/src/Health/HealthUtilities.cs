@@ -23,7 +23,7 @@ namespace WELRINIX.Services.Common.Client.Health {
             Task.Factory
                 .FromAsync(request.BeginGetResponse, request.EndGetResponse, null)
                 .ContinueWith(t => {
-                   try { GC.KeepAlive(t.Result); } catch (Exception ex) { HandleErrorReportException(ex); }
+                   try { t.Result.Close(); } catch (Exception ex) { HandleErrorReportException(ex); }
                 });
          } catch (Exception ex) {
             HandleErrorReportException(ex);
