@@ -122,6 +122,10 @@ namespace MITEZA.ExcelCopyPasteApi
                     // The intersection is copied again so the clipboard matches the reduced range;
                     // the original range is then released.
                     source = _application.Intersect(usedRange, sourceCells);
+                    if (source == null)
+                    {
+                        throw new AutomationActionException(ResourceStrings.Excel_PasteCellReferences_Copy_Not_Issued);
+                    }
                     source.Copy();
                     sourceCells.Dispose();
                 }
