@@ -38,9 +38,8 @@ namespace FENDALIO.ExcelUndo
         private void LearnCurrentState(Range range)
         {            
             var ws = range.Worksheet;
-            // Only the first column of the range is recorded, so a range over several columns is
-            // restored as one column.
-            LearnCurrentState(ws, range.Column, 1);            
+            // Every column that the range spans is recorded, starting at its first column.
+            LearnCurrentState(ws, range.Column, range.Columns.Count);            
         }
 
         private void LearnCurrentState(Worksheet worksheet, int index, int consecutiveColumns)
