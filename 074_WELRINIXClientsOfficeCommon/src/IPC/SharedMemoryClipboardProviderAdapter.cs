@@ -39,7 +39,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
     private readonly IBrowser browser;
     private readonly SharedMemoryClipboardProvider clipboardProvider;
 
-    private HashSet<string> registeredClipboards = new HashSet<string>();
+    private List<string> registeredClipboards = new List<string>();
 
     public SharedMemoryClipboardProviderAdapter(SharedMemoryClipboardProvider clipboardProvider, IBrowser browser)
     {
@@ -48,7 +48,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
     }
 
     /// <summary>
-    /// Repeated registrations add references in the provider but appear only once in this set.
+    /// Repeated registrations add references in the provider and each is recorded in this list.
     /// </summary>
     public void RegisterClipboard(string name, bool isGlobal)
     {
@@ -86,7 +86,7 @@ namespace WELRINIX.Clients.Office.Common.IPC
     {
       base.DisposeManaged();
 
-      // Releases one provider reference per recorded name.
+      // Releases one provider reference per recorded registration.
       foreach (var registeredClipboard in this.registeredClipboards)
       {
         // Ensure their clipboards get properly unregistered
