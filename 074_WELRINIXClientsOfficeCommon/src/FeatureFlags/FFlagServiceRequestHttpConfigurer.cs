@@ -58,9 +58,10 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
             httpRequest.ContentType = this.ContentType;
             return httpRequest.GetRequestStreamAsync(cancellationToken, httpRequest.Timeout).ContinueWith(t =>
             {
-                using (StreamWriter streamWriter = new StreamWriter(t.Result))
+                using (Stream requestStream = t.Result)
                 {
-                    this.WriteRequestAsString(streamWriter);
+                    byte[] bytes = this.ToBytes();
+                    requestStream.Write(bytes, 0, bytes.Length);
                 }
             }, cancellationToken, TaskContinuationOptions.None, TaskScheduler.Default);
         }
@@ -74,9 +75,10 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
             httpRequest.Method = "POST";
             httpRequest.ContentType = this.ContentType;
 
-            using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
+            using (Stream requestStream = httpRequest.GetRequestStream())
             {
-                this.WriteRequestAsString(streamWriter);
+                byte[] bytes = this.ToBytes();
+                requestStream.Write(bytes, 0, bytes.Length);
             }
         }
 
