@@ -70,8 +70,8 @@ namespace MITEZA.WordCharting.AutomationAction
                 return WordChartingHelper.Instance.IsValidChartingProfile();
             }
             // Another builder session still in progress, or an unlicensed profile, blocks every
-            // other command.
-            if (WordChartingHelper.Instance.IsOperationInProgress || !WordChartingHelper.Instance.IsValidChartingProfile())
+            // other command; an open-in-web launch is blocked only by the profile.
+            if ((WordChartingHelper.Instance.IsOperationInProgress && !_isChartOpenInWeb) || !WordChartingHelper.Instance.IsValidChartingProfile())
             {
                 return false;
             }
