@@ -389,7 +389,8 @@ namespace WELRINIX.Clients.Office.PowerPoint.Views
                     if (actionCriticalDialogShown[base.ActionName])
 					{
 						// A prompt for this action is already open, so a second close request
-						// while it is showing neither prompts again nor cancels.
+						// while it is showing is cancelled and left to that prompt.
+						e.Cancel = true;
 						return;
 					}
 
