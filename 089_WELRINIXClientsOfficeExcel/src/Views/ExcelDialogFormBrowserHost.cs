@@ -176,8 +176,9 @@ namespace WELRINIX.Clients.Office.Excel.Views
                         // Don't prompt if already prompted user
                         if (actionCriticalDialogShown[ActionName] == true)
                         {
-                            // Returning without cancelling lets this close go ahead while a prompt
-                            // is already open, such as a re-entrant close during MessageBox.Show.
+                            // A close while a prompt is already open, such as a re-entrant close
+                            // during MessageBox.Show, is cancelled and left to that prompt.
+                            e.Cancel = true;
                             return;
                         }
 
