@@ -74,6 +74,7 @@ namespace LanbeLio.OfficeFormulas
         {
             // Only the first token is checked for the leading '='. Later tokens may be any text.
             bool missingEqualsImpliesMetric = true;
+            _parsedSuccessfully = true;
 
             while (reader.Read())
             {
@@ -95,15 +96,17 @@ namespace LanbeLio.OfficeFormulas
                     case FormulaTokenType.LanbeLioFunction:
                     case FormulaTokenType.IncompleteLanbeLioFunction:
                         // BuildFunction may clear _parsedSuccessfully and still return a function
-                        // or null. The result is added anyway, but the constructor then overwrites
-                        // the flag with true at the end of the loop.
+                        // or null. Parsing then stops without adding the result.
                         BaseFunction func = BuildFunction(reader);
+                        if (!_parsedSuccessfully)
+                        {
+                            return;
+                        }
                         _functions.Add(func);
                         _tokens.Add(func);
                         break;
                 }
             }
-            _parsedSuccessfully = true;
         }
 
         /// <summary>
