@@ -43,9 +43,8 @@ namespace LanbeLio.OfficeFormulas.Readers
                 if (!string.IsNullOrWhiteSpace(t))
                 {
                     // Without preserveWhitespace, pieces that are only whitespace are dropped and
-                    // the rest are trimmed; the start position is not moved to account for the
-                    // trim.
-                    l.Add(new LiteralToken(t.Trim(), start));
+                    // the rest are trimmed; the start position moves past the leading whitespace.
+                    l.Add(new LiteralToken(t.Trim(), start + t.Length - t.TrimStart().Length));
                 }
             } else
             {
