@@ -88,13 +88,12 @@ namespace LanbeLio.OfficeFormulas.Readers
             while (_currentPosition < _functionChars.Length)
             {
                 char ch = _functionChars[_currentPosition];
-                // Unlike the token splitter, either kind of quote toggles here even inside the
-                // other kind.
-                if (ch == '\"')
+                // As in the token splitter, a quote toggles only outside the other kind.
+                if (ch == '\"' && !insideSingleQuote)
                 {
                     insideDoubleQuote = !insideDoubleQuote;
                 }
-                else if (ch == '\'')
+                else if (ch == '\'' && !insideDoubleQuote)
                 {
                     insideSingleQuote = !insideSingleQuote;
                 }
