@@ -34,10 +34,10 @@ namespace MITEZA.Utilities
 				// messages.
 				if (ex.Message.Contains("Index was outside the bounds of the array."))
 				{
-					// When either name has no space-separated number, a name with "/" in either
-					// string sorts as less than the other.
-					if (s1.Contains("/") || s2.Contains("/"))
-						return -1;
+					// When either name has no space-separated number, a name with "/" is sent
+					// towards the end; if both or neither name has one, the two are treated as equal.
+					if (s1.Contains("/") != s2.Contains("/"))
+						return s1.Contains("/") ? 1 : -1;
 					return 0;
 				}
 				else
