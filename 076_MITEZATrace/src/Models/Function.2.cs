@@ -50,7 +50,7 @@ namespace MITEZA.Trace.Models
             )
         {
             Value = funcName;       // function name
-            OriginalExpressionString = funcName;
+            OriginalExpressionString = originalExpressionString;
             Arguments = arguments;
             IndexStart = index;
             Id = Guid.NewGuid();
