@@ -1,6 +1,7 @@
 using FENDALIO.Exceptions;
 using FENDALIO.ExcelWrappers;
 using FENDALIO.ComWrappers;
+using MITEZA.ExcelWrappers;
 using System;
 using System.Linq;
 
@@ -38,8 +39,8 @@ namespace MITEZA.Trace
                 _workbookNames = workbook.Names;
                 _worksheetNames = worksheet.Names;
                 // The trailing "!" lets sheet-scoped names be looked up by simple concatenation,
-                // e.g. "Sheet1!" + "Rate".
-                _worksheetName = worksheet.Name + "!";
+                // e.g. "Sheet1!" + "Rate"; a name that needs quotes is quoted, as "'My Sheet'!".
+                _worksheetName = Address_Extender.FormatToLocalAddress(worksheet.Name, "");
             }
         }
 
@@ -200,7 +201,7 @@ namespace MITEZA.Trace
                     {
                         using (sheet)
                         {
-                            var sheetPrefix = sheet.Name + "!";
+                            var sheetPrefix = Address_Extender.FormatToLocalAddress(sheet.Name, "");
                             // The current sheet is skipped because TryGetNameFromScope has already
                             // checked it.
                             if (sheetPrefix == _worksheetName)
@@ -381,7 +382,7 @@ namespace MITEZA.Trace
                     {
                         using (sheet)
                         {
-                            var qualified = sheet.Name + "!" + name;
+                            var qualified = Address_Extender.FormatToLocalAddress(sheet.Name, name);
                             if (wbNames.TryGetName(qualified, out var sheetName))
                             {
                                 if (TryGetRefersToRange(sheetName, out range))
