@@ -13,7 +13,7 @@ namespace MITEZA.Trace
         internal enum SpanMode { Rows, Columns }
 
         private readonly Worksheet _sheet;
-        private readonly int _start;
+        private int _start;
         private int _end;
         private readonly SpanMode _mode;
 
@@ -38,12 +38,13 @@ namespace MITEZA.Trace
         }
 
         /// <summary>
-        /// Only _end grows. A span that starts before this one's start is not taken in below it,
-        /// and such a span can still pass CanMerge.
+        /// _start and _end both widen, so a span that starts before this one's start is taken in
+        /// below it as well.
         /// </summary>
         internal void Merge(RangeSpanReHideInfo other)
         {
             if (!CanMerge(other)) return;
+            _start = Math.Min(_start, other._start);
             _end = Math.Max(_end, other._end);
             // The merged span's sheet is disposed here, so that span must not be used again.
             other._sheet?.Dispose();
