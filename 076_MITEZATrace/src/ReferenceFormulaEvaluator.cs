@@ -218,6 +218,7 @@ namespace MITEZA.Trace
 
             //Match function to determine according row;
             var MatchFormulaString = string.Format(matchFormulaFormat, lookupValue.Replace(" ", ""), lookupArrayAddress, isRangesort, lookupValue);
+            if (matchFormulaFormat == "MATCH({0}, {1}, {2})") MatchFormulaString = string.Format(matchFormulaFormat, lookupValue, lookupArrayAddress, isRangesort);
 
             //A syntax of function is: = object that you want to refer (MATCH (lookupvalue, lookuparray, [range_lookup])).
             return string.Format("=CELL(\"address\", INDEX({0}, {1}, {2}))", lookupArray, MatchFormulaString, matchingColumnNum);
@@ -344,6 +345,7 @@ namespace MITEZA.Trace
 
             //Match function to determine according row;
             var MatchFormulaString = string.Format(matchFormulaFormat, lookupValue.Replace(" ", ""), lookupArrayAddress, isRangesort, lookupValue);
+            if (matchFormulaFormat == "MATCH({0}, {1}, {2})") MatchFormulaString = string.Format(matchFormulaFormat, lookupValue, lookupArrayAddress, isRangesort);
 
             //A syntax of function is: =CELL("address", INDEX(Array, Condition row number, Match Function)).
             return string.Format("=CELL(\"address\", INDEX({0}, {1}, {2}))", lookupArray, matchingRowNum, MatchFormulaString);
@@ -367,7 +369,7 @@ namespace MITEZA.Trace
                     {
                         // Evaluates the whole MATCH call to get the position. A vertical array
                         // uses it as a row index, a horizontal one as a column index.
-                        var matchTypeValue = this._traceHelper.EvaluateToString(this._function.OriginalExpressionString);
+                        var matchTypeValue = this._traceHelper.EvaluateToString(function.OriginalExpressionString);
                         if (lookupArrayRange.RowCount > 1)
                         {
                             matchFormulaString = string.Format("=CELL(\"address\", INDEX({0}, {1}, 1))", lookupArray, matchTypeValue);
