@@ -188,7 +188,7 @@ namespace MITEZA.Trace
                 ShowArrows();
             }
             // rehide worksheets and rows
-            toRehide.ForEach(x => x.RehideRowsAndColumns());
+            toRehide?.ForEach(x => x.RehideRowsAndColumns());
         }
 
 
