@@ -287,13 +287,13 @@ namespace MITEZA.Trace
                             using (var trimmedToUsedRange = namedRange?.IntersectWithUsedRange())
                             {
                                 // Fast path: range on current worksheet and same as last- no visiblity work needed
-                                if (TryFastSelectRange(trimmedToUsedRange, addressData, gotoRange)) 
+                                if (TryFastSelectRange(trimmedToUsedRange ?? namedRange, addressData, gotoRange)) 
                                 {
                                     SelectRangeOpenedExternalWorkbook = false;
                                     return;
                                 }
 
-                                InternalSelectRange(trimmedToUsedRange, gotoRange, performanceLoggerManager);
+                                InternalSelectRange(trimmedToUsedRange ?? namedRange, gotoRange, performanceLoggerManager);
                             }
                         }
                         finally
@@ -1121,7 +1121,7 @@ namespace MITEZA.Trace
                         // moves to the next workbook; the first matching workbook decides the
                         // result through TryGetRange.
                         if (workbook.FullName == Uri.UnescapeDataString(excelAddressData.FullPathName) ||
-                            workbook.Name == Uri.UnescapeDataString(excelAddressData.FullPathName))
+                            workbook.Name == excelAddressData.WorkbookName)
 
 
                         using (var sheet = workbook.GetWorksheetByName(sheetQuery))
