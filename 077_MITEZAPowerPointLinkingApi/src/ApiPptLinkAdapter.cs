@@ -260,13 +260,22 @@ namespace MITEZA.PowerPointLinkingApi
 
                 // When resync occurs, re-populate link destinations to pick up any changes (link info might not have been saved to ppt)
                 // This would be caused by changes made to excel scenarios
-                ApiPptLinksManager.Instance.PopulateAndGetLinkDestinations(true);
-
-                // Assumes every captured id still exists after repopulation; a removed link throws
-                // and is swallowed below, leaving later scenarios unrestored.
-                foreach(KeyValuePair<string, string> kvp in idToScenario)
+                try
                 {
-                    ApiPptLinksManager.Instance.LinkDestinations[kvp.Key].LinkInfo.SetScenario(kvp.Value, null);
+                    ApiPptLinksManager.Instance.PopulateAndGetLinkDestinations(true);
+                }
+                finally
+                {
+                    // Captured ids that no longer exist after repopulation are skipped so the
+                    // remaining scenarios are still restored.
+                    foreach(KeyValuePair<string, string> kvp in idToScenario)
+                    {
+                        if (!ApiPptLinksManager.Instance.LinkDestinations.ContainsKey(kvp.Key))
+                        {
+                            continue;
+                        }
+                        ApiPptLinksManager.Instance.LinkDestinations[kvp.Key].LinkInfo.SetScenario(kvp.Value, null);
+                    }
                 }
             }
             catch (Exception)
