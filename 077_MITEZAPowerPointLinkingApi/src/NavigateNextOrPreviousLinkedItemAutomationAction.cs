@@ -199,8 +199,8 @@ namespace MITEZA.PowerPointLinkingApi
             else if (slideIndex > 0 && shapeIndex < 0)
             {
                 // With no shape selected, the search starts at the first entry of the current
-                // slide; empty slides still have an entry, so this lookup finds one.
-                int firstShapeOfSlide = listShapesInfo.FirstOrDefault(sh => sh.SlideIndex == slideIndex).ShapeId;
+                // slide, or of a later slide when the current one has no entry.
+                int firstShapeOfSlide = listShapesInfo.Where(sh => sh.SlideIndex >= slideIndex).Select(sh => sh.ShapeId).DefaultIfEmpty(int.MaxValue).First();
                 nextShape = listShapesInfo.FirstOrDefault(sh => sh.ShapeId >= firstShapeOfSlide && sh.IsLinkedObject);
             }
             if (nextShape == null || slideIndex < 0)
@@ -224,7 +224,7 @@ namespace MITEZA.PowerPointLinkingApi
             {
                 // With no shape selected, the search ends just before the first entry of the
                 // current slide, so the result lies on an earlier slide.
-                int lastShapeOfLastslide = listShapesInfo.FirstOrDefault(sh => sh.SlideIndex == slideIndex).ShapeId;
+                int lastShapeOfLastslide = listShapesInfo.Where(sh => sh.SlideIndex >= slideIndex).Select(sh => sh.ShapeId).DefaultIfEmpty(int.MaxValue).First();
                 shapeIndex = lastShapeOfLastslide;
             }
             nextShape = listShapesInfo.OrderByDescending(p => p.ShapeId).FirstOrDefault(p => p.ShapeId < shapeIndex && p.IsLinkedObject);
@@ -278,9 +278,16 @@ namespace MITEZA.PowerPointLinkingApi
                             // Id, restricted to the current slide because Ids repeat across
                             // slides.
                             ShapeModel shapeInfo = listShapesInfo.FirstOrDefault(s => s.SlideIndex == slideId && s.Shape != null && s.Shape.Id == item.Id);
-                            shapeIndexList.Add(shapeInfo.ShapeId);
+                            if (shapeInfo != null)
+                            {
+                                shapeIndexList.Add(shapeInfo.ShapeId);
+                            }
                         }
                     }
+                }
+                if (shapeIndexList.Count == 0)
+                {
+                    shapeIndexList.Add(-1);
                 }
             }
             else
