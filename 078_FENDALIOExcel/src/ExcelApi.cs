@@ -1142,14 +1142,17 @@ namespace FENDALIO.Excel
             // If any sheet is protected, a toast is shown and an empty string is returned.
             // Otherwise the workbook theme colors are collected in scheme order, starting at index
             // 1, and turned into custom colors.
-            using (Workbook workbook = _application.GetActiveWorkbook())
+            // With no workbook open, the workbook is null and an empty string is returned.
+            Workbook workbook;
+            _application.TryGetActiveWorkbook(out workbook);
+            using (workbook)
             {
-                if (workbook.Worksheets.Any(e => e.IsProtected))
+                if (workbook != null && workbook.Worksheets.Any(e => e.IsProtected))
                 {
                     ToastNotificationManager.Instance.Show(ResourceStrings.ProtectedWorksheetCustomToastNotificationMessage);
                 } else
 
-                if (_application.Workbooks.Count >= 1)
+                if (workbook != null && _application.Workbooks.Count >= 1)
                 {
                     List<NativeColor> nativeColors = new List<NativeColor>();
                     using (ThemeWrapper themeWrapper = workbook.ThemeWrapper)
