@@ -132,16 +132,19 @@ namespace FENDALIO.Excel
                 else if (string.Equals("ImportLegacyQuickKeySettingsFromMelmefenToMI", action, StringComparison.InvariantCultureIgnoreCase))
                 {
                     new MigrateLegacyQuickKeysAutomationAction((string)parameters[0], (string)parameters[1], _application).Execute();
+                    return new ApiResponse { Success = true, ResultType = ResultType.Com };
                 }
                 else if (string.Equals("InvokePromptMelmefenToMigrateSettings", action, StringComparison.InvariantCultureIgnoreCase))
                 {
                     new PromptToMigrateMelmefenSettingsAutomationAction(_application, (string)parameters[0], (string)parameters[1], (string)parameters[2]).Execute();
                     new ImportLatestAutobackupFromServerAutomationAction().Execute();
+                    return new ApiResponse { Success = true, ResultType = ResultType.Com };
                 }
                 else if (string.Equals("InvokeMELMEFENProActiveStatusChange", action, StringComparison.InvariantCultureIgnoreCase))
                 {
                     var isActive = (bool)parameters[0];
                     UpdateEventHooks(isActive);
+                    return new ApiResponse { Success = true, ResultType = ResultType.Com };
                 }
                 else
                 {
