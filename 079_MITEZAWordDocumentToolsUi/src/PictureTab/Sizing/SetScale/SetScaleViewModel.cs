@@ -72,9 +72,9 @@ namespace MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale
             {
                 if (IsValueValid(CurrentlySelectedShape.ScaleHeight))
                 {
-                    // The cast throws if LockAspectRatio is null, unlike SetLockAspectRatio, which
-                    // checks for it.
-                    float ratioWidth = _adapter.SetScaleHeight(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth, (bool)CurrentlySelectedShape.LockAspectRatio);
+                    // A null LockAspectRatio is sent as unlocked, unlike SetLockAspectRatio, which
+                    // skips it.
+                    float ratioWidth = _adapter.SetScaleHeight(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth, CurrentlySelectedShape.LockAspectRatio ?? false);
                     CurrentlySelectedShape.ScaleWidth = ratioWidth;
                 }
             }
@@ -89,7 +89,7 @@ namespace MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale
             {
                 if (IsValueValid(CurrentlySelectedShape.ScaleWidth))
                 {
-                    float ratioHeight = _adapter.SetScaleWidth(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth, (bool)CurrentlySelectedShape.LockAspectRatio);
+                    float ratioHeight = _adapter.SetScaleWidth(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth, CurrentlySelectedShape.LockAspectRatio ?? false);
                     CurrentlySelectedShape.ScaleHeight = ratioHeight;
                 }
             }
@@ -127,7 +127,10 @@ namespace MITEZA.WordDocumentToolsUi.PictureTab.Sizing.SetScale
         /// </summary>
         public void Dispose()
         {
-            _adapter.SaveSetScaleInfo(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth);
+            if (CurrentlySelectedShape != null)
+            {
+                _adapter.SaveSetScaleInfo(CurrentlySelectedShape.ScaleHeight, CurrentlySelectedShape.ScaleWidth);
+            }
             var disposable = _adapter as IDisposable;
             if (disposable != null)
             {
