@@ -30,8 +30,9 @@ namespace MITEZA.WordDocumentToolsUi.TextTab
         public CorporateColorViewModel(Color model)
         {
             // Assigning Model through the private setter raises no notification, so IsCloseToWhite
-            // stays false until some property change is raised.
+            // is computed here.
             this.Model = model;
+            this.IsCloseToWhite = this.IsWhite();
         }
         #endregion
 
@@ -41,6 +42,7 @@ namespace MITEZA.WordDocumentToolsUi.TextTab
         {
             this.Model = indexedColor.Color;
             this.Index = indexedColor.Index;
+            this.IsCloseToWhite = this.IsWhite();
         }
 
         /// <summary>
