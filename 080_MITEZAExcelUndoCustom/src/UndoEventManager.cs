@@ -404,12 +404,11 @@ namespace MITEZA.ExcelUndoCustom
                                 msUndo.Add(new ColorUndoObject(cellText.Color, rangeText.Color, cutRange, "Font"));
                             }
 
-                            // The fill is compared with the destination's font colour, not with
-                            // its fill.
-                            if (rangeFill.Color != cellText.Color)
+                            // The fill is compared with the destination's fill.
+                            if (rangeFill.Color != cellFill.Color)
                             {
                                 if (rangeFill.ColorEntity.ItemType != ColorEntityType.NoFill
-                                    || cellText.ColorEntity.ItemType != ColorEntityType.NoFill)
+                                    || cellFill.ColorEntity.ItemType != ColorEntityType.NoFill)
                                 {
                                     _enableColorEventProcessing = false;
                                     msUndo.Add(new ColorUndoObject(cellFill.ColorEntity, rangeFill.ColorEntity, cutRange, "Fill"));
@@ -459,10 +458,10 @@ namespace MITEZA.ExcelUndoCustom
                                     msUndo.Add(new ColorUndoObject(rangeFont.Color, cutFont.Color, cutRange, "Font"));
                                 }
 
-                                if (cutFill.Color != rangeFont.Color)
+                                if (cutFill.Color != rangeFill.Color)
                                 {
                                     if (cutFill.ColorEntity?.ItemType != ColorEntityType.NoFill
-                                        || rangeFont.ColorEntity.ItemType != ColorEntityType.NoFill)
+                                        || rangeFill.ColorEntity?.ItemType != ColorEntityType.NoFill)
                                     {
                                         if (rangeFill.Color == Color.Black)
                                         {
