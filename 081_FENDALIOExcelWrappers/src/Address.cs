@@ -409,8 +409,8 @@ namespace FENDALIO.ExcelWrappers
             }
             else
             {
-                // The external form has no quotes and no path, e.g. "[Book1.xlsx]Sheet1!A1".
-                return string.Format("[{0}]{1}!{2}", _workbookName, SheetPart, CellPart(singleCellOnly));
+                // The external form is quoted and has no path, e.g. "'[Book1.xlsx]Sheet1'!A1".
+                return string.Format("'[{0}]{1}'!{2}", _workbookName, SheetPart, CellPart(singleCellOnly));
             }
         }
 
