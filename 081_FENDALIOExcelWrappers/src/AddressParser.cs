@@ -97,19 +97,22 @@ namespace FENDALIO.ExcelWrappers
 
 
 
-			while (trimmedToken.Substring(curLoc).IndexOf('!') != -1)
+			while (curLoc < trimmedToken.Length)
 			{
 				string fullRng;
 				string unionSegment = trimmedToken.Substring(curLoc);
 				locOfColon = unionSegment.IndexOf(':');
-				locOfRng = unionSegment.IndexOf('!');
+				int segLen = (locOfColon != -1) ? locOfColon : unionSegment.Length;
+				locOfRng = unionSegment.IndexOf('!', 0, segLen);
 				// A segment runs from '!' up to the next colon, or to the end when there is none.
-				len = (locOfColon != -1) ? locOfColon - locOfRng : unionSegment.Length - locOfRng;
-				fullRng = "'" + path + workbook + "'" + trimmedToken.Substring(curLoc).Substring(locOfRng, len) + ":";
+				len = segLen - locOfRng;
+				if (locOfRng == -1)
+					fullRng = unionSegment.Substring(0, segLen) + ":";
+				else
+					fullRng = "'" + path + workbook + "'" + unionSegment.Substring(locOfRng, len) + ":";
 				fullUnion += fullRng;
-				// Skips the prefix, the copied part and one separator; a segment of a different
-				// length throws the scan out of step.
-				curLoc += workbook.Length + len + 1; //plus one to ignore the comma;
+				// Skips this segment's own prefix, the copied part and one separator.
+				curLoc += segLen + 1; //plus one to ignore the comma;
 				if (curLoc > trimmedToken.Length)
 				{
 					break;
