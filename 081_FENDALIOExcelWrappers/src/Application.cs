@@ -239,7 +239,14 @@ namespace FENDALIO.ExcelWrappers
                 // call to reset.
                 if (_programmaticSelectionInProgress.Value == true)
                 {
-                    return action();
+                    try
+                    {
+                        return action();
+                    }
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(_programmaticSelectionInProgress);
+                    }
                 }
 
                 try

@@ -55,6 +55,15 @@ namespace Suite.Tests.Excel
         }
 
         [Fact]
+        public void ASelectionOperationNestedInAnotherLetsLaterOnesOnOtherThreadsRun()
+        {
+            Assert.Equal(2, Application.ExecuteSelectionOperation(() => Application.ExecuteSelectionOperation(() => 1) + 1));
+
+            int fromOtherThread = System.Threading.Tasks.Task.Run(() => Application.ExecuteSelectionOperation(() => 3)).Result;
+            Assert.Equal(3, fromOtherThread);
+        }
+
+        [Fact]
         public void TheCellWalkVisitsTheUsedRangeRowByRowAndStopsWhenAsked()
         {
             using (var app = NewExcel())
