@@ -174,7 +174,10 @@ namespace FENDALIO.ExcelWrappers
             {
                 // The OLE color is stored as 0x00BBGGRR, so 0x0000FF gives red 255, green 0 and
                 // blue 0.
-                int oleTranslatedTintColor = Convert.ToInt32((double)WrappedObject.Color);
+                object color = WrappedObject.Color;
+                if (color == null || Convert.IsDBNull(color))
+                    return D.Color.Empty;
+                int oleTranslatedTintColor = Convert.ToInt32((double)color);
                 return D.Color.FromArgb((byte)(oleTranslatedTintColor & 0xFF), (byte)((oleTranslatedTintColor >> 0x8) & 0xFF), (byte)((oleTranslatedTintColor >> 0x10) & 0xFF));
             }
             set
