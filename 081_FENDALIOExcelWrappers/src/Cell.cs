@@ -273,7 +273,7 @@ namespace FENDALIO.ExcelWrappers
                             // A non-header result is a cell in an earlier data block; the search
                             // continues upward from there.
                             if (resultCell != null)
-                                return LoopThroughColumnsUntilHeaderIsFound(resultCell, worksheetCells);
+                                return LoopThroughColumnsUntilHeaderIsFound(resultCell.Clone(), worksheetCells);
 
                             return null;
                         }
@@ -382,7 +382,7 @@ namespace FENDALIO.ExcelWrappers
                             return GetValueFromCellOrReturnNull(resultCell, worksheetCells, true);
 
                         if (resultCell != null)
-                            return LoopThroughRowsUntilHeaderIsFound(resultCell, worksheetCells);
+                            return LoopThroughRowsUntilHeaderIsFound(resultCell.Clone(), worksheetCells);
 
                         return null;
                     }
@@ -575,12 +575,12 @@ namespace FENDALIO.ExcelWrappers
         /// <returns></returns>
         private Cell CheckForSpacesAndReturnHeaderForRow(Cell cell, Range worksheetCells, out bool isHeader)
         {
-            // The cell itself is returned, not a clone, unlike the column version, so the caller's
-            // using block disposes the caller's own cell.
+            // A clone is returned, as in the column version, so the caller's using block disposes
+            // only its own wrapper.
             if (IsCellAHeader(cell))
             {
                 isHeader = true;
-                return cell;
+                return cell.Clone();
             }
             // In column 2 only column 1 remains to the left, so it alone decides the outcome.
             if (cell.Column == 2)
