@@ -119,10 +119,10 @@ namespace FENDALIO.ExcelWrappers
 
             using (ChartObject chartObject = ChartObject)
             {
-                // The size is captured before copying and restored afterwards, even when every
-                // retry fails, because the copy can leave the chart object resized.
-                double h = chartObject.Height;
-                double w = chartObject.Width;
+                // The size of an embedded chart is captured before copying and restored afterwards,
+                // even when every retry fails, because the copy can leave the chart object resized.
+                double h = chartObject == null ? 0 : chartObject.Height;
+                double w = chartObject == null ? 0 : chartObject.Width;
 
                 try
                 {
@@ -134,8 +134,11 @@ namespace FENDALIO.ExcelWrappers
                 }
                 finally
                 {
-                    chartObject.Height = h;
-                    chartObject.Width = w;
+                    if (chartObject != null)
+                    {
+                        chartObject.Height = h;
+                        chartObject.Width = w;
+                    }
                 }
             }
         }
