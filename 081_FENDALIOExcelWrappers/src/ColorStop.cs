@@ -44,8 +44,8 @@ namespace FENDALIO.ExcelWrappers
 				}
 				return color;
 			}
-		    // The Color struct is handed to the host as it is, with no conversion back to OLE.
-		    set => WrappedObject.Color = value;
+		    // The Color struct is converted back to an OLE color before it is handed to the host.
+		    set => WrappedObject.Color = ColorTranslator.ToOle(value);
 		}
 
 		public int ThemeColor
