@@ -168,10 +168,10 @@ namespace FENDALIO.ExcelWrappers
 		{
 			try
 			{
-				int index;
-				// Strings that parse as integers are treated as indices, so a property named "3"
-				// cannot be looked up by name.
-				if (!int.TryParse(indexOrName.ToString(), out index))
+				int index = indexOrName is int ? (int)indexOrName : 0;
+				// Integers are treated as indices; strings are always looked up by name, so a
+				// property named "3" is found by its name.
+				if (!(indexOrName is int))
 				{
 					// An unknown name yields index 0, which Excel rejects; the catch below then
 					// turns that into null.
