@@ -36,10 +36,16 @@ namespace FENDALIO.ExcelWrappers
 				if(index < 0 || index > Count-1)
 					throw new IndexOutOfRangeException(string.Format(ResourceStrings.IndexOutOfRangeExceptionMessage, index, Count, ResourceStrings.Dialogs));
 
-				// The integer is cast directly to XlBuiltInDialog and not offset by one, unlike
-				// the other indexers. The bounds check therefore uses Count against dialog
-				// constants, not positions.
-				return Dialog.CreateWrapper(WrappedObject[(Excel.XlBuiltInDialog)index]);
+				// The wrapped collection is keyed by XlBuiltInDialog, so the dialog at the
+				// zero-based position is found by enumerating the collection.
+				int position = 0;
+				foreach (Excel.Dialog dialog in WrappedObject)
+				{
+					if (position++ == index)
+						return Dialog.CreateWrapper(dialog);
+					dialog.SafeComRelease();
+				}
+				throw new IndexOutOfRangeException(string.Format(ResourceStrings.IndexOutOfRangeExceptionMessage, index, Count, ResourceStrings.Dialogs));
 			}
 		}
 

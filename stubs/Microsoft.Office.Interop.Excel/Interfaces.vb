@@ -182,6 +182,7 @@ Namespace Microsoft.Office.Interop.Excel
     End Interface
 
     Public Interface Dialogs
+        Inherits IEnumerable
         ReadOnly Property Count As Integer
         Default ReadOnly Property Item(Index As XlBuiltInDialog) As Dialog
     End Interface

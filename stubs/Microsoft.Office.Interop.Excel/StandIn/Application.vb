@@ -310,6 +310,10 @@ Namespace Microsoft.Office.Interop.Excel
                 Return d
             End Get
         End Property
+
+        Public Function GetEnumerator() As IEnumerator Implements IEnumerable.GetEnumerator
+            Return Items.Values.GetEnumerator()
+        End Function
     End Class
 
     Public Class ErrorCheckingOptionsClass
