@@ -339,6 +339,7 @@ namespace FENDALIO.ExcelWrappers
           {
             // If the are no active windows, e.g. when processing 
             // new workbooks just loaded and not activated, ignore this
+            _oldActiveWindowView = OfficeWrapperEnums.ExcelWindowView.NoChange;
           }
         }
       }
@@ -401,10 +402,10 @@ namespace FENDALIO.ExcelWrappers
             }
           }
 
-          if (_iteration != ExcelStatus.NoChange && _excelApplication.Iteration != _oldIteration)
+          if (_iteration != ExcelStatus.NoChange && _workbook != null && _excelApplication.Iteration != _oldIteration)
             _excelApplication.Iteration = _oldIteration;
 
-          if (_calculation != ExcelCalculationStatus.NoChange && _excelApplication.Calculation != ((OfficeWrapperEnums.ExcelCalculation)_oldCalculation))
+          if (_calculation != ExcelCalculationStatus.NoChange && _workbook != null && _excelApplication.Calculation != ((OfficeWrapperEnums.ExcelCalculation)_oldCalculation))
             _excelApplication.Calculation = (OfficeWrapperEnums.ExcelCalculation)_oldCalculation;
 
           if (_displayGrid != ExcelStatus.NoChange)

@@ -49,5 +49,25 @@ namespace Suite.Tests.Excel
                 }
             }
         }
+
+        [Fact]
+        public void PopPutsBackScreenUpdatingWhenNoWindowWasActiveAtPush()
+        {
+            // As the background automator does on an Excel it attaches to: no workbook is open.
+            using (var app = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application()))
+            {
+                var state = new ExcelState(app)
+                {
+                    ActiveWindowView = ExcelState.ExcelWindowView.xlPageBreakPreview,
+                    ScreenUpdating = ExcelState.ExcelStatus.xlOff
+                };
+                state.Push();
+                Assert.False(app.ScreenUpdating);
+
+                state.Pop();
+
+                Assert.True(app.ScreenUpdating);
+            }
+        }
     }
 }
