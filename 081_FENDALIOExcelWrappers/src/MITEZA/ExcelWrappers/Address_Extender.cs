@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 
 namespace MITEZA.ExcelWrappers
 {
@@ -42,8 +43,8 @@ namespace MITEZA.ExcelWrappers
 
         public static string FormatToLocalAddress(string worksheetName, string rangeAddress)
         {
-            //need to wrap in single quotes if sheet name has spaces
-            if (worksheetName.Contains(" "))
+            //need to wrap in single quotes if sheet name has spaces or punctuation, or starts with a digit
+            if (worksheetName.Length > 0 && (char.IsDigit(worksheetName[0]) || !worksheetName.All(c => char.IsLetterOrDigit(c) || c == '_')))
             {
                 worksheetName = "'" + worksheetName + "'";
             }
