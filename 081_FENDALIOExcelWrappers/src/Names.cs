@@ -170,7 +170,7 @@ namespace FENDALIO.ExcelWrappers
                                     returnName.Dispose();
                                     return this[currentIndex];
                                 }
-                                else if (!nextDoorNeighbor.NameString.EndsWith(name))
+                                else if (!nextDoorNeighbor.NameString.Contains(name))
                                 {
                                     break; //Not there....get out 
                                 }
