@@ -89,9 +89,13 @@ namespace FENDALIO.ExcelWrappers
                     return Worksheet.CreateWrapper((Excel.Worksheet)parent);
                 }
 
-                // A parent that is neither a worksheet nor a Shapes collection makes this cast
-                // throw InvalidCastException.
-                Excel.Shapes shapes = (Excel.Shapes)parent;
+                // A parent that is neither a worksheet nor a Shapes collection yields null.
+                Excel.Shapes shapes = parent as Excel.Shapes;
+                if (shapes == null)
+                {
+                    ComWrapperHelperFunctions.SafeComRelease(parent);
+                    return null;
+                }
                 object shapesParent = shapes.Parent;
                 if (shapesParent is Excel.Worksheet)
                 {
