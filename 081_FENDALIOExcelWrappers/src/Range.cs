@@ -1669,7 +1669,12 @@ namespace FENDALIO.ExcelWrappers
                     {
                         using (area)
                         {
-                            vals = (object[,])area.WrappedObject.Value2;
+                            object areaValue = area.WrappedObject.Value2;
+                            if (!(areaValue is object[,]) && !Convert.IsDBNull(areaValue) && areaValue != null && !string.IsNullOrEmpty(areaValue.ToString()))
+                            {
+                                return false;
+                            }
+                            vals = areaValue as object[,];
                             if (vals != null)
                             {
                                 var temp = vals;
@@ -2059,9 +2064,10 @@ namespace FENDALIO.ExcelWrappers
             }
             catch (Exception ex)
             {
-                // Every failure while writing, the resize included, is logged and not rethrown, so
-                // callers get no error signal from this method.
+                // Every failure while writing, the resize included, is logged and rethrown, so
+                // callers see the error.
                 Logger.Default.Error(ex, ResourceStrings.ErrorWritingFormulasToGivenRange);
+                throw;
             }
         }
 
