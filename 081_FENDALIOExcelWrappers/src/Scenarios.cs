@@ -118,8 +118,8 @@ namespace FENDALIO.ExcelWrappers
 
         /// <summary>
         /// The name indexer turns one COM error code into IndexOutOfRangeException and rethrows all
-        /// other COMExceptions. That means the false branch here covers only a COMException
-        /// carrying this other code, and an unknown name still throws.
+        /// other COMExceptions. That means the false branch here covers a COMException carrying
+        /// this other code, and an unknown name reported as IndexOutOfRangeException.
         /// </summary>
         public bool TryGetScenarioByName(string scenarioName, out Scenario scenario)
         {
@@ -128,6 +128,10 @@ namespace FENDALIO.ExcelWrappers
             {
                 scenario = this[scenarioName];
                 return true;
+            }
+            catch (IndexOutOfRangeException)
+            {
+                return false;
             }
             catch (System.Runtime.InteropServices.COMException ce)
             {
