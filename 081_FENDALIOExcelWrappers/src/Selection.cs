@@ -417,9 +417,13 @@ namespace FENDALIO.ExcelWrappers
                 // Disposing the range here releases the extra reference that TryGetRange added.
                 using (range)
                 {
-                    // For a range of several cells, Formula may return an array, so ToString then
-                    // gives the array's type name rather than a formula.
-                    formula = range.Formula.ToString();
+                    // For a range of several cells, Formula may return an array, so the formula
+                    // of its first cell is taken.
+                    object value = range.Formula;
+                    var cells = value as Array;
+                    if (cells != null)
+                        value = cells.GetValue(cells.GetLowerBound(0), cells.GetLowerBound(1));
+                    formula = value.ToString();
                     return true;
                 }
             }
