@@ -399,13 +399,12 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                // The cast works only when XValues holds this wrapper type. A raw COM Range or an
-                // array will throw InvalidCastException.
-                return (Range)WrappedObject.XValues;
+                // XValues must hold a COM Range; an array will throw InvalidCastException.
+                return Range.CreateWrapper((ExcelInterop.Range)WrappedObject.XValues);
             }
             set
             {
-                WrappedObject.XValues = value;
+                WrappedObject.XValues = value.GetUnsafeRange();
             }
         }
 
@@ -425,13 +424,12 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                // The cast works only when Values holds this wrapper type. A raw COM Range or an
-                // array will throw InvalidCastException.
-                return (Range)WrappedObject.Values;
+                // Values must hold a COM Range; an array will throw InvalidCastException.
+                return Range.CreateWrapper((ExcelInterop.Range)WrappedObject.Values);
             }
             set
             {
-                WrappedObject.Values = value;
+                WrappedObject.Values = value.GetUnsafeRange();
             }
         }
 
