@@ -71,8 +71,12 @@ namespace FENDALIO.ExcelWrappers
                     throw new IndexOutOfRangeException(
                         String.Format(ResourceStrings.IndexOutOfRangeExceptionMessage, index, Count, ResourceStrings.Worksheets));
                 // The 0-based index becomes the 1-based COM index. A chart sheet at that position
-                // yields a null COM object after the "as" cast.
-                return Worksheet.CreateWrapper(_wrappedObject[index + 1] as Excel.Worksheet);
+                // is released and reported as out of range.
+                Worksheet ws;
+                if (!TryGetWorksheet(index + 1, out ws))
+                    throw new IndexOutOfRangeException(
+                        String.Format(ResourceStrings.IndexOutOfRangeExceptionMessage, index, Count, ResourceStrings.Worksheets));
+                return ws;
             }
         }
         /// <summary>
@@ -86,7 +90,10 @@ namespace FENDALIO.ExcelWrappers
             {
                 try
                 {
-                    return Worksheet.CreateWrapper(_wrappedObject[name] as Excel.Worksheet);
+                    Worksheet ws;
+                    if (!TryGetWorksheet(name, out ws))
+                        throw new IndexOutOfRangeException(String.Format(ResourceStrings.NotWorksheetInCollection, name));
+                    return ws;
                 }
                 catch (System.Runtime.InteropServices.COMException exc)
                 {
