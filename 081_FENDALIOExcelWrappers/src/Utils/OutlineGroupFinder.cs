@@ -245,7 +245,10 @@ namespace FENDALIO.ExcelWrappers.Utils
                         // that item.
                         if (rangeEnumerator.IsCurrentValid)
                         {
-                            lastItem = rangeEnumerator.Current;
+                            lastItem = rangeEnumerator.Current.OutlineLevel < group.OutlineLevel
+                                ? null
+                                : rangeEnumerator.Current;
+                            group.To = internalGroup.To;
                             iterate = true;
                         }
                         else
