@@ -61,9 +61,10 @@ namespace FENDALIO.ExcelWrappers.Utils
                 return null;
             }
 
+            Range ownedUsedRange = null;
             if (insideUsedRange == null)
             {
-                insideUsedRange = IntersectWithUsedRange(range);
+                insideUsedRange = ownedUsedRange = IntersectWithUsedRange(range);
             }
 
             System.Drawing.Region toScan = null;
@@ -96,6 +97,11 @@ namespace FENDALIO.ExcelWrappers.Utils
                             toScan.Exclude(new_area);
                         }
                 }
+            }
+
+            if (ownedUsedRange != null)
+            {
+                ((IDisposable)ownedUsedRange).Dispose();
             }
 
             var scans = toScan.GetRegionScans(new Matrix());
