@@ -721,9 +721,11 @@ namespace FENDALIO.ExcelWrappers
             if (sheetNames.Count() == selectedSheetNames.Count() && !sheetNames.Except(selectedSheetNames).Any())
             {
                 // If there's only one sheet, the activesheet will the the selected sheet
-                using (Worksheet active = ActiveSheet)
+                Worksheet active;
+                bool activeIsWorksheet = TryGetActiveWorksheet(out active);
+                using (active)
                 {
-                    if (sheetNames.Count() == 1 || active.Name == sheetNames[0])
+                    if (sheetNames.Count() == 1 || (activeIsWorksheet && active.Name == sheetNames[0]))
                     {
                         return;
                     }
