@@ -286,7 +286,9 @@ namespace WELRINIX.Clients.Office.PowerPoint.Models
                 // The index refers to the sorted font list, so a dropdown filled from
                 // GetEmpowerAllowedFontNames lines up with it. A font that is not in the list
                 // gives -1.
-                index = GetEmpowerAllowedFontNames().IndexOf(fontName);
+                var fontNames = GetEmpowerAllowedFontNames();
+                if (fontNames != null)
+                    index = fontNames.IndexOf(fontName);
             }
             return index;
         }
