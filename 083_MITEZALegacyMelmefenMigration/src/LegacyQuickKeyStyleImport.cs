@@ -174,9 +174,9 @@ namespace MITEZA.LegacyMelmefenMigration
                 case "TextDirection":
                     return "ReadingOrder";
                 case "Italics":
-                    // Italics combined with an earlier Bold become a single BoldItalic property,
-                    // and the Bold entry is removed. This works only if Bold came before Italics
-                    // in the XML.
+                    // Italics combined with an earlier Bold that is not xlNo become a single
+                    // BoldItalic property, and the Bold entry is removed. This works only if Bold
+                    // came before Italics in the XML.
                     return GetFontStyle(formatChanges);
                 default:
                     return propertyName;
@@ -189,7 +189,7 @@ namespace MITEZA.LegacyMelmefenMigration
         /// <returns>Mi or melmefen font style</returns>
         private string GetFontStyle(List<FormatChange> formatChanges)
         {
-            if (formatChanges.RemoveAll(s => s.Property == "Bold") > 0)
+            if (formatChanges.RemoveAll(s => s.Property == "Bold" && s.Value != FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelYesNoGuess.xlNo.ToString()) > 0)
             {
                 return "BoldItalic";
             }

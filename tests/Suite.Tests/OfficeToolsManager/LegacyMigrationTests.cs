@@ -131,6 +131,30 @@ namespace Suite.Tests.OfficeToolsManager
             Assert.Equal("CA-Oemplus", ExcelQuickKeyManager.Instance.KeyBindingsByCommandId[ExcelCommandIds.IncreaseZoom].KeyMask);
         }
 
+        [Fact]
+        public void ALegacyStyleThatIsItalicButNotBoldIsImportedWithoutBold()
+        {
+            const string styles =
+                "<ArrayOfKeyBindingData xmlns:d3p1=\"http://schemas.datacontract.org/2004/07/FENDALIO.QuickKeysCycles\">" +
+                "<CellStyleData><Id>User-Style-Italic</Id><Name>Legacy Italic</Name>" +
+                "<Bold><d3p1:IsSet>true</d3p1:IsSet><d3p1:Value>xlNo</d3p1:Value></Bold>" +
+                "<Italics><d3p1:IsSet>true</d3p1:IsSet><d3p1:Value>xlYes</d3p1:Value></Italics>" +
+                "</CellStyleData></ArrayOfKeyBindingData>";
+            try
+            {
+                new LegacyQuickKeySettingsImportManager(styles, null);
+
+                var changes = StylesManager.Instance.ExcelCellStylesMap["User-Style-Italic"].FormatChanges.FormatChanges;
+                Assert.DoesNotContain(changes, c => c.Property == "BoldItalic");
+                Assert.Contains(changes, c => c.Property == "Bold" && c.Value == "False");
+                Assert.Contains(changes, c => c.Property == "Italic" && c.Value == "True");
+            }
+            finally
+            {
+                StylesManager.Instance.RemoveCustomStyle("User-Style-Italic");
+            }
+        }
+
         [Theory]
         [InlineData("D, Shift, Control", "CS-D")]
         [InlineData("F5, Alt", "A-F5")]
