@@ -155,12 +155,11 @@ namespace MITEZA.SharedSettings
 						{
 							Directory.CreateDirectory(directoryName);
 						}
-						// The returned task is not awaited: the download runs on after this method
-						// returns, and its errors do not reach the catch blocks below.
-						webClientExtender.DownloadFileTaskAsync(downloadLink.AbsoluteUri, downloadLocation);
+						// The download completes before this method returns, so its errors reach
+						// the catch blocks below.
+						webClientExtender.DownloadFile(downloadLink.AbsoluteUri, downloadLocation);
 					}
-					// Set inside the using block; disposing the client afterwards may cut off the
-					// download still in progress.
+					// Set inside the using block, once any download has finished.
 					result = true;
 				}
 			}

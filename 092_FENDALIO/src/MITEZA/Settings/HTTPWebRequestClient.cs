@@ -267,7 +267,7 @@ namespace MITEZA.Settings
                     isFileDownloaded = true;
                 }
             }
-            catch (WebException ex)
+            catch (WebException ex) when (ex.Response != null)
             {
                 using (var response = ex.Response)
                 {
