@@ -36,6 +36,12 @@ namespace FENDALIO.IPC.SharedMemory
         {
             OnChangedEvent.Unsubscribe(function);
         }
+
+        public override void Dispose()
+        {
+            OnChangedEvent.Dispose();
+            base.Dispose();
+        }
         #endregion
     }
 }

@@ -103,7 +103,7 @@ namespace FENDALIO.IPC.SharedMemory
             _smm.Clear();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             _smm.Dispose();
         }
