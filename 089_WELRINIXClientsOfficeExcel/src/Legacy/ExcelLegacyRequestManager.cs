@@ -173,8 +173,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
                             requestElement.Add(
                                 new XAttribute("parm" + (paramNumber + 1),
                                                // Parameter number, Starting with parameter number 1s
-                                    SecurityElement.Escape(
-                                        Convert.ToString(GetDelimitedString((object[])r.Parameters[paramNumber]))))); // Value
+                                        Convert.ToString(GetDelimitedString((object[])r.Parameters[paramNumber])))); // Value
                         }
                         else
                         {
