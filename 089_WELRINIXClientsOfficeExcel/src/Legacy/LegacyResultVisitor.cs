@@ -44,17 +44,19 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 				{
 					if (MelmefenFunctionToDispId == null)
 					{
-						MelmefenFunctionToDispId = new Dictionary<Results.FunctionName, int>();
+						var map = new Dictionary<Results.FunctionName, int>();
 
 						foreach (var descriptor in functionModel.LegacyDescriptors.Where(d => d.LegacyFunction))
 						{
 							// Legacy names are matched case-insensitively; when two descriptors
 							// share a name, the first one seen keeps its dispatch id.
-							if (Enum.TryParse(descriptor.LegacyName, true, out FunctionName legacyName) && !MelmefenFunctionToDispId.ContainsKey(legacyName))
+							if (Enum.TryParse(descriptor.LegacyName, true, out FunctionName legacyName) && !map.ContainsKey(legacyName))
 							{
-								MelmefenFunctionToDispId.Add(legacyName, descriptor.ExternalDispId);
+								map.Add(legacyName, descriptor.ExternalDispId);
 							}
 						}
+
+						System.Threading.Volatile.Write(ref MelmefenFunctionToDispId, map);
 					}
 				}
 			}
