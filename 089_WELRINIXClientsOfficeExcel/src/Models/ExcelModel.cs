@@ -1144,12 +1144,15 @@ namespace WELRINIX.Clients.Office.Excel.Models
 			// Required entries are added after the existing values, so an entry already present is
 			// not written twice. If three distinct values were read and two new ones are added
 			// here, five values end up in OPEN through OPEN4.
-			openKeyValues.Add(@"/A ""WELRINIX.Clients.Office.Excel.Functions""");
-			openKeyValues.Add(@"/A ""ciqfunctions.udf""");
-			openKeyValues.Add(welrinixXl);
+			if (!openKeyValues.Any(v => v.ToUpper().Contains("WELRINIX.CLIENTS.OFFICE.EXCEL.FUNCTIONS")))
+				openKeyValues.Add(@"/A ""WELRINIX.Clients.Office.Excel.Functions""");
+			if (!openKeyValues.Any(v => v.ToUpper().Contains("CIQFUNCTIONS.UDF")))
+				openKeyValues.Add(@"/A ""ciqfunctions.udf""");
+			if (!openKeyValues.Any(v => v.ToUpper().Contains("SNLXLADDIN.XLA")))
+				openKeyValues.Add(welrinixXl);
 			// The Tools entry is added only when that COM add-in is connected, matching the
 			// startup check that does not demand it otherwise.
-			if (this.IsOfficeToolsRunning)
+			if (this.IsOfficeToolsRunning && !openKeyValues.Any(v => v.ToUpper().Contains("PRESCENTERAPI.XLAM")))
 			{
 				openKeyValues.Add(welrinixIPC);
 			}
