@@ -347,9 +347,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
             serverValue = serverValue.Replace("\r", string.Empty);
 
             //https://support.office.com/en-gb/article/Excel-specifications-and-limits-16c69c74-3d6a-4aaf-ba35-e6eb276e8eaa 
-            if (serverValue.Length > 32768)
+            if (serverValue.Length > 32767)
             {
-                serverValue = serverValue.Substring(0, 32768);
+                serverValue = serverValue.Substring(0, 32767);
             }
 
             return serverValue;
