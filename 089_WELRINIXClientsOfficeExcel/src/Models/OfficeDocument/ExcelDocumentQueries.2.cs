@@ -146,7 +146,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
 				if (storedObject != null || queryScanResult.Format == PersistedQueryFormat.Query)
 				{
 					// An online copy takes precedence over the scanned data.
-					querySheet.EmbedQuery(queryScanResult.Name, GetQueryContents(storedObject));
+					querySheet.EmbedQuery(queryScanResult.Name, storedObject != null ? GetQueryContents(storedObject) : queryScanResult.GetQueryData());
 					queriesEmbedded = true;
 				}
 				else if (queryScanResult.Format == PersistedQueryFormat.Combined)
