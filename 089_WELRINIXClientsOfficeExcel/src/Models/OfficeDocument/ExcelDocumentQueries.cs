@@ -112,9 +112,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
 					}
 				}
 
-				// An online copy takes precedence over the scanned data; for the Java format the
-				// online contents are used even when onlineQuery is null.
-				if (onlineQuery != null || result.Format == PersistedQueryFormat.Java)
+				// An online copy takes precedence over the scanned data.
+				if (onlineQuery != null)
 				{
 					querySheet.EmbedQuery(result.Name, GetQueryContents(onlineQuery));
 					retval = true;
