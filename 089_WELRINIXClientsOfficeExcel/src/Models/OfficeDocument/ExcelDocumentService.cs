@@ -197,7 +197,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument {
 				return true;
 			} else if (string.Equals(options.Scope, FunctionConversionScope.Workbook.ToString(), StringComparison.InvariantCultureIgnoreCase)) {
 				Excel.Workbook activeWorkBook = range as Excel.Workbook;
-				foreach (Excel.Worksheet item in activeWorkBook.Sheets) {
+				foreach (Excel.Worksheet item in activeWorkBook.Worksheets) {
 					Excel.Range requestSheet = item.Cells.SpecialCells(XlCellType.xlCellTypeLastCell, Type.Missing);
 					this.ClearFormulaContent(item.Range["A1", requestSheet]);
 				}
@@ -503,6 +503,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument {
 				Exception exception = null;
 				if (localFullCellAddress.Contains("!")) {
 					sheetName = localFullCellAddress.Split('!')[0];
+					if (sheetName.Length > 1 && sheetName.StartsWith("'") && sheetName.EndsWith("'")) {
+						sheetName = sheetName.Substring(1, sheetName.Length - 2).Replace("''", "'");
+					}
 					this.ExcelModel.InvokeOnMainThread(() => {
 						try {
 							var application = this.ExcelModel.Excel;
