@@ -83,13 +83,12 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
                 object finalStatementIndexCellValue = ExcelUtility.EvaluateCellValue(queryRange.Cells[1, 8], querySheet);
 
                 // When a mandatory cell came back evaluated but null, the last parsed copy from
-                // the cache is returned instead. By C# precedence the cache check binds only to
-                // the exchanges test, so a null name, mask, criteria or statements cell indexes
-                // the cache unguarded and throws when no entry exists.
-                if (queryNameEvaluated && queryNameCellValue == null || (maskKeyEvaluated && maskKeyCellValue == null ||
+                // the cache is returned instead. The cache check applies to every mandatory cell,
+                // so when no entry exists the row is parsed as it stands.
+                if ((queryNameEvaluated && queryNameCellValue == null || (maskKeyEvaluated && maskKeyCellValue == null ||
                                                                          (criteriaEvaluated && criteriaCellValue == null ||
                                                                           (statementsEvaluated && statementsCellValue == null ||
-                                                                           exchangesEvaluated && exchangesCellValue == null && CachedQueries.ContainsKey(name)))))
+                                                                           exchangesEvaluated && exchangesCellValue == null)))) && CachedQueries.ContainsKey(name))
                 {
                     return CachedQueries[name];
                 }
