@@ -16,7 +16,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
     /// </summary>
     [ComVisible(true)]
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
-    [ComSourceInterfacesAttribute(typeof(IOfficeDocumentCellWebviewAdapter))]
+    [ComDefaultInterfaceAttribute(typeof(IOfficeDocumentCellWebviewAdapter))]
     public class OfficeDocumentCellWebviewAdapter : Disposable, IOfficeDocumentCellWebviewAdapter
     {
         private IOfficeDocumentCell documentCell;
