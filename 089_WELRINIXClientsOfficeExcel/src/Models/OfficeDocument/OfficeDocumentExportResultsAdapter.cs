@@ -112,9 +112,19 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                         // The wrapped object is disposed only when this release drops the
                         // runtime-callable-wrapper count to zero. If references remain, only this
                         // one is released.
-                        if (Marshal.ReleaseComObject(results) == 0)
+                        IntPtr unknown = Marshal.GetIUnknownForObject(results);
+                        try
                         {
-                            results.Dispose();
+                            if (Marshal.ReleaseComObject(results) == 0)
+                            {
+                                var last = (IOfficeDocumentExportResults)Marshal.GetObjectForIUnknown(unknown);
+                                last.Dispose();
+                                Marshal.ReleaseComObject(last);
+                            }
+                        }
+                        finally
+                        {
+                            Marshal.Release(unknown);
                         }
                     }
                     results = null;
