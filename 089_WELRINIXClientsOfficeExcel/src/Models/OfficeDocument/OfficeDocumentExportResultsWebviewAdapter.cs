@@ -121,12 +121,28 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                     // dropped and never has Dispose called on it.
                     if (Marshal.IsComObject(results))
                     {
-                        // The wrapped object is disposed only after the last
-                        // runtime-callable-wrapper reference is gone. While other references
-                        // remain, only this reference is released.
-                        if (Marshal.ReleaseComObject(results) == 0)
+                        // The wrapped object is disposed only when this holds the last
+                        // runtime-callable-wrapper reference, just before that reference is
+                        // released. While other references remain, only this reference is released.
+                        var unknown = Marshal.GetIUnknownForObject(results);
+                        try
                         {
-                            results.Dispose();
+                            Marshal.GetObjectForIUnknown(unknown);
+                        }
+                        finally
+                        {
+                            Marshal.Release(unknown);
+                        }
+                        try
+                        {
+                            if (Marshal.ReleaseComObject(results) == 1)
+                            {
+                                results.Dispose();
+                            }
+                        }
+                        finally
+                        {
+                            Marshal.ReleaseComObject(results);
                         }
                     }
                     results = null;
