@@ -198,9 +198,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
 
                 return persistedQuery;
             }
+            catch (MalformedEmbeddedQueryException)
+            {
+                throw;
+            }
             catch (Exception e)
             {
-                // Errors are passed to the shared handler rather than rethrown, so this method
+                // Other errors are passed to the shared handler rather than rethrown, so this method
                 // then returns null even when throwException is true.
                 e.HandleException(true, false);
             }
