@@ -158,6 +158,20 @@ namespace Suite.Tests.AddIns
         }
 
         [Fact]
+        public void AnErrorWhoseMessageHoldsBracesIsKeptUnderTheFunctionErrors()
+        {
+            var shown = Run(new[]
+            {
+                "select B3", "type =MELMEFEN(\"{IBM}\",\"IQ_TOTAL_REV\")", "signin analyst", "menu menurefreshdatasheet",
+            }, "Sheet1!B3");
+
+            Assert.DoesNotContain("failed:", shown["output"]);
+            Assert.Equal("Invalid identifier: {IBM}|=MELMEFEN(\"{IBM}\",\"IQ_TOTAL_REV\")", shown["Sheet1!B3"]);
+            JToken error = Assert.Single(JObject.Parse(shown["function errors"])["errors"]);
+            Assert.Equal("MELMEFEN Sheet1!B3 Invalid identifier: {IBM}", error["name"] + " " + error["sheet"] + "!" + error["site"] + " " + error["errorMessage"]);
+        }
+
+        [Fact]
         public void ConvertToValuesReplacesTheFunctionsOfTheSelectionOrTheSheetWithTheirValues()
         {
             var shown = Run(new[]

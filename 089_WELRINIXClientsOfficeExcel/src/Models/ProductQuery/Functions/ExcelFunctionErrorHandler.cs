@@ -61,15 +61,15 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
         {
             // Errors sharing function, severity, workbook and sheet form one group; the message is
             // then added to the key to spot duplicates.
-            string errorIdentifier = string.Format($"{functionError.FunctionName.ToUpper()}_{functionError.Severity}_{functionError.Workbook}_{functionError.Sheet}");
-            string errorMessageIdentifier = string.Format($"{errorIdentifier}_{functionError.ErrorMessage}");
+            string errorIdentifier = $"{functionError.FunctionName.ToUpper()}_{functionError.Severity}_{functionError.Workbook}_{functionError.Sheet}";
+            string errorMessageIdentifier = $"{errorIdentifier}_{functionError.ErrorMessage}";
 
             if (!errorList.ContainsKey(errorMessageIdentifier)) //error message not a duplicate
             {
                     // SNLDATA errors are keyed by message so repeats can be merged. Other
                     // functions are keyed by site, and a later duplicate message for them is not
                     // merged.
-                    string functionErrorKeyValue = functionError.FunctionName.ToUpper() == "SNLDATA" ? errorMessageIdentifier : string.Format($"{errorIdentifier}_{functionError.Site}");
+                    string functionErrorKeyValue = functionError.FunctionName.ToUpper() == "SNLDATA" ? errorMessageIdentifier : $"{errorIdentifier}_{functionError.Site}";
                     errorList.Add(functionErrorKeyValue, functionError);
                     Logger.Writer.WriteInfoMessage("HandleErrors errorList addition Site {0} - Key {1}", functionError.Site, functionErrorKeyValue);
             }
