@@ -47,6 +47,10 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 					{
 						dt = DateTime.FromOADate(oaDate);
 					}
+					else
+					{
+						throw new ArgumentException();
+					}
 				}
 			}
 			else if (arg is double)
