@@ -112,12 +112,12 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                     throw new FunctionArgumentException("Insufficient arguments specified.");
                 }
 
-                // Convert.ToString returns null only for a null argument, so a missing name falls
-                // through to the cache branch below.
+                // Convert.ToString returns an empty string for a null argument, so a missing or empty
+                // name falls through to the cache branch below.
                 var queryName = Convert.ToString(this.ResolveArgument(context, this.argumentList[0]));
                 var siteKey = context.Strategy.GetSiteKey(context.Site);
                 // Cache the query name if provided. When the same worksheet doesn't have the arg for the query name, reuse the cached query name.
-                if (queryName == null)
+                if (String.IsNullOrEmpty(queryName))
                 {
                     if (!ExcelFunctionModeQueryValueProvider.QueryNameCache.ContainsKey(siteKey))
                     {
