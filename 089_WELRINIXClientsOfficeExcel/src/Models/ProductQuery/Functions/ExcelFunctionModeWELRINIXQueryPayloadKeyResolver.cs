@@ -99,7 +99,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
             if (argumentGroup.Count > 1)
             {
-                var arr = argumentGroup.GetArgument(context, 1) as System.Object[,];
+                var secondArgument = argumentGroup.GetArgument(context, 1);
+                var arr = secondArgument as System.Object[,];
+                if (arr == null)
+                {
+                    // A single value or cell is scanned as a one-cell range.
+                    arr = new System.Object[,] { { secondArgument } };
+                }
 
                 // Bounds come from the array itself, since ranges passed from the sheet may be
                 // 1-based.
