@@ -103,9 +103,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                 for (int r = 0; r < rows; r++)
                 {
                     var row = dataFormatStruct[r];
-                    for (int c = 0; c < cols; c++)
+                    for (int c = 0; c < row.Length; c++)
                     {
-                        // A row shorter than the widest one throws when indexed here.
+                        // Cells past the end of a shorter row are left empty.
                         data[r, c] = SanitizeData(row[c].Data);
                         formats[r, c] = row[c].Format;
                         horizontalAlignments[r, c] = row[c].HorizontalAlignment;
