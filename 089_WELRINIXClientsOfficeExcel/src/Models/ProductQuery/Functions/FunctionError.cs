@@ -57,7 +57,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
         /// <summary>
         /// Gets the action to invoke throttle monitoring upon refresh if this function fails with a throttling error.
         /// </summary>
-        [JsonProperty("throttleActionType", Required = Required.AllowNull)]
+        [JsonProperty("throttleActionType", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
         public int ThrottleActionType;
     }
 }
