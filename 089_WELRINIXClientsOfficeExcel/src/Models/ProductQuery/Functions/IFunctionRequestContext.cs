@@ -15,7 +15,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
         /// <summary>
         /// parameterCount is the marshalled length of parameters and must match it.
         /// </summary>
-        void Initialize(IFunctionStrategy strategy, IFunctionMetadata metadata, IFunctionErrorQueue errorQueue, int dispId, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] object[] parameters, int parameterCount, object site);
+        void Initialize(IFunctionStrategy strategy, IFunctionMetadata metadata, IFunctionErrorQueue errorQueue, int dispId, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 5)] object[] parameters, int parameterCount, object site);
 
         /// <summary>
         /// Fills an already built request, such as one restored from cache, without re-deriving it.
