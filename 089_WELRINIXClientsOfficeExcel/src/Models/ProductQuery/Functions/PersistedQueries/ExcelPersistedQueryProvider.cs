@@ -34,19 +34,19 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions.PersistedQ
     private IPersistedQuery GetEmbeddedJsonQuery(object site, string queryName) {
       ComExcel.Workbook workbook = GetWorkbook(site);
       QuerySheet querySheet = new QuerySheet(officeModelProvider, workbook.FullName);
-      return querySheet.GetQuery(queryName, true);
+      return querySheet.GetQuery(queryName, false);
     }
 
     private IPersistedQuery GetEmbeddedXmlQuery(object site, string queryName) {
       ComExcel.Workbook workbook = GetWorkbook(site);
       XmlQuerySheet querySheet = new XmlQuerySheet(officeModelProvider, workbook.FullName);
-      return querySheet.GetQuery(queryName, true);
+      return querySheet.GetQuery(queryName, false);
     }
 
     private IPersistedQuery GetEmbeddedDataSourceQuery(object site, string queryName) {
       ComExcel.Workbook workbook = GetWorkbook(site);
       DataSourceQuerySheet querySheet = new DataSourceQuerySheet(officeModelProvider, workbook.FullName);
-      return querySheet.GetQuery(queryName, true);
+      return querySheet.GetQuery(queryName, false);
     }
 
     private static ComExcel.Workbook GetWorkbook(object site) {
