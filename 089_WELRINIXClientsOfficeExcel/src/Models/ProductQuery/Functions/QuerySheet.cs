@@ -17,15 +17,22 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
     {     
         static QuerySheet()
         {
-            // One cache serves every QuerySheet instance and is keyed by query name alone, so
-            // queries with the same name share an entry.
+            // One cache serves every QuerySheet instance and is keyed by workbook and query name,
+            // so each workbook has its own entries.
             CachedQueries = new Dictionary<string, TextExcelWorkbookPersistedQuery>();
         }
 
         public QuerySheet(ReferenceCountingProvider<OfficeModel> officeModelProvider, string workbookFullName)
             : base(officeModelProvider, workbookFullName)
         {
+            cacheWorkbookName = workbookFullName;
+        }
 
+        private readonly string cacheWorkbookName;
+
+        private string GetCacheKey(string queryName)
+        {
+            return cacheWorkbookName + "|" + queryName;
         }
 
         /// <summary>
@@ -70,7 +77,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                 int index = 2;
                 foreach (var chunk in ChunkQueryData(queryData))
                 {
-                    range.Cells[1, index++].Value = chunk;
+                    range.Cells[1, index++].Value = "'" + chunk;
                 }
 
                 range.Cells[1, index].Value = EndQueryDataMarker;
@@ -121,7 +128,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                     if (cellValue == null && isNull)
                     {
                         // there is no query here, but there is a header. Return the cached values.
-                        if (CachedQueries.ContainsKey(queryName)) return CachedQueries[queryName];
+                        if (CachedQueries.ContainsKey(GetCacheKey(queryName))) return CachedQueries[GetCacheKey(queryName)];
                     }
 
                     var cellStr = Convert.ToString(cellValue);
@@ -163,15 +170,15 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
                 var result = new TextExcelWorkbookPersistedQuery(Common.Proxies.PersistedQueryFormat.CriteriaNativeQuery, queryName, builder.ToString());
 
-                // Every successful read refreshes the cache entry under the name the caller
-                // passed, not the sanitized one.
-                if (CachedQueries.ContainsKey(queryName))
+                // Every successful read refreshes the cache entry for this workbook under the name
+                // the caller passed, not the sanitized one.
+                if (CachedQueries.ContainsKey(GetCacheKey(queryName)))
                 {
-                    CachedQueries[queryName] = result;
+                    CachedQueries[GetCacheKey(queryName)] = result;
                 }
                 else
                 {
-                    CachedQueries.Add(queryName, result);
+                    CachedQueries.Add(GetCacheKey(queryName), result);
                 }
 
                 return result;
