@@ -515,14 +515,14 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 					{
 						object[][] data = new object[batchRowCount][];
 						string[][] numberFormat = new string[batchRowCount][];
-						var statHAlign = new HAlign[useRowAlignment ? statCount : colCount];
+						var statHAlign = new HAlign[useRowAlignment ? batchRowCount : statCount];
 						for (int row = 0; row < batchRowCount; row++)
 						{
 							data[row] = new object[statCount];
 							numberFormat[row] = new string[statCount];
-							// The index here starts at the beginning of the selected rows for
-							// every row batch, not at offsetRow.
-							var rowKeyGroup = selectedRow[row];
+							// The index here starts at offsetRow, so each row batch reads its
+							// own rows.
+							var rowKeyGroup = selectedRow[offsetRow + row];
 							if (useRowAlignment)
 								statHAlign[row] = rowKeyGroup.HorizontalAlignment;
 							for (int statCol = 0; statCol < statCount; statCol++)
@@ -550,7 +550,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 						new ExportData() {
 							// The statistics block is placed one column past the last data column,
 							// so a single empty column separates it from the data.
-							RowIndex = options.ExportRowIndex , ColumnIndex = options.ExportColumnIndex + colCount + STATISTICS_OFFSET,
+							RowIndex = options.ExportRowIndex + offsetRow, ColumnIndex = options.ExportColumnIndex + colCount + STATISTICS_OFFSET,
 							Data = data, NumberFormat = numberFormat, HorizontalAlignment = statHAlign,
 							AlignRows = useRowAlignment, AutoSize = options.AutoSize,
 							MaxColumnWidth = options.MaxColumnWidth, MaxRowHeight = options.MaxRowHeight
