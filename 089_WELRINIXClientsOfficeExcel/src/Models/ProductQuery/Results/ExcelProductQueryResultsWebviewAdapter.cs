@@ -147,21 +147,20 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
         #endregion
         #region RowAndColumnKeys
         /// <summary>
-        /// With no length, it takes Count items starting at index, so any index above 0 without a
-        /// length runs past the end and GetRange throws; the webview collection's GetKeys uses
-        /// Count - index instead.
+        /// With no length, it takes the Count - index items from index to the end, as the webview
+        /// collection's GetKeys does.
         /// </summary>
         public string GetColumnKeys(int index = 0, int? length = null)
         {
             var keyGroups = (ExportableKeyGroupCollection)results.ColumnKeyGroups;
-            length = length ?? keyGroups.Count;
+            length = length ?? keyGroups.Count - index;
             return JsonUtilities.ToJson(keyGroups.GetRange(index, (int)length).Select(g=> g.Keys).ToArray());
 
         }
         public string GetRowKeys(int index = 0, int? length = null)
         {
             var keyGroups = (ExportableKeyGroupCollection)results.RowKeyGroups;
-            length = length ?? keyGroups.Count;
+            length = length ?? keyGroups.Count - index;
             return JsonUtilities.ToJson(keyGroups.GetRange(index, (int)length).Select(g => g.Keys).ToArray());
         }
         #endregion
@@ -191,6 +190,17 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
             {
                 (ColumnKeyGroups as IDisposable)?.Dispose();
                 ColumnKeyGroups = null;
+            }
+            catch (Exception e)
+            {
+                e.HandleException();
+            }
+            try
+            {
+                lock (syncObject)
+                {
+                    ((object)provider as IDisposable)?.Dispose();
+                }
             }
             catch (Exception e)
             {
