@@ -105,9 +105,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                                 // clamped start offset in the source list.
                                 var keyGroup = sourceKeyGroups[(isRowKeyGroupExport ? iChunk + i1 : jx + i2) + startGroupIndex];
                                 row[jx] = KeyGroupExportUtility.GetExportData(formatOptions, keyGroup);
-                                // Plain strings, except formulas starting with "=", get the "0"
-                                // format; other cells keep a null format.
-                                if (row[jx] is string s && !s.StartsWith("=")) numberFormat[iChunk][jx] = "0";
+                                // Plain strings, except formulas starting with "=", get the "@"
+                                // text format; other cells keep a null format.
+                                if (row[jx] is string s && !s.StartsWith("=")) numberFormat[iChunk][jx] = "@";
                             }
                         }
 
@@ -135,7 +135,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                 results.Add(ExportService.MergeResults(exportDataItems2, true));
                 // The non-short-circuit & still evaluates both sides; the result is the same as
                 // with &&.
-                if (rowStatisticsGroups.Count() > 0 & exportStatistics && iteration == 0)
+                if (rowStatisticsGroups.Count() > 0 & exportStatistics && iteration == 0 && groupExportLength > 0)
                 {
                     //write statistics
                     for (var innerGroupIndex = 0; innerGroupIndex < exportLength1;)
