@@ -51,9 +51,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                     if (Header.DisplayMasks?.Count > 0)
                     {
                         // With display masks present, index 0 is used for a single entry and index
-                        // 1 for several, so at least two masks are needed.
+                        // 1 for several; a single mask serves both.
                         masks.Add(Header.DisplayMasks[0]);
-                        masks.Add(Header.DisplayMasks[1]);
+                        masks.Add(Header.DisplayMasks.Count > 1 ? Header.DisplayMasks[1] : Header.DisplayMasks[0]);
                     }
                     else
                     {
@@ -118,8 +118,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                     foreach (var group in grouped)
                     {
                         // The dictionary is declared per group, so later rows in the same group
-                        // overwrite earlier values per index. Its Values order follows first
-                        // insertion, which is what the placeholders are matched to.
+                        // overwrite earlier values per token position. Each placeholder is matched
+                        // to the value at its token position, or empty when none was set.
                         Dictionary<int, string> subMatches = new Dictionary<int, string>();
                         string displayedValue = string.Empty;
                         foreach (var obj in group)
@@ -134,22 +134,21 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                                     var real = lastSuccess.Value;
 
                                     var realNumberIndex = int.Parse(real.Replace("D", string.Empty).Replace("K", string.Empty).Replace("H", string.Empty));
-                                    // Tokens that point past the nested headers are skipped, which
-                                    // leaves fewer values for the format placeholders.
+                                    // Tokens that point past the nested headers are skipped and
+                                    // their placeholders are left empty.
                                     if (realNumberIndex > Header.NestedHeaderInformation.Length - 1)
                                     {
                                         displayedValue = string.Empty;
                                         continue;
                                     }
                                     displayedValue = getDisplayValue(Header, obj, real);
-                                    subMatches[realNumberIndex] = displayedValue;
+                                    subMatches[x] = displayedValue;
                                 }
                                 catch { }
                             }
 
-                            var detailValues = subMatches.Values.ToArray();
-                            // If fewer values than placeholders are present, string.Format throws,
-                            // and nothing in this method catches it.
+                            var detailValues = Enumerable.Range(0, matches.Count).Select(i => subMatches.ContainsKey(i) ? subMatches[i] : string.Empty).ToArray();
+                            // One value is supplied for every placeholder.
                             string caption = string.Format(captionMask, detailValues).Trim();
                             string detail = string.Format(detailMask, detailValues);
                             detail = detail.Replace(RegExpLookBehind, string.Empty).Replace(RegExpLookBehind2, string.Empty).Replace(RegExpLookBehind1, string.Empty).Trim();
