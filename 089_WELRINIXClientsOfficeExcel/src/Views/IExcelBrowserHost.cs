@@ -233,10 +233,9 @@ namespace WELRINIX.Clients.Office.Excel.Views
         void Show(object parent, bool allowBackground);
 
         /// <summary>
-        /// This overload passes each rectangle with an IUnknown marshalling hint, although
-        /// Rectangle is a value type.
+        /// This overload passes each rectangle by value as a structure.
         /// </summary>
-        void Show([MarshalAs(UnmanagedType.IUnknown)] Rectangle parentRect, [MarshalAs(UnmanagedType.IUnknown)] Rectangle workingArea);
+        void Show(Rectangle parentRect, Rectangle workingArea);
 
         /// <summary>
         /// Displays a blocking modal dialog.
