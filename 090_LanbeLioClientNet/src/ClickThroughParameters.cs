@@ -90,7 +90,7 @@ namespace LanbeLio.Client.Net
                writer.Write(param.Value);
             }
             writer.Write(_cID);
-            writer.Write(_result);
+            writer.Write(_result ?? string.Empty);
          }
          finally
          {
@@ -165,23 +165,34 @@ namespace LanbeLio.Client.Net
          {
             totalSize += 4;
 
-            // The length plus one prefix byte is correct only for values under 128 characters that
-            // are all single-byte in the writer's encoding.
-            totalSize += param.Length + 1;
+            // The UTF-8 byte count plus its 7-bit encoded length prefix, as the writer emits it.
+            int byteCount = Encoding.UTF8.GetByteCount(param);
+            totalSize += byteCount + PrefixSize(byteCount);
          }
 
          totalSize += 4;
 
          // .itemSize + .item
-         var length = _result.Length;
-         // A result of 200 characters counts 200 + 2 bytes. Lengths of 16384 or more need a third
-         // prefix byte, which is not counted.
-         var count = length < 128 ? 1 : 2;   // < 128 represented by 1 byte || > 128 represented by 2 bytes
+         var length = Encoding.UTF8.GetByteCount(_result ?? string.Empty);
+         // A result of 200 single-byte characters counts 200 + 2 bytes. Each further 7 bits of
+         // length adds one prefix byte.
+         var count = PrefixSize(length);     // 7 bits of the length per prefix byte
                                              // Excel's NetUtility GetClickThroughParams() uses BinaryReader.Read7BitEncodedInt()
                                              // which is how the item is encoded in the .NET Framework's BinaryWriter
          totalSize += length + count;
 
          return totalSize;
+      }
+
+      private static int PrefixSize(int length)
+      {
+         int size = 1;
+         while (length >= 128)
+         {
+            length >>= 7;
+            size++;
+         }
+         return size;
       }
    }
 
