@@ -458,17 +458,18 @@ namespace LanbeLio.Client.Net
             var httpRequest = (HttpWebRequest)WebRequest.Create(HttpUri);
             httpRequest.Proxy = GetCurrentWebProxy(HttpUri);
             httpRequest.AllowAutoRedirect = false;
-            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-
-            if (Logger.Default.IsDebugEnabled)
+            using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
             {
-               Logger.Default.Debug("Got HttpConnection response. Response StatusCode: " + httpResponse.StatusCode);
-            }
+               if (Logger.Default.IsDebugEnabled)
+               {
+                  Logger.Default.Debug("Got HttpConnection response. Response StatusCode: " + httpResponse.StatusCode);
+               }
 
-            if (httpResponse.StatusCode == HttpStatusCode.OK || httpResponse.StatusCode == HttpStatusCode.Found || httpResponse.StatusCode == HttpStatusCode.MovedPermanently)
-               httpSuccess = true;
-            else
-               httpSuccess = false;
+               if (httpResponse.StatusCode == HttpStatusCode.OK || httpResponse.StatusCode == HttpStatusCode.Found || httpResponse.StatusCode == HttpStatusCode.MovedPermanently)
+                  httpSuccess = true;
+               else
+                  httpSuccess = false;
+            }
 
          }
          catch (UriFormatException ex)
