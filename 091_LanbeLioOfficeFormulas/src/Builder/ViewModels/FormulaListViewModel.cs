@@ -58,6 +58,9 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
             {
                _selectedItem = value;
                RaisePropertyChanged(() => SelectedItem);
+               if (_deleteItemCommand != null) _deleteItemCommand.RaiseCanExecuteChanged();
+               if (_editFormulaCommand != null) _editFormulaCommand.RaiseCanExecuteChanged();
+               if (_DoDragDropCommand != null) _DoDragDropCommand.RaiseCanExecuteChanged();
             }
          }
       }
