@@ -67,9 +67,12 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
 						ClearAutocompleteSuggestions();
 					}
 
-					// This assumes DoSearchCommand has already been read once, because the command
-					// is only created on first access.
-					_searchCommand.RaiseCanExecuteChanged();
+					// The command is only created on first access of DoSearchCommand, so there may
+					// be nothing to notify yet.
+					if (_searchCommand != null)
+					{
+						_searchCommand.RaiseCanExecuteChanged();
+					}
 				}
 			}
 		}
@@ -183,9 +186,9 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
 
 			List<MetricSearchItem> suggestions = null;
 
-			// A cached null means a request for this text is still running, so nothing further is
-			// started and the running one fills the cache.
-			if (_autoCompleteSuggestionsCache.TryGetValue(originalSearchString, out suggestions))
+			// A cached null means a request for this text is still running; since its result is no
+			// longer shown, a new request is started below.
+			if (_autoCompleteSuggestionsCache.TryGetValue(originalSearchString, out suggestions) && suggestions != null)
 			{
 				// This *is thread safe* because it only looks at stuff already in-memory (no backend calls)
 				if (suggestions != null)
@@ -217,9 +220,8 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
 			}
 
 			suggestions = null;
-			// The null placeholder stops a second request for the same text while the first one is
-			// still running.
-			_autoCompleteSuggestionsCache[originalSearchString] = null; // Mark the cache so we don't double request the same string
+			// The null placeholder marks a request for this text as still running.
+			_autoCompleteSuggestionsCache[originalSearchString] = null; // Mark the cache as pending for this string
 
 			// This *is not thread safe* because it does backend calls - so run it on another thread
 			var task = Task.Factory.StartNew(() =>
