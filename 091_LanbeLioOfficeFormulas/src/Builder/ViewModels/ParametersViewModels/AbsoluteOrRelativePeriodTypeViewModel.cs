@@ -147,9 +147,13 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                 if (sw.IsDoubleQuoted)
                 {
                     // The last four characters are taken as the year and the rest as the prefix,
-                    // so "FY2023" gives prefix FY and year 2023; fewer than four characters
-                    // throws.
+                    // so "FY2023" gives prefix FY and year 2023; values with fewer than four
+                    // characters are ignored.
                     string displayValue = sw.ToString(StringDisplayFormat.Unquoted).Trim();
+                    if (displayValue.Length < 4)
+                    {
+                        return;
+                    }
                     string year = displayValue.Substring(displayValue.Length - 4, 4);
                     string prefix = displayValue.Substring(0, displayValue.Length - 4);
 
