@@ -252,10 +252,11 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
 
                 // Quoted text is read as a literal period such as "Q12024": the last four
                 // characters are the year ("2024") and the rest is the prefix ("Q1"). Text shorter
-                // than four characters makes Substring throw.
+                // than four characters leaves the selections and Value as they were.
                 if (inputValue.IsDoubleQuoted)
                 {
                     string parameterValue = inputValue.ToString(StringDisplayFormat.Unquoted).Trim();
+                    if (parameterValue.Length < 4) { return; }
 
                     string parameterYearValue = parameterValue.Substring(parameterValue.Length - 4, 4);
                     string parameterPrefixType = parameterValue.Substring(0, (parameterValue.Length - 4));
