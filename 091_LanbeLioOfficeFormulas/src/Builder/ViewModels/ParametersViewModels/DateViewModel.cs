@@ -237,7 +237,17 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                     // final line restores the source's actual type.
                     CellReference = fromVm.CellReference;
                     InputDate = fromVm.InputDate;
-                    ValueType = fromVm.ValueType;
+                    if (fromVm.ValueType == ParameterValueType.Unset)
+                    {
+                        _selectedValueType = ParameterValueType.Unset;
+                        Value.ClearValue();
+                        RaisePropertyChanged(() => Value);
+                        RaisePropertyChanged(() => ValueType);
+                    }
+                    else
+                    {
+                        ValueType = fromVm.ValueType;
+                    }
                 }
                 finally
                 {
