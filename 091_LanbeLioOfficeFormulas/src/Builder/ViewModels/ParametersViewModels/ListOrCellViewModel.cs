@@ -158,6 +158,13 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                 SuspendPropertyChanges();
                 try
                 {
+                    if (fromVm.ValueType == ParameterValueType.Unset)
+                    {
+                        // An Unset source is mirrored by resetting, since the setters cannot hold Unset.
+                        Reset(false);
+                        return;
+                    }
+
                     // The reference is copied first and switches the type to Reference; the base
                     // then copies the list item, and the source's type is restored last.
                     CellReference = fromVm.CellReference;
