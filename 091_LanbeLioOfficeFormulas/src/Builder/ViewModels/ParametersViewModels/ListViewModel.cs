@@ -201,9 +201,16 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
             switch (ValueType)
             {
                 case ParameterValueType.General:
-                    // This throws if SelectedValue is null, for example when there is no default
-                    // item.
-                    Value.DisplayValue = (new StringWrapper(SelectedValue.Value, StringDisplayFormat.DoubleQuoted)).ToString();
+                    // A null SelectedValue, for example when there is no default item, clears the
+                    // value.
+                    if (SelectedValue == null)
+                    {
+                        Value.ClearValue();
+                    }
+                    else
+                    {
+                        Value.DisplayValue = (new StringWrapper(SelectedValue.Value, StringDisplayFormat.DoubleQuoted)).ToString();
+                    }
                     break;
                 default:
                     throw new ArgumentException("ValueType = " + ValueType + " is not supported.");
