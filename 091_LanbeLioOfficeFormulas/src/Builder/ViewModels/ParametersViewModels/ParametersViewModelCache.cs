@@ -96,10 +96,10 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
 
                 if (equals)
                 {
-                    // Except works as a set operation, so duplicates are ignored. Only items in x
-                    // that are missing from y are checked, so y may hold extra displays and still
-                    // be equal.
-                    equals = !x.ParameterDisplays.Except(y.ParameterDisplays, _parameterDisplayComparer).Any();
+                    // Except works as a set operation, so duplicates are ignored. Items missing
+                    // from either side are checked, so neither may hold extra displays.
+                    equals = !x.ParameterDisplays.Except(y.ParameterDisplays, _parameterDisplayComparer).Any()
+                        && !y.ParameterDisplays.Except(x.ParameterDisplays, _parameterDisplayComparer).Any();
                 }
 
                 return equals;
