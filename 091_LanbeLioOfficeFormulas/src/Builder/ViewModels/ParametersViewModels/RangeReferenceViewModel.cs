@@ -199,7 +199,14 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                     RangeReference = fromVm.RangeReference;
 
                     // Set after selection so property change isn't flooded (OnSelectedParameterValueChanged)
-                    ValueType = fromVm.ValueType;
+                    if (fromVm.ValueType == ParameterValueType.Unset)
+                    {
+                        Reset(false);
+                    }
+                    else
+                    {
+                        ValueType = fromVm.ValueType;
+                    }
                 }
                 finally
                 {
@@ -221,6 +228,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
             if (selectDefault)
             {
                 ValueType = ParameterValueType.Reference;
+                OnSelectedParameterValueChanged();
             }
             else
             {
