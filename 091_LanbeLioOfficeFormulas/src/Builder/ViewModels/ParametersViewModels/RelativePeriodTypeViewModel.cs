@@ -278,6 +278,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
             if (selectDefault)
             {
                 ValueType = ParameterValueType.Relative;
+                OnSelectedValueChanged();
             }
             else
             {
