@@ -80,7 +80,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
             get { return _inputText; }
             set
             {
-                if (_inputText != value)
+                if (_inputText != value || this.ValueType != ParameterValueType.General)
                 {
                     _inputText = value;
                     // Typing text switches the mode to General; when the mode actually changes,
@@ -147,7 +147,15 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                 {
                     _selectedValueType = value;
                     this.RaisePropertyChanged<ParameterValueType>(() => this.ValueType);
-                    this.OnSelectedParameterValueChanged();
+                    if (value == ParameterValueType.Unset)
+                    {
+                        this.Value.ClearValue();
+                        this.RaisePropertyChanged<IParameter>(() => this.Value);
+                    }
+                    else
+                    {
+                        this.OnSelectedParameterValueChanged();
+                    }
                 }
             }
         }
@@ -231,12 +239,19 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
             _inputText = _defaultValue;
             if (selectDefault)
             {
-                this.ValueType = ParameterValueType.General;
+                if (this.ValueType == ParameterValueType.General)
+                {
+                    this.OnSelectedParameterValueChanged();
+                }
+                else
+                {
+                    this.ValueType = ParameterValueType.General;
+                }
             }
             else
             {
-                // If the mode is already General or Unset, the ValueType setter does nothing and
-                // Value keeps its previous display value.
+                // If the mode is already Unset, the ValueType setter does nothing and
+                // Value stays cleared.
                 this.ValueType = ParameterValueType.Unset;
             }
         }
