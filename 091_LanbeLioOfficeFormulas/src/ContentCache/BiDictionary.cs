@@ -102,11 +102,11 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         public ICollection<TSecond> Values { get { return firstToSecond.Values; } }
 
         /// <summary>
-        /// The setters write only one map, so a pair set through an indexer is not found from the
-        /// other side and the two maps no longer match.
+        /// The setters drop any pair holding either key and then write both maps, so the two
+        /// maps keep matching.
         /// </summary>
-        public TSecond this[TFirst key] { get { return firstToSecond[key]; } set { firstToSecond[key] = value; } }
-        public TFirst this[TSecond key] { get { return secondToFirst[key]; } set { secondToFirst[key] = value; } }
+        public TSecond this[TFirst key] { get { return firstToSecond[key]; } set { RemoveByFirst(key); RemoveBySecond(value); Add(key, value); } }
+        public TFirst this[TSecond key] { get { return secondToFirst[key]; } set { RemoveBySecond(key); RemoveByFirst(value); Add(value, key); } }
 
         #endregion
 
