@@ -117,8 +117,8 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         public override void Populate(CacheItemBase source, PropertyInfo pi)
         {
             CacheBinaryField cf = null;
-            // Only the first attribute is checked: the second break exits after one pass, so a
-            // CacheBinaryField listed after another attribute is missed and the call throws.
+            // Every attribute is checked until a CacheBinaryField is found; other attributes are
+            // skipped.
             foreach (Attribute a in pi.GetCustomAttributes(false))
             {
                 if (a is CacheBinaryField)
@@ -126,7 +126,7 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                     cf = a as CacheBinaryField;
                     break;
                 }
-                break;
+                continue;
             }
             if (cf == null)
                 throw new InvalidOperationException(
