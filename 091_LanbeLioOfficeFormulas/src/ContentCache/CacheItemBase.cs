@@ -216,9 +216,10 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                     object collection = propInfo.GetValue(this, null);
                     if (collection == null)
                     {
-                        // A newly built collection is not assigned back to the property, so the
-                        // child only lands in it when the property already held a collection.
+                        // A newly built collection is assigned back to the property before the
+                        // child is added to it.
                         collection = ReflectionCache.GetNewObject(propInfo.PropertyType);
+                        propInfo.SetValue(this, collection, null);
                     }
                     collection.GetType().GetMethod("Add").Invoke(collection, new[] { relInfo.Child });
                 }
@@ -233,13 +234,23 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         /// <param name="f"></param>
         public virtual void RemoveField(Field f)
         {
-            // Removes by property name only, so a collection element stored under its
-            // collection-specific name stays in the dictionary.
-            _knownFields.Remove(f.PropertyName);
+            // A collection element is removed by its collection-specific name and taken out of
+            // its collection; other fields are removed by property name.
+            if (!string.IsNullOrWhiteSpace(f.CollectionSpecificName))
+                _knownFields.Remove(f.CollectionSpecificName);
+            else
+                _knownFields.Remove(f.PropertyName);
             PropertyInfo propInfo = ReflectionCache.GetProperties(ReflectionCache.GetTypeFromName(ReflectedTypeName)).Where(
                 p => p.Name == f.PropertyName).FirstOrDefault();
             if (propInfo != null)
-                propInfo.SetValue(this, null, null);
+                if (!string.IsNullOrWhiteSpace(f.CollectionSpecificName))
+                {
+                    ICollection<Field> collection = propInfo.GetValue(this, null) as ICollection<Field>;
+                    if (collection != null)
+                        collection.Remove(f);
+                }
+                else
+                    propInfo.SetValue(this, null, null);
         }
 
         /// <summary>
@@ -290,12 +301,13 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         #region Overrides
         public override bool Equals(object obj)
         {
-            // Parses this item's fields before comparing, so Equals changes _knownFields; the
-            // other item is not reparsed and is compared from its last parse.
+            // Parses the fields of both items before comparing, so Equals changes _knownFields
+            // of both.
             if (obj is CacheItemBase)
             {
                 var other = obj as CacheItemBase;
                 ParseFields();
+                other.ParseFields();
                 if (ItemId == other.ItemId &&
                     ReflectedTypeName.Equals(other.ReflectedTypeName))
                 {
@@ -412,19 +424,20 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         if (ci == null) break;
                         item.HasSubItems = true;
                         ci.ParentItemId = item.ItemId;
-                        // Every descendant of the child, not only the child, is reported with this
-                        // item as parent; deeper levels are not walked again here.
-                        IEnumerable<CacheItemBase> children = FlattenChildren(ci);
-                        if (children == null) break;
-                        foreach (CacheItemBase c in children)
+                        // The child is reported with this item as parent; its own descendants
+                        // come from the recursive call with their own parents.
+                        yield return new ParentChildRel
                         {
-                            yield return new ParentChildRel
-                            {
-                                ParentItemId = item.ItemId,
-                                Child = c,
-                                PropertyName = pi.Name,
-                                IsFromCollection = false
-                            };
+                            ParentItemId = item.ItemId,
+                            Child = ci,
+                            PropertyName = pi.Name,
+                            IsFromCollection = false
+                        };
+                        IEnumerable<ParentChildRel> children = GetParentChildRels(ci).Skip(1);
+                        if (children == null) break;
+                        foreach (ParentChildRel c in children)
+                        {
+                            yield return c;
                         }
                         break;
                     }
@@ -436,17 +449,18 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         foreach (CacheItemBase ci in children)
                         {
                             ci.ParentItemId = item.ItemId;
-                            IEnumerable<CacheItemBase> grandchildren = FlattenChildren(ci);
-                            if (grandchildren == null) continue;
-                            foreach (CacheItemBase c in grandchildren)
+                            yield return new ParentChildRel
                             {
-                                yield return new ParentChildRel
-                                {
-                                    ParentItemId = item.ItemId,
-                                    Child = c,
-                                    PropertyName = pi.Name,
-                                    IsFromCollection = true
-                                };
+                                ParentItemId = item.ItemId,
+                                Child = ci,
+                                PropertyName = pi.Name,
+                                IsFromCollection = true
+                            };
+                            IEnumerable<ParentChildRel> grandchildren = GetParentChildRels(ci).Skip(1);
+                            if (grandchildren == null) continue;
+                            foreach (ParentChildRel c in grandchildren)
+                            {
+                                yield return c;
                             }
                         }
                         break;
