@@ -588,7 +588,7 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                 var lastTypeIdObj = cmd.ExecuteScalar();
                 if (lastTypeIdObj != null)
                 {
-                    lastTypeId = (Int32)lastTypeIdObj;
+                    lastTypeId = Convert.ToInt32(lastTypeIdObj);
                 }
 
                 cmd.CommandType = CommandType.Text;
@@ -1230,6 +1230,8 @@ namespace LanbeLio.OfficeFormulas.ContentCache
 
                         string itemIdTable = string.Empty;
 
+                        itemIds = string.Join(",", results.Keys);
+
                         if (idCount > idCountThreshold)
                         {
                             // A random table name lets concurrent requests each use their own
@@ -1637,10 +1639,11 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         /// </summary>
         public CacheItemBase Last()
         {
+            int itemId = 0;
+
             _cacheLock.EnterReadLock();
             try
             {
-                int itemId = 0;
 
                 using (SQLiteConnection conn = new SQLiteConnection(ConnectionString))
                 {
@@ -1665,13 +1668,13 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         }
                     }
                 }
-
-                return Get(itemId);
             }
             finally
             {
                 _cacheLock.ExitReadLock();
             }
+
+            return Get(itemId);
         }
 
         #endregion
@@ -2113,7 +2116,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                         {
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[binaryObject.ItemId];
+                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
                                             binaryObject.Populate(rdr, true);
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
@@ -2193,7 +2196,13 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                             queryStrings.Add(queryString); 
                         }
 
-                        cmd.Parameters.Add(new SQLiteParameter("@query", string.Join(",", queryStrings.Cast<string>().Select(queryItem => string.Format("'{0}'",queryItem)))));
+                        List<string> queryParams = new List<string>();
+                        foreach (string queryItem in queryStrings)
+                        {
+                            string paramName = "@query" + queryParams.Count;
+                            cmd.Parameters.Add(new SQLiteParameter(paramName, queryItem));
+                            queryParams.Add(paramName);
+                        }
 
                         string innerSql = string.Empty;
 
@@ -2211,8 +2220,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                             itf.{0}
                         from
                             {1} itf
-                            limit ({2})
-                        ", Schema.ItemField_tbl.Columns.ItemId, Schema.ItemField_tbl.Name, maxResults);
+                        ", Schema.ItemField_tbl.Columns.ItemId, Schema.ItemField_tbl.Name);
 
                         if (itemTypes != null)
                         {
@@ -2222,7 +2230,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
 
                         subSelect += string.Format(@"
                         where
-                            itf.{0} in (@query)", Schema.ItemField_tbl.Columns.PropertyValueAsString);
+                            itf.{0} in ({1})", Schema.ItemField_tbl.Columns.PropertyValueAsString, string.Join(",", queryParams));
 
                         if (propertyNames != null)
                         {
@@ -2250,6 +2258,9 @@ inner join {14} pcr on i.{3} = pcr.{15}",
 
                         subSelect += string.Format(@"
                         group by itf.{0}", Schema.ItemField_tbl.Columns.ItemId);
+
+                        subSelect += string.Format(@"
+                        limit ({0})", maxResults == 0 ? 3000 : maxResults);
 
                         innerSql += string.Format(@"
                         select
@@ -2313,7 +2324,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                         {
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[binaryObject.ItemId];
+                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
                                             binaryObject.Populate(rdr, true);
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
@@ -2450,6 +2461,8 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                     {
                         using (SQLiteCommand cmd = new SQLiteCommand())
                         {
+                            cmd.Connection = conn;
+
                             string itemRemoveDelete = string.Format(@"
                     delete from {0};
                     delete from {1};
@@ -2467,6 +2480,8 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                             cmd.ExecuteNonQuery();
 
                             tran.Commit();
+
+                            TypeCache = new BiDictionary<short, string>();
                         }
                     }
                 }
@@ -2671,7 +2686,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
 
                     foreach (SchemaIndex indexSchema in indexes)
                     {
-                        cmd.CommandText = string.Format(@"drop index [{0}].[{1}]", tableName, indexSchema.Name);
+                        cmd.CommandText = string.Format(@"drop index [{0}]", indexSchema.Name);
                         cmd.ExecuteNonQuery();
                     }
                 }
@@ -2771,7 +2786,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                 // The next id is max + 1, or 1 on an empty table, where ExecuteScalar returns
                 // null. For example, if the existing ids are 1..41, the new items get 42, 43 and
                 // so on in enumeration order.
-                Int32 itemId = id == null ? 1 : (Int32)id;
+                Int32 itemId = id == null ? 1 : Convert.ToInt32(id);
 
                 //item batch insert
                 DropIndexesFor(Schema.Item_tbl.Name, cmd);
@@ -2807,7 +2822,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                     Schema.ItemField_tbl.Name);
                 id = cmd.ExecuteScalar();
 
-                Int32 itemFieldId = id == null ? 1 : (Int32)id;
+                Int32 itemFieldId = id == null ? 1 : Convert.ToInt32(id);
 
                 // DropIndexesFor ignores SQLiteException, so a table that has no indexes yet, as
                 // on the first insert after CreateSchema, does not stop the batch. The later
@@ -2893,7 +2908,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                         cmd.CommandType = CommandType.Text;
                         id = cmd.ExecuteScalar();
 
-                        Int32 itemBinaryId = id == null ? 1 : (Int32)id;
+                        Int32 itemBinaryId = id == null ? 1 : Convert.ToInt32(id);
 
                         cmd.CommandType = CommandType.Text;
                         cmd.CommandText = string.Format(@"SELECT * FROM {0}",
