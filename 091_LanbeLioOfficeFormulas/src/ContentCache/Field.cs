@@ -102,7 +102,7 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         public virtual void Populate(CacheItemBase source, PropertyInfo pi)
         {
             CacheField cf = null;
-            // Only the first attribute is checked, as in BinaryField.Populate.
+            // The first CacheField attribute found on the property is used.
             foreach (Attribute a in pi.GetCustomAttributes(false))
             {
                 if (a is CacheField)
@@ -110,7 +110,6 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                     cf = a as CacheField;
                     break;
                 }
-                break;
             }
             if (cf == null) throw new InvalidOperationException(
                     "Attempted to call Populate(PropertyInfo) on a property that was not tagged with a CacheField() attribute"
@@ -169,10 +168,10 @@ namespace LanbeLio.OfficeFormulas.ContentCache
             if (obj is Field)
             {
                 Field other = (Field) obj;
-                // PropertyValue must be non-null on the other field, or this throws; value
+                // Null values compare equal only to null; value
                 // equality uses the type's Equals, so arrays compare by reference.
-                return other.ItemId.Equals(ItemId) && other.PropertyName.Equals(PropertyName) &&
-                       other.PropertyValue.Equals(PropertyValue);
+                return other.ItemId.Equals(ItemId) && String.Equals(other.PropertyName, PropertyName) &&
+                       Object.Equals(other.PropertyValue, PropertyValue);
             }
             return false;
         }
@@ -181,7 +180,7 @@ namespace LanbeLio.OfficeFormulas.ContentCache
         {
             // Strings of 1024 characters or more are cut to 1022, e.g. 1500 becomes 1022; strings
             // of exactly 1023 stay as they are.
-            if (Truncate && PropertyValue.GetType() == typeof (String) && PropertyValueAsString.Length >= 1024)
+            if (Truncate && PropertyValue is String && PropertyValueAsString.Length >= 1024)
                 PropertyValue = PropertyValueAsString.Substring(0, 1022);
         }
 
