@@ -109,6 +109,10 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
             {
                 lock (_cacheLock)
                 {
+                    if (_searchDataTask != null)
+                    {
+                        return _searchDataTask;
+                    }
                     try
                     {
                         // A store is reused only when the file exists and all three reference data
