@@ -226,8 +226,8 @@ namespace LanbeLio.OfficeFormulas
             get
             {
                 // Optional entries count as 0, so when nothing is required the result is 0 and
-                // slot 0 is always shown. Max throws on an empty map.
-                return ParametersAttributes.Max(x => x.Value.IsRequired ? x.Key : 0);
+                // slot 0 is always shown. An empty map also gives 0.
+                return ParametersAttributes.Select(x => x.Value.IsRequired ? x.Key : 0).DefaultIfEmpty(0).Max();
             }
         }
 
