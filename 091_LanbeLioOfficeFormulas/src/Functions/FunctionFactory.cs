@@ -11,8 +11,7 @@ namespace LanbeLio.OfficeFormulas.Functions
     {
         /// <summary>
         /// Only names listed here get a special function type; any other known name becomes a
-        /// ScalarFunction. Names missing from this map, such as CIQAGGRANGE, fall to scalar even
-        /// though ArrayFunction knows them.
+        /// ScalarFunction. Names missing from this map fall to scalar.
         /// </summary>
         static readonly Dictionary<FunctionName, CreateFunctionDelegate> s_FunctionMap = new Dictionary<FunctionName, CreateFunctionDelegate>
                 {
@@ -32,7 +31,9 @@ namespace LanbeLio.OfficeFormulas.Functions
                     { FunctionName.CIQTRADINGRANGEQA, CreateArrayFunction },
                     { FunctionName.CIQTRADINGRANGEY, CreateArrayFunction },
                     { FunctionName.CIQTRADINGRANGEYA, CreateArrayFunction },
-                    { FunctionName.CIQMATRIX, CreateArrayFunction }
+                    { FunctionName.CIQMATRIX, CreateArrayFunction },
+                    { FunctionName.CIQAGGRANGE, CreateArrayFunction },
+                    { FunctionName.CIQAGGRANGEA, CreateArrayFunction }
                 };
 
         private delegate LanbeLioFunction CreateFunctionDelegate(object input, ArrayLayout currentSheetLayout);
