@@ -195,14 +195,14 @@ namespace LanbeLio.OfficeFormulas.MetricLookup
                 }).LogErrors()
                 .ContinueWith(t =>
                 {
-                    // Runs on the UI thread and only if the search did not fault; results are
-                    // ordered by SortOrder. After a fault IsSearching stays true and no further
-                    // search can start.
-                    SearchResults = results.OrderBy(msi => msi.SortOrder).ToList();
+                    // Runs on the UI thread; results are only taken if the search did not fault
+                    // and are ordered by SortOrder. IsSearching is cleared in either case.
+                    if (!t.IsFaulted)
+                        SearchResults = results.OrderBy(msi => msi.SortOrder).ToList();
                     IsSearching = false;
                 },
                 default(System.Threading.CancellationToken),
-                TaskContinuationOptions.NotOnFaulted,
+                TaskContinuationOptions.None,
                 TaskScheduler.FromCurrentSynchronizationContext()).LogErrors();            
         }
     }
