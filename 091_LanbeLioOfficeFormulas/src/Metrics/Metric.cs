@@ -11,7 +11,7 @@ namespace LanbeLio.OfficeFormulas.Metrics
     public class Metric : ICloneable, IMetric
     {
         /// <summary>
-        /// Leaves the value, the qualifiers and the signature ids null. The getters below and Clone
+        /// Leaves the value, the qualifiers and the signature ids null. The getters below
         /// rely on them being assigned by deserialization or the setters.
         /// </summary>
         public Metric()
@@ -110,8 +110,8 @@ namespace LanbeLio.OfficeFormulas.Metrics
         public Metric Clone()
         {
             Metric other = MemberwiseClone() as Metric;
-            // Throws if FunctionSignatureIds is null, unlike Qualifiers, which is checked first.
-            other.FunctionSignatureIds = new List<int>(FunctionSignatureIds);
+            // FunctionSignatureIds and Qualifiers are copied only when they are set.
+            other.FunctionSignatureIds = FunctionSignatureIds == null ? null : new List<int>(FunctionSignatureIds);
             if (Qualifiers != null)
             {
                 other.Qualifiers = Qualifiers.Select(mq => mq.Clone()).ToList();
