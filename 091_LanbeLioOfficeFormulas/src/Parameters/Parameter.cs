@@ -103,6 +103,7 @@ namespace LanbeLio.OfficeFormulas.Parameters
             set
             {
                 _displayValue = value;
+                _evaluatedValue = null;
 
                 // Mark the IsValueSet as true if the incoming value is valid.
                 _isValueSet = !string.IsNullOrEmpty(_displayValue);
@@ -113,9 +114,8 @@ namespace LanbeLio.OfficeFormulas.Parameters
                 }
                 else
                 {
-                    // The old lazy evaluator is kept here; because _evaluatedValue is null, the
-                    // getter still returns the old lazy result.
-                    _evaluatedValue = null;
+                    // The old lazy evaluator is dropped so the getter returns null.
+                    _lazyEvaluatedValue = null;
                 }
             }
         }
