@@ -203,7 +203,7 @@ namespace LanbeLio.OfficeFormulas.Parameters
             }
             // Parameters after the last set one are left out, so no trailing separators appear; a
             // gap inside the list becomes an empty slot, as in "a, , c".
-            return JoinParameters(seperator, x => x.DisplayValue);
+            return JoinParameters(seperator, x => x.IsValueSet ? x.DisplayValue : string.Empty);
         }
 
         public string ToCacheKeyString()

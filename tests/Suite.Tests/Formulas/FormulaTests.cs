@@ -47,6 +47,17 @@ namespace Suite.Tests.Formulas
         }
 
         [Fact]
+        public void ClearingANestedFormulaArgumentLeavesAnEmptySlot()
+        {
+            IFormula formula;
+            Assert.True(Formula.TryParse("=MELMEFEN(MELMEFEN(\"MSFT\",\"IQ_TOTAL_REV\"),\"IQ_FY\")", out formula));
+
+            formula.Functions[0].Parameters.ClearParameterValue(0);
+
+            Assert.Equal("=MELMEFEN(, \"IQ_FY\")", formula.ToString(true));
+        }
+
+        [Fact]
         public void TextWithoutTheLeadingEqualsIsNoFormula()
         {
             IFormula formula;
