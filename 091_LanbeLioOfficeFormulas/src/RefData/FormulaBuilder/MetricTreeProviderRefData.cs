@@ -96,7 +96,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
                         // The reader lock is taken inside the try, so the finally releases it even
                         // if acquisition is what threw.
                         ReaderWriterLock.AcquireReaderLock();
-                        using (var fileStream = new FileStream(MetricTreeProviderDataPath, FileMode.Open))
+                        using (var fileStream = new FileStream(MetricTreeProviderDataPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
                             return Serializer.Deserialize<MetricTreeProvider>(fileStream);
                         }
