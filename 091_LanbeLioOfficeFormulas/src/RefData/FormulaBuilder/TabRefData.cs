@@ -89,7 +89,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 					try
 					{
 						ReaderWriterLock.AcquireReaderLock();
-						using (var fileStream = new FileStream(TabsDataPath, FileMode.Open))
+						using (var fileStream = new FileStream(TabsDataPath, FileMode.Open, FileAccess.Read, FileShare.Read))
 						{
                             // Serialized as a concrete List, because the cached payload is read
                             // back as List<Tab>.
