@@ -93,8 +93,8 @@ namespace LanbeLio.OfficeFormulas.RefData
         protected override System.Threading.Tasks.Task<XmlDocument> GetRefDataImpl(bool force)
         {
 
-            // The force flag is ignored; only an invalid cache triggers a download.
-            if (CachedDataInvalid)
+            // A forced refresh or an invalid cache triggers a download.
+            if (force || CachedDataInvalid)
             {
                 return System.Threading.Tasks.Task<XmlDocument>.Factory.StartNew(DownloadAllFormulaMetricNames);
             }
