@@ -234,6 +234,30 @@ namespace Suite.Tests.Settings
         }
 
         [Fact]
+        public void RemovingTheLocalAutoBackupsAtStartLeavesTheOtherFilesOfTheSettingsFolder()
+        {
+            AutoBackupSettingsInformation backups = AutoBackupSettingsInformation.Instance;
+            Directory.CreateDirectory(backups.StorageLocation);
+            string backup = Path.Combine(backups.StorageLocation, "AutoBackup-" + Guid.NewGuid().ToString("N") + ".mi");
+            string other = Path.Combine(backups.StorageLocation, "suite-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(backup, "{}");
+            File.WriteAllText(other, "{}");
+            try
+            {
+                // as each add-in does when it starts
+                backups.DeleteAllLocalAutobackupFiles();
+
+                Assert.False(File.Exists(backup));
+                Assert.True(File.Exists(other));
+            }
+            finally
+            {
+                File.Delete(backup);
+                File.Delete(other);
+            }
+        }
+
+        [Fact]
         public void ASettingWithoutADefaultCannotBeRead()
         {
             Assert.Throws<ArgumentNullException>(() => StorageFolderWrapper.GetStorageItemOrDefault<string>("noSuchSetting"));

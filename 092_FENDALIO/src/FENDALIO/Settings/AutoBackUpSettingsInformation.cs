@@ -148,9 +148,12 @@ namespace FENDALIO.Settings
         {
             if (Directory.Exists(StorageLocation))
             {
-                // Recursive delete removes the whole settings folder, not only the "*.mi" backup
-                // files.
-                Directory.Delete(StorageLocation, true);
+                // Only the "*.mi" backup files in the settings folder are deleted; other settings
+                // stay.
+                foreach (var file in _autoBackUpDirectory.GetFiles(_filter))
+                {
+                    file.Delete();
+                }
             }
         }
 
