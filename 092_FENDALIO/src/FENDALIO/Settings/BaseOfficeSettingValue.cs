@@ -33,8 +33,18 @@ namespace FENDALIO.Settings
         /// <summary>
         /// The original value
         /// </summary>
-        [XmlElement("OriginalValue")]
+        [XmlIgnore]
         protected string OriginalValue { get; set; }
+        /// <summary>
+        /// The original value, exposed so that XmlSerializer writes and reads it
+        /// </summary>
+        [XmlElement("OriginalValue")]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public string OriginalValueXml
+        {
+            get { return this.OriginalValue; }
+            set { this.OriginalValue = value; }
+        }
         /// <summary>
         /// The new value
         /// </summary>
