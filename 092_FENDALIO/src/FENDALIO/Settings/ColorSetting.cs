@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 
 namespace FENDALIO.Settings
 {
@@ -18,8 +19,13 @@ namespace FENDALIO.Settings
             {
                 try
                 {
-                    // If the text does not parse as it stands, it is tried again with a leading
-                    // "#", which covers bare hex like "FF0000".
+                    // Six bare hex digits get a leading "#" straight away, so "000000" is not read
+                    // as a decimal number. Other text that does not parse as it stands is tried
+                    // again with a leading "#", which covers bare hex like "FF0000".
+                    if (this.HexValue != null && this.HexValue.Length == 6 && this.HexValue.All(Uri.IsHexDigit))
+                    {
+                        return ColorTranslator.FromHtml("#" + this.HexValue);
+                    }
                     return ColorTranslator.FromHtml(this.HexValue);
                 }
                 catch
