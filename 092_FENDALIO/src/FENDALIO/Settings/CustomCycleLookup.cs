@@ -324,7 +324,7 @@ namespace FENDALIO.Settings
             bool _cycleContentChanged;
             bool _keyBindingChanged;
             CustomCycleLookup _parent;
-            public EventSuspensionKey GetNew()
+            public static EventSuspensionKey GetNew()
             {
                 var parent = Instance;
                 // Only one suspension can be active. A nested request returns null, and the caller
