@@ -70,6 +70,7 @@ namespace FENDALIO.Settings
         public void Invalidate()
         {
             _guidToCycleMap = null;
+            _styleUsageMap = null;
             SignalUpdate(true);
         }
 
@@ -307,7 +308,7 @@ namespace FENDALIO.Settings
             bool _commandRouterOutdated;
             CustomCyclesLookup _parent;
 
-            public EventSuspensionKey GetNew()
+            public static EventSuspensionKey GetNew()
             {
                 var parent = Instance;
                 // Only one key may be active; a nested request gets null so the outer key alone
