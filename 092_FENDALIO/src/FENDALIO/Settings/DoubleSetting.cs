@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace FENDALIO.Settings
 {
@@ -17,9 +18,19 @@ namespace FENDALIO.Settings
         #region Helpers
         protected override string GetStringValue()
         {
-            // ToString and Double.Parse both use the current culture, so "1,5" and "1.5" are read
-            // differently depending on the machine.
-            return this.Value.ToString();
+            // Written with the invariant culture so the stored value reads the same on every machine;
+            // values stored earlier in the current culture are still accepted by ParseDouble.
+            return this.Value.ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        private static double ParseDouble(string text)
+        {
+            double result;
+            if (Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+            {
+                return result;
+            }
+            return Double.Parse(text);
         }
 
         public override object GetValue()
@@ -39,7 +50,7 @@ namespace FENDALIO.Settings
             }
             else if (newValue is string)
             {
-                this.Value = Double.Parse(newValue.ToString());
+                this.Value = ParseDouble(newValue.ToString());
             }
             else
             {
@@ -49,7 +60,7 @@ namespace FENDALIO.Settings
 
         protected override void SetInitialValue(string initialValue)
         {
-            this.Value = Double.Parse(initialValue);
+            this.Value = ParseDouble(initialValue);
         }
         #endregion Abstract Methods
         protected override string GetDescriptionValue()
