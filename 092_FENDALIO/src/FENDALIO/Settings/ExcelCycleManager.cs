@@ -36,8 +36,8 @@ namespace FENDALIO.Settings
         }
 
         /// <summary>
-        /// Both sources are cached on first use, and CycleChanged does not reset these caches. Only
-        /// _cycleById is rebuilt after a change.
+        /// Both sources are cached on first use, and CycleChanged resets both caches, so
+        /// _miCycles, _customCycles and _cycleById are rebuilt after a change.
         /// </summary>
         IEnumerable<IFormatCycle> MiCycles =>
             _miCycles ?? (_miCycles = ExcelMiCycleManager.Instance.CycleSettings.FormatCycles.Values.JsonClone().Cast<IFormatCycle>());
@@ -47,6 +47,8 @@ namespace FENDALIO.Settings
 
         void CycleChanged()
         {
+            _miCycles = null;
+            _customCycles = null;
             // Clearing this forces CycleByGuid to rebuild on the next read.
             _cycleById = null;
             OnCycleChanged?.Invoke();
