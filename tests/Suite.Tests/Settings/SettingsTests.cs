@@ -152,6 +152,35 @@ namespace Suite.Tests.Settings
         }
 
         [Fact]
+        public void AFileWithoutOneOfTheCategoriesImportsTheOthers()
+        {
+            CoreSettings core = CoreSettings.Instance;
+            string path = Path.Combine(Path.GetTempPath(), "suite-settings-" + Guid.NewGuid().ToString("N") + ".mi");
+            core.IncreaseZoomPercentage = 25;
+            // exported by a release without favourite tools
+            var file = new SettingsInformation(ExportSettingsBuilderHelper.CreateSettingsValues().Where(v => v.Key != "FavoriteToolsSettings").ToList());
+            File.WriteAllText(path, JsonConvert.SerializeObject(file));
+            try
+            {
+                core.IncreaseZoomPercentage = 40;
+                var import = new ImportingJsonInformation
+                {
+                    Name = "Older release",
+                    ImportFilePath = path,
+                    ImportConfigurations = Categories.Items,
+                    OfficeApplications = new List<string> { "Excel", "PowerPoint", "Word" }
+                };
+                OfficeSettingsHelper.ImportSettings(import, null);
+
+                Assert.Equal(25, core.IncreaseZoomPercentage);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void AnImportInOneAddInMakesTheOthersReloadTheirSettings()
         {
             using (var importing = new SettingsSynchronizer())

@@ -69,7 +69,7 @@ namespace FENDALIO.Settings
         {
             foreach (var setting in settings)
             {
-                setting.SetImportedValuesToStorage();
+                setting?.SetImportedValuesToStorage();
             }
         }
 
@@ -89,7 +89,7 @@ namespace FENDALIO.Settings
                 {
                     case "QuickKeyBindingSettings":
                         // Find returns null when the source has no entry for this category, and
-                        // SetImportedValue then throws on importValue.Value.
+                        // SetImportedValue then returns null so the category is skipped.
                         setttingsCategories.Add(SetImportedValue(new QuickKeyBindingSettings(_officeApplications), importValues.Find(x => x.Key == option)));
                         break;
 
@@ -129,6 +129,10 @@ namespace FENDALIO.Settings
             // Only names known to the category and its apps are kept, so extra keys in the file
             // are dropped.
             List<string> itemNames = settingsCategory.ItemNames;
+            if (importValue == null)
+            {
+                return null;
+            }
             Dictionary<string, string> importedValues = importValue.Value;
             Dictionary<string, string> setImportedValues = new Dictionary<string, string>();
             for (int i = 0; i < itemNames.Count; i++)
