@@ -120,6 +120,31 @@ namespace Suite.Tests.Settings
         }
 
         [Fact]
+        public void ACycleChangeSavedByAnotherAddInReachesTheHandlersOfTheUpdate()
+        {
+            var cycles = ExcelMiCycleManager.Instance;
+            QuickKeySettings changed = cycles.CycleSettings;
+            string original = StorageFolderWrapper.GetStorageItemOrDefault<string>("excelQuickKeyCycleSettings");
+            string seen = null;
+            VoidEventHandler onUpdated = () => seen = cycles.CycleSettings.FormatCycles["ZoomCycle"].FormatCycleSteps[0].FormatChanges.FormatChanges[0].Value;
+            cycles.MiCycleUpdated += onUpdated;
+            try
+            {
+                // another add-in saves the zoom cycle with a new first step
+                changed.FormatCycles["ZoomCycle"].FormatCycleSteps[0].FormatChanges.FormatChanges[0].Value = "90";
+                StorageFolderWrapper.SetStorageItem("excelQuickKeyCycleSettings", JsonConvert.SerializeObject(changed));
+
+                Assert.Equal("90", cycles.CycleSettings.FormatCycles["ZoomCycle"].FormatCycleSteps[0].FormatChanges.FormatChanges[0].Value);
+                Assert.Equal("90", seen);
+            }
+            finally
+            {
+                cycles.MiCycleUpdated -= onUpdated;
+                StorageFolderWrapper.SetStorageItem("excelQuickKeyCycleSettings", original);
+            }
+        }
+
+        [Fact]
         public void SettingsExportedToAFileAndImportedBackGiveTheSameSettings()
         {
             CoreSettings core = CoreSettings.Instance;

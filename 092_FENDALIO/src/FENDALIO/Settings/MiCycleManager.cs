@@ -55,9 +55,8 @@ namespace FENDALIO.Settings
         }
 
         /// <summary>
-        /// Returns true when storage differs from the last copy read. It raises MiCycleUpdated only
-        /// if an earlier copy existed, so an external change is announced but the first load is
-        /// not.
+        /// Returns true when storage differs from the last copy read, and takes the stored copy as
+        /// the last one read.
         /// </summary>
         public bool IsCycleCacheDirty()
         {
@@ -66,16 +65,18 @@ namespace FENDALIO.Settings
             {
                 return false;
             }
-            if (!string.IsNullOrEmpty(_lastKnownJson))
-            {
-                MiCycleUpdated?.Invoke();
-            }
             _lastKnownJson = storedJson;
             return true;
         }
 
+        /// <summary>
+        /// MiCycleUpdated is raised only if an earlier copy existed, so an external change is
+        /// announced but the first load is not. It is raised once the cache is rebuilt, so a
+        /// handler that reads CycleSettings gets the new cycles.
+        /// </summary>
         void EnsureCycleSettingsCache()
         {
+            var hadEarlierCopy = !string.IsNullOrEmpty(_lastKnownJson);
             if (IsCycleCacheDirty())
             {
                 // Step Ids and Names are repaired first. Missing cycles are then added from the
@@ -98,6 +99,10 @@ namespace FENDALIO.Settings
                     // check does not see it as dirty.
                     _lastKnownJson = JsonConvert.SerializeObject(_cycleSettings);
                     StorageFolderWrapper.SetStorageItem(CycleSettingsStorageIdentifier, _lastKnownJson);
+                }
+                if (hadEarlierCopy)
+                {
+                    MiCycleUpdated?.Invoke();
                 }
             }
         }
@@ -216,7 +221,7 @@ namespace FENDALIO.Settings
                 if (!currentCycles.ContainsKey(item))
                 {
                     //cycle settings does not have new cycle
-                    var defaultCycle = defaultCycles[item];
+                    var defaultCycle = defaultCycles[item].JsonClone();
                     // add new cycle from default to current settings
                     currentCycles.Add(item, defaultCycle);
                 }
