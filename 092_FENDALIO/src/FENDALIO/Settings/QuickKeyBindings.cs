@@ -2,6 +2,7 @@ using FENDALIO.Settings;
 using MITEZA.Settings.QuickKeySettings;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace FENDALIO.Settings
 {
@@ -79,9 +80,8 @@ namespace FENDALIO.Settings
         {
             var defaultOfficeToolCommandIdMap = defaultBindings.ToCommandIdMap();
             var currentBindingsMap = ToCommandIdMap();
-            // Compares counts only: if the current list holds as many entries as the defaults,
-            // nothing is added even when some default ids are missing.
-            if (currentBindingsMap.Count < defaultOfficeToolCommandIdMap.Count)
+            // Enters only when at least one default command id is missing from the current bindings.
+            if (!defaultOfficeToolCommandIdMap.Keys.All(currentBindingsMap.ContainsKey))
             {
                 foreach (var commandId in defaultOfficeToolCommandIdMap.Keys)
                 {
@@ -107,7 +107,7 @@ namespace FENDALIO.Settings
                         BindingsList.Add(newBindings);
                     }
                 }
-                // True means the count check passed, not that a binding was actually added.
+                // True means at least one missing default binding was added.
                 return true;
             }
             return false;
