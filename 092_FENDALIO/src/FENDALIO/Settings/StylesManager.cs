@@ -60,7 +60,7 @@ namespace FENDALIO.Settings
         {
             // Editing the cached list and reassigning it triggers the save; an existing style with
             // the same Id is replaced.
-            var customStylesList = CustomExcelCellStyles;
+            var customStylesList = CustomExcelCellStyles ?? new List<FormatCycleStep>();
             customStylesList.RemoveAll(s => s.Id == customStyles.Id);
             customStylesList.Add(customStyles);
 
