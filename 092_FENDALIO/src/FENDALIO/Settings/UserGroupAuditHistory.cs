@@ -33,8 +33,8 @@ namespace FENDALIO.Settings
         {
             get
             {
-                // An IsPublish of 0 shows as "Publish", and any other value shows as "Save".
-                return IsPublish == 0 ? "Publish" : "Save";
+                // An IsPublish of 0 shows as "Save", and any other value shows as "Publish".
+                return IsPublish == 0 ? "Save" : "Publish";
             }
         }
 
