@@ -80,7 +80,14 @@ namespace FENDALIO.Settings
         /// </returns>
         public override int GetHashCode()
         {
-            return this.clientVersion.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.clientMajor;
+                hash = hash * 31 + this.clientMinor;
+                hash = hash * 31 + this.clientBuild;
+                return hash;
+            }
         }
 
         /// <summary>
