@@ -258,7 +258,7 @@ namespace MITEZA.Settings
                             Directory.CreateDirectory(downloadDirectory);
                         }
 
-                        client.DownloadFileTaskAsync(downloadLink.AbsoluteUri, downloadLocation);
+                        client.DownloadFile(downloadLink.AbsoluteUri, downloadLocation);
                     }
 
                     Logger.Default.Debug("delay start time after fileDownloaded: " + DateTime.Now.ToString("hh.mm.ss.ffffff"));
