@@ -220,9 +220,11 @@ namespace FENDALIO.Utilities.DiffEngine
 			// order WriteXml writes them.
 			reader.ReadStartElement();
 
+			bool emptyText = reader.IsStartElement("Text") && reader.IsEmptyElement;
 			reader.ReadStartElement("Text");
-			Text = DecodeText(reader.ReadContentAsString());
-			reader.ReadEndElement();
+			Text = emptyText ? null : DecodeText(reader.ReadContentAsString());
+			if (!emptyText)
+				reader.ReadEndElement();
 
 			reader.ReadStartElement("Position");
 			Position = reader.ReadContentAsInt();
@@ -242,6 +244,8 @@ namespace FENDALIO.Utilities.DiffEngine
 
 			reader.ReadStartElement("DiffMessageId");
 			DiffMessageId = reader.ReadContentAsInt();
+			reader.ReadEndElement();
+
 			reader.ReadEndElement();
 		}
 
