@@ -315,9 +315,10 @@ namespace FENDALIO.Utilities.Helper
             // An empty path is skipped so the whole hive is never targeted.
             if (!string.IsNullOrEmpty(KeyPath) && Exists())
             {
-                // Deleting goes through HiveRoot, which uses the default view, not the wrapper's
-                // RegistryView, so the key deleted can differ from the one Exists checked.
-                HiveRoot.DeleteSubKeyTree(KeyPath);
+                // Deleting opens the base key in the wrapper's RegistryView, the same view
+                // Exists checked.
+                using (RegistryKey key = RegistryKey.OpenBaseKey(Hive, (Microsoft.Win32.RegistryView)RegistryView))
+                    key.DeleteSubKeyTree(KeyPath);
             }
         }
         #endregion
