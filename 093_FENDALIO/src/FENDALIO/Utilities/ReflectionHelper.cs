@@ -10,8 +10,7 @@ namespace FENDALIO.Utilities {
 	 }
 
 	 /// <summary>
-	 /// Both caches are keyed by the instance type's full name and the property name, not by
-	 /// TProperty.
+	 /// Both caches are keyed by the instance type's full name, TProperty and the property name.
 	 /// </summary>
 	 private readonly Dictionary<KeyValuePair<string, string>, dynamic> _getters;
 	 private readonly Dictionary<KeyValuePair<string, string>, dynamic> _setters;
@@ -23,13 +22,12 @@ namespace FENDALIO.Utilities {
 	 public TProperty GetPropertyValue<TInstance, TProperty>(TInstance instance, string propertyName) {
 		Func<TInstance, TProperty> getter;
 		var key = new KeyValuePair<string, string>(
-			typeof(TInstance).FullName,
+			typeof(TInstance).FullName + "|" + typeof(TProperty).FullName,
 			propertyName);
 
 		// The dictionaries have no lock, so concurrent first use of one key can make Add throw.
 		if(_getters.ContainsKey(key)) {
-		  // A delegate cached under another TProperty for the same key fails this dynamic cast at
-		  // run time.
+		  // The key includes TProperty, so the cached delegate always matches this dynamic cast.
 		  getter = _getters[key];
 		} else {
 		  getter = CreatePropertyGetter<TInstance, TProperty>(propertyName);
@@ -41,7 +39,7 @@ namespace FENDALIO.Utilities {
 	 public void SetPropertyValue<TInstance, TProperty>(TInstance instance, string propertyName, TProperty value) {
 		Action<TInstance, TProperty> setter;
 		var key = new KeyValuePair<string, string>(
-			typeof(TInstance).FullName,
+			typeof(TInstance).FullName + "|" + typeof(TProperty).FullName,
 			propertyName);
 
 		if(_setters.ContainsKey(key)) {
