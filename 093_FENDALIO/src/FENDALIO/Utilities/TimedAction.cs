@@ -69,7 +69,15 @@ namespace FENDALIO.Utilities
 				// Periodic timers are left running so they fire again; they stop only on a
 				// cancel-all.
 				if (tempIsOneTime || _cancelAllActions)
+				{
+					lock (lockTimedActions)
+					{
+						TimedAction current;
+						if (_timedActions.TryGetValue(tempAction, out current) && current == act)
+							_timedActions.Remove(tempAction);
+					}
 					tempTimer.Dispose();
+				}
 			}
 			// Autorestart if not "OneTime"
 		}
