@@ -117,12 +117,20 @@ namespace MITEZA.PowerPointLayoutUi.Colors
 
         /// <summary>
         /// The Mio categories already exist, so only their colour lists are replaced. If the
-        /// adapter now returns an empty string, GetEmpowerColors returns null and indexing it
-        /// throws.
+        /// adapter now returns an empty string, the Mio categories are given empty colour lists.
         /// </summary>
         private void UpdateEmpowerColors()
         {
             var empowerColors = GetEmpowerColors();
+            if (empowerColors == null)
+            {
+                empowerColors = new List<List<CorporateColorViewModel>>
+                {
+                    new List<CorporateColorViewModel>(),
+                    new List<CorporateColorViewModel>(),
+                    new List<CorporateColorViewModel>()
+                };
+            }
             MioFontColorCategory.Colors = empowerColors[0];
             MioFillColorCategory.Colors = empowerColors[1];
             MioBorderColorCategory.Colors = empowerColors[2];
