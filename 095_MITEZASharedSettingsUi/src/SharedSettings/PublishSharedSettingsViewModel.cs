@@ -162,6 +162,10 @@ namespace MITEZA.SharedSettingsUi.SharedSettings
                 {
                     // Needs a selected group; with an empty group list SelectedSharingGroup is
                     // still null here.
+                    if (this.SharedSettings.SelectedSharingGroup == null)
+                    {
+                        return;
+                    }
                     Guid id = this.SharedSettings.SelectedSharingGroup.KeyOnlineSharingGroup;
                     result = Adapter.PublishGroupSettings(id, json);
                 }
