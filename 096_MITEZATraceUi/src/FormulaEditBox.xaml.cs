@@ -19,7 +19,7 @@ namespace MITEZA.TraceUi
     {
         public FormulaEditBox()
         {
-            CommandManager.RegisterClassCommandBinding(typeof(FormulaEditBox), new CommandBinding(ApplicationCommands.Undo, OnUndo));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Undo, OnUndo));
             InitializeComponent();
             // Removing first makes the add idempotent, so building several editors never leaves
             // more than one RangeSelected handler attached per handler target.
