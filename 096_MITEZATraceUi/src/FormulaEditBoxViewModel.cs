@@ -182,7 +182,9 @@ namespace MITEZA.TraceUi
         /// </summary>
         public void Dispose()
         {
-            (_expressionUi.TraceViewModel as TracePrecedentsViewModel).FormulaEditBox = null;
+            var precedents = _expressionUi.TraceViewModel as TracePrecedentsViewModel;
+            if (ReferenceEquals(precedents.FormulaEditBox, this))
+                precedents.FormulaEditBox = null;
         }
 
         #endregion IDisposable Metholds
