@@ -99,9 +99,9 @@ namespace MITEZA.TraceUi
             }
             // Inserts the resolved reference cell just before the first sheet element, so
             // navigation visits it first.
-            if (IsFormulaReferenceFunction)
+            if (IsFormulaReferenceFunction && FormulaReferenceCellVM != null && firstSheetElement != null)
             {
-                // Assumes a first sheet element was found whenever this is a reference function.
+                // Runs only when both the reference cell and a first sheet element exist.
                 FormulaReferenceCellVM.PrevSheetObject = firstSheetElement.PrevSheetObject;
                 FormulaReferenceCellVM.NextSheetObject = firstSheetElement;
                 firstSheetElement.PrevSheetObject = FormulaReferenceCellVM;
