@@ -117,6 +117,9 @@ namespace MITEZA.TraceUi
 
                 _typeSpecificViewModel = value;
                 OnPropertyChanged("TypeSpecificViewModel");
+                OnPropertyChanged("Title");
+                OnPropertyChanged("RefreshTooltip");
+                OnPropertyChanged("Type");
             }
         }
 
