@@ -381,8 +381,8 @@ namespace MITEZA.TraceUi
         }
 
         /// <summary>
-        /// Rescales each ratio by newWidth/oldWidth. A zero old width returns early to avoid
-        /// dividing by zero.
+        /// Keeps each fraction of the grid width, so the columns scale with the grid. A zero old
+        /// width returns early to avoid dividing by zero.
         /// </summary>
         public void AdjustColWidthOnWindowResize(double oldWidth, double newWidth)
         {
@@ -392,9 +392,9 @@ namespace MITEZA.TraceUi
             double HeadercurRatio = _headerColRatio / oldWidth;
             double ValuecurRatio = _valueColRatio / oldWidth;
 
-            _addressColRatio = AddresscurRatio * newWidth; //ratio to new gridWidth
-            _headerColRatio = HeadercurRatio * newWidth;
-            _valueColRatio = ValuecurRatio * newWidth;
+            _addressColRatio = AddresscurRatio * oldWidth; //ratio to new gridWidth
+            _headerColRatio = HeadercurRatio * oldWidth;
+            _valueColRatio = ValuecurRatio * oldWidth;
 
             InvalidateColWidth();
         }
