@@ -326,14 +326,14 @@ namespace MITEZA.PluginManager.Model
                 }
 
                 // standard user but HKCU load behavior was already created by PIM so
-                // set the appropriate load behavior based on architecture being used
+                // set the load behavior in HKCU, which is always read at the native path
                 if (!IsUsingWowNode())
                 {
-                    SetAddInLoadBehavior(value, true, _cuEmpowerAddinRegKey);
+                    SetAddInLoadBehavior(value, false, _cuEmpowerAddinRegKey);
                 }
                 else
                 {
-                    SetAddInLoadBehavior(value, true, _cuEmpower64BitAddinRegKey);
+                    SetAddInLoadBehavior(value, false, _cuEmpowerAddinRegKey);
                 }
             }
         }
