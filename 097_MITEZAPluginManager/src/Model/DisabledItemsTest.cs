@@ -133,7 +133,7 @@ namespace MITEZA.PluginManager.Model
                 {
                     ExcelAddinsToFix.Add("SNLXLAddin.xla");
                     // This can lower FIXABLE_BY_ADMIN, set by the HKLM scan above, back to
-                    // FIXABLE. The last check that fails decides the final level.
+                    // FIXABLE. The level is raised again after these checks if HKLM entries exist.
                     Fixable = HealthTestFixable.FIXABLE;
                     success = false;
                 }
@@ -157,6 +157,11 @@ namespace MITEZA.PluginManager.Model
                     ExcelAddinsToFix.Add("PresCenterAPI.xlam");
                     Fixable = HealthTestFixable.FIXABLE;
                     success = false;
+                }
+
+                if (hklmValuesToDelete.Count > 0)
+                {
+                    Fixable = HealthTestFixable.FIXABLE_BY_ADMIN;
                 }
             }
             catch (Exception e)
