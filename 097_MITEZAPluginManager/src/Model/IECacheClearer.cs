@@ -113,7 +113,7 @@ namespace MITEZA.PluginManager.Model
                     lastError = Marshal.GetLastWin32Error();
 
                     // A failed call that reports a larger needed size means the next entry did not
-                    // fit; the buffer is grown and the loop runs again to retry that same entry,
+                    // fit; the buffer is grown and the call is made again to retry that same entry,
                     // which the enumeration has not yet advanced past.
                     if (!hasNextItem && entryByteSize > bufferByteSize && lastError != (int)WinInet.Error.ERROR_NO_MORE_ITEMS)
                     {
@@ -121,7 +121,8 @@ namespace MITEZA.PluginManager.Model
                         // ReAllocHGlobal may move the block, so bufferPtr must be reassigned
                         // before the retry reads from it.
                         bufferPtr = Marshal.ReAllocHGlobal(bufferPtr, (IntPtr)bufferByteSize);
-                        hasNextItem = true;
+                        entryByteSize = bufferByteSize;
+                        hasNextItem = WinInet.FindNextUrlCacheEntry(hEnum, bufferPtr, ref entryByteSize);
                     }
                 } while (hasNextItem);
             }
