@@ -10,6 +10,7 @@ using MITEZA.PluginManager.ViewModel;
 using MITEZA.Utilities;
 using MITEZA.Utilities.Helper;
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -78,7 +79,14 @@ namespace MITEZA.PluginManager.Model
             {
                 using (process)
                 {
-                    process.Kill();
+                    try
+                    {
+                        process.Kill();
+                    }
+                    catch (Win32Exception)
+                    {
+                        // Processes of other users or elevated ones can't be killed; go on with the rest.
+                    }
                 }
             }
         }
