@@ -70,7 +70,7 @@ namespace MITEZA.PluginManager.Model
         /// </summary>
         public RegistryView RegistryView { get; set; }
         /// <summary>
-        /// Used only by Delete; all other operations reopen the base key through Hive and
+        /// Not used for access; all operations reopen the base key through Hive and
         /// RegistryView.
         /// </summary>
         public RegistryKey HiveRoot { get; private set; }
@@ -313,14 +313,16 @@ namespace MITEZA.PluginManager.Model
         }
 
         /// <summary>
-        /// Deletes through HiveRoot, which ignores RegistryView, while Exists checks using that
-        /// view.
+        /// Deletes through the base key opened in RegistryView, the same view Exists checks.
         /// </summary>
         public void Delete()
         {
             if (!string.IsNullOrEmpty(this.KeyPath) && this.Exists())
             {
-                this.HiveRoot.DeleteSubKeyTree(this.KeyPath);
+                using (RegistryKey hiveRoot = RegistryKey.OpenBaseKey(this.Hive, (Microsoft.Win32.RegistryView)this.RegistryView))
+                {
+                    hiveRoot.DeleteSubKeyTree(this.KeyPath);
+                }
             }
         }
         #endregion methods
