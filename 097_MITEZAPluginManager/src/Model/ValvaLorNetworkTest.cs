@@ -79,9 +79,9 @@ namespace MITEZA.PluginManager.Model
                         string successMsg = String.Format("{0}: {1}", ipaddress, "Reachable");
                         LoggingViewModel.Instance.UpdateLogFile(successMsg, LoggingViewModel.LogFileType.DIAGNOSTICS);
                     }
-                    // A completed but refused connect returns true here, since only the wait
-                    // result is returned.
-                    return connectSuccess;
+                    // A completed but refused connect returns false here, since the socket is
+                    // not connected.
+                    return connectSuccess && socket.Connected;
                 }
             }
             catch (Exception ex)
