@@ -25,11 +25,17 @@ namespace MITEZA.PluginManager.ViewModel
         {
             DialogResult dr = MessageBox.Show(ResourceStrings.PluginManager_ClearMIIeCacheConfirmation, "Fabrikam Insight", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
-            // This folder is deleted whatever the user answers, even No or Cancel, and outside the
-            // try, so a delete failure reaches the caller.
-            if (Directory.Exists(_edgecachePath))
+            // This folder is deleted only when the user answers Yes; a delete failure is logged.
+            if (dr == DialogResult.Yes && Directory.Exists(_edgecachePath))
             {
-                DeleteIsolatedStorageFiles(_edgecachePath);
+                try
+                {
+                    DeleteIsolatedStorageFiles(_edgecachePath);
+                }
+                catch (Exception exp)
+                {
+                    Logger.Default.Error(exp.ToString());
+                }
             }
             
             // Clear MI Cache only
