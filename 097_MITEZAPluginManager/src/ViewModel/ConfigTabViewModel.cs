@@ -35,6 +35,7 @@ namespace MITEZA.PluginManager.ViewModel
         private bool prevalExcel;
         private bool prevalWord;
         private bool prevalOT;
+        private bool prevalEmpower;
         #endregion
 
         DisabledItemsTest disabledItems = new DisabledItemsTest();
@@ -83,9 +84,9 @@ namespace MITEZA.PluginManager.ViewModel
             // Empower enabled/disabled state
             _empowerBoxChecked = model.EmpowerAddinEnabled;
 
-            // Empower has no preval field, so SetApplyButtonState ignores changes to the Empower
-            // box.
+            // SetApplyButtonState compares the boxes against this snapshot.
             prevalExcel = _excelBoxChecked;
+            prevalEmpower = _empowerBoxChecked;
             prevalOT = _officeToolsBoxChecked;
             prevalPPT = _pPTBoxChecked;
             prevalWord = _wordBoxChecked;
@@ -546,12 +547,12 @@ namespace MITEZA.PluginManager.ViewModel
 
         #region Button enabled Methods
         /// <summary>
-        /// Empower is not part of this comparison, so an Empower-only change leaves Apply disabled.
+        /// Apply is enabled when any tracked box, Empower included, differs from the snapshot.
         /// </summary>
         public void SetApplyButtonState()
         {
             disabledItems.Test(false);
-            if (prevalExcel == _excelBoxChecked && prevalOT == _officeToolsBoxChecked && prevalPPT == _pPTBoxChecked && prevalWord == _wordBoxChecked)
+            if (prevalExcel == _excelBoxChecked && prevalOT == _officeToolsBoxChecked && prevalPPT == _pPTBoxChecked && prevalWord == _wordBoxChecked && prevalEmpower == _empowerBoxChecked)
             {
                 SubmitEnabled = false;
             }
