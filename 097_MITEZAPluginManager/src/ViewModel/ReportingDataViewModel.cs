@@ -384,16 +384,15 @@ namespace MITEZA.PluginManager.ViewModel
                 string powerPointCOMAddinReport = Environment.NewLine + "PowerPoint COM Add-ins: " + Environment.NewLine;
                 string wordCOMAddinReport = Environment.NewLine + "Word COM Add-ins: " + Environment.NewLine;
 
-                // All three hosts read from the HKCU Office\<app>\Addins keys. If any key is
-                // missing, the exception drops the whole COM add-in section and an empty string is
-                // returned.
+                // All three hosts read from the HKCU Office\<app>\Addins keys. A missing key is
+                // treated as having no add-ins.
                 RegistryKeyWrapper excelCOMAddInRegistry = RegistryKeyWrapper.CurrentUser.GetSubKeyWrapper(COM_ADDIN_REGISTRY + "Excel" + "\\" + COM_ADDIN_NAME);
                 RegistryKeyWrapper powerPointCOMAddInRegistry = RegistryKeyWrapper.CurrentUser.GetSubKeyWrapper(COM_ADDIN_REGISTRY + "PowerPoint" + "\\" + COM_ADDIN_NAME);
                 RegistryKeyWrapper wordCOMAddInRegistry = RegistryKeyWrapper.CurrentUser.GetSubKeyWrapper(COM_ADDIN_REGISTRY + "Word" + "\\" + COM_ADDIN_NAME);
 
-                string[] excelComAddinKeyNames = excelCOMAddInRegistry.GetSubKeyNames();
-                string[] powerPointComAddinKeyNames = powerPointCOMAddInRegistry.GetSubKeyNames();
-                string[] wordComAddinKeyNames = wordCOMAddInRegistry.GetSubKeyNames();
+                string[] excelComAddinKeyNames = excelCOMAddInRegistry.Exists() ? excelCOMAddInRegistry.GetSubKeyNames() : Array.Empty<string>();
+                string[] powerPointComAddinKeyNames = powerPointCOMAddInRegistry.Exists() ? powerPointCOMAddInRegistry.GetSubKeyNames() : Array.Empty<string>();
+                string[] wordComAddinKeyNames = wordCOMAddInRegistry.Exists() ? wordCOMAddInRegistry.GetSubKeyNames() : Array.Empty<string>();
 
                 excelCOMAddinReport = GetAddinInfoForReport(excelComAddinKeyNames, excelCOMAddinReport, excelCOMAddInRegistry);
                 powerPointCOMAddinReport = GetAddinInfoForReport(powerPointComAddinKeyNames, powerPointCOMAddinReport, powerPointCOMAddInRegistry);
@@ -609,9 +608,9 @@ namespace MITEZA.PluginManager.ViewModel
                 {
                     RegistryKeyWrapper regKey = GetFormulaRefreshRelatedRegistryKey(t.Item1);
                     // A null key means the hive prefix was not recognised. A key that is
-                    // recognised but absent on this machine is still a non-null wrapper, so it is
-                    // reported as EXISTS.
-                    if (regKey == null)
+                    // recognised but absent on this machine is still a non-null wrapper, so its
+                    // existence is checked as well.
+                    if (regKey == null || !regKey.Exists())
                     {
                         LoggingViewModel.Instance.UpdateLogFile(t.Item1 + ": DOES NOT EXIST", logFileType, true);
                         continue;
