@@ -35,6 +35,8 @@ namespace MITEZA.PluginManager.Views
             ExportLogsProgressWindow loadingView = new ExportLogsProgressWindow();
 
             loadingView.Show();
+            try
+            {
 
             // The body is built off the UI thread so the progress window stays responsive; an
             // empty result means either a message to show or a plain mailto with no body.
@@ -65,6 +67,14 @@ namespace MITEZA.PluginManager.Views
             }     
             
             
+            }
+            catch (Exception ex)
+            {
+                if (loadingView.IsVisible)
+                    loadingView.Close();
+                MessageBox.Show(ex.Message, "Fabrikam Insight");
+            }
+
             e.Handled = true;
         }
 
