@@ -34,8 +34,9 @@ namespace MITEZA.PluginManager.Views
 
         private void ProgressWindow_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // The window has no title bar, so a mouse press anywhere on it drags the window.
-            DragMove();
+            // The window has no title bar, so a left mouse press anywhere on it drags the window.
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
 
     }
