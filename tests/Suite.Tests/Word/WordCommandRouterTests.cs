@@ -163,6 +163,17 @@ namespace Suite.Tests.Word
         }
 
         [Fact]
+        public void AskingWhetherTheLoginCommandIsAvailableDoesNotAskTheUiAddInForTheLogin()
+        {
+            var api = SignedInWithADocument();
+            var ui = Ui.Value;
+            int before = ui.Actions.Count;
+
+            Assert.True(api.CanExecuteById(WordCommandIds.Login));
+            Assert.Equal(before, ui.Actions.Count);
+        }
+
+        [Fact]
         public void ServiceCallsReachCoreSettingsAndTheLinkManagerAndAnUnknownServiceIsRefused()
         {
             var api = SignedInWithADocument();

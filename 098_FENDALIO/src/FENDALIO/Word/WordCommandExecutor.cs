@@ -177,9 +177,9 @@ namespace FENDALIO.Word
 			var result = true;
 			if (onlyCheckIfCanExecute)
 			{
-				// Both branches invoke the login UI action, so an availability check on this
-				// command also performs the login call, and the method always reports true.
-				new WordUiComBridge(_context.WordApplication).InvokeAction(UiActionConstants.Login);
+				// An availability check on this command reports true without invoking the login
+				// UI action.
+				result = true;
 			}
 			else
 			{
