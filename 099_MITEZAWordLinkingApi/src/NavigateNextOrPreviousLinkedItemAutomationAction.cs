@@ -335,6 +335,7 @@ namespace MITEZA.WordLinkingApi
                     {
                         continue;
                     }
+                    allSelection.ReadShapeCoordinates();
                     list.Add(allSelection as WordBaseLinkDestination);
                 }
             }
