@@ -254,6 +254,13 @@ namespace MITEZA.OfficeLinking
 
                                 //Paste
                                 selectionLinkManager.Paste(_destinationType, true);
+                                if (_sendToPptIpcPubSub == null)
+                                    _sendToPptIpcPubSub = new PubSubSharedMemoryClipboard(
+                                                                "MITEZA.OfficeTools.SendToPowerPoint",
+                                                                100L,
+                                                                100L,
+                                                                1000,
+                                                                SharedClipboardFormat.Text);
                                 _sendToPptIpcPubSub.SetClipboardData<bool>(true);
                                 // Returning here skips the throw below; reaching the throw means
                                 // no active presentation was found.
