@@ -95,8 +95,9 @@ namespace MITEZA.StylesAndCyclesUi.Behaviors
                 e.Effects = DragDropEffects.Move;
 
                 int overIndex = ItemsSource.IndexOf(targetItemVM);
-                // After each move the dragged item sits at overIndex, so tracking that index lets
-                // the next row entered move it again.
+                // The dragged item's current index is read from the drag data, so each row entered
+                // moves that item.
+                _dragTargetIndex = ItemsSource.IndexOf((T)e.Data.GetData(_itemVMTypeName));
                 if (_dragTargetIndex >= 0 && overIndex >= 0 && _dragTargetIndex != overIndex)
                 {
                     // Move the dragged item to the hovered position
