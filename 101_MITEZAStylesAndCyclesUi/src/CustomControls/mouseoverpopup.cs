@@ -43,7 +43,7 @@ namespace MITEZA.StylesAndCyclesUi.CustomControls
 		{
 			// Does nothing when the template lacks PART_Popup or has not been applied yet, so an
 			// IsOpen change before then does not reach the popup.
-			if (Template.FindName("PART_Popup", this) is System.Windows.Controls.Primitives.Popup popup)
+			if (Template?.FindName("PART_Popup", this) is System.Windows.Controls.Primitives.Popup popup)
 			{
 				popup.IsOpen = isOpen;
 			}
