@@ -39,7 +39,11 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
 			//Focuses the selected list box item once the UI is idle.
 			Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.ContextIdle, new Action(() =>
 			{
-				(RegularQuickKeyListBox.ItemContainerGenerator.ContainerFromItem(RegularQuickKeyListBox.SelectedItem) as System.Windows.Controls.ListBoxItem).Focus();
+				var selectedContainer = RegularQuickKeyListBox.SelectedItem == null ? null : RegularQuickKeyListBox.ItemContainerGenerator.ContainerFromItem(RegularQuickKeyListBox.SelectedItem) as System.Windows.Controls.ListBoxItem;
+				if (selectedContainer != null)
+				{
+					selectedContainer.Focus();
+				}
 			}));
 		}
 
