@@ -193,13 +193,15 @@ namespace MITEZA.StylesAndCyclesUi.Styles
             {
                 WrapText.IsChecked = value;
                 WrapText.Value = value.ToString();
-                // Turning wrap on clears shrink-to-fit directly on the model, so the two are never
+                // Turning wrap on clears shrink-to-fit and its value, so the two are never
                 // both enabled from here; turning it off leaves shrink-to-fit as it is.
                 if (value)
                 {
-                    // Only IsChecked changes here and no change is raised for
-                    // IsShrinkToFitChecked, so a bound checkbox keeps showing its old state.
+                    // Value is cleared before IsChecked, because setting Value ticks the setting
+                    // again; the change for IsShrinkToFitChecked lets a bound checkbox follow.
+                    ShrinkToFit.Value = false.ToString();
                     ShrinkToFit.IsChecked = false;
+                    OnPropertyChanged("IsShrinkToFitChecked");
                 }
                 OnPropertyChanged("IsWrapTextChecked");
             }
