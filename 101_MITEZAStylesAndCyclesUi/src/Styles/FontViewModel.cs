@@ -577,9 +577,9 @@ namespace MITEZA.StylesAndCyclesUi.Styles
         /// </summary>
         public void CaptureCellProperties(List<FormatChange> formatChangesList)
         {
-            // Italic starts as true, so a capture without an "Italic" entry is treated as italic
-            // when the style is worked out.
-            bool isBold = false, isItalic = true;
+            // Italic starts as false, so a capture without an "Italic" entry is treated as not
+            // italic when the style is worked out.
+            bool isBold = false, isItalic = false;
 
             if (formatChangesList != null && formatChangesList.Count > 0)
             {
