@@ -45,7 +45,7 @@ namespace MITEZA.StylesAndCyclesUi.Styles
         private IStylesAndCyclesAdapter _adapter { get; set; }
 
         //Constructor for StyleEditor XAML Design Mode
-        public StyleEditorViewModel() : this(new MockStylesAndCyclesAdapter(), null, EditModes.Create) { }
+        public StyleEditorViewModel() : this(new MockStylesAndCyclesAdapter()) { }
 
         public List<StyleSettingViewModel> _baseStyleModels = new List<StyleSettingViewModel>();
 
