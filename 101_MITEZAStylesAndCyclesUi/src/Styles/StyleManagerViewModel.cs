@@ -435,6 +435,10 @@ namespace MITEZA.StylesAndCyclesUi.Styles
         private void UpdateStylesList(object sender, MITEZA.PubSub.Message e)
         {
             this.InitializeCollection();
+            if (!string.IsNullOrEmpty(this.StyleSearchText))
+            {
+                this.StyleSearchText = this.StyleSearchText;
+            }
         }
         #endregion
         #endregion

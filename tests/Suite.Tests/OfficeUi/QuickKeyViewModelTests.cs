@@ -33,6 +33,25 @@ namespace Suite.Tests.OfficeUi
         }
 
         [Fact]
+        public void StyleDeletedWhileSearchingLeavesTheSearchList()
+        {
+            // the style manager (101) shows the search list while search text is typed
+            var adapter = new MockStylesAndCyclesAdapter();
+            adapter.ExcelCellStyles.Add(new FormatCycleStep("Header", new FormatChangesList(), true, true));
+            adapter.ExcelCellStyles.Add(new FormatCycleStep("Heading 2", new FormatChangesList(), true, true));
+            using (var manager = new StyleManagerViewModel(adapter))
+            {
+                manager.StyleSearchText = "head";
+                Assert.Equal(2, manager.SearchStylesList.Count);
+
+                adapter.ExcelCellStyles.RemoveAt(1);
+                PubSubManager.NotifyBroadcast("CustomStylesAndCycles:CustomStylesChanged", this);
+
+                Assert.Equal(new[] { "Header" }, manager.SearchStylesList.Select(s => s.StyleVM.Name));
+            }
+        }
+
+        [Fact]
         public void TickingWrapTextUnticksShrinkToFit()
         {
             // style editor, alignment tab (101): the two boxes exclude each other
