@@ -80,7 +80,7 @@ namespace FENDALIO.WordWrappers
 
         public double Size
         {
-            get { return (double)WrappedObject.Size; }
+            get { return Convert.IsDBNull(WrappedObject.Size) ? -1d : (double)WrappedObject.Size; }
             set { WrappedObject.Size = value; }
         }
 
