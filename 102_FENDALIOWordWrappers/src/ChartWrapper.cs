@@ -15,8 +15,8 @@ namespace FENDALIO.WordWrappers
     public partial class ChartWrapper : ComWrapper<Microsoft.Office.Interop.Word.Chart>, IChart, IDisposable
     {
         /// <summary>
-        /// Holds the chart area name after the first read. A pooled wrapper rebound to another
-        /// chart keeps this value, since Initialize does not clear it.
+        /// Holds the chart area name after the first read. CreateWrapper clears it when a pooled
+        /// wrapper is rebound to another chart.
         /// </summary>
         private string _name;
 
@@ -32,6 +32,7 @@ namespace FENDALIO.WordWrappers
 
             if (wrapper != null)
             {
+                wrapper._name = null;
                 wrapper.Initialize(wrappedObject);
             }
             else
