@@ -209,7 +209,7 @@ namespace FENDALIO.WordWrappers
 
         public void Close(WdSaveOptions saveOptions)
         {
-            object saveOption = WdSaveOptions.wdDoNotSaveChanges; // We don't want Word to show the save/discard dialog
+            object saveOption = saveOptions; // Callers pass an explicit option so Word does not need to show the save/discard dialog
             object missing = Type.Missing;
             object missing2 = Type.Missing;
             WrappedObject.Close(ref saveOption, ref missing, ref missing2);

@@ -83,6 +83,39 @@ namespace Suite.Tests.Word
         }
 
         [Fact]
+        public void EditsToASavedDocumentAreKeptWhenItIsClosedAskingToSaveThem()
+        {
+            string file = TempFile(".docx");
+            try
+            {
+                using (var app = NewWord())
+                {
+                    using (var documents = app.Documents)
+                    using (var document = documents.AddNewDocument())
+                    {
+                        document.SaveAs(file, WordFileFormat.wdFormatDocument);
+                        using (var selection = app.Selection)
+                        {
+                            selection.TypeText("Revenue");
+                        }
+                        document.Close(Microsoft.Office.Interop.Word.WdSaveOptions.wdSaveChanges);
+                    }
+
+                    using (var documents = app.Documents)
+                    using (var document = documents.Open(file, false))
+                    using (var content = document.Content)
+                    {
+                        Assert.Contains("Revenue", content.Text);
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ABookmarkAddedOverARangeIsFoundAgainByNameAfterTextIsInsertedBeforeIt()
         {
             using (var app = NewWord())
