@@ -69,14 +69,14 @@ namespace FENDALIO.WordWrappers
 
     private static bool IsWordTemplateFile(string fullFileName)
     {
-      // The comparison is case-sensitive, so ".DOCX" is rejected.
+      // The comparison is case-insensitive, so ".DOCX" is accepted.
       string fileExtension = Path.GetExtension(fullFileName);
       List<string> wordTemplateExts = new List<string>()
       {
         ".doc", ".docx", ".dot", ".dotx", ".docm", ".dotm"
       };
 
-      if (wordTemplateExts.Contains(fileExtension))
+      if (wordTemplateExts.Exists(ext => string.Equals(ext, fileExtension, StringComparison.OrdinalIgnoreCase)))
         return true;
       return false;
     }
