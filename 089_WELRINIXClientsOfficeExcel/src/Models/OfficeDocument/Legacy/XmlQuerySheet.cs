@@ -79,8 +79,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
                     }
                 }
 
-                // Only this case respects throwException; an exception thrown here is caught below
-                // and handled rather than passed on to the caller.
+                // Only this case respects throwException; the exception thrown here is passed on
+                // to the caller.
                 if (queryBuilder.Length == 0)
                 {
                     if (throwException)
@@ -92,6 +92,10 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
                 }
 
                 return new TextExcelWorkbookPersistedQuery(PersistedQueryFormat.Xml, queryName, queryBuilder.ToString());
+            }
+            catch (MalformedEmbeddedQueryException)
+            {
+                throw;
             }
             catch (Exception exc)
             {
