@@ -183,10 +183,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
                 return result;
             }
+            catch (MalformedEmbeddedQueryException)
+            {
+                throw;
+            }
             catch (Exception e)
             {
-                // Malformed-query exceptions thrown above are caught here as well, so callers get
-                // null unless the handler throws.
+                // Other errors are handled here, so callers get null unless the handler throws.
                 e.HandleException(true);
             }
 
