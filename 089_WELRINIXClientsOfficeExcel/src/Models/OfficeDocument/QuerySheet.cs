@@ -26,8 +26,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
         private const string EmbeddedQuerySheetName = "___snlofficequeries";
 
         /// <summary>
-        /// Static, so it is shared by every workbook and instance and keyed only by query name. It
-        /// is used as a fallback when a locked sheet returns no cell value.
+        /// Static, so it is shared by every workbook and instance, and keyed by workbook and query
+        /// name. It is used as a fallback when a locked sheet returns no cell value.
         /// </summary>
         private static readonly Dictionary<string, TextExcelWorkbookPersistedQuery> CachedQueries =
             new Dictionary<string, TextExcelWorkbookPersistedQuery>();
@@ -88,7 +88,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                 var cellRow = 2;
                 foreach (var chunk in ChunkQueryData(queryData))
                 {
-                    queryRow.Cells[1, cellRow++].Value = chunk;
+                    queryRow.Cells[1, cellRow++].Value = "'" + chunk;
                 }
 
                 // Put the end query data marker at the end of the chunks
@@ -125,6 +125,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                 return null;
             }
 
+            var cacheKey = WorkbookFullName + "|" + queryName;
+
             try
             {
                 var querySheet = GetQuerySheet();
@@ -147,9 +149,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                         // If so, then we'd better return the cached query. This situation
                         // is very unique and only occurs from opening a 2007 XLS file for
                         // the first time.
-                        if (wasWorksheetLocked && CachedQueries.ContainsKey(queryName))
+                        if (wasWorksheetLocked && CachedQueries.ContainsKey(cacheKey))
                         {
-                            return CachedQueries[queryName];
+                            return CachedQueries[cacheKey];
                         }
                     }
 
@@ -187,13 +189,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument
                     sb.ToString());
 
                 // Cache the query so we can get back to it if ever we can't get at it
-                if (CachedQueries.ContainsKey(queryName))
+                if (CachedQueries.ContainsKey(cacheKey))
                 {
-                    CachedQueries[queryName] = persistedQuery;
+                    CachedQueries[cacheKey] = persistedQuery;
                 }
                 else
                 {
-                    CachedQueries.Add(queryName, persistedQuery);
+                    CachedQueries.Add(cacheKey, persistedQuery);
                 }
 
                 return persistedQuery;
