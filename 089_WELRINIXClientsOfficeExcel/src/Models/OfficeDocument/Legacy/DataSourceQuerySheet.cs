@@ -28,8 +28,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
     {
         private const string LegacyEmbeddedDataSourceQuerySheetName = "___snlqueryparms";
         /// <summary>
-        /// Shared by every instance and keyed by query name only, so queries with the same name in
-        /// different workbooks overwrite one another's cached entry.
+        /// Shared by every instance and keyed by workbook and query name, so each workbook has its
+        /// own entries.
         /// </summary>
         private static readonly Dictionary<string, PersistedQueriesDataSourceExcelWorkbookPersistedQuery> CachedQueries;
 
@@ -64,6 +64,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
                 return null;
             }
 
+            var cacheKey = WorkbookFullName + "|" + name;
+
             bool queryNameEvaluated = false;
             bool maskKeyEvaluated = false;
             bool criteriaEvaluated = false;
@@ -88,9 +90,9 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
                 if ((queryNameEvaluated && queryNameCellValue == null || (maskKeyEvaluated && maskKeyCellValue == null ||
                                                                          (criteriaEvaluated && criteriaCellValue == null ||
                                                                           (statementsEvaluated && statementsCellValue == null ||
-                                                                           exchangesEvaluated && exchangesCellValue == null)))) && CachedQueries.ContainsKey(name))
+                                                                           exchangesEvaluated && exchangesCellValue == null)))) && CachedQueries.ContainsKey(cacheKey))
                 {
-                    return CachedQueries[name];
+                    return CachedQueries[cacheKey];
                 }
 
                 // Convert.ToInt32 turns a null cell into 0 and throws on text that is not a
@@ -125,13 +127,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument.Legacy
 
                 // Replaces any earlier entry so the cache always holds the last successful parse
                 // for the name.
-                if (CachedQueries.ContainsKey(name))
+                if (CachedQueries.ContainsKey(cacheKey))
                 {
-                    CachedQueries[name] = query;
+                    CachedQueries[cacheKey] = query;
                 }
                 else
                 {
-                    CachedQueries.Add(name, query);
+                    CachedQueries.Add(cacheKey, query);
                 }
 
                 return query;
