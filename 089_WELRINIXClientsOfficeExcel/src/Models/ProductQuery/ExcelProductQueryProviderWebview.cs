@@ -17,7 +17,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery
 {
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    [ComSourceInterfaces(typeof(IExcelProductQueryProviderWebview))]
+    [ComDefaultInterface(typeof(IExcelProductQueryProviderWebview))]
     public partial class ExcelProductQueryProviderWebview : ProductQueryProvider, IExcelProductQueryProviderWebview
     {
         public ExcelProductQueryResultsWebviewAdapter CurrentResults { get; private set; }
