@@ -261,8 +261,10 @@ namespace MITEZA.WordLinkingApi
             ApiWordLinksManager.Instance.PopulateAndGetLinkDestinations(true);
             foreach (var kvp in idScenario)
             {
-                // Indexes by key without a check, so every id in the snapshot has to still exist
-                // after the refresh or this throws KeyNotFoundException.
+                // Ids that no longer exist after the refresh are skipped, so the remaining
+                // scenarios are still restored.
+                if (!ApiWordLinksManager.Instance.LinkDestinations.ContainsKey(kvp.Key))
+                    continue;
                 ApiWordLinksManager.Instance.LinkDestinations[kvp.Key].LinkInfo.SetScenario(kvp.Value, null);
             }
         }
