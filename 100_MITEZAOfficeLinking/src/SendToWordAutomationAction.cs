@@ -79,7 +79,7 @@ namespace MITEZA.OfficeLinking
             // the success toast all branch on it.
             _destinationType = destinationType;
             // The publisher announces a finished paste to other listeners under this channel name;
-            // it is disposed in CleanUp, so one instance serves one run of the action.
+            // it is disposed in CleanUp and made again if the same instance runs once more.
             _sendToWordIpcPubSub =
                 new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToWord",
                                                 100L,
@@ -177,6 +177,13 @@ namespace MITEZA.OfficeLinking
                     linkManager.Paste(_destinationType, null, true);
                     
                     // Notifies listeners only after the paste returns without throwing.
+                    if (_sendToWordIpcPubSub == null)
+                        _sendToWordIpcPubSub =
+                            new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToWord",
+                                                            100L,
+                                                            100L,
+                                                            1000,
+                                                            SharedClipboardFormat.Text);
                     _sendToWordIpcPubSub.SetClipboardData<bool>(true);
                 }
 
