@@ -92,7 +92,12 @@ namespace FENDALIO.ExcelWrappers
                 object parent = WrappedObject.Parent;
                 if (parent is Excel.Worksheet)
                     return FENDALIO.ExcelWrappers.Worksheet.CreateWrapper(parent as Excel.Worksheet);
-                Excel.Shapes shapes = (Excel.Shapes)parent;
+                Excel.Shapes shapes = parent as Excel.Shapes;
+                if (shapes == null)
+                {
+                    ComWrapperHelperFunctions.SafeComRelease(parent);
+                    return null;
+                }
                 object wsParent = shapes.Parent;
                 // When no worksheet is found, every intermediate COM reference is released and
                 // null is returned, so callers must check for null.
