@@ -31,11 +31,12 @@ namespace FENDALIO.WordWrappers
       }
 
       /// <summary>
-      /// Adds nothing to the base; the cached alternative text is not cleared here, so a reused
-      /// wrapper can keep an earlier value until AlternativeText is read again.
+      /// The cached alternative text is cleared, so a reused wrapper never returns the value of a
+      /// shape it wrapped earlier.
       /// </summary>
       protected override void Initialize()
       {
+         _cachedAlternativeText = null;
          base.Initialize();
       }
 
