@@ -21,6 +21,7 @@ namespace FENDALIO.WordWrappers
         {
             if (WrapperPoolsManager.GetWrapper(typeof(FillFormatWrapper)) is FillFormatWrapper wrapper)
             {
+                wrapper._foreColor = null;
                 wrapper.Initialize(wrappedObject);
             }
             else
