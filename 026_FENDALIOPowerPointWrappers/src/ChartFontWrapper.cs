@@ -72,8 +72,8 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                    // Cast fails if Size is DBNull, for example on mixed sizes.
-                    return (double)WrappedObject.Size;
+                    // Mixed sizes come back as DBNull and are reported as -1.
+                    return Convert.IsDBNull(WrappedObject.Size) ? -1d : (double)WrappedObject.Size;
             }
 
             set
