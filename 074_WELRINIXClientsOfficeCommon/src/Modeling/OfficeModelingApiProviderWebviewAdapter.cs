@@ -9,7 +9,7 @@ namespace WELRINIX.Clients.Office.Common.Modeling
 {
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	[ComSourceInterfaces(typeof(IOfficeModelingApiProviderWebviewAdapter))]
+	[ComDefaultInterface(typeof(IOfficeModelingApiProviderWebviewAdapter))]
 	public class OfficeModelingApiProviderWebviewAdapter : Disposable, IOfficeModelingApiProviderWebviewAdapter
 	{
 		private readonly IBrowser browser;
