@@ -432,13 +432,12 @@ namespace FENDALIO.WordWrappers
         {
             get
             {
-                // Casting Word's value to this range type throws if Word returns an array or other
-                // object.
-                return (FENDALIO.ExcelWrappers.Range)this.WrappedObject.XValues;
+                // Word's value must be an Excel range; an array or other object throws.
+                return FENDALIO.ExcelWrappers.Range.CreateWrapper((Microsoft.Office.Interop.Excel.Range)this.WrappedObject.XValues);
             }
             set
             {
-                this.WrappedObject.XValues = value;
+                this.WrappedObject.XValues = value.GetUnsafeRange();
             }
         }
 
@@ -458,11 +457,11 @@ namespace FENDALIO.WordWrappers
         {
             get
             {
-                return (FENDALIO.ExcelWrappers.Range)this.WrappedObject.Values;
+                return FENDALIO.ExcelWrappers.Range.CreateWrapper((Microsoft.Office.Interop.Excel.Range)this.WrappedObject.Values);
             }
             set
             {
-                this.WrappedObject.Values = value;
+                this.WrappedObject.Values = value.GetUnsafeRange();
             }
         }
 
