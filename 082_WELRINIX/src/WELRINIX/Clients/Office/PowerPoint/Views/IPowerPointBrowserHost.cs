@@ -80,7 +80,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Views
         /// Overloaded methods are exposed to COM with decorated names, so scripts see this one
         /// under a different name.
         /// </summary>
-        void Show([MarshalAs(UnmanagedType.IUnknown)] Rectangle parentRect, [MarshalAs(UnmanagedType.IUnknown)] Rectangle workingArea);
+        void Show(Rectangle parentRect, Rectangle workingArea);
 
         DialogResult ShowDialog(object parent);
         string ActionName { get; set; }
