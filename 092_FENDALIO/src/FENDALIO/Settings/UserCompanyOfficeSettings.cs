@@ -117,10 +117,10 @@ namespace FENDALIO.Settings
             }
 
             // Reset the state of the settings that we saved
-            foreach (var value in dirtyValues)
+            foreach (var value in isPublish ? dirtyValues.Where(t => pageIds.Contains(t.Setting.SettingPageId)) : dirtyValues)
             {
-                // Only values that were dirty are marked saved, even after a publish that sent
-                // clean values too.
+                // Only dirty values that were sent are marked saved, even after a publish that
+                // sent clean values too.
                 value.Saved();
             }
         }
