@@ -30,9 +30,8 @@ namespace MITEZA.Utilities
 			}
 			catch (IndexOutOfRangeException ex)
 			{
-				// The check is on the message text, so it holds only for English exception
-				// messages.
-				if (ex.Message.Contains("Index was outside the bounds of the array."))
+				// The check is on the exception type, so it holds for any runtime language.
+				if (ex.GetType() == typeof(IndexOutOfRangeException))
 				{
 					// When either name has no space-separated number, a name with "/" is sent
 					// towards the end; if both or neither name has one, the two are treated as equal.
