@@ -186,8 +186,14 @@ namespace WELRINIX.Clients.Office.Common.Legacy.Models
             {
                 try
                 {
-                    // Values saved without "#", such as "FF0000", fail the first parse and are
-                    // retried with the prefix; if the retry also fails, the exception propagates.
+                    // Six bare hex digits get a leading "#" straight away, so "000000" is not read
+                    // as a decimal number. Other values saved without "#", such as "FF0000", fail
+                    // the first parse and are retried with the prefix; if the retry also fails,
+                    // the exception propagates.
+                    if (HexValue != null && HexValue.Length == 6 && HexValue.All(Uri.IsHexDigit))
+                    {
+                        return System.Drawing.ColorTranslator.FromHtml("#" + HexValue);
+                    }
                     return System.Drawing.ColorTranslator.FromHtml(HexValue);
                 }
                 catch
