@@ -254,9 +254,8 @@ namespace LanbeLio.OfficeFormulas
                         return inner;
                     }
 
-                    // No delimiter is added after a formula parameter here. Only the display-value
-                    // branch counts the ',' separator.
-                    tokenLength += paramChars;
+                    // Include delimiter after a formula parameter as well.
+                    tokenLength += paramChars + 1;
                 }
                 else
                 {
