@@ -55,7 +55,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
                         ReaderWriterLock.AcquireReaderLock();
                         // FileMode.Open throws if the file is gone; the catch treats that like
                         // corrupt data.
-                        using (var fileStream = new FileStream(MetricProviderDataPath, FileMode.Open))
+                        using (var fileStream = new FileStream(MetricProviderDataPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                             return ProtoBuf.Serializer.Deserialize<MetricProvider>(fileStream);
                     }
                     catch (Exception e)
