@@ -57,7 +57,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
                         ReaderWriterLock.AcquireReaderLock();
                         // FileMode.Open throws if the file vanished after the existence check; the
                         // catch below treats that like a corrupt file.
-                        using (var fileStream = new FileStream(ControlDisplayContextProviderDataPath, FileMode.Open))
+                        using (var fileStream = new FileStream(ControlDisplayContextProviderDataPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                             return ProtoBuf.Serializer.Deserialize<ControlDisplayContextProvider>(fileStream);
                     }
                     catch (Exception e)
