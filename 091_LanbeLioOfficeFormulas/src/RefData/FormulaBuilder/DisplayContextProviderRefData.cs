@@ -57,7 +57,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
                         ReaderWriterLock.AcquireReaderLock();
                         // FileMode.Open fails if the file is gone; the catch then deletes the file
                         // and rethrows.
-                        using (var fileStream = new FileStream(DisplayContextProviderDataPath, FileMode.Open))
+                        using (var fileStream = new FileStream(DisplayContextProviderDataPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                             return ProtoBuf.Serializer.Deserialize<DisplayContextProvider>(fileStream);
                     }
                     catch (Exception e)
