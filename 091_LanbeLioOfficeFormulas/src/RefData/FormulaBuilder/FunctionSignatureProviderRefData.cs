@@ -54,7 +54,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
                         // OpenOrCreate here creates an empty file if it disappeared after the
                         // check; deserializing that file may fail, and the catch below then
                         // deletes it.
-                        using (var fileStream = new FileStream(FunctionSignatureDataPath, FileMode.OpenOrCreate))
+                        using (var fileStream = new FileStream(FunctionSignatureDataPath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read))
                             return ProtoBuf.Serializer.Deserialize<FunctionSignatureProvider>(fileStream);
                     }
                     catch (Exception e)
