@@ -49,7 +49,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 
         protected override Task<ControlDisplayContextProvider> GetRefDataImpl(bool force)
         {
-            if (!CachedDataInvalid)
+            if (!force && !CachedDataInvalid)
                 return Task<ControlDisplayContextProvider>.Factory.StartNew(() =>
                 {
                     try
