@@ -49,7 +49,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 
         protected override Task<DisplayContextProvider> GetRefDataImpl(bool force)
         {
-            if (!CachedDataInvalid)
+            if (!force && !CachedDataInvalid)
                 return Task<DisplayContextProvider>.Factory.StartNew(() =>
                 {
                     try
