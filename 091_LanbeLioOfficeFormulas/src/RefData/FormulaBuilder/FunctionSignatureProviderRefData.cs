@@ -45,7 +45,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 
         protected override Task<FunctionSignatureProvider> GetRefDataImpl(bool force)
         {
-            if (!CachedDataInvalid)
+            if (!force && !CachedDataInvalid)
                 return Task<FunctionSignatureProvider>.Factory.StartNew(() =>
                 {
                     try
