@@ -47,7 +47,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
         }
         protected override Task<MetricProvider> GetRefDataImpl(bool force)
         {
-            if (!CachedDataInvalid)
+            if (!force && !CachedDataInvalid)
                 return Task<MetricProvider>.Factory.StartNew(() =>
                 {
                     try
