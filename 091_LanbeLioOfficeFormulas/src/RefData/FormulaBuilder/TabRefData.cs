@@ -76,13 +76,13 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 
 		#region Base RefData Overides
 		/// <summary>
-		/// The force argument is not consulted; the validity check alone picks cache or download.
+		/// A forced refresh or an invalid cache downloads; otherwise the cache is read.
 		/// </summary>
 		protected override Task<IList<Tab>> GetRefDataImpl(bool force)
 		{
 			// No need to go through all operations at the async task when the cache is valid.
 			// Attempt to get the cached data.
-			if (!CachedDataInvalid)
+			if (!force && !CachedDataInvalid)
 			{
 				return Task<IList<Tab>>.Factory.StartNew(() =>
 				{
