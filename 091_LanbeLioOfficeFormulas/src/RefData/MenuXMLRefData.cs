@@ -33,7 +33,7 @@ namespace LanbeLio.OfficeFormulas.RefData
 
         protected override Task<XmlDocument> GetRefDataImpl(bool force)
         {
-            if (CachedDataInvalid)
+            if (force || CachedDataInvalid)
                 return Task<XmlDocument>.Factory.StartNew(() =>
                 {
                     try
