@@ -33,7 +33,7 @@ namespace LanbeLio.OfficeFormulas.RefData
 
         protected override Task<PeriodConstants> GetRefDataImpl(bool force)
         {
-            if (!CachedDataInvalid)
+            if (!force && !CachedDataInvalid)
                 return Task<PeriodConstants>.Factory.StartNew(() =>
                 {
                     try
