@@ -354,8 +354,8 @@ namespace LanbeLio.OfficeFormulas.ContentCache
             // Get all properties and check for fields metadata
             foreach (PropertyInfo pi in pis)
             {
-                // Only the first attribute of each property is examined: the final break leaves
-                // after one pass.
+                // Every attribute of each property is examined until a child attribute is
+                // found.
                 foreach (Attribute attr in pi.GetCustomAttributes(true))
                 {
                     if (attr is CacheChildItem)
@@ -385,7 +385,6 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         }
                         break;
                     }
-                    break;
                 }
             }
         }
@@ -465,7 +464,6 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         }
                         break;
                     }
-                    break;
                 }
             }
         }
