@@ -162,7 +162,7 @@ namespace FENDALIO.Formulas
                 }
             }
 
-            return JoinParameters(seperator, x => x.DisplayValue);
+            return JoinParameters(seperator, x => x.IsValueSet ? x.DisplayValue : string.Empty);
         }
 
         public string ToCacheKeyString()
