@@ -70,12 +70,16 @@ namespace MITEZA.OfficeLinking
             _application = application;
             // Channel for announcing a completed paste to PowerPoint; it is disposed and nulled in
             // CleanUp.
-            _sendToPptIpcPubSub = new PubSubSharedMemoryClipboard(
-                                        "MITEZA.OfficeTools.SendToPowerPoint",
-                                        100L,
-                                        100L,
-                                        1000,
-                                        SharedClipboardFormat.Text);
+            _sendToPptIpcPubSub = CreateSendToPptIpcPubSub();
+        }
+
+        private static PubSubSharedMemoryClipboard CreateSendToPptIpcPubSub()
+        {
+            return new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToPowerPoint",
+                                                   100L,
+                                                   100L,
+                                                   1000,
+                                                   SharedClipboardFormat.Text);
         }
 
         #endregion
@@ -255,12 +259,7 @@ namespace MITEZA.OfficeLinking
                                 //Paste
                                 selectionLinkManager.Paste(_destinationType, true);
                                 if (_sendToPptIpcPubSub == null)
-                                    _sendToPptIpcPubSub = new PubSubSharedMemoryClipboard(
-                                                                "MITEZA.OfficeTools.SendToPowerPoint",
-                                                                100L,
-                                                                100L,
-                                                                1000,
-                                                                SharedClipboardFormat.Text);
+                                    _sendToPptIpcPubSub = CreateSendToPptIpcPubSub();
                                 _sendToPptIpcPubSub.SetClipboardData<bool>(true);
                                 // Returning here skips the throw below; reaching the throw means
                                 // no active presentation was found.

@@ -80,12 +80,16 @@ namespace MITEZA.OfficeLinking
             _destinationType = destinationType;
             // The publisher announces a finished paste to other listeners under this channel name;
             // it is disposed in CleanUp and made again if the same instance runs once more.
-            _sendToWordIpcPubSub =
-                new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToWord",
-                                                100L,
-                                                100L,
-                                                1000,
-                                                SharedClipboardFormat.Text);
+            _sendToWordIpcPubSub = CreateSendToWordIpcPubSub();
+        }
+
+        private static PubSubSharedMemoryClipboard CreateSendToWordIpcPubSub()
+        {
+            return new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToWord",
+                                                   100L,
+                                                   100L,
+                                                   1000,
+                                                   SharedClipboardFormat.Text);
         }
 
         #endregion
@@ -178,12 +182,7 @@ namespace MITEZA.OfficeLinking
                     
                     // Notifies listeners only after the paste returns without throwing.
                     if (_sendToWordIpcPubSub == null)
-                        _sendToWordIpcPubSub =
-                            new PubSubSharedMemoryClipboard("MITEZA.OfficeTools.SendToWord",
-                                                            100L,
-                                                            100L,
-                                                            1000,
-                                                            SharedClipboardFormat.Text);
+                        _sendToWordIpcPubSub = CreateSendToWordIpcPubSub();
                     _sendToWordIpcPubSub.SetClipboardData<bool>(true);
                 }
 
