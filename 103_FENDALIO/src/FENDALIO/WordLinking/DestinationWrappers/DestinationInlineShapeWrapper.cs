@@ -270,9 +270,12 @@ namespace FENDALIO.WordLinking.DestinationWrappers
                                 using (var textFrameTextRange = textFrame.TextRange)
                                 using (var wordinnerShapes = textFrameTextRange.InlineShapes)
                                 {
-                                    // Returns the result for the first inner shape only, so later
-                                    // text boxes in the same header or footer are never checked.
-                                    return TryGetShape(wordinnerShapes, out shape);
+                                    // Returns on the first match; otherwise later text boxes in
+                                    // the same header or footer are checked too.
+                                    if (TryGetShape(wordinnerShapes, out shape))
+                                    {
+                                        return true;
+                                    }
                                 }
                             }
                         }
