@@ -83,11 +83,10 @@ namespace FENDALIO.WordLinking.LinkDestinations
         private DestinationValidator _destinationValidator;
 
         /// <summary>
-        /// Shared across all instances and filled once by GetPageDimensions, so every destination
-        /// uses the text area of the first document that constructed one, even when later documents
-        /// have other margins.
+        /// Filled by GetPageDimensions when this destination is constructed, so it holds the text
+        /// area of this destination's own document.
         /// </summary>
-        private static ImageInfo _pageDimensions;
+        private ImageInfo _pageDimensions;
 
         private bool _isSendMultiple;
         private InlineShapeWrapper _inlineShape;
@@ -555,8 +554,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
 
         /// <summary>
         /// Computes the usable text area as page size minus margins, e.g. 612 x 792 with 72-point
-        /// margins on every side gives 468 x 648. Returns early once the static value is set, so
-        /// the first document's page setup wins.
+        /// margins on every side gives 468 x 648. Returns early once this instance's value is set.
         /// </summary>
         private void GetPageDimensions(DocumentWrapper docWrapper)
         {
@@ -1169,7 +1167,7 @@ namespace FENDALIO.WordLinking.LinkDestinations
                     SourceImage = linkInfo.ImageInfo,
                     DestinationImage = new ImageInfo(width, height),
                     SourceType = linkInfo.SourceType,
-                    DestinationParentSize = _pageDimensions,
+                    DestinationParentSize = ((WordPictureLinkDestination)linkDestination)._pageDimensions,
                     DestinationLink = linkDestination,
                     DestinationTop = (float)top,
                     DestinationLeft = (float)left,
