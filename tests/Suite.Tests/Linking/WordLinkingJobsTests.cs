@@ -296,6 +296,24 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void ATableThatLostItsTopLeftAnchorHidesNoLinkedTableAfterIt()
+        {
+            CopyFromExcel("A1:B2");
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+            SelectEnd();
+            Type("Again:\r");
+            new PasteIntoActiveWordSelectionAutomationAction(Context, DestinationType.Table).Execute();
+            Assert.Equal(2, Links().Count);
+
+            // the first table's top-left anchor bookmark is deleted
+            var bookmarks = _wordHost.ActiveDocument.Bookmarks;
+            bookmarks.ShowHidden = true;
+            bookmarks.Cast<Microsoft.Office.Interop.Word.Bookmark>().First(b => b.Name.EndsWith("TL")).Delete();
+
+            Assert.Equal(DestinationType.WordTable, Assert.Single(Links()).DestinationType);
+        }
+
+        [Fact]
         public void UpdatingTheSelectionRewritesOnlyTheSelectedLinkedText()
         {
             TwoTextLinks();

@@ -745,8 +745,8 @@ namespace FENDALIO.WordLinking
 
       try
       {
-        // Declared outside the section loop, so shapes collected for earlier sections are added to
-        // floatingShapes again after each later section.
+        // Declared outside the section loop, so header shapes are deduplicated across all sections
+        // and added to floatingShapes once, after the loop.
         var headerFooterShapes = new List<FloatingShapeWrapper>();
 
         using (var shapeRange = doc.Shapes)
@@ -831,11 +831,11 @@ namespace FENDALIO.WordLinking
                   }
                 }
               }
-              floatingShapes.AddRange(headerFooterShapes);
 
             }
           }
         }
+        floatingShapes.AddRange(headerFooterShapes);
 
         using (var footnotes = doc.Footnotes)
         {
@@ -1222,7 +1222,7 @@ namespace FENDALIO.WordLinking
                                     using (BookmarkWrapper bkmkTlWrapper = GetBookmark(bkmkTl, doc))
                                     {
                                         if (bkmkTlWrapper == null)
-                                            return linkDestinations;
+                                            continue;
                                         using (RangeWrapper rangeTl = bkmkTlWrapper.Range)
                                         {
                                             using (var cellTl = GetCellFromBookmark(bkmkTl, rangeTl))
