@@ -147,13 +147,13 @@ namespace MITEZA.WordLinking.HighlightLinkHelpers
             var shadowInfoDictionary = new Dictionary<string, object>();
             shadowInfoDictionary.Add(Type, shadowWrapper.Type);
             shadowInfoDictionary.Add(Visible, shadowWrapper.Visible);
-            // Negative values are stored as zero, so a negative offset such as -2 comes back as 0
-            // on removal.
+            // Negative size, blur and transparency values are stored as zero; offsets are stored
+            // as they are, since a negative offset is a valid position.
             shadowInfoDictionary.Add(Size, shadowWrapper.Size < 0 ? 0 : shadowWrapper.Size);
             shadowInfoDictionary.Add(Blur, shadowWrapper.Blur < 0 ? 0 : shadowWrapper.Blur);
             shadowInfoDictionary.Add(Transparency, shadowWrapper.Transparency < 0 ? 0 : shadowWrapper.Transparency);
-            shadowInfoDictionary.Add(OffsetX, shadowWrapper.OffsetX < 0 ? 0 : shadowWrapper.OffsetX);
-            shadowInfoDictionary.Add(OffsetY, shadowWrapper.OffsetY < 0 ? 0 : shadowWrapper.OffsetY);
+            shadowInfoDictionary.Add(OffsetX, shadowWrapper.OffsetX);
+            shadowInfoDictionary.Add(OffsetY, shadowWrapper.OffsetY);
             shadowInfoDictionary.Add(ForeColor, shadowForeColor);
             StoreFillColorInfo(shape, shadowInfoDictionary);
 
