@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Suite.Tests.AddIns
 {
-    // The tools ask the host's UI add-in for its actions by name (064's bridges, 074 InvokeActionAsync3, which
+    // The tools ask the host's UI add-in for its actions by name (MITEZA.UiOfficeComBridge's bridges, WELRINIX.Clients.Office.Common InvokeActionAsync3, which
     // finds the name in the action table of the add-in's UserInterface.resx): the add-in connected as Office
     // connects it finds the names the tools send. The page an action opens needs a renderer: under Mono its
     // host window is not made here.

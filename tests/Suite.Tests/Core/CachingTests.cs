@@ -10,7 +10,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void FullCacheDropsTheOldestButReplacingAKeyDropsNothing()
         {
-            // 103 WordUtils keeps "document has linked objects" per document name
+            // FENDALIO.WordLinking WordUtils keeps "document has linked objects" per document name
             var cache = new SimpleCache<string, bool>(2, 0);
             cache.Add("a.docx", true);
             cache.Add("b.docx", false);
@@ -42,7 +42,7 @@ namespace Suite.Tests.Core
         [InlineData(CacheScope.PureFunction, false)]
         public void OnlyPureFunctionScopeNeedsNoSession(CacheScope scope, bool requiresSession)
         {
-            // 092 IOfficeSettingsProvider: [Cached(CacheScope.SessionCacheScope, CacheModuleId.FendalioOfficeSettings)]
+            // FENDALIO.Settings IOfficeSettingsProvider: [Cached(CacheScope.SessionCacheScope, CacheModuleId.FendalioOfficeSettings)]
             var attribute = new CachedAttribute(scope, CacheModuleId.FendalioOfficeSettings);
             Assert.Equal(requiresSession, attribute.RequiresSession);
         }

@@ -7,7 +7,7 @@ namespace Suite.Tests.Core
 {
     public class ComWrapperTests
     {
-        // a wrapper built the way 081/026/102 build theirs, over a managed object as the Office stand-in gives
+        // a wrapper built the way FENDALIO.ExcelWrappers/FENDALIO.PowerPointWrappers/FENDALIO.WordWrappers build theirs, over a managed object as the Office stand-in gives
         private class ShapeLikeWrapper : ComWrapper<List<int>>
         {
             private ShapeLikeWrapper(List<int> wrapped) : base(wrapped) { }
@@ -62,7 +62,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void ReleaseHelpersAcceptManagedObjects()
         {
-            // 026 ApplicationWrapper/ShapesWrapper release their objects through a lifetime manager
+            // FENDALIO.PowerPointWrappers ApplicationWrapper/ShapesWrapper release their objects through a lifetime manager
             var shape = new object();
             using (var lifetime = new ComObjectLifetimeManager())
             {

@@ -13,7 +13,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void ApiEventReachesAListenerOnTheProcessChannelAsJson()
         {
-            // 067/078/098 publish API events; an outside listener opens "<pid>:<name>"
+            // FENDALIO.PowerPoint/FENDALIO.Excel/FENDALIO.Word publish API events; an outside listener opens "<pid>:<name>"
             string name = "SuiteTests.Events." + Guid.NewGuid().ToString("N");
             string channel = Process.GetCurrentProcess().Id + ":" + name;
             using (var listener = new PubSubSharedMemoryClipboard(channel, 1024, 1024 * 512, 5000, SharedClipboardFormat.Json))

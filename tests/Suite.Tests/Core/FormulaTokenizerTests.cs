@@ -6,7 +6,7 @@ namespace Suite.Tests.Core
 {
     public class FormulaTokenizerTests
     {
-        // as 076 TracePrecedentsHelper parses a cell formula
+        // as MITEZA.Trace TracePrecedentsHelper parses a cell formula
         private static IFormula Parse(string formula)
         {
             IFormula parsed;

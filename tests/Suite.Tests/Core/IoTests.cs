@@ -13,7 +13,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void FileIsFoundInTheInstallFolderOrItsProcessArchitectureFolder()
         {
-            // 041/069 find their native files under the InstallPath that the installer writes to HKLM
+            // FENDALIO.Linking/FENDALIO.ExcelLinking find their native files under the InstallPath that the installer writes to HKLM
             string installPath = Path.Combine(Path.GetTempPath(), "SuiteTestsInstall" + Guid.NewGuid().ToString("N"));
             string architectureFolder = Path.Combine(installPath, Environment.Is64BitProcess ? "x64" : "x86");
             Directory.CreateDirectory(architectureFolder);

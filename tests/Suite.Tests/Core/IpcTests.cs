@@ -16,7 +16,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void FlagSetByOneAddInIsSignalledToAndReadByAnotherOnTheSameChannel()
         {
-            // as 092 SettingsSynchronizer (Bool) and 049 OfficeToolsManagerAdapter (String) share the settings-imported flag
+            // as FENDALIO.Settings SettingsSynchronizer (Bool) and MITEZA.OfficeToolsManagerApi OfficeToolsManagerAdapter (String) share the settings-imported flag
             string name = NewName();
             using (var sender = new PubSubSharedMemoryClipboard(name, 100, 100, 1000, SharedClipboardFormat.Bool))
             using (var receiver = new PubSubSharedMemoryClipboard(name, 100, 100, 1000, SharedClipboardFormat.String))

@@ -29,7 +29,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void FileLogKeepsMessagesAtOrAboveItsLevel()
         {
-            // 078 ExcelApi startup: Log4netLogger.CreateFileLog(dir, name, level)
+            // FENDALIO.Excel ExcelApi startup: Log4netLogger.CreateFileLog(dir, name, level)
             string dir = NewFolder();
             Log4netLogger.CreateFileLog(dir, "CoreInfoLog", 4);
             Logger.Default.Info("core info line");
@@ -57,7 +57,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void EveryTraceCategoryHasItsOwnSourceWritingToTheTraceLog()
         {
-            // 078/067/098 start tracing with TraceLogger.Instance.Inilialize(path, level)
+            // FENDALIO.Excel/FENDALIO.PowerPoint/FENDALIO.Word start tracing with TraceLogger.Instance.Inilialize(path, level)
             string dir = NewFolder();
             TraceLogger.Instance.Inilialize(dir, 5);
             Assert.True(TraceLogger.Instance.ShouldTrace(TraceEventType.Verbose));
@@ -78,7 +78,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void ATraceSourceAskedForBeforeTracingStartsDropsWhatIsTraced()
         {
-            // 030's automators trace through TraceLogger.Instance.Get(category), also before a
+            // MITEZA.Automators's automators trace through TraceLogger.Instance.Get(category), also before a
             // start has called Inilialize; the trace is process-wide, so it is put back afterwards
             FieldInfo[] fields = typeof(TraceLogger).GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Where(f => !f.IsInitOnly).ToArray();
             object[] found = fields.Select(f => f.GetValue(TraceLogger.Instance)).ToArray();

@@ -20,7 +20,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void TwoArgumentBroadcastReachesHandlerWithSenderAndNoMessage()
         {
-            // as 051 BaseOfficeWPFHost and 092 SettingsSynchronizer call it
+            // as MITEZA.OfficeUi BaseOfficeWPFHost and FENDALIO.Settings SettingsSynchronizer call it
             var calls = new List<object>();
             Message got = Message.Empty;
             PubSubManager.SubscribeToBroadcast("Core:TwoArgs", (s, m) => { calls.Add(s); got = m; });
@@ -32,7 +32,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void ScopedBroadcastReachesOnlyItsScope()
         {
-            // 010 TaskPaneManager broadcasts "General:TaskpaneClosed" scoped to the window handle
+            // MITEZA.OfficeToolsTaskPane TaskPaneManager broadcasts "General:TaskpaneClosed" scoped to the window handle
             var seen = new List<string>();
             PubSubManager.SubscribeToScopedBroadcast("hwnd-1", "Core:Closed", (s, m) => seen.Add("1:" + m.Content));
             PubSubManager.SubscribeToScopedBroadcast("hwnd-2", "Core:Closed", (s, m) => seen.Add("2:" + m.Content));
@@ -44,7 +44,7 @@ namespace Suite.Tests.Core
         [Fact]
         public void InstanceTopicsStayWithTheirManager()
         {
-            // 096 SheetElementViewModelBase: PubSub.Notify("TraceUI:EnsureFocus", this)
+            // MITEZA.TraceUi SheetElementViewModelBase: PubSub.Notify("TraceUI:EnsureFocus", this)
             var first = new PubSubManager();
             var second = new PubSubManager();
             int hits = 0;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Suite.Tests.ExcelCopyTrace
 {
-    // The Excel side of the chart builder (017 over 062): what the builder sends back through the
+    // The Excel side of the chart builder (MITEZA.ExcelCharting over MITEZA.Charting): what the builder sends back through the
     // "ChartingAdapter" service goes onto the sheet as a picture carrying its metadata; an edit
     // replaces that picture.
     public class ChartingTests

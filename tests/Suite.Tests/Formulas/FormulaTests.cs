@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Suite.Tests.Formulas
 {
-    // The formula model as 033 reads a cell's formula and the builder writes one back.
+    // The formula model as MITEZA.ExcelAutomation reads a cell's formula and the builder writes one back.
     public class FormulaTests
     {
         [Fact]

@@ -17,8 +17,8 @@ using ExcelApplication = FENDALIO.ExcelWrappers.Application;
 
 namespace Suite.Tests.Linking
 {
-    // An Excel range linked into PowerPoint, as the PowerPoint linking commands run it (077 actions
-    // over 048) on the Excel and PowerPoint stand-ins. The link clipboard and the link managers are
+    // An Excel range linked into PowerPoint, as the PowerPoint linking commands run it (MITEZA.PowerPointLinkingApi actions
+    // over FENDALIO.PowerPointLinking) on the Excel and PowerPoint stand-ins. The link clipboard and the link managers are
     // one per process, so these run with the other linking tests, one after another.
     [Collection("WordTools")]
     public class PowerPointLinkingTests

@@ -9,7 +9,7 @@ namespace Suite.Tests.Localization
         [Fact]
         public void PropertyReadsTheEmbeddedTextAndFillsItsPlaceholders()
         {
-            // as 055 builds its progress text
+            // as MITEZA.PowerPointLayoutApi builds its progress text
             Assert.Equal("Inserting notes onto slide 4...",
                 string.Format(ResourceStrings.PPT_Notes_ProgressDialogMessage, 4, 10, "Title"));
             Assert.Equal("Wrap any selected formula in a new IFERROR formula. E.g. =IFERROR(exisitng formula, \"\")",
@@ -19,7 +19,7 @@ namespace Suite.Tests.Localization
         [Fact]
         public void CultureWithoutItsOwnTableFallsBackToTheNeutralText()
         {
-            // 092 CoreSettings.SetCultureInfo sets ResourceStrings.Culture to the user's culture
+            // FENDALIO.Settings CoreSettings.SetCultureInfo sets ResourceStrings.Culture to the user's culture
             CultureInfo before = ResourceStrings.Culture;
             try
             {

@@ -24,7 +24,7 @@ namespace Suite.Tests.Localization
         [InlineData(20, MsoVersion.MsoVersion16)]
         public void VersionNumberWalkSkipsUnknownNumbersAndCapsAtOffice16(int number, MsoVersion expected)
         {
-            // 093 MsoInstallation walks 12..16 and skips what comes back unknown
+            // FENDALIO.Utilities MsoInstallation walks 12..16 and skips what comes back unknown
             Assert.Equal(expected, MsoVersionHelper.GetMsoVersion(number));
         }
 

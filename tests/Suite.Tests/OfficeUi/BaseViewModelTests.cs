@@ -9,7 +9,7 @@ namespace Suite.Tests.OfficeUi
 {
     public class BaseViewModelTests
     {
-        // a settings scope as 095's import dialog has it: at least one application must stay chosen
+        // a settings scope as MITEZA.SharedSettingsUi's import dialog has it: at least one application must stay chosen
         private sealed class ScopeViewModel : BaseViewModel
         {
             public bool Excel { get; set; }
@@ -67,7 +67,7 @@ namespace Suite.Tests.OfficeUi
 
             public void Migrate()
             {
-                // as 091's parameter view models migrate a selection
+                // as LanbeLio.OfficeFormulas's parameter view models migrate a selection
                 SuspendPropertyChanges();
                 RaisePropertyChanged(() => Value);
                 OnPropertyChanged("ValueType");

@@ -20,7 +20,7 @@ namespace Suite.Tests.OfficeUi
         [Fact]
         public void CustomCycleRowCarriesItsKeyAndADynamicCommand()
         {
-            // the tools manager lists a user's cycle as a quick key row (101 cycle manager)
+            // the tools manager lists a user's cycle as a quick key row (MITEZA.StylesAndCyclesUi cycle manager)
             var cycle = new CustomFormatCycle { Id = Guid.NewGuid().ToString(), Name = "Margins", KeyMask = "CS-F5" };
 
             var row = new QuickKeyViewModel(cycle);
@@ -35,7 +35,7 @@ namespace Suite.Tests.OfficeUi
         [Fact]
         public void StyleDeletedWhileSearchingLeavesTheSearchList()
         {
-            // the style manager (101) shows the search list while search text is typed
+            // the style manager (MITEZA.StylesAndCyclesUi) shows the search list while search text is typed
             var adapter = new MockStylesAndCyclesAdapter();
             adapter.ExcelCellStyles.Add(new FormatCycleStep("Header", new FormatChangesList(), true, true));
             adapter.ExcelCellStyles.Add(new FormatCycleStep("Heading 2", new FormatChangesList(), true, true));
@@ -54,7 +54,7 @@ namespace Suite.Tests.OfficeUi
         [Fact]
         public void TickingWrapTextUnticksShrinkToFit()
         {
-            // style editor, alignment tab (101): the two boxes exclude each other
+            // style editor, alignment tab (MITEZA.StylesAndCyclesUi): the two boxes exclude each other
             var alignment = new AlignmentViewModel(new StylesAdapter());
             alignment.IsShrinkToFitChecked = true;
             bool announced = false;

@@ -43,7 +43,7 @@ namespace Suite.Tests.OfficeUi
         [Fact]
         public void ClosedPaneIsHiddenAndItsKeyBroadcastToItsWindow()
         {
-            // the trace pane (096) listens for this to clear itself
+            // the trace pane (MITEZA.TraceUi) listens for this to clear itself
             var panes = new CustomTaskPaneCollectionStandIn(() => null);
             TaskPaneManager.Instance.Initialize(panes, new MainWindow(6060));
             TaskPaneManager.Instance.AddTaskPane(new UserControl(), "LaunchTracePrecedents", true, 460);
@@ -60,7 +60,7 @@ namespace Suite.Tests.OfficeUi
         [Fact]
         public void TrueClosePaneIsRemovedWhenClosed()
         {
-            // the document tools pane (057) is added as truly closed
+            // the document tools pane (MITEZA.WordDocumentToolsApi) is added as truly closed
             var panes = new CustomTaskPaneCollectionStandIn(() => null);
             TaskPaneManager.Instance.Initialize(panes, new MainWindow(5150));
             TaskPaneManager.Instance.AddTaskPane(new UserControl(), "LaunchDocumentTools", true, 400, isTrueClose: true);

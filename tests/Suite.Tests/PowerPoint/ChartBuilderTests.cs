@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Suite.Tests.PowerPoint
 {
-    // The PowerPoint side of the chart builder (060 over 062): the SVG the builder hands back goes onto the slide as a
+    // The PowerPoint side of the chart builder (MITEZA.PowerPointCharting over MITEZA.Charting): the SVG the builder hands back goes onto the slide as a
     // picture carrying its metadata, is then recognised as a chart, and an edit replaces it in place.
     [Collection("Settings")]
     public class ChartBuilderTests

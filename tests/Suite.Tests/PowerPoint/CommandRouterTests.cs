@@ -34,7 +34,7 @@ using Tracking = FENDALIO.UsageTracking.UsageTracking;
 namespace Suite.Tests.PowerPoint
 {
     // The PowerPoint tools' commands as a ribbon button, a QuickKey or the UI add-in sends them: through the
-    // PowerPoint command router (067), signed in, on the PowerPoint stand-in. The router is process-wide and
+    // PowerPoint command router (FENDALIO.PowerPoint), signed in, on the PowerPoint stand-in. The router is process-wide and
     // serves the one PowerPoint it was initialized with.
     [Collection("Settings")]
     public class CommandRouterTests

@@ -8,7 +8,7 @@ using TriState = FENDALIO.OfficeWrappers.OfficeWrapperEnums.TriState;
 
 namespace Suite.Tests.PowerPoint
 {
-    // The layout tools' actions (055) as the PowerPoint command executor runs them, on the PowerPoint stand-in.
+    // The layout tools' actions (MITEZA.PowerPointLayoutApi) as the PowerPoint command executor runs them, on the PowerPoint stand-in.
     // The copied shapes are held by one process-wide manager, and the settings are process-wide.
     [Collection("Settings")]
     public class LayoutToolsTests

@@ -52,7 +52,7 @@ namespace Suite.Tests.PowerPoint
                 PumpUntil(office, () => slides.Interop.AuthenticationToken != null);
                 var shown = new Dictionary<string, string>();
                 shown["groups"] = string.Join(",", SharedSettingsManager.Instance.GetMyGroupNames());
-                // the groups 018 put in the claims it sent for the library's token
+                // the groups MITEZA.Empower put in the claims it sent for the library's token
                 shown["library groups"] = string.Join(",", CoreSettings.Instance.ContentLibraryUserGroups);
 
                 // importing the item shared to the group downloads its file

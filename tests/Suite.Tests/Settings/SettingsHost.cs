@@ -43,7 +43,7 @@ namespace Suite.Tests.Settings
                     // API point the locator at their own container and dispose it afterwards
                     StorageFolderWrapper.StaticMethodsWrapper = new StaticStorageMethodsWrapper(ServiceLocator.Current.GetInstance<StorageFolder>("settings\\office"));
                     // the client version the UI add-in reports (its own assembly's), handed on as the tools' start
-                    // takes it (067 PowerPointApi.InitializeOfficeApiSettings): the add-in's settings read through
+                    // takes it (FENDALIO.PowerPoint PowerPointApi.InitializeOfficeApiSettings): the add-in's settings read through
                     // its COM add-in object, connected as Office connects it (in a domain of its own), and parsed
                     CoreSettings.Instance.OfficeApiSettings = JsonUtilities.ParseJson<OfficeApiSettings>(AddInConnectTests.Run("PowerPoint")["settings"]);
                     _container = container;

@@ -10,7 +10,7 @@ namespace Suite.Tests.Welrinix
 {
     /// <summary>
     /// Each test starts as a new Office process does, signed out: the access token an earlier test's sign-in shared
-    /// with every security provider of the process (074 SecurityProvider, over the shared memory that outlives the
+    /// with every security provider of the process (WELRINIX.Clients.Office.Common SecurityProvider, over the shared memory that outlives the
     /// test while any provider holds it) is cleared.
     /// </summary>
     [AttributeUsage(AttributeTargets.Assembly)]

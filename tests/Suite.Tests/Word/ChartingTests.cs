@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Suite.Tests.Word
 {
-    // The Word side of the chart builder (072 over 062): the SVG the builder returns goes into the document as a picture
+    // The Word side of the chart builder (MITEZA.WordCharting over MITEZA.Charting): the SVG the builder returns goes into the document as a picture
     // that carries its metadata, and is then recognised as a chart.
     public class ChartingTests
     {

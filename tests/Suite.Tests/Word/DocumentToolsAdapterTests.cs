@@ -18,7 +18,7 @@ namespace Suite.Tests.Word
     {
     }
 
-    // The Document Tools pane's services (057) as the pane reaches them: the adapter the factory hands out
+    // The Document Tools pane's services (MITEZA.WordDocumentToolsApi) as the pane reaches them: the adapter the factory hands out
     // over the Word the tools started on, each edit run as an automation action on the stand-in's document.
     // The factory and the text format manager are one per process, so these run alone.
     [Collection("WordTools")]

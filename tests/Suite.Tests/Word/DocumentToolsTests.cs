@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Suite.Tests.Word
 {
-    // The Document Tools engine (063) on the Word stand-in's document, as the Document Tools adapter calls it.
+    // The Document Tools engine (MITEZA.WordDocumentTools) on the Word stand-in's document, as the Document Tools adapter calls it.
     [Collection("WordTools")]
     public class DocumentToolsTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Suite.Tests.Word
 {
-    // What the Office Tools Manager shows for Word (086 over 049): Word's QuickKeys with their captions and
+    // What the Office Tools Manager shows for Word (MITEZA.WordOfficeToolsManagerApi over MITEZA.OfficeToolsManagerApi): Word's QuickKeys with their captions and
     // categories, from Word's default bindings.
     [Collection("WordTools")]
     public class WordOfficeToolsManagerTests
