@@ -847,7 +847,7 @@ namespace FENDALIO.Excel
         {
             IUnityContainer unityContainer;
 
-            // MIOFFVSTO-790 (prevent 'new' VSTO instances from overwriting 'old' registration)
+            // prevent 'new' VSTO instances from overwriting 'old' registration
             unityContainer = new UnityContainer();
             EnterpriseLibraryContainer.Current = new UnityServiceLocator(unityContainer);
             ServiceLocator.SetLocatorProvider(() => EnterpriseLibraryContainer.Current);

@@ -23,7 +23,7 @@ namespace MITEZA.TraceUi
             InitializeComponent();
             // Removing first makes the add idempotent, so building several editors never leaves
             // more than one RangeSelected handler attached per handler target.
-            TraceEventManager.GlobalRangeSelectionChangePublisher.Event -= RangeSelected; //protect against multiple subscription. Issue 270018 BB+Refs:Pressing F2 after F4 in cell editing prevents reference F4 to toggle through.
+            TraceEventManager.GlobalRangeSelectionChangePublisher.Event -= RangeSelected; //protect against multiple subscription. Pressing F2 after F4 in cell editing prevents reference F4 to toggle through.
             TraceEventManager.GlobalRangeSelectionChangePublisher.Event += RangeSelected;
             _rangeSelected = false;
         }
