@@ -93,7 +93,7 @@ namespace MITEZA.Trace
                 using (Cell singleCell = range.SingleCell)
                 {
                     if (singleCell.HasFormula)
-                        return (ParseArithmeticExpression(((object)singleCell.Formula).ToString(), addressData, nrEvaluator, parent));
+                        return (ParseArithmeticExpression(singleCell.Formula.ToString(), addressData, nrEvaluator, parent));
                 }
             }
             return null;
@@ -523,7 +523,7 @@ namespace MITEZA.Trace
                     UndoService.RegisterUndoStep(_application, step, MITEZA.Localization.ResourceStrings.Trace_EditFormula_UndoText, true);
                 }
                 else
-                    cell.Formula = (object)oldFormula;
+                    cell.Formula = oldFormula;
 
                 return editReady;
             }
@@ -547,11 +547,11 @@ namespace MITEZA.Trace
                 string currentFormula = cell.Text;
                 try 
                 {
-                    cell.Formula = (object)formula;
+                    cell.Formula = formula;
                     string isError = _application.EvaluateToString("=ISERROR(" + cell.Address?.ToString() + ")");
                     if (cell.Text == "#NAME?" || isError == "True")
                     {
-                        cell.Formula = (object)currentFormula;
+                        cell.Formula = currentFormula;
                         return false;
                     }
 
@@ -559,7 +559,7 @@ namespace MITEZA.Trace
                 }
                 catch (Exception)
                 {
-                    cell.Formula = (object)currentFormula;
+                    cell.Formula = currentFormula;
                     return false;
                 }
                 finally

@@ -9,7 +9,7 @@ namespace MITEZA.TraceUi
         /// <summary>
         /// The default width is 450 plus 10, i.e. 460.
         /// </summary>
-        public const int TRACEPANE_DEFAULT_WIDTH = (int)450 + 10;
+        public const int TRACEPANE_DEFAULT_WIDTH = 450 + 10;
         public const String TRACEPANE_IDENTIFIER = "MITEZA_Trace";
 
         #endregion

@@ -451,8 +451,8 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
                 // Half the change in size is added so that the centre of the form is what gets
                 // saved. For example, a form moved 10 px right and widened by 40 px saves the
                 // offset +30.
-                int sizeChangeWidth = (int)(Size.Width - _initialSize.Width);
-                int sizeChangeHeight = (int)(Size.Height - _initialSize.Height);
+                int sizeChangeWidth = Size.Width - _initialSize.Width;
+                int sizeChangeHeight = Size.Height - _initialSize.Height;
 
                 int xOffset = Location.X - _initialLocation.X + _initialOffset.X + sizeChangeWidth / 2;
                 int yOffset = Location.Y - _initialLocation.Y + _initialOffset.Y + sizeChangeHeight / 2;
