@@ -352,8 +352,7 @@ namespace FENDALIO.Excel
             if (onlyCheckIfCanExecute == true)
             {
                 CopyAutomationAction actionToCall = new CopyAutomationAction(this._automationContext);
-                bool toolRunStatus = actionToCall.CanExecuteAction(true);
-                return toolRunStatus;
+                return actionToCall.CanExecuteAction(true);
             }
             else
             { 
@@ -1095,8 +1094,7 @@ namespace FENDALIO.Excel
             if (onlyCheckIfCanExecute == true)
             {
                 PasteCellReferencesAutomationAction pfuAutomationAction = new PasteCellReferencesAutomationAction(this._automationContext);
-                bool toolRunStatus = pfuAutomationAction.CanExecuteAction(true);
-                return toolRunStatus;
+                return pfuAutomationAction.CanExecuteAction(true);
             }
             else
             {
@@ -2099,8 +2097,7 @@ namespace FENDALIO.Excel
             if (onlyCheckIfCanExecute == true)
             {
                 CapturePaintBrushStylesAutomationAction actionToCall = new CapturePaintBrushStylesAutomationAction(this._automationContext);
-                bool toolRunStatus = actionToCall.CanExecuteAction(true);
-                return toolRunStatus;
+                return actionToCall.CanExecuteAction(true);
             }
             else
             {
@@ -2121,8 +2118,7 @@ namespace FENDALIO.Excel
             if (onlyCheckIfCanExecute == true)
             {
                 ApplyPaintBrushStylesAutomationAction actionToCall = new ApplyPaintBrushStylesAutomationAction(this._automationContext);
-                bool toolRunStatus = actionToCall.CanExecuteAction(true);
-                return toolRunStatus;
+                return actionToCall.CanExecuteAction(true);
             }
             else
             {
@@ -2143,8 +2139,7 @@ namespace FENDALIO.Excel
             if (onlyCheckIfCanExecute == true)
             {
                 ClearPaintBrushCycleStylesAutomationAction actionToCall = new ClearPaintBrushCycleStylesAutomationAction(this._automationContext);
-                bool toolRunStatus = actionToCall.CanExecuteAction(true);
-                return toolRunStatus;
+                return actionToCall.CanExecuteAction(true);
             }
             else
             {

@@ -528,8 +528,7 @@ namespace MITEZA.Trace
                             try
                             {
                                 // Wrap the COM call - this is the problematic one
-                                var range = trySheetName.RefersToRange;
-                                return range; // Could be null for external refs
+                                return trySheetName.RefersToRange; // Could be null for external refs
                             }
                             catch
                             {

@@ -1750,7 +1750,6 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         }
 
                         cmd.CommandType = CommandType.Text;
-                        string temp = string.Empty;
                         // Fuzzy-search scoring. Each item field scores ((shared /
                         // (propertyValueLength + QLength - 1)) * (shared / totalSearchGrams)) *
                         // relativeWeight. "shared" is the sum, over each gram the field and the
@@ -1760,7 +1759,7 @@ namespace LanbeLio.OfficeFormulas.ContentCache
                         // The HAVING clause drops any field with fewer than 3 shared grams. An
                         // item's score is the best score among its fields. The limit applies to
                         // items, before the join to all their fields.
-                        cmd.CommandText = temp + string.Format(@"
+                        cmd.CommandText = string.Format(@"
 select 
     i.{11}
     , i.{17}

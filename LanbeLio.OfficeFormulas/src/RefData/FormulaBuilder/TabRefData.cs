@@ -93,8 +93,7 @@ namespace LanbeLio.OfficeFormulas.RefData.FormulaBuilder
 						{
                             // Serialized as a concrete List, because the cached payload is read
                             // back as List<Tab>.
-                            List<Tab> list = Serializer.Deserialize<List<Tab>>(fileStream);
-                            return list;
+                            return Serializer.Deserialize<List<Tab>>(fileStream);
 						}
 					}
 					catch (Exception x)
