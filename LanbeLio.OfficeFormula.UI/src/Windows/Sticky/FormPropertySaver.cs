@@ -62,11 +62,11 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Sticky
                     using (FileStream file = new FileStream(s_savedPropertiesPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         XmlSerializer ser = new XmlSerializer(typeof(FormCollection));
-                        var pc = (FormCollection)ser.Deserialize(file);
-                        foreach (var p2 in pc.Forms)
+                        var formCollection = (FormCollection)ser.Deserialize(file);
+                        foreach (var formProperties in formCollection.Forms)
                         {
                             // On duplicate ids the last entry in the file wins.
-                            savedFormProert.AllSavedForms[p2.FormId] = p2;
+                            savedFormProert.AllSavedForms[formProperties.FormId] = formProperties;
                         }
                     }
                 }
