@@ -503,8 +503,8 @@ namespace MITEZA.Trace
                 using (var localWorkbook = _application.GetActiveWorkbook(false))
                 using (var localNames = localWorkbook.Names)
                 {
-                    var addr1 = addressData.RangeAddress;
-                    if (localNames.TryGetName(addr1, out var tryLocalName))
+                    var rangeAddress = addressData.RangeAddress;
+                    if (localNames.TryGetName(rangeAddress, out var tryLocalName))
                     {
                         using (tryLocalName)
                         {
@@ -520,7 +520,7 @@ namespace MITEZA.Trace
                     }
 
                     // Try sheet-scoped named range
-                    string fullName = $"{addressData.WorksheetName}!{addr1}";
+                    string fullName = $"{addressData.WorksheetName}!{rangeAddress}";
                     if (localNames.TryGetName(fullName, out var trySheetName))
                     {
                         using (trySheetName)
