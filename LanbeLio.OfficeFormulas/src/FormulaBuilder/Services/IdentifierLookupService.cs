@@ -37,8 +37,8 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.Services
                 default:
                     var idLookup = new IdLookupControl(IdLookupMode.ReturnResultsInEvent, false, searchText);
                     // The dialog opens 175 pixels left of where it would otherwise be placed.
-                    var dialogResult1 = idLookup.ShowOfficeDialog(-175, 0);
-                    return (dialogResult1 == System.Windows.Forms.DialogResult.OK) ? idLookup.SelectedIdentifier : null;
+                    var idLookupResult = idLookup.ShowOfficeDialog(-175, 0);
+                    return (idLookupResult == System.Windows.Forms.DialogResult.OK) ? idLookup.SelectedIdentifier : null;
             }
         }
     }
