@@ -305,7 +305,7 @@ namespace LanbeLio.OfficeFormulas.RefData
 				XPathNavigator propFormulaNav = propFormulaDoc.CreateNavigator();
 
 				bool navGo = false;
-				bool navGo1 = false;
+				bool propNavGo = false;
 
 				// Two steps move from the document to the root element and then to its first
 				// child. If either step fails, no merge happens but the public catalog is still
@@ -321,14 +321,14 @@ namespace LanbeLio.OfficeFormulas.RefData
 				if (propFormulaNav.MoveToFirstChild())
 				{
 					if (propFormulaNav.MoveToFirstChild())
-						navGo1 = true;
+						propNavGo = true;
 				}
 
 				//if we are able to move into the transform document then move into the namespace.
 				if (navGo)
 				{
 					//if we are able to move into the input document then move into the namespace.
-					if (navGo1)
+					if (propNavGo)
 					{
 						// Nested loop. For each section of the public catalog, every proprietary
 						// section is scanned; when the names match, the proprietary children are
@@ -376,7 +376,7 @@ namespace LanbeLio.OfficeFormulas.RefData
 							}
 
 						} // end while
-					} //end if navGo1
+					} //end if propNavGo
 				} // end if navGo
 			} //end if propFormulaXml
 
