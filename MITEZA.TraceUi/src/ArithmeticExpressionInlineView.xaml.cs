@@ -141,11 +141,11 @@ namespace MITEZA.TraceUi
 
                     // Only tree elements are tracked; the last one seen becomes the last display
                     // child.
-                    var casted2 = casted as TreeElementViewModelBase;
+                    var treeElement = casted as TreeElementViewModelBase;
 
-                    if (casted2 !=null)
+                    if (treeElement !=null)
                     {
-                        lastDisplayChild = casted2;
+                        lastDisplayChild = treeElement;
                     }
                 }
 
