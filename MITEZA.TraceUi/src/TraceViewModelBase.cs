@@ -151,7 +151,7 @@ namespace MITEZA.TraceUi
             RefreshTrace(); 
         }
 
-        private void RecalculateColor(object arg1, PubSub.Message arg2)
+        private void RecalculateColor(object sender, PubSub.Message message)
         {
             RecalculateColor();
         }
@@ -578,9 +578,9 @@ namespace MITEZA.TraceUi
                         elem.Expanded = false;
                     break;
                 case Key.Right:                    
-                    var elem1 = CurrentActive as IExpandableElementViewModel;
-                    if (elem1 != null && !elem1.Expanded)
-                        elem1.Expanded = true;                    
+                    var expandableElement = CurrentActive as IExpandableElementViewModel;
+                    if (expandableElement != null && !expandableElement.Expanded)
+                        expandableElement.Expanded = true;                    
                     break;
 
                 case Key.Return:
@@ -601,8 +601,8 @@ namespace MITEZA.TraceUi
                     break;
 
                 case Key.F2:
-                    var elem2 = CurrentActive as TreeElementViewModelBase;
-                    if (elem2 != null) elem2.SetFormulaEditMode(true);
+                    var treeElement = CurrentActive as TreeElementViewModelBase;
+                    if (treeElement != null) treeElement.SetFormulaEditMode(true);
                     break;
                 default:
                     isHandled = false;
