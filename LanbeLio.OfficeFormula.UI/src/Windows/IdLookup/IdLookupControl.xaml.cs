@@ -194,11 +194,11 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
                     // panel added 228 - 27 = 201, so this removes 201. For example, 275 grows to
                     // 424 with the selected list, then to 625 with the tabs, and returns to 424
                     // here.
-                    FormSize = new Size(FormSize.Width, FormSize.Height - 204 );
+                    FormSize = new Size(FormSize.Width, FormSize.Height - TS_HEIGHT_WITHOUT_ALLOW_MULTIPLE );
                 }
                 else
                 {
-                    FormSize = new Size(FormSize.Width, FormSize.Height - 228 + 27 );
+                    FormSize = new Size(FormSize.Width, FormSize.Height - TS_HEIGHT_WITH_ALLOW_MULTIPLE + 27 );
                 }
                 transactionResults.Visibility = Visibility.Hidden;
                 securityResults.Visibility = Visibility.Hidden;
@@ -658,15 +658,15 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
                     // 204. Multiple-result mode adds 228, or 228 - 27 = 201 once the selected list
                     // is visible, because the 27 was already added with that list. The outer check
                     // ensures this growth happens only once while either results panel is showing.
-                    FormSize = new Size(FormSize.Width, FormSize.Height + 204);
+                    FormSize = new Size(FormSize.Width, FormSize.Height + TS_HEIGHT_WITHOUT_ALLOW_MULTIPLE);
                 }
                 else if (gbSelectedIdents.Visibility != Visibility.Visible)
                 {
-                    FormSize = new Size(FormSize.Width, FormSize.Height + 228);
+                    FormSize = new Size(FormSize.Width, FormSize.Height + TS_HEIGHT_WITH_ALLOW_MULTIPLE);
                 }
                 else
                 {
-                    FormSize = new Size(FormSize.Width, FormSize.Height + 228 - 27);
+                    FormSize = new Size(FormSize.Width, FormSize.Height + TS_HEIGHT_WITH_ALLOW_MULTIPLE - 27);
                 }
             }
         }
