@@ -165,10 +165,10 @@ namespace MITEZA.Charting
         /// <summary>
         /// Display or hide the Progress Dialogue
         /// </summary>
-        /// <param name="flag"></param>
-        public void OnOFFProgressBar(bool flag, string message)
+        /// <param name="show"></param>
+        public void OnOFFProgressBar(bool show, string message)
         {
-            if (flag)
+            if (show)
             {
                 ProgressDialogueManager.Instance.SetStatus(message, "", "");
                 ProgressDialogueManager.Instance.Start();
