@@ -18,21 +18,21 @@ namespace LanbeLio.OfficeFormula.UI.Excel.Client
         public static bool ActiveWorkbookExistsElseDisplayError(string functionalityName)
         {
             // Defaults to false, and each branch sets its own value before the method returns.
-            bool isOpenWorkbookCount = false;
+            bool activeWorkbookExists = false;
 
             if (!Default.GlobalApplicationWapper_DoNotDispose.HasActiveWorkbook())
             {
                 // The localized message is a format string whose first placeholder is filled with
                 // functionalityName.
                 ToastNotificationManager.Instance.Show(string.Format(LocalString.Get("Excel_General_NoWorkbooksOpenWarning"), functionalityName), ToastNotificationType.Warning);
-                isOpenWorkbookCount = false;
+                activeWorkbookExists = false;
             }
             else
             {
-                isOpenWorkbookCount = true;
+                activeWorkbookExists = true;
             }
 
-            return isOpenWorkbookCount;
+            return activeWorkbookExists;
         }
 
         /// <summary>
@@ -41,19 +41,19 @@ namespace LanbeLio.OfficeFormula.UI.Excel.Client
         /// <returns>boolean that denote whether atleast one workbook is open</returns>
         public static bool ActiveWorkbookExistsElseDisplayError()
         {
-            bool isOpenWorkbookCount = false;
+            bool activeWorkbookExists = false;
 
             if (!Default.GlobalApplicationWapper_DoNotDispose.HasActiveWorkbook())
             {
                 ToastNotificationManager.Instance.Show(LocalString.Get("Excel_ShortCutKeys_NoActiveWorkbookWarning"), ToastNotificationType.Warning);
-                isOpenWorkbookCount = false;
+                activeWorkbookExists = false;
             }
             else
             {
-                isOpenWorkbookCount = true;
+                activeWorkbookExists = true;
             }
 
-            return isOpenWorkbookCount;
+            return activeWorkbookExists;
         }
 
         /// <summary>
