@@ -176,7 +176,7 @@ namespace MITEZA.TraceUi
          {
              // The key "LaunchTracePrecedents" is the same one TaskpaneClosed and CloseWindow use,
              // so it names the pane for both trace types.
-             ShowOfficeFormInTaskPane("LaunchTracePrecedents", false, 460);
+             ShowOfficeFormInTaskPane("LaunchTracePrecedents", false, TraceConstants.TRACEPANE_DEFAULT_WIDTH);
          }
 
     
