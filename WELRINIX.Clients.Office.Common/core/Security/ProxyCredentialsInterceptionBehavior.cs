@@ -30,19 +30,19 @@ namespace WELRINIX.Clients.Office.Common.Security
         {
             if (!this.authenticationTypesToIntercept.Contains((string)input.Inputs[1]))
                 return getNext()(input, getNext);
-            string str1;
-            string str2;
+            string userName;
+            string password;
             if (Convert.ToString(input.Inputs[0]) == Convert.ToString((object)this.securityProvider.MelmefenProxyUri))
             {
-                str1 = this.securityProvider.MelmefenProxyUsername;
-                str2 = this.securityProvider.MelmefenProxyPassword;
+                userName = this.securityProvider.MelmefenProxyUsername;
+                password = this.securityProvider.MelmefenProxyPassword;
             }
             else
             {
-                str1 = this.securityProvider.ProxyUsername;
-                str2 = this.securityProvider.ProxyPassword;
+                userName = this.securityProvider.ProxyUsername;
+                password = this.securityProvider.ProxyPassword;
             }
-            return !string.IsNullOrEmpty(str1) ? input.CreateMethodReturn((object)new NetworkCredential(str1, str2)) : getNext()(input, getNext);
+            return !string.IsNullOrEmpty(userName) ? input.CreateMethodReturn((object)new NetworkCredential(userName, password)) : getNext()(input, getNext);
         }
 
         public bool WillExecute => true;

@@ -44,15 +44,15 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
 
         private static string GetHashCode(string item)
         {
-            string str1;
+            string hashCode;
             lock (StorageFolderProvider.hashCodes)
             {
-                if (!StorageFolderProvider.hashCodes.TryGetValue(item, out str1))
+                if (!StorageFolderProvider.hashCodes.TryGetValue(item, out hashCode))
                 {
-                    StorageFolderProvider.hashCodes[item] = str1 = StorageUtilities.GetStableHashCode(item).ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                    StorageFolderProvider.hashCodes[item] = hashCode = StorageUtilities.GetStableHashCode(item).ToString((IFormatProvider)CultureInfo.InvariantCulture);
                 }
             }
-            return str1;
+            return hashCode;
         }
 
         private static string GetDictionaryName(string folder, string item)
@@ -76,15 +76,15 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                 {
                     try
                     {
-                        string str = "Memory";
+                        string storageLocation = "Memory";
                         try
                         {
-                            str = storageProvider.StorageLocation;
+                            storageLocation = storageProvider.StorageLocation;
                         }
                         catch
                         {
                         }
-                        Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Writer.WriteErrorMessage(string.Format("StorageFolderProvider::GetDictionary - Type: {0} - Location: {1} - Name - {2} Message - {3}", (object)storageProvider.GetType().FullName, (object)str, (object)name, (object)ex.Message));
+                        Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Writer.WriteErrorMessage(string.Format("StorageFolderProvider::GetDictionary - Type: {0} - Location: {1} - Name - {2} Message - {3}", (object)storageProvider.GetType().FullName, (object)storageLocation, (object)name, (object)ex.Message));
                     }
                     catch
                     {
@@ -150,9 +150,9 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                 using (storageProvider.Lock(folder))
                 {
                     Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
-                    object obj;
-                    dictionary.TryGetValue(item, out obj);
-                    return obj;
+                    object value;
+                    dictionary.TryGetValue(item, out value);
+                    return value;
                 }
             }
             catch (Exception ex)
@@ -169,16 +169,16 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             IStorageProvider storageProvider = this.GetStorageProvider(persistent);
             storageProvider.CreateFolder(folder);
             string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
-            bool operation;
+            bool existed;
             using (storageProvider.Lock(folder))
             {
                 Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
-                operation = dictionary.ContainsKey(item);
+                existed = dictionary.ContainsKey(item);
                 dictionary[item] = value;
                 this.SetDictionary(storageProvider, dictionaryName, dictionary);
             }
-            this.NotifyItemChanged(folder, item, operation ? StorageFolderItemOperation.Update : StorageFolderItemOperation.Add);
-            return operation;
+            this.NotifyItemChanged(folder, item, existed ? StorageFolderItemOperation.Update : StorageFolderItemOperation.Add);
+            return existed;
         }
 
         public bool HasItem(string folder, string item, bool persistent)
@@ -186,9 +186,9 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             Func<bool> check = (Func<bool>)(() =>
             {
                 IStorageProvider storageProvider = this.GetStorageProvider(persistent);
-                string str = StorageFolderProvider.GetDictionaryName(folder, item);
+                string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
                 using (storageProvider.Lock(folder))
-                    return StorageFolderProvider.GetDictionary(storageProvider, str).ContainsKey(item);
+                    return StorageFolderProvider.GetDictionary(storageProvider, dictionaryName).ContainsKey(item);
             });
             try
             {
@@ -208,16 +208,16 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             IStorageProvider storageProvider = this.GetStorageProvider(persistent);
             storageProvider.CreateFolder(folder);
             string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
-            bool flag;
+            bool removed;
             using (storageProvider.Lock(folder))
             {
                 Dictionary<string, object> dictionary = StorageFolderProvider.GetDictionary(storageProvider, dictionaryName);
-                flag = dictionary.Remove(item);
+                removed = dictionary.Remove(item);
                 this.SetDictionary(storageProvider, dictionaryName, dictionary);
             }
-            if (flag)
+            if (removed)
                 this.NotifyItemChanged(folder, item, StorageFolderItemOperation.Remove);
-            return flag;
+            return removed;
         }
 
         public void DeleteFolder(string folder, bool persistent)
