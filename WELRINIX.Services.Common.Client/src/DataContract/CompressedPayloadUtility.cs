@@ -55,14 +55,14 @@ namespace WELRINIX.Services.Common.Client.DataContract {
                                  var resultGuids = new List<Guid>();
                                  var resultDates = new List<DateTime>();
 
-                                 var fres2 = new CondensedFunctionResponsePayload()
+                                 var condensedPayload = new CondensedFunctionResponsePayload()
                                  {
                                      RowCount = fResAsFras.Length,
                                      ColumnCount = fResAsFras[0].Length
                                  };
                                  //format strings start at 1
                                  resultStrings.Add(null);
-                                 for (int row = 0; row < fres2.RowCount; row++)
+                                 for (int row = 0; row < condensedPayload.RowCount; row++)
                                  {
                                      foreach (var dfs in fResAsFras[row])
                                      {
@@ -150,33 +150,33 @@ namespace WELRINIX.Services.Common.Client.DataContract {
                                          haligns.Add(halign);
                                      }
                                  }
-                                 fres2.ResultTypes = resultTypes.ToArray();
-                                 fres2.ResultIndices = resultIndices.ToArray();
-                                 fres2.FormatIndices = formatIndices.ToArray();
-                                 fres2.HAlignment = haligns.ToArray();
-                                 fres2.Strings = resultStrings.ToArray();
-                                 fres2.Ints = resultInts.ToArray();
-                                 fres2.Shorts = resultShorts.ToArray();
-                                 fres2.Doubles = resultDoubles.ToArray();
-                                 fres2.Decimals = resultDecimals.ToArray();
-                                 fres2.Guids = resultGuids.ToArray();
-                                 fres2.Dates = resultDates.ToArray();
+                                 condensedPayload.ResultTypes = resultTypes.ToArray();
+                                 condensedPayload.ResultIndices = resultIndices.ToArray();
+                                 condensedPayload.FormatIndices = formatIndices.ToArray();
+                                 condensedPayload.HAlignment = haligns.ToArray();
+                                 condensedPayload.Strings = resultStrings.ToArray();
+                                 condensedPayload.Ints = resultInts.ToArray();
+                                 condensedPayload.Shorts = resultShorts.ToArray();
+                                 condensedPayload.Doubles = resultDoubles.ToArray();
+                                 condensedPayload.Decimals = resultDecimals.ToArray();
+                                 condensedPayload.Guids = resultGuids.ToArray();
+                                 condensedPayload.Dates = resultDates.ToArray();
 
-                                 cFres[fresIndex] = fres2;
+                                 cFres[fresIndex] = condensedPayload;
                              }
                              else if (fRes is TableResults)
                              {
-                                 using (MemoryStream ms2 = new MemoryStream())
-                                 using (GZipStream gz2 = new GZipStream(ms2, CompressionMode.Compress))
+                                 using (MemoryStream tableStream = new MemoryStream())
+                                 using (GZipStream tableGzip = new GZipStream(tableStream, CompressionMode.Compress))
                                  {
-                                     var writer2 = XmlDictionaryWriter.CreateBinaryWriter(gz2);
+                                     var tableWriter = XmlDictionaryWriter.CreateBinaryWriter(tableGzip);
                                      var serializer = new DataContractSerializer(typeof(TableResults));
-                                     serializer.WriteObject(writer2, fRes);
-                                     writer2.Flush();
-                                     gz2.Close();
+                                     serializer.WriteObject(tableWriter, fRes);
+                                     tableWriter.Flush();
+                                     tableGzip.Close();
                                      cFres[fresIndex] = new CompressedTableResults
                                                         {
-                                                           Data = ms2.ToArray()
+                                                           Data = tableStream.ToArray()
                                                         };
                                  }
                              }
@@ -189,9 +189,9 @@ namespace WELRINIX.Services.Common.Client.DataContract {
                          cFr.Result = fr.Result;
                      }
                  }
-                 var serializer2 = new DataContractSerializer(cFrs.GetType());
+                 var responsesSerializer = new DataContractSerializer(cFrs.GetType());
                  var writer = XmlDictionaryWriter.CreateBinaryWriter(gz);
-                 serializer2.WriteObject(writer, cFrs);
+                 responsesSerializer.WriteObject(writer, cFrs);
                  writer.Flush();
                  gz.Close();
                  return new CompressedPayload { Data = ms.ToArray() };
@@ -250,19 +250,19 @@ namespace WELRINIX.Services.Common.Client.DataContract {
                      fr.Result = fres;
                      for (int cFresIndex = 0; cFresIndex < cFres.Length; cFresIndex++)
                      {
-                        var cFres2 = cFres[cFresIndex];
-                        if (cFres2 is CondensedFunctionResponsePayload)
+                        var condensedResult = cFres[cFresIndex];
+                        if (condensedResult is CondensedFunctionResponsePayload)
                         {
-                           var cFRP = (CondensedFunctionResponsePayload)cFres2;
+                           var cFRP = (CondensedFunctionResponsePayload)condensedResult;
                            CheckCellCount(cFRP);
-                           var fr2 = new DataFormatStructure[cFRP.RowCount][];
-                           fres[cFresIndex] = fr2;
+                           var rows = new DataFormatStructure[cFRP.RowCount][];
+                           fres[cFresIndex] = rows;
                            int index = 0;
                            for (int row = 0; row < cFRP.RowCount; row++)
                            {
-                              var fr3 = new DataFormatStructure[cFRP.ColumnCount];
-                              fr2[row] = fr3;
-                              for (int column = 0; column < fr3.Length; column++, index++)
+                              var rowCells = new DataFormatStructure[cFRP.ColumnCount];
+                              rows[row] = rowCells;
+                              for (int column = 0; column < rowCells.Length; column++, index++)
                               {
                                  var resultType = cFRP.ResultTypes[index];
                                  var resultIndex = cFRP.ResultIndices[index];
@@ -308,17 +308,17 @@ namespace WELRINIX.Services.Common.Client.DataContract {
                                        horizontalAlignment = DataFormatHorizontalAlignment.Right;
                                        break;
                                  }
-                                 var temp_structure = fr3[column];
-                                 temp_structure.HorizontalAlignment = horizontalAlignment;
-                                 temp_structure.Format = format;
-                                 temp_structure.Data = data;
-                                 fr3[column] = temp_structure;
+                                 var cell = rowCells[column];
+                                 cell.HorizontalAlignment = horizontalAlignment;
+                                 cell.Format = format;
+                                 cell.Data = data;
+                                 rowCells[column] = cell;
                               }
                            }
                         }
                         else
                         {
-                           fres[cFresIndex] = cFres2;
+                           fres[cFresIndex] = condensedResult;
                         }
                      }
                   }
