@@ -26,13 +26,13 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 
         public object TransformValue(KeyGroup rowKeyGroup, KeyGroup columnKeyGroup)
         {
-            string AtTheEndAndTheBeginningAverage1 = @"(:))";
-            string AtTheEndAverage1 = @"(:)";
+            string emptyTokenAndParenthesis = @"(:))";
+            string emptyToken = @"(:)";
             string NomaskRegEx = UserInterface.NoMask_RegEx_v1;
             string NomaskReplace = UserInterface.NoMask_Replace_v1;
-            char[] TrimeEndAverage = new char[] { ';' };
-            string useThisAverage1 = "\r\n\r\n";
-            List<string> dM = new List<string>();
+            char[] trailingSeparators = new char[] { ';' };
+            string rowSeparator = "\r\n\r\n";
+            List<string> displayMasks = new List<string>();
             StringBuilder sb = new StringBuilder();
             // when there's an aggregate in the value we are the "results in the head" in that case each value of the results[row].Valeus[column]
             // are actually array of values ...
@@ -53,34 +53,34 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                 // for a single row and index 1 for several rows.
                 if (Header.DisplayMasks?.Count > 0)
                 {
-                    dM.Add(Header.DisplayMasks[0]);
-                    dM.Add(Header.DisplayMasks[1]);
+                    displayMasks.Add(Header.DisplayMasks[0]);
+                    displayMasks.Add(Header.DisplayMasks[1]);
                 }
                 else
                 {
-                    dM.Add(Header.DisplayMask);
-                    dM.Add(Header.DisplayMask);
+                    displayMasks.Add(Header.DisplayMask);
+                    displayMasks.Add(Header.DisplayMask);
                 }
                 // The mask is chosen by row count, so a single-row cell can use a layout different
                 // from a multi-row one.
-                string rr = dM[array.Length > 1 ? 1 : 0];
+                string displayMask = displayMasks[array.Length > 1 ? 1 : 0];
 
 
                 // A mask ending in ';' joins rows with ';' instead of a blank line.
-                if (rr.EndsWith(";"))
+                if (displayMask.EndsWith(";"))
                 {
-                    useThisAverage1 = ";";
+                    rowSeparator = ";";
                 }
 
                 // Each token matched by the v2 pattern becomes a numbered placeholder in order of
                 // appearance, so a mask with three tokens becomes "{0}..{1}..{2}". The results
                 // list must then hold one entry per token in the same order, or string.Format will
                 // throw.
-                string resultHandler = Regex.Replace(rr, regStr, x => $"{{{numberIndex++}}}").Replace(@"\n", "\r\n");
-                resultHandler = resultHandler.TrimEnd(TrimeEndAverage);
+                string resultHandler = Regex.Replace(displayMask, regStr, x => $"{{{numberIndex++}}}").Replace(@"\n", "\r\n");
+                resultHandler = resultHandler.TrimEnd(trailingSeparators);
                 // The token matches are taken from the raw mask, so their order lines up with the
                 // placeholder numbers built above.
-                MatchCollection filter = new Regex(UserInterface.CrossDataSet_RegEx).Matches(rr);
+                MatchCollection filter = new Regex(UserInterface.CrossDataSet_RegEx).Matches(displayMask);
 
 
                 for (int columnIndex = 0, columnCount = Math.Min(array.Length, array.Length); columnIndex < columnCount; columnIndex++)
@@ -146,47 +146,47 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                                             switch (type)
                                             {
                                                 case "System.Single":
-                                                    var s4 = element1[m] as float?;
+                                                    var floatValue = element1[m] as float?;
                                                     {
-                                                        results.Add(s4?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(floatValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 case "System.Decimal":
-                                                    var s3 = element1[m] as decimal?;
+                                                    var decimalValue = element1[m] as decimal?;
                                                     {
-                                                        results.Add(s3?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(decimalValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 case "System.Double":
-                                                    var s5 = element1[m] as double?;
+                                                    var doubleValue = element1[m] as double?;
                                                     {
-                                                        results.Add(s5?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(doubleValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 case "System.Int16":
-                                                    var s6 = element1[m] as Int16?;
+                                                    var shortValue = element1[m] as Int16?;
                                                     {
-                                                        results.Add(s6?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(shortValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 case "System.Int32":
-                                                    var s1 = element1[m] as Int32?;
+                                                    var intValue = element1[m] as Int32?;
                                                     {
-                                                        results.Add(s1?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(intValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 case "System.Int64":
-                                                    var s2 = element1[m] as Int64?;
+                                                    var longValue = element1[m] as Int64?;
                                                     {
-                                                        results.Add(s2?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(longValue?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                                 default:
                                                     // Any other runtime type is tried as Int32; when the
                                                     // cast fails the result is null and prints as empty.
-                                                    var s11 = element1[m] as Int32?;
+                                                    var otherAsInt = element1[m] as Int32?;
                                                     {
-                                                        results.Add(s11?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
+                                                        results.Add(otherAsInt?.ToString(formatString, Thread.CurrentThread.CurrentCulture));
                                                     }
                                                     break;
                                             }
@@ -236,15 +236,15 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                     }
                     if (array[columnIndex] is object[] element)
                     {
-                        string ss = resultHandler;
+                        string rowFormat = resultHandler;
                         // Cleanup strips leftover empty brackets that appear when tokens format to
                         // nothing.
-                        var results2 = string.Format(ss, results.ToArray()).Replace(AtTheEndAndTheBeginningAverage1, string.Empty);
-                        results2 = results2.Replace(AtTheEndAverage1, string.Empty);
-                        sb.Append(results2.Replace(@"())", string.Empty).Replace(@"()", string.Empty).Replace(@"))", ")"));
+                        var rowText = string.Format(rowFormat, results.ToArray()).Replace(emptyTokenAndParenthesis, string.Empty);
+                        rowText = rowText.Replace(emptyToken, string.Empty);
+                        sb.Append(rowText.Replace(@"())", string.Empty).Replace(@"()", string.Empty).Replace(@"))", ")"));
                         // The separator goes only between rows, never after the last one.
                         if (columnIndex < columnCount - 1)
-                            sb.Append(useThisAverage1);
+                            sb.Append(rowSeparator);
                     }
                 }
                 return sb.ToString();
