@@ -46,8 +46,8 @@ namespace WELRINIX.Clients.Office.Common.IPC
 
             // Create a channel from the factory
             var newService = this._channelFactory.CreateChannel();
-            var channel2 = (IClientChannel)newService;
-            channel2.Open();
+            var newChannel = (IClientChannel)newService;
+            newChannel.Open();
 
             // Assigned only after Open succeeds, so a failed open keeps the previous channel
             // reference.

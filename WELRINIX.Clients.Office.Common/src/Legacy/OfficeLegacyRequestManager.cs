@@ -204,17 +204,17 @@ namespace WELRINIX.Clients.Office.Common.Legacy
 
             var httpRequest = (HttpWebRequest)WebRequest.Create(loginUri);
 
-            var continueTask1 = request.WritePostAsync(cancellationToken, httpRequest);
+            var writeTask = request.WritePostAsync(cancellationToken, httpRequest);
 
             // The outer continuation returns the response task, and Unwrap makes the caller's task
             // end with ProcessAuthenticationResponse's result.
-            return continueTask1.ContinueWith( task =>
+            return writeTask.ContinueWith( task =>
             {
-                var continuTask2 =  httpRequest.GetResponseAsync(cancellationToken, httpRequest.Timeout);
+                var responseTask =  httpRequest.GetResponseAsync(cancellationToken, httpRequest.Timeout);
 
                 // If the response task faulted, reading Result throws, so the returned task faults
                 // instead of ending false.
-                return continuTask2.ContinueWith(t2 => ProcessAuthenticationResponse((HttpWebResponse)t2.Result), 
+                return responseTask.ContinueWith(t2 => ProcessAuthenticationResponse((HttpWebResponse)t2.Result), 
                     cancellationToken,
                     TaskContinuationOptions.AttachedToParent,
                     TaskScheduler.Default);

@@ -136,7 +136,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
             // Build the request for the "REQUEST" parameter
             // In the document, <Param id="1">
-            var request1 = new XElement("Param", new XAttribute("id", 1), requestNode);
+            var paramElement = new XElement("Param", new XAttribute("id", 1), requestNode);
 
             // legacy name map
             var names = EnsureLegacyNameMap();
@@ -212,7 +212,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
                 requestNode.Add(requestElement);
             }
 
-            request.BodyElement = request1;
+            request.BodyElement = paramElement;
 
             return request;
         }
