@@ -90,9 +90,9 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
         /// With compression on, the GZipStream is closed before ToArray so its final block is
         /// flushed; otherwise the gzip data would be cut short.
         /// </summary>
-        public byte[] ToBytes(string _string)
+        public byte[] ToBytes(string text)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(_string);
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
 
             if (this.EnableCompression)
             {

@@ -146,11 +146,11 @@ namespace WELRINIX.Clients.Office.Common.Genix
     /// <summary>
     /// Converts the text into bytes and gzips it if required.
     /// </summary>
-    /// <param name="_string">The    post request as a string.</param>
+    /// <param name="text">The    post request as a string.</param>
     /// <returns>The post request as a byte[].</returns>
-    public byte[] ToBytes(string _string)
+    public byte[] ToBytes(string text)
     {
-      var buffer = Encoding.UTF8.GetBytes(_string);
+      var buffer = Encoding.UTF8.GetBytes(text);
 
       if (this.EnableCompression)
       {

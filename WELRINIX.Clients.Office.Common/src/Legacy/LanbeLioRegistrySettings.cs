@@ -1388,16 +1388,16 @@ namespace WELRINIX.Clients.Office.Common.Legacy
             {
 
 
-                string temp = "NextNotification";
-                string temp2;
+                string valueName = "NextNotification";
+                string storedTime;
                 DateTime defaultTime = DateTime.Now;
                 defaultTime = defaultTime.AddSeconds(-1);
-                temp2 = GetOrDefaultString(temp, defaultTime.ToString());
+                storedTime = GetOrDefaultString(valueName, defaultTime.ToString());
 
                 DateTime result;
                 try
                 {
-                    result = DateTime.Parse(temp2);
+                    result = DateTime.Parse(storedTime);
                 }
                 catch (FormatException)
                 {
@@ -1537,9 +1537,9 @@ namespace WELRINIX.Clients.Office.Common.Legacy
             if (!Int32.TryParse(GetString(value), out intValue))
             {
                 // check to see if the  rule is true
-                string temp = GetString(value).ToUpper();
-                if ((temp == "TRUE") || (temp == "VRAI") || (temp == "WAHR") ||
-                     (temp == "VERDADERO") || (temp == "VERO"))
+                string upperValue = GetString(value).ToUpper();
+                if ((upperValue == "TRUE") || (upperValue == "VRAI") || (upperValue == "WAHR") ||
+                     (upperValue == "VERDADERO") || (upperValue == "VERO"))
                 {
                     intValue = 1;
                 }

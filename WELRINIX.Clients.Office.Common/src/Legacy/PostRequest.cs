@@ -124,9 +124,9 @@ namespace WELRINIX.Clients.Office.Common.Legacy
         /// The gzip stream must be closed before ToArray, because it only writes its final block
         /// and footer on close.
         /// </summary>
-        public byte[] ToBytes(string _string)
+        public byte[] ToBytes(string text)
         {
-            var bytes = System.Text.Encoding.UTF8.GetBytes(_string);
+            var bytes = System.Text.Encoding.UTF8.GetBytes(text);
 
             if (EnableCompression)
             {

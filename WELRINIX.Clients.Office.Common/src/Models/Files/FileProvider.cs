@@ -119,11 +119,11 @@ namespace WELRINIX.Clients.Office.Common.Models.Files
                     {
                         if (!string.IsNullOrEmpty(file))
                         {
-                            var temp = Path.GetDirectoryName(file);
-                            if (!string.IsNullOrEmpty(temp))
+                            var fileFolder = Path.GetDirectoryName(file);
+                            if (!string.IsNullOrEmpty(fileFolder))
                             {
                                 file = Path.GetFileName(file);
-                                folder = temp;
+                                folder = fileFolder;
                             }
                         }
 
