@@ -21,18 +21,18 @@ namespace WELRINIX.Clients.Office.Common.Models.Legacy
 
         public void ParsetheInput(string ToBeParsed)
         {
-            var toBeParsedXMl = new XmlDocument();
-            toBeParsedXMl.LoadXml(ToBeParsed);
-            var parentNode = toBeParsedXMl.DocumentElement.ChildNodes;
-            foreach (XmlNode node in parentNode)
+            var document = new XmlDocument();
+            document.LoadXml(ToBeParsed);
+            var menuSetNodes = document.DocumentElement.ChildNodes;
+            foreach (XmlNode node in menuSetNodes)
             {
 
-                var contols = new MenuSet();
-                contols.Id = node.Attributes["id"].Value;
-                contols.Controls = new List<Control>();
+                var menuSet = new MenuSet();
+                menuSet.Id = node.Attributes["id"].Value;
+                menuSet.Controls = new List<Control>();
 
-                var ctrlNode = node.SelectNodes("Control");
-                foreach (XmlNode cNode in ctrlNode)
+                var controlNodes = node.SelectNodes("Control");
+                foreach (XmlNode cNode in controlNodes)
                 {
 
                     var ctrl = new Control();
@@ -40,27 +40,27 @@ namespace WELRINIX.Clients.Office.Common.Models.Legacy
                     ctrl.Items = new List<Item>();
 
 
-                    var itemNode = cNode.SelectNodes("item");
-                    foreach (XmlNode iNode in itemNode)
+                    var itemNodes = cNode.SelectNodes("item");
+                    foreach (XmlNode iNode in itemNodes)
                     {
-                        var iTem = new Item();
-                        iTem.Id = iNode.Attributes["id"].Value;
-                        iTem.Display = iNode.Attributes["display"].Value;
+                        var item = new Item();
+                        item.Id = iNode.Attributes["id"].Value;
+                        item.Display = iNode.Attributes["display"].Value;
                         if (iNode.Attributes["isDefault"] != null)
                         {
-                            iTem.IsDefault = iNode.Attributes["isDefault"].Value;
+                            item.IsDefault = iNode.Attributes["isDefault"].Value;
                         }
                         if (iNode.Attributes["sortOrder"] != null)
                         {
-                            iTem.SortOrder = iNode.Attributes["sortOrder"].Value;
+                            item.SortOrder = iNode.Attributes["sortOrder"].Value;
                         }
-                        iTem.ItemActualValue = iNode.InnerText;
-                        ctrl.Items.Add(iTem);
+                        item.ItemActualValue = iNode.InnerText;
+                        ctrl.Items.Add(item);
                     }
-                    contols.Controls.Add(ctrl);
+                    menuSet.Controls.Add(ctrl);
                 }
 
-                _menusets.Add(contols);
+                _menusets.Add(menuSet);
 
             }
         }
