@@ -50,7 +50,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
         private const string _excelProcess = "EXCEL";
 
         private readonly object addinLock;
-        private Queue<KeyValuePair<string, OfficeSelection>> s_auditSelectionsQueue;
+        private Queue<KeyValuePair<string, OfficeSelection>> auditSelectionsQueue;
         private XlCalculation calcModeBeforeSave;
         private bool isWorkBookSaveInProgress;
         private WELRINIX.Clients.Office.Common.Models.Formatting.AllowedFormats _customAllowedFormats;

@@ -58,7 +58,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 			commandBarButtons = new Dictionary<string, CommandBarButton>();
 			commandBarButtonActionMap = new Dictionary<string, string>();
 			commandBarButtonRefreshMap = new Dictionary<string, OfficeScope>();
-			s_auditSelectionsQueue = new Queue<KeyValuePair<string, OfficeSelection>>();
+			auditSelectionsQueue = new Queue<KeyValuePair<string, OfficeSelection>>();
         }
 		IFunctionModel IExcelModel.FunctionModel { get { return this.FunctionModel; } }
 
@@ -744,7 +744,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 			try
 			{
 				OfficeSelection selection = OfficeDocumentService.EnableCellSelectionMode(true, true, false);
-				s_auditSelectionsQueue.Enqueue(new KeyValuePair<string, OfficeSelection>(hostId, selection));
+				auditSelectionsQueue.Enqueue(new KeyValuePair<string, OfficeSelection>(hostId, selection));
 				return selection.SiteAbsolute;
 			}
 			catch (Exception ex)
@@ -762,7 +762,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
 		/// </summary>
 		public override string GetAuditDataSelection(string hostId = null, bool closingWindow = false)
 		{
-			if (s_auditSelectionsQueue.Count > 0)
+			if (auditSelectionsQueue.Count > 0)
 			{
 				try
 				{
@@ -770,11 +770,11 @@ namespace WELRINIX.Clients.Office.Excel.Models
 					{
 						// Rebuilds the queue without the closing host's entries while keeping the
 						// order of the rest.
-						s_auditSelectionsQueue = new Queue<KeyValuePair<string, OfficeSelection>>(s_auditSelectionsQueue.Where(x => x.Key != hostId));
+						auditSelectionsQueue = new Queue<KeyValuePair<string, OfficeSelection>>(auditSelectionsQueue.Where(x => x.Key != hostId));
 					}
 					else
 					{
-						var currentQueueItem = s_auditSelectionsQueue.Dequeue();
+						var currentQueueItem = auditSelectionsQueue.Dequeue();
 						return JsonUtilities.ToJson(currentQueueItem.Value);
 					}
 				}
