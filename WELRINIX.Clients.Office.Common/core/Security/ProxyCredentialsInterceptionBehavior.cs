@@ -14,7 +14,7 @@ namespace WELRINIX.Clients.Office.Common.Security
         public ProxyCredentialsInterceptionBehavior(SecurityProvider securityProvider)
         {
             this.securityProvider = securityProvider;
-            this.authenticationTypesToIntercept = new HashSet<string>((IEqualityComparer<string>)StringComparer.InvariantCultureIgnoreCase);
+            this.authenticationTypesToIntercept = new HashSet<string>(StringComparer.InvariantCultureIgnoreCase);
             this.authenticationTypesToIntercept.Add("basic");
             this.authenticationTypesToIntercept.Add("digest");
         }
@@ -42,7 +42,7 @@ namespace WELRINIX.Clients.Office.Common.Security
                 userName = this.securityProvider.ProxyUsername;
                 password = this.securityProvider.ProxyPassword;
             }
-            return !string.IsNullOrEmpty(userName) ? input.CreateMethodReturn((object)new NetworkCredential(userName, password)) : getNext()(input, getNext);
+            return !string.IsNullOrEmpty(userName) ? input.CreateMethodReturn(new NetworkCredential(userName, password)) : getNext()(input, getNext);
         }
 
         public bool WillExecute => true;

@@ -49,7 +49,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             {
                 if (!StorageFolderProvider.hashCodes.TryGetValue(item, out hashCode))
                 {
-                    StorageFolderProvider.hashCodes[item] = hashCode = StorageUtilities.GetStableHashCode(item).ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                    StorageFolderProvider.hashCodes[item] = hashCode = StorageUtilities.GetStableHashCode(item).ToString(CultureInfo.InvariantCulture);
                 }
             }
             return hashCode;
@@ -84,7 +84,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                         catch
                         {
                         }
-                        Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Writer.WriteErrorMessage(string.Format("StorageFolderProvider::GetDictionary - Type: {0} - Location: {1} - Name - {2} Message - {3}", (object)storageProvider.GetType().FullName, (object)storageLocation, (object)name, (object)ex.Message));
+                        Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Writer.WriteErrorMessage(string.Format("StorageFolderProvider::GetDictionary - Type: {0} - Location: {1} - Name - {2} Message - {3}", storageProvider.GetType().FullName, storageLocation, name, ex.Message));
                     }
                     catch
                     {
@@ -103,7 +103,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             {
                 using (StorageStreamWrapper writeStream = storageProvider.GetWriteStream(name))
                 {
-                    new BinaryFormatter().Serialize(writeStream.Stream, (object)dictionary);
+                    new BinaryFormatter().Serialize(writeStream.Stream, dictionary);
                     writeStream.Commit();
                 }
             }
@@ -119,7 +119,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             if (this.ItemChanged == null)
                 return;
             CancellationTokenSource source = new CancellationTokenSource();
-            Task.Factory.StartNew((Action)(() => this.ItemChanged((object)this, new StorageFolderItemChangedEventArgs(folder, item, operation))), source.Token, TaskCreationOptions.None, TaskScheduler.Default);
+            Task.Factory.StartNew((Action)(() => this.ItemChanged(this, new StorageFolderItemChangedEventArgs(folder, item, operation))), source.Token, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
         private T[] GetItemsInternal<T>(
@@ -157,7 +157,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             }
             catch (Exception ex)
             {
-                if (!this.HandleException(ex, "GetItem({0}, {1}) failed.", (string)folder, persistent, item))
+                if (!this.HandleException(ex, "GetItem({0}, {1}) failed.", folder, persistent, item))
                     throw;
                 else
                     return null;
@@ -183,20 +183,20 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
 
         public bool HasItem(string folder, string item, bool persistent)
         {
-            Func<bool> check = (Func<bool>)(() =>
+            Func<bool> check = () =>
             {
                 IStorageProvider storageProvider = this.GetStorageProvider(persistent);
                 string dictionaryName = StorageFolderProvider.GetDictionaryName(folder, item);
                 using (storageProvider.Lock(folder))
                     return StorageFolderProvider.GetDictionary(storageProvider, dictionaryName).ContainsKey(item);
-            });
+            };
             try
             {
                 return check();
             }
             catch (Exception ex)
             {
-                if (!this.HandleException(ex, "HasItem({0}, {1}) failed.", (string)folder, persistent, item))
+                if (!this.HandleException(ex, "HasItem({0}, {1}) failed.", folder, persistent, item))
                     throw;
                 else
                     return check();
@@ -231,14 +231,14 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
         {
             try
             {
-                return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange((IEnumerable<string>)dictionary.Keys)));
+                return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange(dictionary.Keys)));
             }
             catch (Exception ex)
             {
-                if (!this.HandleException(ex, "GetItemNames({0}) failed.", (string)folder, persistent))
+                if (!this.HandleException(ex, "GetItemNames({0}) failed.", folder, persistent))
                     throw;
                 else
-                    return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange((IEnumerable<string>)dictionary.Keys)));
+                    return this.GetItemsInternal<string>(folder, persistent, (Action<Dictionary<string, object>, List<string>>)((dictionary, results) => results.AddRange(dictionary.Keys)));
             }
         }
 
@@ -246,14 +246,14 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
         {
             try
             {
-                return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange((IEnumerable<object>)dictionary.Values)));
+                return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange(dictionary.Values)));
             }
             catch (Exception ex)
             {
                 if (!this.HandleException(ex, "GetItems({0}) failed.", folder, persistent))
                     throw;
                 else
-                    return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange((IEnumerable<object>)dictionary.Values)));
+                    return this.GetItemsInternal<object>(folder, persistent, (Action<Dictionary<string, object>, List<object>>)((dictionary, results) => results.AddRange(dictionary.Values)));
             }
         }
 
@@ -269,8 +269,8 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
           bool persistent,
           string item = null)
         {
-            StorageFolderException wrappingException = new StorageFolderException(string.Format((IFormatProvider)CultureInfo.InvariantCulture, messageFormat, (object)folder, (object)item), ex);
-            if (!((object)ex is CryptographicException))
+            StorageFolderException wrappingException = new StorageFolderException(string.Format(CultureInfo.InvariantCulture, messageFormat, folder, item), ex);
+            if (!(ex is CryptographicException))
                 throw wrappingException;
             wrappingException.HandleException(false, false);
             if (!string.IsNullOrEmpty(item))

@@ -55,7 +55,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             if (token == null)
                 return ReflectionUtilities.GetDefaultType(resultType);
             if (token.GetType().IsAssignableFrom(resultType) && resultType != typeof(IComparable) && resultType != typeof(IFormattable))
-                return Convert.ChangeType((object)token, resultType);
+                return Convert.ChangeType(token, resultType);
             if (!(token is JValue jvalue))
                 return token.ToObject(resultType);
             if (ReflectionUtilities.IsNullableType(resultType))
@@ -64,7 +64,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                     return ReflectionUtilities.GetDefaultType(resultType);
                 resultType = Nullable.GetUnderlyingType(resultType);
             }
-            return jvalue.Value != null ? Convert.ChangeType(jvalue.Value, resultType, (IFormatProvider)CultureInfo.InvariantCulture) : (object)null;
+            return jvalue.Value != null ? Convert.ChangeType(jvalue.Value, resultType, CultureInfo.InvariantCulture) : null;
         }
 
         public static void SetStoreItemValue(
@@ -72,8 +72,8 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
           string itemName,
           object value)
         {
-            storageFolder[itemName] = (object)new JObject(
-                new JProperty(KeyName, (object)itemName),
+            storageFolder[itemName] = new JObject(
+                new JProperty(KeyName, itemName),
                 new JProperty(ValueName, value)).ToString();
         }
 
