@@ -46,7 +46,6 @@ namespace WELRINIX.Clients.Office.Excel
         {
             try
             {
-                // Defect #12462, 13226
                 IRibbonControl control = ribbonControl as IRibbonControl;
                 // The control id selects the UI metadata, whose screentip name is then resolved to
                 // the displayed text.

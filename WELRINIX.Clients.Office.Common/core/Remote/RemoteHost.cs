@@ -299,7 +299,7 @@ namespace WELRINIX.Clients.Office.Common.Remote
                                     }
                                     catch (System.Runtime.Remoting.RemotingException)
                                     {
-                                        // SCRUBS-792 In the signout flow, the remote host is being disconnected *before* this.
+                                        // In the signout flow, the remote host is being disconnected *before* this.
                                         // disconnectTimer can get disposed. In this case, all the accesses to the hostProvider 
                                         // will result in remoteException being thrown.
                                         disconnectingHost = true;
@@ -355,7 +355,7 @@ namespace WELRINIX.Clients.Office.Common.Remote
         public void Dispose()
         {
             // only do this once            
-            // non blocking check will be used for multi-threaded dispose method, see SCRUBS-567
+            // non blocking check will be used for multi-threaded dispose method
             if (Interlocked.Exchange(ref this._disposeFlag, 1) == 1)
             {
                 return;

@@ -78,7 +78,7 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
             return Context.Builder(machineId)
                           .Anonymous(true)
                           .Set("machineId", machineId)
-                          // PLAT-3455 Add ClientVersion is a custom attribute
+                          // Add ClientVersion is a custom attribute
                           .Set("clientVersion", clientVersion)
                           .Build();
         }
@@ -88,10 +88,10 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
             return Context.Builder(machineId)
                           .Set("email", profile.Email)
                           .Set("keyOnlineUser", profile.KeyOnlineUser)
-                          // PLAT-3455 Add Country as a custom attribute
+                          // Add Country as a custom attribute
                           .Set("country", profile.Country)
                           .Set("machineId", machineId)
-                          // PLAT-3455 Add ClientVersion is a custom attribute
+                          // Add ClientVersion is a custom attribute
                           .Set("clientVersion", version)
                           .Build();
         }

@@ -51,7 +51,7 @@ namespace WELRINIX.Clients.Office.Excel.Modeling
             catch { }
             finally
             {
-                //see BZ#21179 memory leaks
+                //memory leaks
                 if (comAddIns != null) WELRINIX.Clients.Office.Common.CommonUtilities.SafeReleaseComObject(comAddIns);
                 // Only the collection and add-in wrappers are released. The Object taken from the
                 // add-in is handed back to the caller unreleased.
