@@ -102,7 +102,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
 
                 // Raw errors are grouped by the integer at index 2, which is the severity; a
                 // non-int value there throws.
-                ILookup<int, object[]> errorLookup = errors.ToLookup(e => (int)((object[])e)[2], o => (object[])o);
+                ILookup<int, object[]> errorLookup = errors.ToLookup(e => (int)((object[])e)[Severity], o => (object[])o);
 
                 var storedErrors = this.FunctionErrorsFolder.GetStoreItemValue<string>("errors", default(string));
                 FunctionErrors existingErrors = new FunctionErrors();
