@@ -120,9 +120,7 @@ namespace LanbeLio.Client.Net
             WriteClickThroughXMLNode((int)LanbeLio.Client.Utilities.LogParameters.CompanyResult, _result, xw);
          }
 
-         string str = sb.ToString();
-
-         return str;
+         return sb.ToString();
       }
 
       private void WriteClickThroughXMLNode(int id, string value, XmlWriter xw)
