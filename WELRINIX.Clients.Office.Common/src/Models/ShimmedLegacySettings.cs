@@ -53,8 +53,8 @@ namespace WELRINIX.Clients.Office.Common.Models
         {
             get
             {
-                bool temp;
-                return provider.GetMagnitude(out temp);
+                bool settingExists;
+                return provider.GetMagnitude(out settingExists);
             }
         }
 
