@@ -48,11 +48,11 @@ namespace WELRINIX.Clients.Office.PowerPoint.Modeling
             {
                 // Item takes the index by reference as an object, so the ProgID is boxed into a
                 // local first; a name lookup rather than a numeric position is used.
-                object o = PowerPointModelingApiProvider.ApiProgId;
+                object progId = PowerPointModelingApiProvider.ApiProgId;
 
                 // An unknown ProgID makes the COM call fail with an exception rather than return
                 // null, so the finally block still releases the collection.
-                addin = addins.Item(ref o);
+                addin = addins.Item(ref progId);
 
                 if (addin != null)
                 {
