@@ -69,12 +69,12 @@ namespace WELRINIX.Clients.Office.Common.Models.Modeling
             using (Graphics graph = Graphics.FromImage(bitmap))
             {
                 {
-                    using (SolidBrush brushWhite2 = new SolidBrush(colorWhite))
+                    using (SolidBrush brushWhite = new SolidBrush(colorWhite))
                     {
                         // checkeredSize is (12-2)/2+1 = 6, so two 5x5 white squares at (1,1) and
                         // (6,6) make the checker over the grey.
-                        graph.FillRectangle(brushWhite2, 1, 1, checkeredSize-1, checkeredSize-1);
-                        graph.FillRectangle(brushWhite2, checkeredSize, checkeredSize, checkeredSize - 1, checkeredSize - 1);
+                        graph.FillRectangle(brushWhite, 1, 1, checkeredSize-1, checkeredSize-1);
+                        graph.FillRectangle(brushWhite, checkeredSize, checkeredSize, checkeredSize - 1, checkeredSize - 1);
                     }
                 }
             }

@@ -565,18 +565,18 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 						object[][] data = new object[statCount][];
 						string[][] numberFormat = new string[statCount][];
 						var statHAlign = new HAlign[useRowAlignment ? statCount : colCount];
-						for (int statCount_count = 0; statCount_count < statCount; statCount_count++)
+						for (int statIndex = 0; statIndex < statCount; statIndex++)
 						{
-							data[statCount_count] = new object[colCount];
-							numberFormat[statCount_count] = new string[colCount];
-							var stat = selectedStats[statCount_count];
+							data[statIndex] = new object[colCount];
+							numberFormat[statIndex] = new string[colCount];
+							var stat = selectedStats[statIndex];
 							for (int col = 0; col < colCount; col++)
 							{
 								var selectedCols = selectedCol[col];
-								data[statCount_count][col] = selectedCols.OriginalIndex + STATISTICS_OFFSET < SummaryStatistics[statCount_count].Length ?
-										SummaryStatistics[statCount_count][selectedCols.OriginalIndex + STATISTICS_OFFSET] : string.Empty;
+								data[statIndex][col] = selectedCols.OriginalIndex + STATISTICS_OFFSET < SummaryStatistics[statIndex].Length ?
+										SummaryStatistics[statIndex][selectedCols.OriginalIndex + STATISTICS_OFFSET] : string.Empty;
 
-								numberFormat[statCount_count][col] = GetNumberFormat(
+								numberFormat[statIndex][col] = GetNumberFormat(
 										!string.IsNullOrEmpty(stat.NumberFormat) ? stat : selectedCols
 								);
 								if (!useRowAlignment)

@@ -215,8 +215,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                                         case "boolean":
                                         case "bool":
                                         case "byte":
-                                            var bu = element1[m] as bool?;
-                                            results.Add(bu.HasValue ? bu.Value.ToString() : null);
+                                            var boolValue = element1[m] as bool?;
+                                            results.Add(boolValue.HasValue ? boolValue.Value.ToString() : null);
                                             break;
                                         default:
                                             results.Add(element1[m].ToString());
