@@ -36,7 +36,7 @@ namespace WELRINIX.Clients.Office.Word.Views
         {
             this.form = form;
             this.form.FormClosing += OnClosing;
-            this.form.VisibleChanged += OnResize;
+            this.form.VisibleChanged += OnVisibleChanged;
         }
         
         #region Properties
@@ -411,8 +411,8 @@ namespace WELRINIX.Clients.Office.Word.Views
                 forceClose = true;
             }
 
-            // Hidden dialogs are kept alive and hibernated instead of closed; OnResize resumes
-            // them once they are visible again.
+            // Hidden dialogs are kept alive and hibernated instead of closed; OnVisibleChanged
+            // resumes them once they are visible again.
             if (this.HideOnClose && !forceClose)
             {
                 // cant get the closing event to fire when minimizing unless the close button is disabled and we cancel here
@@ -450,7 +450,7 @@ namespace WELRINIX.Clients.Office.Word.Views
             }
         }
 
-        private void OnResize(object o, EventArgs e)
+        private void OnVisibleChanged(object o, EventArgs e)
         {
             if (form.Visible && this.HideOnClose)
             {
