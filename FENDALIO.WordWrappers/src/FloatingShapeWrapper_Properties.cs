@@ -36,7 +36,7 @@ namespace FENDALIO.WordWrappers
                         // updating that the caller had already disabled.
                         if (screenUpdating)
                         {
-                            // Turn off the screen updating W/A for E2E TFS #106120
+                            // Turn off the screen updating W/A
                             application.ScreenUpdating = false;
                         }
                         // The document and the cache get the same value in one step, so
@@ -48,7 +48,7 @@ namespace FENDALIO.WordWrappers
                         // Restores the earlier state even when the assignment throws.
                         if (screenUpdating)
                         {
-                            // Turn on the screen updating W/A for E2E TFS #106120
+                            // Turn on the screen updating W/A
                             application.ScreenUpdating = true;
                         }
                     }

@@ -12,7 +12,7 @@ namespace FENDALIO.WordWrappers
    /// </summary>
    public class InlineShapeWrapper : ShapeWrapper<DocWord.InlineShape>, FENDALIO.OfficeWrappers.IShape<ChartWrapper>
    {
-      // For optimization purpose, caching alternative text, Jira ES-67680
+      // For optimization purpose, caching alternative text
       private string _cachedAlternativeText = null;
 
       public static InlineShapeWrapper CreateWrapper(DocWord.InlineShape wrappedObject)

@@ -110,7 +110,7 @@ namespace MITEZA.OfficeLinking
                             if (!selectedRange.IsValidForCopy)
                                 return false;
 
-                            //Bug 381359:Ungroup Columns/Rows causes XL crash
+                            //Ungroup Columns/Rows causes XL crash
                             //Any selection in a outlined sheet will only have ONE Area                            
                             //If the areas count is more than 1, then the selection is not valid for any Link
                             using (Areas areas = selectedRange.Areas)

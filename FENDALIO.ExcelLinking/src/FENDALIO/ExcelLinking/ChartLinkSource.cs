@@ -280,7 +280,7 @@ namespace FENDALIO.ExcelLinking
                     {
                         using (Worksheet worksheet = chartObject.Worksheet)
                         {
-                            this._linkInfo.Sheet = worksheet.Name; // PE Desktop-374
+                            this._linkInfo.Sheet = worksheet.Name;
                         }
                     }
 
@@ -396,7 +396,7 @@ namespace FENDALIO.ExcelLinking
                 try
                 {
                     app.ScreenUpdating = false;
-                    activeWindow.Zoom = 100; // PE Desktop-374
+                    activeWindow.Zoom = 100;
                     newLinkInfo = this.Export(false);
                 }
                 finally

@@ -289,7 +289,7 @@ namespace FENDALIO.ExcelLinking
                     // nor enabled with any provider.
                     if (!CloudLinking.IsCloudLinkingSupported() && !CloudLinking.IsAtLeastOneCloudLinkingProviderEnabled()) //Temporary Check
                     {
-                        // PE Desktop-3454, PE Desktop-3470: If the path is OneDrive or SharePoint, get the appropriate file path
+                        // If the path is OneDrive or SharePoint, get the appropriate file path
                         source.LinkInfo.FullFileName = PresentationUtils.GetEffectiveFullFilename(source.LinkInfo.FullFileName);
                     }
                 }
@@ -329,7 +329,7 @@ namespace FENDALIO.ExcelLinking
 
                 if (source.LinkInfo != null && !CloudLinking.IsLinkPathCloudEnabled(source.LinkInfo.FullFileName)) //Temporary Check
                 {
-                    // PE Desktop-3454, PE Desktop-3470: If the path is OneDrive or SharePoint, get the appropriate file path
+                    // If the path is OneDrive or SharePoint, get the appropriate file path
                     source.LinkInfo.FullFileName = PresentationUtils.GetEffectiveFullFilename(source.LinkInfo.FullFileName);
                 }
             }

@@ -149,7 +149,7 @@ namespace FENDALIO.ExcelLinking
         /// <summary>
         /// There are times when we need to force calculation of the files so that we don't get the #VALUE error.
         /// This is a known issue when AutoCalculate is turned off.
-        /// Previously the method also issued ccalculae if the file was closed, but due to a performance issues it was removed (SPR 77619).
+        /// Previously the method also issued ccalculae if the file was closed, but due to a performance issues it was removed.
         /// </summary>
         private void TriggerExcelCalculationForLinkedObjects(Application application, Workbook wb)
         {
@@ -187,7 +187,7 @@ namespace FENDALIO.ExcelLinking
                         using (Worksheets sheets = wb.Worksheets)
                         using (Worksheet ws = sheets[sheetGroup.Sheet])
                         {
-                            // For GMIXL-6831, Prefix quotes on the sheet name must be non-breaking.
+                            // Prefix quotes on the sheet name must be non-breaking.
                             // For Global tables sheet, the quote at the end of the sheet name prefixed by a "'" breaks resulting in poor formula syntax, and thus excel not being able to refresh.
 
                             string rangeAddress = $"'{sheetGroup.Sheet.Replace("'", "''")}'!{linkGroup.Key}";
@@ -222,7 +222,6 @@ namespace FENDALIO.ExcelLinking
                             sheetRange.Activate();
                             sheetRange.Calculate();
 
-                            // For GMIXL-3541
                             ComBridgeRefreshActiveCells(application);
                             sheetRange.Dispose();
                         }

@@ -9,7 +9,7 @@ namespace FENDALIO.Linking.Interfaces
     public interface IFileLinkManager : ILinkManager
     {
         /// <summary>
-        /// Gets or sets is onOpen logic disabled, used to disable linking checks while manually inserting links (COR-5080).
+        /// Gets or sets is onOpen logic disabled, used to disable linking checks while manually inserting links.
         /// </summary>
         bool IsOnOpenLogicDisabled { get; set; }
 

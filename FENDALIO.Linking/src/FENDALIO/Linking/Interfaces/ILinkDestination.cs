@@ -83,7 +83,7 @@ namespace FENDALIO.Linking.Interfaces
         //update link info
         void UpdateLinkInfo();
 
-        //upgrades origin coordinates on COR-6030
+        //upgrades origin coordinates
         void UpgradeLinkInfo();
 
         //remove link from existing link object after performing trigger actions

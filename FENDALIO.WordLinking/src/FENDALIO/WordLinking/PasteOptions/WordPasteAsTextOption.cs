@@ -105,7 +105,7 @@ namespace FENDALIO.WordLinking.PasteOptions
                 }
                 if (numShapes > 0)	//only inlineshape returns 0
                 {
-					/*Check shape handled case not pasted properly by Word as inline shape - bug 2065-286-1114.
+					/*Check shape handled case not pasted properly by Word as inline shape.
 						1. Paste excel range on Word document(Will be pasted as inline shape)			// I created this paste link first inline shape and i it is ok
 						2. Now select shape and copy it						// I copy (ctrl + c) that pasted link at inline shape
 						3. Select the text  								// I select area on the left just next to shape border (make sure that selection is in text versus at shape border level)
