@@ -14,26 +14,26 @@ namespace MITEZA.Utilities
     {
         public int Compare(ApiLinkSource source1,ApiLinkSource source2)
         {
-            string str1Val = source1.SourceName;
-            string str2Val = source2.SourceName;
+            string sourceName1 = source1.SourceName;
+            string sourceName2 = source2.SourceName;
 
             try
             {
-                string str1 = str1Val.Contains(":") ? str1Val.Split(':')[0] : str1Val;
-                string str2 = str2Val.Contains(":") ? str2Val.Split(':')[0] : str2Val;
+                string name1 = sourceName1.Contains(":") ? sourceName1.Split(':')[0] : sourceName1;
+                string name2 = sourceName2.Contains(":") ? sourceName2.Split(':')[0] : sourceName2;
 
                 // Only the second space-separated token is parsed, so a name without a space
                 // throws and lands in the catch below; a non-numeric token throws a format error
                 // instead.
-                int str1Number = int.Parse(str1.Split(' ')[1]);
-                int str2Number = int.Parse(str2.Split(' ')[1]);
+                int number1 = int.Parse(name1.Split(' ')[1]);
+                int number2 = int.Parse(name2.Split(' ')[1]);
 
-                if (str1Number > str2Number)
+                if (number1 > number2)
                 {
                     return 1;
                 }
 
-                if (str1Number == str2Number)
+                if (number1 == number2)
                 {
                     return 0; 
                 }
@@ -48,10 +48,10 @@ namespace MITEZA.Utilities
                 {
                     // A name containing a slash is sent towards the end; if both or neither name has one,
                     // the two are treated as equal.
-                    if (str1Val.Contains("/") != str2Val.Contains("/"))
+                    if (sourceName1.Contains("/") != sourceName2.Contains("/"))
                     {
                         // Send the one with folder in end
-                        return str1Val.Contains("/") ? 1 : -1;
+                        return sourceName1.Contains("/") ? 1 : -1;
                     }
                     else
                     {
