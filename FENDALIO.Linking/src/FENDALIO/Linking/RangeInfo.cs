@@ -205,11 +205,11 @@ namespace FENDALIO.Linking
         /// </summary>
         private void AddExcelErrorsToTextArray(Excel.Range Range, string[] TArray)
         {
-            var obj2 = Range.Value2;
+            var rangeValue = Range.Value2;
             object[,] objArray = null;
-            if (obj2 is object[,])
+            if (rangeValue is object[,])
             {
-                objArray = obj2 as object[,];
+                objArray = rangeValue as object[,];
                 if (objArray != null)
                 {
                     for (var i = objArray.GetLowerBound(0); i <= objArray.GetUpperBound(0); i++)
@@ -233,7 +233,7 @@ namespace FENDALIO.Linking
                     return;
                 }
             }
-            else if (ExcelCvErrWrapper.IsExcelCvError(obj2))
+            else if (ExcelCvErrWrapper.IsExcelCvError(rangeValue))
             {
                 using (var range = Range.Cells)
                 {
