@@ -359,10 +359,10 @@ namespace FENDALIO.Linking.NamedRange
     /// </summary>
     private int DateDiff(DateTime newTime, DateTime oldTime)
     {
-      TimeSpan ts1 = new TimeSpan(newTime.Ticks);
-      TimeSpan ts2 = new TimeSpan(oldTime.Ticks);
-      TimeSpan ts3 = ts1.Subtract(ts2).Duration();
-      return ts3.Days;
+      TimeSpan newTimeSpan = new TimeSpan(newTime.Ticks);
+      TimeSpan oldTimeSpan = new TimeSpan(oldTime.Ticks);
+      TimeSpan difference = newTimeSpan.Subtract(oldTimeSpan).Duration();
+      return difference.Days;
     }
 
     private void ClearCachedSearchTerm(Workbook wb)
