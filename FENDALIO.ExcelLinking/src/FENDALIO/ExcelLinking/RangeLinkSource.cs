@@ -432,16 +432,16 @@ namespace FENDALIO.ExcelLinking
         /// </summary>
         private bool FormattingRequired()
         {
-            var diagnostics1 = string.Empty;
+            var warningMessage = string.Empty;
 
             // We do not support linking to shared workbooks
             if (_workbook.MultiUserEditing)
             {
-                diagnostics1 = ResourceStrings.Linking_SharedWorkbook_Not_Supported;
+                warningMessage = ResourceStrings.Linking_SharedWorkbook_Not_Supported;
 
                 if (!DisplayedMessageTracker.Instance.SharedWorkbookWarningDisplayed)
                 {
-                    ToastNotificationManager.Instance.Show(diagnostics1, ToastNotificationType.Persistent);
+                    ToastNotificationManager.Instance.Show(warningMessage, ToastNotificationType.Persistent);
                     DisplayedMessageTracker.Instance.SharedWorkbookWarningDisplayed = true;
                 }
 
@@ -451,11 +451,11 @@ namespace FENDALIO.ExcelLinking
             // Apply no formatting when the workbook structure is protected
             if (_workbook.ProtectStructure)
             {
-                diagnostics1 = string.Format(ResourceStrings.General_Linking_FormattingNotAppliedToProtectedWorkbook, _workbook.Name);
+                warningMessage = string.Format(ResourceStrings.General_Linking_FormattingNotAppliedToProtectedWorkbook, _workbook.Name);
 
                 if (!DisplayedMessageTracker.Instance.ProtectedWorkbookWarningDisplayed)
                 {
-                    ToastNotificationManager.Instance.Show(diagnostics1, ToastNotificationType.Persistent);
+                    ToastNotificationManager.Instance.Show(warningMessage, ToastNotificationType.Persistent);
                     DisplayedMessageTracker.Instance.ProtectedWorkbookWarningDisplayed = true;
                 }
 
@@ -1432,14 +1432,14 @@ namespace FENDALIO.ExcelLinking
         {
             Range retRange = null;
 
-            using (var sourceWorkbook = _workbook.Application)
+            using (var application = _workbook.Application)
             using (var rangeColumns = source.Columns)
             using (var rangeRows = source.Rows)
             {
-                int sizeR = rangeColumns.Count;
-                int sizeC = rangeRows.Count;
-                string sR1C1 = "R" + sizeC.ToString() + "C" + sizeR.ToString();
-                string sA1 = sourceWorkbook.ConvertFormula(sR1C1, ExcelReferenceStyle.xlR1C1, ExcelReferenceStyle.xlA1);
+                int columnCount = rangeColumns.Count;
+                int rowCount = rangeRows.Count;
+                string sR1C1 = "R" + rowCount.ToString() + "C" + columnCount.ToString();
+                string sA1 = application.ConvertFormula(sR1C1, ExcelReferenceStyle.xlR1C1, ExcelReferenceStyle.xlA1);
                 retRange = scratchSheet.GetRange("A1", sA1);
             }
 
