@@ -339,8 +339,8 @@ namespace FENDALIO.WordWrappers
                     int pageCount = pageDelta;
                     // GoTo returns a wrapper that the using disposes straight away; only the
                     // cursor movement matters.
-                    using (DocumentWrapper range = rangeToSelect.Document)
-                    using (range.GoTo(goToItem, goToDir, pageCount))
+                    using (DocumentWrapper document = rangeToSelect.Document)
+                    using (document.GoTo(goToItem, goToDir, pageCount))
                     {
                     /*since its all in using we don't have to do anything complicated*/
                     }
@@ -359,8 +359,8 @@ namespace FENDALIO.WordWrappers
                 // document is not left split; Panes[1] is the second pane.
                 if (InHeaderFooter && (Microsoft.Office.Interop.Word.WdSpecialPane)activeView.SplitSpecial != Microsoft.Office.Interop.Word.WdSpecialPane.wdPaneNone)
                 {
-                    using (PanesWrapper wrappers = activeWindow.Panes)
-                    using (PaneWrapper pane = wrappers[1])
+                    using (PanesWrapper panes = activeWindow.Panes)
+                    using (PaneWrapper pane = panes[1])
                     {
                         pane.Close();
                     }
