@@ -39,7 +39,7 @@ namespace MITEZA.WordLinkingApi
 
         protected override bool CanExecute()
         {
-            var flag = false;
+            var containsLinkedObjects = false;
            
             try
             {
@@ -48,7 +48,7 @@ namespace MITEZA.WordLinkingApi
                 using (var activeDocument = _application.ActiveDocument)
                 {
                     _wordLinkManager = new WordDocumentLinkManager(_applicationContext, activeDocument);
-                    flag = _wordLinkManager.ContainsLinkedObjects();
+                    containsLinkedObjects = _wordLinkManager.ContainsLinkedObjects();
                 }
             }
             finally
@@ -58,7 +58,7 @@ namespace MITEZA.WordLinkingApi
                 _wordLinkManager = null;
             }
 
-            return flag;
+            return containsLinkedObjects;
         }
 
         protected override void PreAutomationTasks()
@@ -305,10 +305,10 @@ namespace MITEZA.WordLinkingApi
         private List<WordBaseLinkDestination> GetAllLinkDestinations()
         {
             var list = new List<WordBaseLinkDestination>();
-            foreach (var allDoc in WordUtils.GetLinkedObjects(_application, _docWrapper))
+            foreach (var linkDestination in WordUtils.GetLinkedObjects(_application, _docWrapper))
             {
-                allDoc.ReadShapeCoordinates();
-                list.Add(allDoc as WordBaseLinkDestination);
+                linkDestination.ReadShapeCoordinates();
+                list.Add(linkDestination as WordBaseLinkDestination);
             }
             list = ArrangeLinkedObjectsOrder(list);
             return list;
@@ -325,18 +325,18 @@ namespace MITEZA.WordLinkingApi
             using (var document = range.Document)
             using (var inlineShapes = range.InlineShapes)
             {
-                foreach (var allSelection in WordUtils.GetLinkedObjects(_application, document, floatingShapeRange,
+                foreach (var linkDestination in WordUtils.GetLinkedObjects(_application, document, floatingShapeRange,
                     inlineShapes, range, false, selection))
                 {
                     // When a shape is selected, text links in the range are ignored so that the
                     // shape alone decides the starting point.
                     if (selection.Type == WordSelectionType.wdSelectionShape &&
-                        allSelection is WordTextLinkDestination)
+                        linkDestination is WordTextLinkDestination)
                     {
                         continue;
                     }
-                    allSelection.ReadShapeCoordinates();
-                    list.Add(allSelection as WordBaseLinkDestination);
+                    linkDestination.ReadShapeCoordinates();
+                    list.Add(linkDestination as WordBaseLinkDestination);
                 }
             }
             
