@@ -237,13 +237,13 @@ namespace MITEZA.WordDocumentTools
                 }
                 else if (isSingleCursorMiddleOfWord)
                 {
-                    using (var selectionWrapper2 = _application.Selection)
-                    using (var activeRangeWrapper = selectionWrapper2.Range)
+                    using (var selectionWrapper = _application.Selection)
+                    using (var activeRangeWrapper = selectionWrapper.Range)
                     using (var wordsWrapper = activeRangeWrapper.Words)
                     using (var firstWordRangeWrapper = wordsWrapper[0])
-                    using (var fontWrapper2 = firstWordRangeWrapper.Font)
+                    using (var fontWrapper = firstWordRangeWrapper.Font)
                     {
-                        fontWrapper2.Color = (WdColor)color;
+                        fontWrapper.Color = (WdColor)color;
                         if (focusDocument)
                         {
                             activeRangeWrapper.Select();
