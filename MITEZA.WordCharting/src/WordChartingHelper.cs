@@ -116,12 +116,12 @@ namespace MITEZA.WordCharting
                                     }
                                 }
                             }
-                            using (RangeWrapper selectionrange1 = selection.Range)
+                            using (RangeWrapper selectionRange = selection.Range)
                             {
                                 // For a text selection, the position comes from the text boundary
                                 // rather than the page, so no margin is subtracted here.
-                                float selectionLeft = (float)selectionrange1.GetInformation(WordInformation.wdHorizontalPositionRelativeToTextBoundary);
-                                float selectionTop = (float)selectionrange1.GetInformation(WordInformation.wdVerticalPositionRelativeToTextBoundary);
+                                float selectionLeft = (float)selectionRange.GetInformation(WordInformation.wdHorizontalPositionRelativeToTextBoundary);
+                                float selectionTop = (float)selectionRange.GetInformation(WordInformation.wdVerticalPositionRelativeToTextBoundary);
                                 float left = selectionLeft;
                                 float top = selectionTop;
 
@@ -147,7 +147,7 @@ namespace MITEZA.WordCharting
                                                 table.Delete();
                                                 // With no replaced object to size from, a fixed 400
                                                 // x 225 is used, which is 16:9.
-                                                AddShape(app, metaData, parsed, document, top, left, 400, 225, selectionrange1);
+                                                AddShape(app, metaData, parsed, document, top, left, 400, 225, selectionRange);
                                                 return;
                                             }
                                         }
@@ -158,9 +158,9 @@ namespace MITEZA.WordCharting
                                     // Selected text is removed first and the collapsed range
                                     // reselected, so the chart stands in place of the text.
                                     selection.Delete();
-                                    selectionrange1.Select();
+                                    selectionRange.Select();
                                 }
-                                AddShape(app, metaData, parsed, document, top, left, 400, 225, selectionrange1);
+                                AddShape(app, metaData, parsed, document, top, left, 400, 225, selectionRange);
                                 return;
                             }
                         }
