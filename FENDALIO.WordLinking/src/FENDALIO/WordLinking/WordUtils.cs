@@ -759,9 +759,9 @@ namespace FENDALIO.WordLinking
           inlineShapes.AddRange(shapeRange);
         }
 
-        using (var sRange = doc.Sections)
+        using (var sections = doc.Sections)
         {
-          foreach (SectionWrapper section in sRange)
+          foreach (SectionWrapper section in sections)
           {
             using (section)
             {
@@ -2372,9 +2372,9 @@ namespace FENDALIO.WordLinking
         var List = new List<ILinkDestination>();
         try
         {
-          using (var sRange = range.Sections)
+          using (var sections = range.Sections)
           {
-            foreach (SectionWrapper section in sRange)
+            foreach (SectionWrapper section in sections)
             {
               using (section)
               {
