@@ -25,13 +25,13 @@ namespace FENDALIO.WordLinking.DestinationWrappers
         /// This is static, so the last document passed to any CreateWrapper call is shared by all
         /// instances. It is used only when the instance's own Document is null.
         /// </summary>
-        private static DocumentWrapper _doc2;
+        private static DocumentWrapper _sharedDocument;
 
         public static DestinationInlineShapeWrapper CreateWrapper(InlineShape wrappedObject, DocumentWrapper docWrapper = null)
         {
             if (docWrapper != null)
             {
-                _doc2 = docWrapper;
+                _sharedDocument = docWrapper;
             }
 
             // Reuses a pooled wrapper when one is free; Initialize then reads the tags again for
@@ -74,7 +74,7 @@ namespace FENDALIO.WordLinking.DestinationWrappers
 
         public DestinationInlineShapeWrapper Clone()
         {
-            // No document is passed, so the clone depends on the static _doc2 already set if it
+            // No document is passed, so the clone depends on the static _sharedDocument already set if it
             // has to fall back.
             return CreateWrapper(ComWrapperHelperFunctions.IncrementRuntimeCallableWrapperReferenceCount(WrappedObject) as InlineShape);
         }
@@ -154,13 +154,13 @@ namespace FENDALIO.WordLinking.DestinationWrappers
         {
             InlineShapeWrapper shape = null;
             // Falls back to the shared static document when this wrapper has none.
-            DocumentWrapper currentDoc = Document != null ? Document : _doc2;
-            using (var doc = currentDoc.InlineShapes)
+            DocumentWrapper currentDoc = Document != null ? Document : _sharedDocument;
+            using (var inlineShapes = currentDoc.InlineShapes)
             {
                 // The search order is: body inline shapes, then each header and footer's inline
                 // shapes, then text boxes in headers and footers, then every text frame story. It
                 // throws if nothing matches.
-                if (TryGetShape(doc, out shape))
+                if (TryGetShape(inlineShapes, out shape))
                 {
                     return shape;
                 }
