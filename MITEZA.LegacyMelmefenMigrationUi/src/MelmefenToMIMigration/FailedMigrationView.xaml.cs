@@ -9,8 +9,8 @@ namespace MITEZA.LegacyMelmefenMigrationUi.MelmefenToMIMigration
     {
         #region Fields
 
-        private static readonly double _height = 600;
-        private static readonly double _width = 450;
+        private static readonly double _width = 600;
+        private static readonly double _height = 450;
 
         #endregion Fields
 
@@ -19,7 +19,7 @@ namespace MITEZA.LegacyMelmefenMigrationUi.MelmefenToMIMigration
         public FailedMigrationView() : base(ResourceStrings.MelmefenToMIMigration_FailedMigration_Title)
         {
             InitializeComponent();
-            FormSize = new Size(_height, _width);
+            FormSize = new Size(_width, _height);
         }
 
         #endregion Constructors
