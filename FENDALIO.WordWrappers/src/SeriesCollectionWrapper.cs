@@ -381,10 +381,10 @@ namespace FENDALIO.WordWrappers
         /// <summary>
         /// Applies the same RGB value to the border first and then to the fill.
         /// </summary>
-        public void SetRGBColor(int p)
+        public void SetRGBColor(int rgbColor)
         {
-            this.BorderColor = p;
-            this.FillColor = p;
+            this.BorderColor = rgbColor;
+            this.FillColor = rgbColor;
         }
 
         #region Data

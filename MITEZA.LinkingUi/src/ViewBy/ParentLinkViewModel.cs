@@ -463,9 +463,9 @@ namespace MITEZA.LinkingUi.ViewBy
 			}
 		}
 
-		internal void ThumbNailSelected(bool v)
+		internal void ThumbNailSelected(bool isSelected)
 		{
-			IsSelected = v;
+			IsSelected = isSelected;
 		}
 
 		#endregion
