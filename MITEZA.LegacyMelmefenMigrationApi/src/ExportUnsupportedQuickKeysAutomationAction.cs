@@ -108,9 +108,9 @@ namespace MITEZA.LegacyMelmefenMigrationApi
 
                                 // Splits panes at row 4 so the title block and header row stay
                                 // visible while scrolling.
-                                ExportToExcelHelper.AddSplitRowPane(cellRange, 4);
+                                ExportToExcelHelper.AddSplitRowPane(cellRange, StartRow);
                                 // Puts an autofilter on header row 4 across 3 columns, A to C.
-                                ExportToExcelHelper.AddFilterToRow(workSheet, 4, 3);
+                                ExportToExcelHelper.AddFilterToRow(workSheet, StartRow, COLUMN_COUNT);
                                 ExportToExcelHelper.SelectFirstCell(cellRange);
                             }
                         }
