@@ -64,8 +64,7 @@ namespace FENDALIO.WordWrappers
                 // returned table wrapper belongs to the caller.
                 using (var range = this.Range)
                 {
-                    TableWrapper tableWrapper = range.GetFirstTable();
-                    return tableWrapper;
+                    return range.GetFirstTable();
                 }
             }
         }

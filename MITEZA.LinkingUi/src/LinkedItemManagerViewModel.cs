@@ -216,8 +216,7 @@ namespace MITEZA.LinkingUi
     {
       get
       {
-        string viewBy = _appType == OfficeApplicationType.PowerPoint ? ResourceStrings.Linking_Slide : ResourceStrings.Linking_Page;
-        return viewBy;
+        return _appType == OfficeApplicationType.PowerPoint ? ResourceStrings.Linking_Slide : ResourceStrings.Linking_Page;
       }
     }
 
@@ -536,8 +535,7 @@ namespace MITEZA.LinkingUi
     /// </summary>
     protected bool CanUpdateAllLinks(object param)
     {
-      bool hasLinks = LimInfo.LinkCount > 0;
-      return hasLinks;
+      return LimInfo.LinkCount > 0;
     }
 
     #endregion

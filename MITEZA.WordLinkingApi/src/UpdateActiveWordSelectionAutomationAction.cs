@@ -232,9 +232,7 @@ namespace MITEZA.WordLinkingApi
         private bool CheckForNewVersion(DocumentWrapper document)
         {
             OpenExcelFiles excelFiles = new OpenExcelFiles();
-            var newVersionsDetectionModel = ChangeSourceFileHelper.AreThereNewVersions(ListOfLinkDestinations, document.Path, document.Name, excelFiles.OpenFilesNotInSourceOrPresDocFolder);           
-
-            return newVersionsDetectionModel;
+            return ChangeSourceFileHelper.AreThereNewVersions(ListOfLinkDestinations, document.Path, document.Name, excelFiles.OpenFilesNotInSourceOrPresDocFolder);
         }
 
         private void ShowNewVersionDetectionPrompt()

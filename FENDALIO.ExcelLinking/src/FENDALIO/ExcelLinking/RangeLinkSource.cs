@@ -748,9 +748,7 @@ namespace FENDALIO.ExcelLinking
         private Color[,] GetColorIndexesForRange(Range range)
         {
             Color[][] rangeColorIndexes = GetColorIndexesForRangeRecursive(range);
-            Color[,] trposedColorArray = TransposeArray(rangeColorIndexes);
-
-            return trposedColorArray;
+            return TransposeArray(rangeColorIndexes);
         }
 
         /// <summary>
