@@ -655,7 +655,7 @@ namespace MITEZA.WordDocumentToolsApi
         /// <returns>the new height value</returns>
         public float SetHeight(float height)
         {
-            return _wordShapeManager.SetHeight((float)height);
+            return _wordShapeManager.SetHeight(height);
         }
 
         /// <summary>
@@ -665,7 +665,7 @@ namespace MITEZA.WordDocumentToolsApi
         /// <returns>the new width value</returns>
         public float SetWidth(float width)
         {
-            return _wordShapeManager.SetWidth((float)width);
+            return _wordShapeManager.SetWidth(width);
         }
 
         /// <summary>
