@@ -134,37 +134,37 @@ namespace FENDALIO.ExcelLinking.FitToShape
 							// range, and a count other than exactly one throws.
 							case WordSelectionType.wdSelectionNormal:
 							case WordSelectionType.wdSelectionShape:
-								using (var ws = wordSel.ShapeRange)
+								using (var shapeRange = wordSel.ShapeRange)
 								{
-									if (ws.Count > 1)
+									if (shapeRange.Count > 1)
 									{
 
 										throw new ExcelFitToWordShapeTooManyWordShapesSelectedException();
 									}
-									else if (ws.Count < 1)
+									else if (shapeRange.Count < 1)
 									{
 										throw new ExcelFitToWordShapeNoWordShapeSelectedException();
 									}
-									using (var wds = ws[0])
+									using (var shape = shapeRange[0])
 									{
-										return new OfficeObjectSize(wds.Width, wds.Height);
+										return new OfficeObjectSize(shape.Width, shape.Height);
 									}
 
 								}
 							case WordSelectionType.wdSelectionInlineShape:
-								using (var w = wordSel.InlineShapes)
+								using (var inlineShapes = wordSel.InlineShapes)
 								{
-									if (w.Count > 1)
+									if (inlineShapes.Count > 1)
 									{
 										throw new ExcelFitToWordShapeTooManyWordShapesSelectedException();
 									}
-									else if (w.Count < 1)
+									else if (inlineShapes.Count < 1)
 									{
 										throw new ExcelFitToWordShapeNoWordShapeSelectedException();
 									}
-									using (var wr = w[0])
+									using (var inlineShape = inlineShapes[0])
 									{
-										return new OfficeObjectSize(wr.Width, wr.Height);
+										return new OfficeObjectSize(inlineShape.Width, inlineShape.Height);
 									}
 
 								}
@@ -172,19 +172,19 @@ namespace FENDALIO.ExcelLinking.FitToShape
 							// table, and only one table may be involved.
 							case WordSelectionType.wdSelectionColumn:
 							case WordSelectionType.wdSelectionRow:
-								using (var w2 = wordSel.Tables)
+								using (var tables = wordSel.Tables)
 								{
-									if (w2.Count > 1)
+									if (tables.Count > 1)
 									{
 										throw new ExcelFitToWordShapeTooManyWordShapesSelectedException();
 									}
-									else if (w2.Count < 1)
+									else if (tables.Count < 1)
 									{
 										throw new ExcelFitToWordShapeNoWordShapeSelectedException();
 									}
-									using (var wt = w2[0])
+									using (var table = tables[0])
 									{
-										return GetSizeFromWordTable(wt);
+										return GetSizeFromWordTable(table);
 									}
 								}
 							// Any other selection type counts as nothing being selected.
