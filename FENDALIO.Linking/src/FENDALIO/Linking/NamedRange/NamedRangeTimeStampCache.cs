@@ -285,18 +285,18 @@ namespace FENDALIO.Linking.NamedRange
             {
               if (cell != null)
               {
-                using (Range cell1 = cells.GetCell(Convert.ToInt32(cell.Row), 2))
+                using (Range dateCell = cells.GetCell(Convert.ToInt32(cell.Row), 2))
                 {
-                  cell1.Value = DateTime.UtcNow;
+                  dateCell.Value = DateTime.UtcNow;
                 }
               }
               else
               {
-                using (Range cell1 = cells.GetCell(rows.Count + 1, 1))
-                using (Range cell2 = cells.GetCell(rows.Count + 1, 2))
+                using (Range nameCell = cells.GetCell(rows.Count + 1, 1))
+                using (Range dateCell = cells.GetCell(rows.Count + 1, 2))
                 {
-                  cell1.Value = name;
-                  cell2.Value = DateTime.UtcNow;
+                  nameCell.Value = name;
+                  dateCell.Value = DateTime.UtcNow;
                 }
               }
             }
@@ -305,11 +305,11 @@ namespace FENDALIO.Linking.NamedRange
           {
             worksheet = AddHiddenWorksheet(wkb);
             using (Range cells = worksheet.Cells())
-            using (Range cell1 = cells.GetCell(1, 1))
-            using (Range cell2 = cells.GetCell(1, 2))
+            using (Range nameCell = cells.GetCell(1, 1))
+            using (Range dateCell = cells.GetCell(1, 2))
             {
-              cell1.Value = name;
-              cell2.Value = DateTime.UtcNow;
+              nameCell.Value = name;
+              dateCell.Value = DateTime.UtcNow;
             }
           }
         }
@@ -329,11 +329,11 @@ namespace FENDALIO.Linking.NamedRange
 
     private void SetTimeStamp(Worksheet hiddenSheet, int row, string name)
     {
-      using (Cell cell1 = hiddenSheet.GetCellRange(row, 1))
-      using (Cell cell2 = hiddenSheet.GetCellRange(row, 2))
+      using (Cell nameCell = hiddenSheet.GetCellRange(row, 1))
+      using (Cell dateCell = hiddenSheet.GetCellRange(row, 2))
       {
-        cell1.Value = name;
-        cell2.Value = DateTime.UtcNow;
+        nameCell.Value = name;
+        dateCell.Value = DateTime.UtcNow;
       }
     }
 
