@@ -620,19 +620,19 @@ namespace FENDALIO.ExcelLinking
                     // An empty address list produces no range, and no colour is set.
                     if (unionRange == null)
                     {
-                        Range ionRangenext = worksheet.GetRange(addressList[i]);
-                        unionRange = ionRangenext;
+                        Range nextUnionRange = worksheet.GetRange(addressList[i]);
+                        unionRange = nextUnionRange;
 
-                        rangeList.Add(ionRangenext);
+                        rangeList.Add(nextUnionRange);
                     }
                     else
                     {
                         Range newRange = worksheet.GetRange(addressList[i]);
-                        Range ionRangenext = Range.Union(unionRange, newRange);
-                        unionRange = ionRangenext;
+                        Range nextUnionRange = Range.Union(unionRange, newRange);
+                        unionRange = nextUnionRange;
 
                         rangeList.Add(newRange);
-                        rangeList.Add(ionRangenext);
+                        rangeList.Add(nextUnionRange);
                     }
                 }
 
