@@ -70,9 +70,9 @@ namespace MITEZA.WordCharting
                             // text selection counts as zero floating shapes.
                             int count = selection.HasShapeRange() ? selection.ShapeRange.Count : 0;
                             int countInline = 0;
-                            using(InlineShapesWrapper ils = selection.InlineShapes)
+                            using(InlineShapesWrapper inlineShapes = selection.InlineShapes)
                             {
-                                countInline = ils.Count;
+                                countInline = inlineShapes.Count;
                             }
 
                             // Exactly one floating shape takes priority; with several selected
@@ -80,19 +80,19 @@ namespace MITEZA.WordCharting
                             // of replacing any of them.
                             if (count == 1)
                             {
-                                using (FloatingShapeWrapper shapw = selection.ShapeRange[0])
+                                using (FloatingShapeWrapper floatingShape = selection.ShapeRange[0])
                                 {                            
-                                    using (RangeWrapper range = shapw.Range)
+                                    using (RangeWrapper range = floatingShape.Range)
                                     {
-                                        float left = shapw.Left;
-                                        float top = shapw.Top;
+                                        float left = floatingShape.Left;
+                                        float top = floatingShape.Top;
                                         // The shape's own Left/Top are already relative to the
                                         // same anchor, so they are used as they are.
                                         // The new picture is added before the old shape is
                                         // deleted, so the old shape's range is still valid to
                                         // anchor to.
-                                        AddShape(app, metaData, parsed, document, top, left, shapw.Width, shapw.Height, range);
-                                        shapw.Delete();
+                                        AddShape(app, metaData, parsed, document, top, left, floatingShape.Width, floatingShape.Height, range);
+                                        floatingShape.Delete();
                                         return;
                                     }
                                 }
