@@ -63,12 +63,12 @@ namespace FENDALIO.ExcelLinking
                 }
                 else if (IsCurrentDirectoryCheckOnUpdateEnabled())
                 {
-                    var f = new FileInfo(fullFilename).Name;
+                    var fileName = new FileInfo(fullFilename).Name;
                     currentDocumentsPath ??= appFilePath;
-                    var p = currentDocumentsPath == null ? null : Path.Combine(currentDocumentsPath, f);
-                    if (File.Exists(p))
+                    var candidatePath = currentDocumentsPath == null ? null : Path.Combine(currentDocumentsPath, fileName);
+                    if (File.Exists(candidatePath))
                     {
-                        result = new LinkedFileInfo(p, exists: true);
+                        result = new LinkedFileInfo(candidatePath, exists: true);
                     }
                 }
 

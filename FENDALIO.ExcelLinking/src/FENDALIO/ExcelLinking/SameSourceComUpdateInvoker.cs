@@ -140,10 +140,10 @@ namespace FENDALIO.ExcelLinking
         {
             // Remove possible new cache entries for this workbook - i.e. it was opened new to do update,
             // but shall be closed again.
-            var oa = AutomationContextProvider.Instance.GetActive().Automator as BackGroundExcelComAutomator;
-            if (oa == null)
+            var automator = AutomationContextProvider.Instance.GetActive().Automator as BackGroundExcelComAutomator;
+            if (automator == null)
                 return;
-            oa.RemoveCachedFileObjectEx(_effectiveFullFileName);
+            automator.RemoveCachedFileObjectEx(_effectiveFullFileName);
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace FENDALIO.ExcelLinking
         {
             try
             {
-                using (var ecb = new ExcelUiComBridge(application))
+                using (var comBridge = new ExcelUiComBridge(application))
                 {
                     var originalState = application.DisplayAlerts;
                     application.DisplayAlerts = false;
@@ -258,7 +258,7 @@ namespace FENDALIO.ExcelLinking
                     var hEvent = Guid.NewGuid().ToString();
                     using (var waitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, hEvent))
                     {
-                        ecb.RefreshActiveCells2(hEvent);
+                        comBridge.RefreshActiveCells2(hEvent);
                         //wait here, but keep message pump working
                         var cancellationTokenSource = new CancellationTokenSource();
                         CommonUtilities.WaitWithMessagePump(waitHandle, cancellationTokenSource.Token);

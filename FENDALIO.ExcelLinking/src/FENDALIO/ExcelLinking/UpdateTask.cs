@@ -214,9 +214,9 @@ namespace FENDALIO.ExcelLinking
 				{
 					if (hasSourceChanged)
 					{
-						foreach (ILinkDestination ild in linksToUpdate)
+						foreach (ILinkDestination linkDestination in linksToUpdate)
 						{
-							ild.LinkInfo.ClearScenario();
+							linkDestination.LinkInfo.ClearScenario();
 						}
 					}
 					Update(linksToUpdate, false, automationContextManager);
