@@ -274,10 +274,10 @@ namespace FENDALIO.Linking.Api
     public override bool Equals(System.Object obj)
     {
       bool Result = false;
-      SourceFileInformation tobj = obj as SourceFileInformation;
-      if(tobj != null)
+      SourceFileInformation other = obj as SourceFileInformation;
+      if(other != null)
       {
-        Result = this.FullFileName.Equals(tobj.FullFileName) && this.FileName.Equals(tobj.FileName) && this.LastWriteDate.Equals(tobj.LastWriteDate);
+        Result = this.FullFileName.Equals(other.FullFileName) && this.FileName.Equals(other.FileName) && this.LastWriteDate.Equals(other.LastWriteDate);
       }
       return Result;
     }
