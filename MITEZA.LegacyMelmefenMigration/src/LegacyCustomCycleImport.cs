@@ -54,7 +54,7 @@ namespace MITEZA.LegacyMelmefenMigration
         protected override void UpdateLegacyData()
         {
             using (IOfficeToolsManagerAdapter tools = ExcelOfficeToolsManagerAdapterFactory.Instance.CreateAdapter())
-            using (IStylesAndCyclesAdapter snc = StylesAndCyclesAdapterFactory.Instance.CreateAdapter(tools))
+            using (IStylesAndCyclesAdapter stylesAndCycles = StylesAndCyclesAdapterFactory.Instance.CreateAdapter(tools))
             {
                 foreach (var cycle in cycles)
                 {
@@ -62,9 +62,9 @@ namespace MITEZA.LegacyMelmefenMigration
                     {
                         // A name clash with another cycle is resolved by renaming this cycle, not
                         // by overwriting the existing one.
-                        if (snc.IsCycleNameInUse(cycle.Name, cycle.Id))
+                        if (stylesAndCycles.IsCycleNameInUse(cycle.Name, cycle.Id))
                         {
-                            cycle.Name = snc.GetNameForDuplicateCycle(cycle.Name);
+                            cycle.Name = stylesAndCycles.GetNameForDuplicateCycle(cycle.Name);
                         }
                         CustomCycleLookup.Instance.SetCycle(cycle);
                     }
