@@ -1388,10 +1388,10 @@ namespace FENDALIO.WordLinking
     {
       var containingCheckedLink = new List<ILinkDestination>();
 
-      string q = null;
-      if (table.Tags.TryGetTag(LinkInfo.TagName, out q))
+      string linkInfoTag = null;
+      if (table.Tags.TryGetTag(LinkInfo.TagName, out linkInfoTag))
       {
-        return WordLinkInfoHelper.GetLinkDestinations(new LinkInfo(q), table);
+        return WordLinkInfoHelper.GetLinkDestinations(new LinkInfo(linkInfoTag), table);
       }
 
       return containingCheckedLink;
