@@ -410,10 +410,10 @@ namespace FENDALIO.WordWrappers
         {
             IntPtr iunk = Marshal.GetIUnknownForObject(comObject);
 
-            System.Reflection.Assembly ass = System.Reflection.Assembly.GetAssembly(assType);
-            Type[] asstypes = ass.GetTypes();
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(assType);
+            Type[] assemblyTypes = assembly.GetTypes();
             List<Type> foundTypes = new List<Type>();
-            foreach (Type type in asstypes)
+            foreach (Type type in assemblyTypes)
             {
                 Guid guid = type.GUID;
                 if (type.IsInterface && guid != Guid.Empty)

@@ -165,12 +165,12 @@ namespace FENDALIO.WordWrappers.Tags
             {
                 for (int i = 0; i < chunkCount; i++)
                 {
-                    string v = null;
+                    string chunk = null;
                     // Chunks are read in order until one is missing. At a gap, the stored count is
                     // rewritten to the number found, and the chunks read so far are returned.
-                    if (_documentProperties.TryGetValue($"{documentPropertyName}_{i}", out v))
+                    if (_documentProperties.TryGetValue($"{documentPropertyName}_{i}", out chunk))
                     {
-                        value.Append(v);
+                        value.Append(chunk);
                     }
                     else
                     {
@@ -214,8 +214,8 @@ namespace FENDALIO.WordWrappers.Tags
             int chunkCount = GetChunkCount(documentPropertyName);
             if (chunkCount > 0)
             {
-                var en = GetChunkCountDocumentPropertyName(documentPropertyName);
-                _documentProperties.Delete(en);
+                var chunkCountPropertyName = GetChunkCountDocumentPropertyName(documentPropertyName);
+                _documentProperties.Delete(chunkCountPropertyName);
 
                 for (int i = 0; i < chunkCount; i++)
                 {
