@@ -217,16 +217,16 @@ namespace FENDALIO.WordWrappers
         public int Move()
         {
             object missing = System.Reflection.Missing.Value;
-            object umits = System.Reflection.Missing.Value;
-            return WrappedObject.Move(ref missing, ref umits);
+            object count = System.Reflection.Missing.Value;
+            return WrappedObject.Move(ref missing, ref count);
         }
 
         public RangeWrapper Next()
         {
             object missing = System.Reflection.Missing.Value;
-            object umits = System.Reflection.Missing.Value;
+            object count = System.Reflection.Missing.Value;
             // Built with the constructor directly, so this wrapper never comes from the pool.
-            return new RangeWrapper(WrappedObject.Next(ref missing, ref umits));
+            return new RangeWrapper(WrappedObject.Next(ref missing, ref count));
         }
 
         public void SetRange(int start, int end)
