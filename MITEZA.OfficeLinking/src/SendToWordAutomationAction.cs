@@ -293,7 +293,7 @@ namespace MITEZA.OfficeLinking
                                                        ResourceStrings.ShortCutKeys_SendToWd_ProgDlg_ChkWordState);
 
             //Check if atleast one document is Open,
-            IsDocumentOpen();
+            EnsureDocumentIsOpen();
 
             //Check if the document is in a valid state
             CheckIfDocumentIsInValidState();
@@ -342,7 +342,7 @@ namespace MITEZA.OfficeLinking
         /// Checks if a Document is open
         /// If Docs Count 0, opens a new document
         /// </summary>
-        private void IsDocumentOpen()
+        private void EnsureDocumentIsOpen()
         {
             // When no document is open, a new blank one is created and activated so the paste has
             // a target instead of failing.
