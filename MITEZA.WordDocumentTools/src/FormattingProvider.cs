@@ -111,9 +111,9 @@ namespace MITEZA.WordDocumentTools
             return success;
         }
 
-        protected double UnitsToPoints(double _indentValue)
+        protected double UnitsToPoints(double indentValue)
         {
-            return _isMetric ? _application.CentimetersToPoints((float)_indentValue) : _application.InchesToPoints((float)_indentValue);
+            return _isMetric ? _application.CentimetersToPoints((float)indentValue) : _application.InchesToPoints((float)indentValue);
         }
 
         public double GetParagraphBeforeValue()
