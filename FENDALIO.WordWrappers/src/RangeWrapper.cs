@@ -68,7 +68,7 @@ namespace FENDALIO.WordWrappers
         {
             if (_tags != null)
             {
-                ((IDisposable)_tags).Dispose();
+                _tags.Dispose();
                 _tags = null;
             }
             base.Dispose();

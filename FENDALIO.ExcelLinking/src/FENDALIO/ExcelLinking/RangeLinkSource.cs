@@ -800,14 +800,14 @@ namespace FENDALIO.ExcelLinking
                 {
                     using (var c = range.Cells)
                     using (var cell = c[j])
-                    using (var excelFont = ((Range)cell).Font)
+                    using (var excelFont = cell.Font)
                     {
                         // A cell whose own characters mix colours also reports the null index.
                         // When table text formatting is enabled, the first character's colour is
                         // used for the whole cell.
                         if (excelFont.ColorIndex == NullColorIndex && UserOfficeSettings.Default.IsTableTextFormattingEnabled)
                         {
-                            using(var characters = ((Range)cell).GetCharacters(1, 1))
+                            using(var characters = cell.GetCharacters(1, 1))
                                 colors[0][j] = characters.Font.Color;
                         }
                         else
