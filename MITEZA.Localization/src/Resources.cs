@@ -1,7 +1,7 @@
 namespace MITEZA.Localization
 {
     /// <summary>
-    /// The string table under the older name that 101 aliases (using Resources = MITEZA.Localization.Resources).
+    /// The string table under the older name that MITEZA.StylesAndCyclesUi aliases (using Resources = MITEZA.Localization.Resources).
     /// </summary>
     public class Resources : ResourceStrings
     {

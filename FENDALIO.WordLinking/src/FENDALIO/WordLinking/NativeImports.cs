@@ -9,7 +9,7 @@ namespace FENDALIO.WordLinking
     {
         private const string MelmefenWordNativeDllName = "MITEZA.Word.Native.dll";
 
-        // The export is written in C# over the Word object model in MITEZA.Word.Native (029).
+        // The export is written in C# over the Word object model in MITEZA.Word.Native.
         public static int CheckIfSelectionIsQuickPartMember(Microsoft.Office.Interop.Word.Selection selection)
             => MITEZA.Word.Native.QuickParts.CheckIfSelectionIsQuickPartMember(selection);
 

@@ -15,7 +15,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Formatting
             ShowNotificationBar = 2,
             ShowWizard = 1,
             NoUpdateNotification = 4,
-            // the names the PowerPoint add-in uses, valued as the shell's UpdateNotificationMode (023)
+            // the names the PowerPoint add-in uses, valued as the shell's UpdateNotificationMode (FENDALIO.Interfaces)
             ShowBar = ShowNotificationBar,
             NoUpdate = NoUpdateNotification,
             NoNotification = NoUpdateNotification,
