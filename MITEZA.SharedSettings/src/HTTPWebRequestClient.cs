@@ -15,7 +15,7 @@ namespace MITEZA.SharedSettings
 		/// </summary>
 		public static string Post(Uri uri, string objectJson)
 		{
-			string text = null;
+			string responseText = null;
 			try
 			{
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
@@ -27,8 +27,8 @@ namespace MITEZA.SharedSettings
 				// would for a failed request.
 				if (!string.IsNullOrEmpty(accessToken))
 				{
-					string value = string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken);
-					httpWebRequest.Headers["Authorization"] = value;
+					string authorizationHeader = string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken);
+					httpWebRequest.Headers["Authorization"] = authorizationHeader;
 					using (StreamWriter streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
 					{
 						streamWriter.Write(objectJson);
@@ -41,7 +41,7 @@ namespace MITEZA.SharedSettings
 						{
 							using (StreamReader streamReader = new StreamReader(stream))
 							{
-								text = streamReader.ReadToEnd();
+								responseText = streamReader.ReadToEnd();
 							}
 						}
 					}
@@ -59,24 +59,24 @@ namespace MITEZA.SharedSettings
 					}
 					else
 					{
-						HttpWebResponse httpWebResponse2 = (HttpWebResponse)response;
-						string arg = string.Format("Error code: {0}", httpWebResponse2.StatusCode);
-						Logger.Default.Error(arg);
-						using (Stream stream2 = response.GetResponseStream())
+						HttpWebResponse httpWebResponse = (HttpWebResponse)response;
+						string statusMessage = string.Format("Error code: {0}", httpWebResponse.StatusCode);
+						Logger.Default.Error(statusMessage);
+						using (Stream errorStream = response.GetResponseStream())
 						{
-							string text2 = new StreamReader(stream2).ReadToEnd();
+							string errorBody = new StreamReader(errorStream).ReadToEnd();
 							// The server's error body is logged alongside the exception, since the
 							// status code alone seldom says why the call was rejected.
-							Logger.Default.Error(ex, text2);
+							Logger.Default.Error(ex, errorBody);
 						}
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.Default.Error(ex2);
+				Logger.Default.Error(ex);
 			}
-			return text;
+			return responseText;
 		}
 		/// <summary>
 		/// GET counterpart of Post: same token rule, same null result on a missing token or
@@ -84,7 +84,7 @@ namespace MITEZA.SharedSettings
 		/// </summary>
 		public static string Get(Uri uri)
 		{
-			string text = null;
+			string responseText = null;
 			try
 			{
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
@@ -98,7 +98,7 @@ namespace MITEZA.SharedSettings
 						{
 							using (StreamReader streamReader = new StreamReader(stream))
 							{
-								text = streamReader.ReadToEnd();
+								responseText = streamReader.ReadToEnd();
 							}
 						}
 					}
@@ -106,30 +106,30 @@ namespace MITEZA.SharedSettings
 			}
 			catch (WebException ex)
 			{
-				using (WebResponse response2 = ex.Response)
+				using (WebResponse response = ex.Response)
 				{
-					if (response2 == null)
+					if (response == null)
 					{
 						Logger.Default.Error(ex);
 					}
 					else
 					{
-						HttpWebResponse httpWebResponse = (HttpWebResponse)response2;
-						string arg = string.Format("Error code: {0}", httpWebResponse.StatusCode);
-						Logger.Default.Error(arg);
-						using (Stream stream2 = response2.GetResponseStream())
+						HttpWebResponse httpWebResponse = (HttpWebResponse)response;
+						string statusMessage = string.Format("Error code: {0}", httpWebResponse.StatusCode);
+						Logger.Default.Error(statusMessage);
+						using (Stream errorStream = response.GetResponseStream())
 						{
-							string text2 = new StreamReader(stream2).ReadToEnd();
-							Logger.Default.Error(ex, text2);
+							string errorBody = new StreamReader(errorStream).ReadToEnd();
+							Logger.Default.Error(ex, errorBody);
 						}
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.Default.Error(ex2);
+				Logger.Default.Error(ex);
 			}
-			return text;
+			return responseText;
 		}
 		/// <summary>
 		/// Returns true whenever no exception is thrown, including when the token is empty and
@@ -145,8 +145,8 @@ namespace MITEZA.SharedSettings
 					string accessToken = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<WELRINIX.Clients.Office.Common.Security.SecurityProvider>().AccessToken;
 					if (!string.IsNullOrEmpty(accessToken))
 					{
-						string value = string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken);
-						webClientExtender.Headers["Authorization"] = value;
+						string authorizationHeader = string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken);
+						webClientExtender.Headers["Authorization"] = authorizationHeader;
 						webClientExtender.Headers[HttpRequestHeader.ContentType] = "application/download";
 						// WebClient does not create missing folders, so the target directory is
 						// made first.
@@ -174,19 +174,19 @@ namespace MITEZA.SharedSettings
 					else
 					{
 						HttpWebResponse httpWebResponse = (HttpWebResponse)response;
-						string arg = string.Format("Error code: {0}", httpWebResponse.StatusCode);
-						Logger.Default.Error(arg);
+						string statusMessage = string.Format("Error code: {0}", httpWebResponse.StatusCode);
+						Logger.Default.Error(statusMessage);
 						using (Stream stream = response.GetResponseStream())
 						{
-							string text = new StreamReader(stream).ReadToEnd();
-							Logger.Default.Error(ex, text);
+							string errorBody = new StreamReader(stream).ReadToEnd();
+							Logger.Default.Error(ex, errorBody);
 						}
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.Default.Error(ex2);
+				Logger.Default.Error(ex);
 			}
 			return result;
 		}
