@@ -106,7 +106,7 @@ namespace MITEZA.ScenariosApi
                     ScenarioManagerPool.Instance.RemoveFromPool(WorkbookPath());
                     Dispose();
                 }
-                // need to disable display alerts due to known issue explained in CONL-13896
+                // need to disable display alerts due to a known issue
                 bool currentDisplayAlertsValue = _application.DisplayAlerts;
                 // Alerts are turned off around the re-save so it runs without prompting, then the
                 // caller's setting is restored.
@@ -315,7 +315,7 @@ namespace MITEZA.ScenariosApi
         }
 
         //called by javascript on ScenarioManager::performAction and also from the TaskPaneIcon.  
-        //ApplyRow also calls this in the present directly version of this (APP-4217)
+        //ApplyRow also calls this in the present directly version of this
         public bool ApplyScenario(string Id)
         {
             // Stale inputs are repaired or removed first, so a scenario whose sheets are all gone

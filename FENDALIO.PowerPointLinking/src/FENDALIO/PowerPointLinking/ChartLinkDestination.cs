@@ -617,7 +617,7 @@ namespace FENDALIO.PowerPointLinking
                                 {
                                     if (e1.ErrorCode == unchecked((int)0x800A03EC))
                                     {
-                                        // Per SP-2561, another workaround for activate failing would be to hide all visible workbooks.
+                                        // Another workaround for activate failing would be to hide all visible workbooks.
                                         Workbook app = null;
                                         try
                                         {
