@@ -618,11 +618,11 @@ namespace FENDALIO.PowerPointLinking
                                     if (e1.ErrorCode == unchecked((int)0x800A03EC))
                                     {
                                         // Another workaround for activate failing would be to hide all visible workbooks.
-                                        Workbook app = null;
+                                        Workbook workbook = null;
                                         try
                                         {
-                                            app = chartData.Workbook;
-                                            using (var windows = app.Windows)
+                                            workbook = chartData.Workbook;
+                                            using (var windows = workbook.Windows)
                                             foreach (Window window in windows)
                                             using (window)
                                             {
@@ -632,7 +632,7 @@ namespace FENDALIO.PowerPointLinking
                                         }
                                         finally
                                         {
-                                            app?.Dispose();
+                                            workbook?.Dispose();
                                         }
                                     }
                                 }
