@@ -46,7 +46,7 @@ namespace FENDALIO.PowerPointWrappers
                 // Snapshot of running Excel processes, taken before the workbook is touched, so
                 // new processes can be detected afterwards.
                 ExcelProcessScanner excelScanner = new ExcelProcessScanner();
-                bool flag = false;
+                bool activatedOnRetry = false;
                 Microsoft.Office.Interop.Excel.Workbook workbook = null;
                 try
                 {
@@ -68,7 +68,7 @@ namespace FENDALIO.PowerPointWrappers
                     excelScanner.Restore(null);
                     Activate();
                     workbook = WrappedObject.Workbook as Microsoft.Office.Interop.Excel.Workbook;
-                    flag = true;
+                    activatedOnRetry = true;
                 }
 
                 if (workbook != null)
@@ -81,7 +81,7 @@ namespace FENDALIO.PowerPointWrappers
                     if (OfficeApplicationWindow.IsOffice2013OrHigher)
                         wrapper.CloseOnDispose = excelScanner.IsNewProcessesCreated;
                     else
-                        wrapper.CloseOnDispose = flag;
+                        wrapper.CloseOnDispose = activatedOnRetry;
                     
                     return wrapper;
                 }
