@@ -240,12 +240,12 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
             if (settingsModel.IsEnabled && settingsModel.IsCustomInputEnabled == Visibility.Visible)
             {
                 decimal res;
-                bool flag = decimal.TryParse(settingsModel.CustomInputValue, out res);
+                bool parsed = decimal.TryParse(settingsModel.CustomInputValue, out res);
                 // The empty check comes first, so a blank entry is an error even though res is 0.
-                // A failed parse also leaves res at 0 and relies on !flag. The column-width lower
+                // A failed parse also leaves res at 0 and relies on !parsed. The column-width lower
                 // bound reuses the row-height minimum of 0, so widths from 0 to 255 pass, for
                 // example 0, 8.43 and 255.
-                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || res < _minRowHeightvalue || res > _maxColumnWidthvalue || !flag)
+                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || res < _minRowHeightvalue || res > _maxColumnWidthvalue || !parsed)
                 {
                     validationMessage = ResourceStrings.Excel_QKSettings_ColumnWidth_Custom_ErrorMessage;
                 }
@@ -261,10 +261,10 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
             if (settingsModel.IsEnabled && settingsModel.IsCustomInputEnabled == Visibility.Visible)
             {
                 decimal res;
-                bool flag = decimal.TryParse(settingsModel.CustomInputValue, out res);
+                bool parsed = decimal.TryParse(settingsModel.CustomInputValue, out res);
                 // Accepted row heights are 0 to 409 inclusive, and decimals such as 15.75 are
                 // allowed.
-                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || res < _minRowHeightvalue || res > _maxRowHeightvalue || !flag)
+                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || res < _minRowHeightvalue || res > _maxRowHeightvalue || !parsed)
                 {
                     validationMessage = ResourceStrings.Excel_QKSettings_RowHeight_Custom_ErrorMessage;
                 }
@@ -282,8 +282,8 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
             if (settingsModel.IsEnabled)
             {
                 int value;
-                bool flag = int.TryParse(settingsModel.CustomInputValue, out value);
-                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || value < _minIndentvalue || value > _maxIndentvalue || !flag)
+                bool parsed = int.TryParse(settingsModel.CustomInputValue, out value);
+                if (string.IsNullOrWhiteSpace(settingsModel.CustomInputValue) || value < _minIndentvalue || value > _maxIndentvalue || !parsed)
                 {
                     validationMessage = ResourceStrings.Excel_QKSettings_HorizontalAlignment_Indent_ErrorMessage;
                 }
