@@ -259,8 +259,8 @@ namespace MITEZA.ExcelFormattingApi
                             }
                             else
                             {
-                                int temp1 = iRowPosition;
-                                int temp2 = jRowPosition;
+                                int firstRowBeforeShift = iRowPosition;
+                                int lastRowBeforeShift = jRowPosition;
                                 // Every earlier deletion lifts later rows up by popcounter, so the
                                 // positions are reduced by it. The range deleted above is built
                                 // from the same reduced positions.
@@ -271,7 +271,7 @@ namespace MITEZA.ExcelFormattingApi
                                 popcounter += jRowPosition - iRowPosition + 1;
                                 // The change target uses the original, pre-shift row numbers, and
                                 // successive blocks are unioned into one range.
-                                Range localEventTargetRange = worksheet.GetRange(FIRSTCOLUMNTEXT + temp1.ToString(), LASTCOLUMNTEXT + temp2.ToString());
+                                Range localEventTargetRange = worksheet.GetRange(FIRSTCOLUMNTEXT + firstRowBeforeShift.ToString(), LASTCOLUMNTEXT + lastRowBeforeShift.ToString());
                                 if (SheetChangeEventTarget == null)
                                 {
                                     SheetChangeEventTarget = localEventTargetRange;
@@ -397,8 +397,8 @@ namespace MITEZA.ExcelFormattingApi
                             }
                             else
                             {
-                                int temp1 = iColumnPosition;
-                                int temp2 = jColumnPosition;
+                                int firstColumnBeforeShift = iColumnPosition;
+                                int lastColumnBeforeShift = jColumnPosition;
                                 iColumnPosition = iColumnPosition - popcounter;
                                 jColumnPosition = jColumnPosition - popcounter;
 
@@ -406,8 +406,8 @@ namespace MITEZA.ExcelFormattingApi
                                 popcounter = popcounter + ((jColumnPosition - iColumnPosition) + 1);
 
                                 Range localEventTargetRange = worksheet.GetRange(
-                                    ExcelAddinUtils.GetExcelColumnName(temp1) + FIRSTROWNUMBER,
-                                    ExcelAddinUtils.GetExcelColumnName(temp2) + LASTROWNUMBER);
+                                    ExcelAddinUtils.GetExcelColumnName(firstColumnBeforeShift) + FIRSTROWNUMBER,
+                                    ExcelAddinUtils.GetExcelColumnName(lastColumnBeforeShift) + LASTROWNUMBER);
                                 if (SheetChangeEventTarget == null)
                                 {
                                     SheetChangeEventTarget = localEventTargetRange;
