@@ -91,7 +91,7 @@ namespace MITEZA.ExcelCopyPasteApi
         {
             // Only the first row of the formula array is read, because this command compares
             // horizontally.
-            return formulaArray[1, i];
+            return formulaArray[ROW_1, i];
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace MITEZA.ExcelCopyPasteApi
             {
                 for (int i = formulas.GetUpperBound(0); i >= formulas.GetLowerBound(0); i--)
                 {
-                    object currentCellFormula = formulas[i, 1];
+                    object currentCellFormula = formulas[i, COL_1];
                     if (!IsFormulaEmpty(currentCellFormula) && CheckItemForContinuousData(i, formulas))
                     {
                         using (Worksheet ws = selection.Worksheet)
@@ -137,8 +137,8 @@ namespace MITEZA.ExcelCopyPasteApi
         protected override Range GetQualifiedComparisonRangeImpl(Range selection, Range candidateComparisonRange, int stopPosition)
         {
             using (Worksheet ws = selection.Worksheet)
-            using (Cell firstCell = candidateComparisonRange.GetCell(1, 1))
-            using (Cell lastCell = candidateComparisonRange.GetCell(1, stopPosition))
+            using (Cell firstCell = candidateComparisonRange.GetCell(ROW_1, COL_1))
+            using (Cell lastCell = candidateComparisonRange.GetCell(ROW_1, stopPosition))
             {
                 // Uses the address without the sheet part, so the range is resolved on the
                 // selection's own worksheet.
@@ -167,7 +167,7 @@ namespace MITEZA.ExcelCopyPasteApi
                 {
                     return false;
                 }
-                object currentCellFormula = ccrFormulas[1, stopPosition];
+                object currentCellFormula = ccrFormulas[ROW_1, stopPosition];
                 if (IsFormulaEmpty(currentCellFormula) || !ValidateStopPosition(stopPosition, ccrFormulas))
                 {
                     break;
@@ -189,7 +189,7 @@ namespace MITEZA.ExcelCopyPasteApi
             // pattern.
             for (int i = ccrFormulas.GetLowerBound(1); i <= ccrFormulas.GetUpperBound(1) && i <= stopPosition; i++)
             {
-                object currentCellFormula = ccrFormulas[1, i];
+                object currentCellFormula = ccrFormulas[ROW_1, i];
                 if (!ValidateDataPatterns(currentCellFormula, i))
                 {
                     return false;
@@ -218,7 +218,7 @@ namespace MITEZA.ExcelCopyPasteApi
             stopPosition = ROW_1; ;
             while (stopPosition <= ccrFormulas.GetUpperBound(1))
             {
-                object currentCellFormula = ccrFormulas[1, stopPosition];
+                object currentCellFormula = ccrFormulas[ROW_1, stopPosition];
                 if (!ValidateDataPatterns(currentCellFormula, stopPosition))
                 {
                     break;
@@ -413,7 +413,7 @@ namespace MITEZA.ExcelCopyPasteApi
                 // cell at that offset is empty too.
                 if (currStopPosition <= ccrFormulas.GetUpperBound(1))
                 {
-                    object currentCellFormula = ccrFormulas[1, currStopPosition];
+                    object currentCellFormula = ccrFormulas[ROW_1, currStopPosition];
                     if (!ValidateDataPatterns(currentCellFormula, currStopPosition))
                     {
                         return false;

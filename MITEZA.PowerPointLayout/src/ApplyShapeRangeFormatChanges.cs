@@ -346,7 +346,7 @@ namespace MITEZA.PowerPointLayout
             var shapes = new List<ShapeWrapper>();
             if (shapeRange != null)
             {
-                if (shapeRange.Count >= 2)
+                if (shapeRange.Count >= minSlectionCountForDistibution)
                 {
                     foreach (ShapeWrapper shape in shapeRange)
                     {

@@ -67,13 +67,13 @@ namespace MITEZA.PluginManager.Model
                 IPAddress hostIPAddress = Dns.GetHostEntry(ipaddress).AddressList[0];
                 using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
                 {
-                    socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 1200);
-                    socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, 1200);
+                    socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, TIMEOUT);
+                    socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, TIMEOUT);
 
                     var ar = socket.BeginConnect(new IPEndPoint(hostIPAddress, 80), null, null);
                     // Waits at most 1200 ms; a timed-out connect is returned as false without a
                     // log line.
-                    var connectSuccess = ar.AsyncWaitHandle.WaitOne(1200);
+                    var connectSuccess = ar.AsyncWaitHandle.WaitOne(TIMEOUT);
                     if (connectSuccess && socket.Connected)
                     {
                         string successMsg = String.Format("{0}: {1}", ipaddress, "Reachable");
