@@ -154,8 +154,7 @@ namespace MITEZA.OfficeToolsManagerBaseUi.SharedViewModels
                     (int)this.LastSearchedKey,
                     JsonUtilities.ToJson(this.ExcludedKeysFromSearch, indent: true, camelCasingNames: false)));
 
-            var searchResults = GetQuickKeysWithMatchingIds(allMatchingQuickKeys, idToQuickKeyLookup);
-            return searchResults;
+            return GetQuickKeysWithMatchingIds(allMatchingQuickKeys, idToQuickKeyLookup);
         }
 
         private List<QuickKeyViewModel> GetQuickKeysWithMatchingIds(

@@ -150,8 +150,7 @@ namespace MITEZA.ScenariosApi
         /// </summary>
         public string GetAllScenarios()
         {
-            string jsonString = JsonUtilities.ToJson(scenarioManager.GetAllScenarios(), true, false);
-            return jsonString;
+            return JsonUtilities.ToJson(scenarioManager.GetAllScenarios(), true, false);
         }
 
         /// <summary>
@@ -179,8 +178,7 @@ namespace MITEZA.ScenariosApi
             // would throw here.
             listScenarios.Sort((x, y) => x.ScenarioName.CompareTo(y.ScenarioName));
             scenarioList.Scenarios = listScenarios;
-            string jsonString = JsonUtilities.ToJson(scenarioList, true, false);
-            return jsonString;
+            return JsonUtilities.ToJson(scenarioList, true, false);
         }
 
         /// <summary>
@@ -300,8 +298,7 @@ namespace MITEZA.ScenariosApi
         public string ValidateAddress(string address)
         {
             ScenarioAddressValidaterData validationInfo = scenarioManager.ValidateAddress(address);
-            string jsonString = JsonUtilities.ToJson(validationInfo, true, false);
-            return jsonString;
+            return JsonUtilities.ToJson(validationInfo, true, false);
         }
 
         public bool ValidateAddressBeforeSelection(string address)

@@ -325,8 +325,7 @@ namespace MITEZA.SharedSettings
             officeSetting.AutoBackup = false;
             var uri = new Uri(baseURI, "WELRINIX.Services.Storage.Service/v1/StoredObjects");
             var data = JsonConvert.SerializeObject(officeSetting);
-            var response = HTTPWebRequestClient.Post(uri, data);
-            return response;
+            return HTTPWebRequestClient.Post(uri, data);
         }
 
         private String GenerateSettingsFileName(String fileName, DateTime createdTime)

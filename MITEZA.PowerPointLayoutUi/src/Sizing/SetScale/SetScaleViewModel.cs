@@ -149,8 +149,7 @@ namespace MITEZA.PowerPointLayoutUi.Sizing.SetScale
 		private SetScaleShapeViewModel GetPreselectedShape()
 		{
 			var preselectedShape = this._adapter.GetDefaultScaleInfoWpf();
-			var results = JsonUtilities.ParseJson<SetScaleShapeViewModel>(preselectedShape);
-			return results;
+			return JsonUtilities.ParseJson<SetScaleShapeViewModel>(preselectedShape);
 		}
 
 		#endregion
