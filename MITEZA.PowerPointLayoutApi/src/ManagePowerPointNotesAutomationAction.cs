@@ -279,9 +279,9 @@ namespace MITEZA.PowerPointLayoutApi
                     {
                         // The first placeholder is taken as the title. A slide with no
                         // placeholders gets an empty title, not null.
-                        using (var shape1 = placeholders[0])
+                        using (var titlePlaceholder = placeholders[0])
                         {
-                            using (var textFrame = shape1.TextFrame)
+                            using (var textFrame = titlePlaceholder.TextFrame)
                             {
                                 using (var textRange = textFrame.TextRange)
                                 {

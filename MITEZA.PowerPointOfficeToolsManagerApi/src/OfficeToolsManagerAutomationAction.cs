@@ -31,8 +31,8 @@ namespace MITEZA.PowerPointOfficeToolsManagerApi
 
         private void LaunchWpfView()
         {
-            OfficeToolsManagerBrowser view2 = new OfficeToolsManagerBrowser(PowerPointOfficeToolsManagerAdapterFactory.Instance);
-            view2.ShowOfficeForm(null);
+            OfficeToolsManagerBrowser view = new OfficeToolsManagerBrowser(PowerPointOfficeToolsManagerAdapterFactory.Instance);
+            view.ShowOfficeForm(null);
         }             
 
         public override void CleanUp()

@@ -162,11 +162,11 @@ namespace MITEZA.ScenariosApi
                                 }
                             }
 
-                            if (Address.TryParse(_application, cellAddress, out Address a, false)
-                                && worksheets.TryGetSheetByName(sheetName, out Worksheet worksheet2))
+                            if (Address.TryParse(_application, cellAddress, out Address parsedAddress, false)
+                                && worksheets.TryGetSheetByName(sheetName, out Worksheet targetWorksheet))
                             {
-                                using (worksheet2)
-                                using (Range range = worksheet2.GetRange(cellAddress))
+                                using (targetWorksheet)
+                                using (Range range = targetWorksheet.GetRange(cellAddress))
                                 {
                                     try
                                     {

@@ -391,11 +391,11 @@ namespace FENDALIO.PowerPointLinking
 			char[] whitearray = { ' ' };
 			if (clipboardString.Trim(whitearray) == linkInfoString.Trim(whitearray))
 			{
-				int trimcount = clipboardString.Length - clipboardString.TrimStart(whitearray).Length;
-				int trimcount1 = linkInfoString.Length - linkInfoString.TrimStart(whitearray).Length;
+				int clipboardLeadingSpaces = clipboardString.Length - clipboardString.TrimStart(whitearray).Length;
+				int linkInfoLeadingSpaces = linkInfoString.Length - linkInfoString.TrimStart(whitearray).Length;
 				// Difference in leading spaces between the two strings, used to shift pasted link
 				// positions; for example "  abc" against "abc" gives 2.
-				linkInfoOffset = trimcount - trimcount1;
+				linkInfoOffset = clipboardLeadingSpaces - linkInfoLeadingSpaces;
 				return true;
 			}
 			return false;
