@@ -55,10 +55,10 @@ namespace FENDALIO.PowerPointWrappers
       /// <summary>
       /// Sets the Chart title.
       /// </summary>
-      /// <param name="s"></param>
-      public void SetChartTitle(string s)
+      /// <param name="title"></param>
+      public void SetChartTitle(string title)
       {
-         TitleText = s;
+         TitleText = title;
       }
 
       /// <summary>

@@ -232,13 +232,13 @@ namespace FENDALIO.PowerPointWrappers
         /// <summary>
         /// Sets the series fill and border color.
         /// </summary>
-        /// <param name="p">the color in bytes of the RGB schema.</param>
-        public void SetRGBColor(int p)
+        /// <param name="rgbColor">the color in bytes of the RGB schema.</param>
+        public void SetRGBColor(int rgbColor)
         {
             // The border is set before the fill; if the border call throws, the fill keeps its old
             // colour.
-            BorderColor = p;
-            FillColor = p;
+            BorderColor = rgbColor;
+            FillColor = rgbColor;
         }
 
         /// <summary>
