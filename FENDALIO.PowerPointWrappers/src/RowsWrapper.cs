@@ -54,9 +54,9 @@ namespace FENDALIO.PowerPointWrappers
 			{
 				// The same index is read each time because deleting a row shifts the following
 				// rows up. Example: start 2, rows 3 deletes the rows that were at 2, 3 and 4.
-				using (RowWrapper noog = RowWrapper.CreateWrapper(this.WrappedObject[start]))
+				using (RowWrapper row = RowWrapper.CreateWrapper(this.WrappedObject[start]))
 				{
-					noog.Delete();
+					row.Delete();
 				}
 			}
 		}

@@ -115,8 +115,8 @@ namespace MITEZA
                     var changesList = new FormatChangesList();
                     List<FormatChange> formatChanges = new List<FormatChange>();
                     string formatCycle = styleStep.IsCustomInputEnabled == System.Windows.Visibility.Visible ? styleStep.CustomInputValue : styleStep.SelectedStep;
-                    var esf = new FormatChange(SettingsModel.FormatStepProperty, formatCycle, styleStep.IsEnabled);
-                    formatChanges.Add(esf);
+                    var formatChange = new FormatChange(SettingsModel.FormatStepProperty, formatCycle, styleStep.IsEnabled);
+                    formatChanges.Add(formatChange);
 
                     changesList.FormatChanges = formatChanges;
 

@@ -72,8 +72,8 @@ namespace MITEZA.PowerPointLayout
                     case "HorizontalResizeAndDistributeNoPadding":
                         // int.Parse throws on a non-numeric value, and that exception is not
                         // caught here; the caught path is inside RunResizeAndDistribute only.
-                        int set = int.Parse(value);
-                        RunResizeAndDistribute(shapeRange, PptResizeAndDistribute.Horizontal, set);
+                        int horizontalPadding = int.Parse(value);
+                        RunResizeAndDistribute(shapeRange, PptResizeAndDistribute.Horizontal, horizontalPadding);
                         break;
 
                     case "VerticalResizeAndDistributeDefaultPadding":
@@ -81,8 +81,8 @@ namespace MITEZA.PowerPointLayout
                     case "VerticalResizeAndDistributeCustomPadding2":
                     case "VerticalResizeAndDistributeCustomPadding3":
                     case "VerticalResizeAndDistributeNoPadding":
-                        int dum = int.Parse(value);
-                        RunResizeAndDistribute(shapeRange, PptResizeAndDistribute.Vertical, dum);
+                        int verticalPadding = int.Parse(value);
+                        RunResizeAndDistribute(shapeRange, PptResizeAndDistribute.Vertical, verticalPadding);
                         break;
 
                     default:
