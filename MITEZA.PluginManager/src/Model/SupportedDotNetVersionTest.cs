@@ -55,7 +55,7 @@ namespace MITEZA.PluginManager.Model
             {
                 // A non-numeric value leaves latestReleaseVersion at 0, so the check below fails.
                 int.TryParse(release, out latestReleaseVersion);
-                if (latestReleaseVersion >= 394802)
+                if (latestReleaseVersion >= PIMConstants.DOTNET_RELEASE_462)
                 {
                     var installPath = dotNetVersions.GetValueAsString("InstallPath");
                     if (installPath != null && Directory.Exists(installPath))
