@@ -91,25 +91,25 @@ namespace FENDALIO.PowerPointLinking
                 bs.SetBordersLineStyle(
                   ExcelLineStyle.msoLineDot);
 
-                using (Border b = bs[ExcelBordersIndex.msoEdgeLeft])
-                using (Border border1 = bs[ExcelBordersIndex.msoEdgeRight])
-                using (Border border2 = bs[ExcelBordersIndex.msoEdgeBottom])
-                using (Border border3 = bs[ExcelBordersIndex.msoEdgeTop])
+                using (Border leftBorder = bs[ExcelBordersIndex.msoEdgeLeft])
+                using (Border rightBorder = bs[ExcelBordersIndex.msoEdgeRight])
+                using (Border bottomBorder = bs[ExcelBordersIndex.msoEdgeBottom])
+                using (Border topBorder = bs[ExcelBordersIndex.msoEdgeTop])
                 {
-                    b.ColorIndex = _colorIndexCollection[0];
-                    border1.ColorIndex = _colorIndexCollection[1];
-                    border2.ColorIndex = _colorIndexCollection[2];
-                    border3.ColorIndex = _colorIndexCollection[3];
+                    leftBorder.ColorIndex = _colorIndexCollection[0];
+                    rightBorder.ColorIndex = _colorIndexCollection[1];
+                    bottomBorder.ColorIndex = _colorIndexCollection[2];
+                    topBorder.ColorIndex = _colorIndexCollection[3];
 
-                    b.Weight = (ExcelBorderWeight)_weightCollection[0];
-                    border1.Weight = (ExcelBorderWeight)_weightCollection[1];
-                    border2.Weight = (ExcelBorderWeight)_weightCollection[2];
-                    border3.Weight = (ExcelBorderWeight)_weightCollection[3];
+                    leftBorder.Weight = (ExcelBorderWeight)_weightCollection[0];
+                    rightBorder.Weight = (ExcelBorderWeight)_weightCollection[1];
+                    bottomBorder.Weight = (ExcelBorderWeight)_weightCollection[2];
+                    topBorder.Weight = (ExcelBorderWeight)_weightCollection[3];
 
-                    b.LineStyle = (ExcelLineStyle)_styleCollection[0];
-                    border1.LineStyle = (ExcelLineStyle)_styleCollection[1];
-                    border2.LineStyle = (ExcelLineStyle)_styleCollection[2];
-                    border3.LineStyle = (ExcelLineStyle)_styleCollection[3];
+                    leftBorder.LineStyle = (ExcelLineStyle)_styleCollection[0];
+                    rightBorder.LineStyle = (ExcelLineStyle)_styleCollection[1];
+                    bottomBorder.LineStyle = (ExcelLineStyle)_styleCollection[2];
+                    topBorder.LineStyle = (ExcelLineStyle)_styleCollection[3];
                 }
 
                 // Diagonals are set only when requested and available, and they reuse the left
@@ -151,34 +151,34 @@ namespace FENDALIO.PowerPointLinking
         public override bool Equals(Object obj)
         {
             // if we aren't comparing to another border style, leave now
-            BorderStyle shape = obj as BorderStyle;
+            BorderStyle other = obj as BorderStyle;
 
-            if (shape == null)
+            if (other == null)
             {
                 return false;
             }
 
             // if the other border style doesn't have the same quantity of definitions, then they are clearly not the same
-            if (shape.Weights.Length != _weightCollection.Length ||
-                shape.Styles.Length != _styleCollection.Length)
+            if (other.Weights.Length != _weightCollection.Length ||
+                other.Styles.Length != _styleCollection.Length)
             {
                 return false;
             }
             else
             {
                 // test each value for its weight
-                for (int i = 0; i < shape.Weights.Length; i++)
+                for (int i = 0; i < other.Weights.Length; i++)
                 {
-                    if (shape.Weights[i] != _weightCollection[i])
+                    if (other.Weights[i] != _weightCollection[i])
                     {
                         return false;
                     }
                 }
 
                 // test each value for its border style
-                for (int i = 0; i < shape.Styles.Length; i++)
+                for (int i = 0; i < other.Styles.Length; i++)
                 {
-                    if (shape.Styles[i] != _styleCollection[i])
+                    if (other.Styles[i] != _styleCollection[i])
                     {
                         return false;
                     }
