@@ -91,10 +91,10 @@ namespace FENDALIO.PowerPointWrappers
 
                 // DBNull for Bold or Italic (mixed text) leaves that flag off rather than
                 // throwing.
-                if (!Convert.IsDBNull(WrappedObject.Bold) && (bool) (Boolean) WrappedObject.Bold)
+                if (!Convert.IsDBNull(WrappedObject.Bold) && (Boolean) WrappedObject.Bold)
                     result = result | System.Drawing.FontStyle.Bold;
 
-                if (!Convert.IsDBNull(WrappedObject.Italic) && (bool) (Boolean) WrappedObject.Italic)
+                if (!Convert.IsDBNull(WrappedObject.Italic) && (Boolean) WrappedObject.Italic)
                     result |= System.Drawing.FontStyle.Italic;
 
                 return result;

@@ -447,7 +447,7 @@ namespace FENDALIO.PowerPointWrappers
         {
             get
             {
-                OfficeWrapperEnums.ShapeType shapeType = (OfficeWrapperEnums.ShapeType)Type;
+                OfficeWrapperEnums.ShapeType shapeType = Type;
 
                 // A locked aspect ratio is checked first, and the shape's type does not matter
                 // once it is locked.

@@ -401,7 +401,7 @@ namespace FENDALIO.PowerPointWrappers
                 shape.Left = left;
                 if (TraceLogger.Instance.ShouldTrace(TraceEventType.Verbose))
                 {
-                    TraceLogger.Instance.Get(TraceCategory.Default).TraceEvent(TraceEventType.Verbose, 24, ((ClipboardState)new ClipboardState()).ToString("ShapeWrapper::AddPicture(filename, left, top, width, height) => filename: " + filename));
+                    TraceLogger.Instance.Get(TraceCategory.Default).TraceEvent(TraceEventType.Verbose, 24, new ClipboardState().ToString("ShapeWrapper::AddPicture(filename, left, top, width, height) => filename: " + filename));
                 }
                 return ShapeWrapper.CreateWrapper(shape);
             }

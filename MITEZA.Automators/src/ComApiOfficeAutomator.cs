@@ -695,7 +695,7 @@ namespace MITEZA.Automators
         /// OBJID_NATIVEOM asks AccessibleObjectFromWindow for the window's own object model instead
         /// of its accessibility object.
         /// </summary>
-        const uint OBJID_NATIVEOM = (uint)0xFFFFFFF0;
+        const uint OBJID_NATIVEOM = 0xFFFFFFF0;
 
         // The interface id of IDispatch.
         readonly Guid IID_IDispatch = new Guid("{00020400-0000-0000-C000-000000000046}");

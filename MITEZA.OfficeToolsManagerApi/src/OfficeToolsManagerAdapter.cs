@@ -552,7 +552,7 @@ namespace MITEZA.OfficeToolsManagerApi
 
                 UpdateQuickKeyBinding(new Dictionary<int, QuickKeyBinding>() {
                         {
-                            commandId,matchedQuickKeys as QuickKeyBinding
+                            commandId,matchedQuickKeys
                         }
                 });
             }

@@ -179,7 +179,7 @@ namespace MITEZA.PowerPointLayoutApi
                         {
                             // Each wrapper added here is owned by activeSlideShapes from now on,
                             // and the callers dispose them through that list.
-                            activeSlideShapes.Add((ShapeWrapper)slideShapes[i]);
+                            activeSlideShapes.Add(slideShapes[i]);
                         }
                     }
                     // Iterate to Create a List<Shape>

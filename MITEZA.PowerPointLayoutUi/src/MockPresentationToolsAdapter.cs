@@ -103,18 +103,18 @@ namespace MITEZA.PowerPointLayoutUi
         /// </summary>
         public string GetHorizontalNarrowPaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"10", true, false);
+            return JsonUtilities.ToJson("10", true, false);
         }
 
 
         public string GetHorizontalStandardPaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"20", true, false);
+            return JsonUtilities.ToJson("20", true, false);
         }
         
         public string GetHorizontalWidePaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"30", true, false);
+            return JsonUtilities.ToJson("30", true, false);
         }
 
 
@@ -177,17 +177,17 @@ namespace MITEZA.PowerPointLayoutUi
 
         public string GetVerticalNarrowPaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"10", true, false);
+            return JsonUtilities.ToJson("10", true, false);
         }
 
         public string GetVerticalStandardPaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"20", true, false);
+            return JsonUtilities.ToJson("20", true, false);
         }
 
         public string GetVerticalWidePaddingSetting()
         {
-            return JsonUtilities.ToJson((Object)"30", true, false);
+            return JsonUtilities.ToJson("30", true, false);
         }
 
         public void HorizontalDistributeToSlide()

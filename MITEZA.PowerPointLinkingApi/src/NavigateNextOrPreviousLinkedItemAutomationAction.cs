@@ -422,7 +422,7 @@ namespace MITEZA.PowerPointLinkingApi
             {
                 if (window != null)
                 {
-                    return window.Selection as SelectionWrapper;
+                    return window.Selection;
                 }
             }
             return null;

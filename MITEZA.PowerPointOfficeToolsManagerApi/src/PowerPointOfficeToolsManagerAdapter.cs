@@ -589,7 +589,7 @@ namespace MITEZA.PowerPointOfficeToolsManagerApi
                 // ToDictionary throws ArgumentException if two default bindings share a CommandId,
                 // and then nothing is cached, so the next read tries again.
                 if (_defaultKeyBindings == null)
-                    _defaultKeyBindings = ((QuickKeyManager)PowerPointQuickKeyManager.Instance).GetDefaultKeyBindings().BindingsList.ToDictionary(binding => binding.CommandId);
+                    _defaultKeyBindings = PowerPointQuickKeyManager.Instance.GetDefaultKeyBindings().BindingsList.ToDictionary(binding => binding.CommandId);
                 return _defaultKeyBindings;
             }
         }
@@ -664,7 +664,7 @@ namespace MITEZA.PowerPointOfficeToolsManagerApi
         {
             get
             {
-                return ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettingsJson;
+                return PowerpointCycleManager.Instance.CycleSettingsJson;
             }
         }
 

@@ -70,7 +70,7 @@ namespace MITEZA.PluginManager.Model
             // The first call passes no buffer, so it fails on purpose and writes the required size
             // into entryByteSize; only the "no more items" code means the cache is empty.
             int lastError = Marshal.GetLastWin32Error();
-            if ((int)lastError == (int)WinInet.Error.ERROR_NO_MORE_ITEMS)
+            if (lastError == (int)WinInet.Error.ERROR_NO_MORE_ITEMS)
             {
                 yield break; // Nothing in cache
             }

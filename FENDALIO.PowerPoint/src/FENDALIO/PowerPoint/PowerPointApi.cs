@@ -92,7 +92,7 @@ namespace FENDALIO.PowerPoint
             {
                 if (_quickKeySettings == null)
                 {
-                    _quickKeySettings = ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettings;
+                    _quickKeySettings = PowerpointCycleManager.Instance.CycleSettings;
                 }
 
                 return _quickKeySettings;

@@ -1615,7 +1615,7 @@ namespace FENDALIO.PowerPoint
             {
                 // This cast requires PowerpointCycleManager.Instance to be a MiCycleManager;
                 // otherwise it throws InvalidCastException.
-                var qckySettings = ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettings;
+                var qckySettings = PowerpointCycleManager.Instance.CycleSettings;
                 // The enum value is used as the step index into the cycle. The cycle's steps must
                 // be ordered to match Resize_Operation_Type, or a different operation would run.
                 var index = (int)Resize_Operation_Type.RESIZE_OPERATION_DISTRIBUTE_EDGE_TO_EDGE;
@@ -1637,7 +1637,7 @@ namespace FENDALIO.PowerPoint
                 // step of the horizontal cycle. The "HorizontalDistributionCycle" key must exist
                 // in FormatCycles.
                 var index = (int)Resize_Operation_Type.RESIZE_OPERATION_DISTRIBUTE_TO_SLIDE_HORIZONTAL;
-                QuickKeySettings qckySettings = ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettings;
+                QuickKeySettings qckySettings = PowerpointCycleManager.Instance.CycleSettings;
                 var automationAction = new ShapeFormatCycleStepAutomationAction(_automationContext, "DistributeToSlideHorizontally", "LAYOUT", qckySettings.FormatCycles["HorizontalDistributionCycle"], index);
                 automationAction.Execute();
             }
@@ -1658,7 +1658,7 @@ namespace FENDALIO.PowerPoint
         {
             if (!onlyCheckIfCanExecute)
             {
-                var qckySettings = ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettings;
+                var qckySettings = PowerpointCycleManager.Instance.CycleSettings;
                 var index = (int)Resize_Operation_Type.RESIZE_OPERATION_DISTRIBUTE_EDGE_TO_EDGE;
                 // Uses the same edge-to-edge index as the horizontal command, applied to the
                 // vertical cycle's own step list.
@@ -1674,7 +1674,7 @@ namespace FENDALIO.PowerPoint
             if (!onlyCheckIfCanExecute)
             {
                 var index = (int)Resize_Operation_Type.RESIZE_OPERATION_DISTRIBUTE_TO_SLIDE_VERTICAL;
-                var qckySettings = ((MiCycleManager)PowerpointCycleManager.Instance).CycleSettings;
+                var qckySettings = PowerpointCycleManager.Instance.CycleSettings;
                 var automationAction = new ShapeFormatCycleStepAutomationAction(_automationContext, "DistributeToSlideVertically", "LAYOUT", qckySettings.FormatCycles["VerticalDistributionCycle"], index);
                 automationAction.Execute();
             }

@@ -22,7 +22,7 @@ namespace FENDALIO.PowerPoint
         /// </summary>
         protected override IDictionary<int, QuickKeyBinding> KeyBindings
         {
-            get { return ((QuickKeyManager)PowerPointQuickKeyManager.Instance).KeyBindingsByCommandId; }
+            get { return PowerPointQuickKeyManager.Instance.KeyBindingsByCommandId; }
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace FENDALIO.PowerPointLinking
         {
             // Screen updating is switched off during the many single COM property writes and
             // always restored in finally, even when a write throws.
-            Application excel = ((BackGroundExcelComAutomator)BackGroundExcelComAutomator.GetFromContext()).GetOrOpenApplication();
+            Application excel = BackGroundExcelComAutomator.GetFromContext().GetOrOpenApplication();
 
             if (excel != null)
                 excel.ScreenUpdating = false;

@@ -321,7 +321,7 @@ namespace FENDALIO.PowerPointLinking
             }
             catch (System.Runtime.InteropServices.COMException) { }
             // could throw RPC_E_CALLREJECTED etc
-            worksheet = (Worksheet)sheets[0]; // from Item
+            worksheet = sheets[0]; // from Item
             return false;
         }
 

@@ -210,7 +210,7 @@ namespace FENDALIO.PowerPointLinking
 						lst.Add(new PictureLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape)));
 						break;
 					case SourceType.ExcelTemplates:
-						lst.Add(new UnsupportedShapeLinkDestination(linkInfo,(ShapeWrapper)DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape)));
+						lst.Add(new UnsupportedShapeLinkDestination(linkInfo,DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape)));
 						break;
 					case SourceType.PowerPoint:
 						lst.Add(new PictureLinkDestination(linkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(shape)));
@@ -232,11 +232,11 @@ namespace FENDALIO.PowerPointLinking
 			// setting.
 			if (li.CanPasteAsInlineText())
 			{
-				return GetDestTypeFromScope(((OfficeSettings)UserOfficeSettings.Default).PowerPointSingleCellPasteButtonScope);
+				return GetDestTypeFromScope(UserOfficeSettings.Default.PowerPointSingleCellPasteButtonScope);
 			}
 			else
 			{
-				return GetDestTypeFromScope(((OfficeSettings)UserOfficeSettings.Default).PowerPointRangePasteButtonScope);
+				return GetDestTypeFromScope(UserOfficeSettings.Default.PowerPointRangePasteButtonScope);
 			}
 		}
 

@@ -96,7 +96,7 @@ namespace FENDALIO.PowerPointLinking
                 catch (Exception)
                 {
                     // Destination Picture: Exception occurs when image(Destination) is pasted from other Excel in PPT as image, move PPT file to another location and perform link and unlink operation on image.
-                    (_shape as ShapeWrapper).Cut(); // Cut the source shape
+                    _shape.Cut(); // Cut the source shape
 
                     using (PowerPointWrappers.SlideWrapper activeSlideWrapper = this._application.ActiveSlideWrapper)
                     {
@@ -125,7 +125,7 @@ namespace FENDALIO.PowerPointLinking
         {
             get
             {
-                using (FillFormatWrapper fill = (this._shape as ShapeWrapper).Fill)
+                using (FillFormatWrapper fill = this._shape.Fill)
                 {
                     return fill.Visible;
                 }
@@ -133,7 +133,7 @@ namespace FENDALIO.PowerPointLinking
             }
             set
             {
-                using (FillFormatWrapper fill = (this._shape as ShapeWrapper).Fill)
+                using (FillFormatWrapper fill = this._shape.Fill)
                 {
                     fill.Visible = value;
                 }
@@ -161,7 +161,7 @@ namespace FENDALIO.PowerPointLinking
                     return "Picture : " + LinkInfo.DefaultDisplayName;
                 }
 
-                return (_shape as ShapeWrapper).Name;
+                return _shape.Name;
             }
         }
         public override string DisplayLocation

@@ -37,7 +37,7 @@ namespace FENDALIO.PowerPointLinking
                     if (_shape == null)
                         return null;
                     else
-                        _parentSlide = PowerPointWrappers.SlideWrapper.CreateWrapper((_shape as PowerPointWrappers.ShapeWrapper).Parent as PowerPointInterop.Slide);
+                        _parentSlide = PowerPointWrappers.SlideWrapper.CreateWrapper(_shape.Parent as PowerPointInterop.Slide);
                 }
                 return _parentSlide;
             }

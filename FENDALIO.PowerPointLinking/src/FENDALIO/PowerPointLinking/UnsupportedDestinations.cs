@@ -131,7 +131,7 @@ namespace FENDALIO.PowerPointLinking
             // Clones LinkInfo and wraps the same underlying shape in a new wrapper, so disposing
             // the clone does not dispose this instance's wrapper.
             return new UnsupportedShapeLinkDestination(this.LinkInfo.Clone(),
-                (ShapeWrapper)DestinationShapeWrapper.CreateWrapper(_shape.GetUnsafeShape()));
+                DestinationShapeWrapper.CreateWrapper(_shape.GetUnsafeShape()));
         }
 
         public override void Unlink()

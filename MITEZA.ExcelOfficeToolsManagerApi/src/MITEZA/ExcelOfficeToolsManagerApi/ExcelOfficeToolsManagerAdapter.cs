@@ -934,7 +934,7 @@ namespace MITEZA.ExcelOfficeToolsManagerApi
                                     {
                                         // RGB holds an OLE colour with red in the low byte. For
                                         // example, the value 255 gives R=255, G=0, B=0.
-                                        var color = ColorTranslator.FromOle((int)themeColor.RGB);
+                                        var color = ColorTranslator.FromOle(themeColor.RGB);
                                         string name = string.Empty;
 
                                         // Colours that are neither known nor named get a

@@ -48,7 +48,7 @@ namespace FENDALIO.PowerPointLinking.ApplicablePasteOptions
             {
                 // The cast assumes the link clipboard instance is a SharedMemoryClipboard; any
                 // other type throws here and ends in the catch below.
-                SharedMemoryClipboard tempClipboard = (SharedMemoryClipboard)LinkClipboard.Instance;
+                SharedMemoryClipboard tempClipboard = LinkClipboard.Instance;
                 return tempClipboard.DataAvailable && IsApplicable(application, tempClipboard.GetClipboardData<LinkInfo[]>());
             }
             catch (Exception ex)
