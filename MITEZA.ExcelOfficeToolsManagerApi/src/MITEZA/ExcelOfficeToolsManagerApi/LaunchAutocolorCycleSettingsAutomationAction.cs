@@ -25,7 +25,7 @@ namespace MITEZA.ExcelOfficeToolsManagerApi
 
             // Find returns null when no quick key has CommandId 72, and the view is then built
             // with a null icon.
-            var icon = JsonUtilities.ParseJson<List<QuickKeyViewModel>>(adapter.QuickKeys).Find(x => x.CommandId == 72);
+            var icon = JsonUtilities.ParseJson<List<QuickKeyViewModel>>(adapter.QuickKeys).Find(x => x.CommandId == ExcelCommandIds.AutoColorSelection);
 
             // The view is disposed as soon as ShowOfficeForm returns, so anything it holds must
             // not be used after this block.

@@ -1,3 +1,4 @@
+using FENDALIO.Interfaces;
 using MITEZA.OfficeUi.Validation;
 using MITEZA.Localization;
 using MITEZA.OfficeToolsManagerBaseUi.SharedViewModels;
@@ -41,21 +42,21 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings
             // Command ids not listed here yield an empty string, which means no error.
             switch (_commandId)
             {
-                case 41:
+                case PowerPointCommandIds.IncreaseShapeSize:
                     // The "as" cast gives null for another model type, and ValidateShapeSize then
                     // throws on the first property access.
                     IncreaseDecreaseShapeSizeViewModel shapeSizeModel = (objectToValidate as IncreaseDecreaseShapeSizeViewModel);
                     validationError = ValidateShapeSize(shapeSizeModel);
                     break;
-                case 96:
-                case 97:
+                case PowerPointCommandIds.VerticalDistributionCycle:
+                case PowerPointCommandIds.HorizontalDistributionCycle:
                     // These direct casts throw InvalidCastException if the object is not a
                     // CycleSettingStepViewModel.
                     CycleSettingStepViewModel paddingModel = (CycleSettingStepViewModel)objectToValidate;
                     validationError = ValidatePaddingValue(paddingModel);
                     break;
-                case 132:
-                case 133:
+                case PowerPointCommandIds.VerticalResizeAndDistribute:
+                case PowerPointCommandIds.HorizontalResizeAndDistribute:
                     CycleSettingStepViewModel resizePaddingModel = (CycleSettingStepViewModel)objectToValidate;
                     validationError = ValidateResizeAndDistributePadding(resizePaddingModel);
                     break;
