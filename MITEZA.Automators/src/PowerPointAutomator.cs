@@ -198,10 +198,10 @@ namespace MITEZA.Automators
                         return ex;
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    Logger.Default.Error(ex2);
-                    return ex2;
+                    Logger.Default.Error(ex);
+                    return ex;
                 }
             });
             

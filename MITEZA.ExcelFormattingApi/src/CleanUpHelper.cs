@@ -167,9 +167,9 @@ namespace MITEZA.ExcelFormattingApi
 			{
 				IsolatedStorageFile.GetUserStoreForDomain();
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.Default.Error("Unable to get valid app domain after replace: " + ex2);
+				Logger.Default.Error("Unable to get valid app domain after replace: " + ex);
 				//end this operation since we cannot write the file
 				return false;
 			}
