@@ -45,12 +45,12 @@ namespace FENDALIO.ExcelUndo
         //Adding following constants since incomplete data restore causes problem and we dont want to backup Clipboard
         //which is nullified before the undo commands are executed.
         //  - MetaFilePict and EnhancedMetafile : Metafiles do not get their complete data into GetData and after subsequent Winforms
-        //    and Excel operations crash with invalid memory pointer errors (CES-7319)
+        //    and Excel operations crash with invalid memory pointer errors
         //  - Biff12 : Incomplete data restore is not supported by Biff12 clipboard type
         
         private static string[] _ExcludedClipBoardBackupFormats = new string[]
         {
-            // CES-10524 using metafiles seems to increase our crash rate.
+            // Using metafiles seems to increase our crash rate.
             "MetaFilePict",
             "EnhancedMetafile",
             "System.Windows.Imaging.Metafile"
@@ -253,7 +253,7 @@ namespace FENDALIO.ExcelUndo
             {
                 if (_undoStep != null)
                 {
-                    // CES-12923: Sheet existence verification must occur before throwing this error so all analytic data is up to date
+                    // Sheet existence verification must occur before throwing this error so all analytic data is up to date
                     if (!CheckForRenamedSheets(application))
                     {
                         undoStepDisctivated = true; 
@@ -1115,7 +1115,7 @@ namespace FENDALIO.ExcelUndo
                 }
             }
 
-            //CES-9876: Format the unused range with indent level 2.
+            //Format the unused range with indent level 2.
             //So that this will not be affected by DataTransfer cut-paste with Remove Empty option.
             using (var worksheet = range.Worksheet)
             using (var lastCell = worksheet.LastUsedCell)

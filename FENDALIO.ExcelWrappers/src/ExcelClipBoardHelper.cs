@@ -263,7 +263,7 @@ namespace FENDALIO.ExcelWrappers
             {
                 // ExcelMonikerHelper.ParseWorksheetName relies on filespec!A1 having a regionname
                 // in position [1] of its '!'-delimited name parts.
-                // If not, then IndexOutOfRangeException is thrown (Defect 2855437)
+                // If not, then IndexOutOfRangeException is thrown
                 return null;
             }
             catch (Exception e)

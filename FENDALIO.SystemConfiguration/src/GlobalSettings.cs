@@ -5,7 +5,6 @@ namespace FENDALIO.SystemConfiguration
 {
     /// <summary>
     /// This class reads the global settings from memory (not from config files)
-    /// For more information see FENDALIOTracker issue 336
     /// </summary>
     public class GlobalSettings
     {

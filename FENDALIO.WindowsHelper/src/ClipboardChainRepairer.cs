@@ -295,7 +295,7 @@ namespace FENDALIO.WindowsHelper
                 value = nextHandle.ToInt32();
                 var dictionary = ActiveClipboardHandles; //note making a local reference to the dictionary so that it doesn't change underneath us between the Update/Remove actions and the Write to file action.  Lame ...
                 
-                //TFS Deployment#4 -Case4&bug38239: sometimes we try to add a handle that already exists with a different value. 
+                //sometimes we try to add a handle that already exists with a different value. 
                 if (dictionary.ContainsKey(key) && dictionary[key] != value)
                 {
                     dictionary[key] = value;

@@ -366,7 +366,7 @@ namespace MITEZA.OfficeAutomation
         }
 
         /// <summary>
-        /// CIQTC-29320 : Check if user is already in cache, else update UserContainsClassicMELMEFEN value
+        /// Check if user is already in cache, else update UserContainsClassicMELMEFEN value
         /// </summary>
         private void CheckNewClassicMELMEFENUserLogin()
         {

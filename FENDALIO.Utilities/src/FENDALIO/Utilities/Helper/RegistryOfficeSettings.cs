@@ -357,7 +357,7 @@ namespace FENDALIO.Utilities.Helper
         }
 
         /// <summary>
-        /// user name of the user of a particular session : PT-32594
+        /// user name of the user of a particular session
         /// </summary>
         public string Username
         {
@@ -372,7 +372,7 @@ namespace FENDALIO.Utilities.Helper
         }
 
         /// <summary>
-        /// Password of the user of a particular session in encrypted format : PT-32594
+        /// Password of the user of a particular session in encrypted format
         /// </summary>
         public String EncryptedPassword
         {
@@ -380,7 +380,7 @@ namespace FENDALIO.Utilities.Helper
         }
 
         /// <summary>
-        /// Password of the user of a particular session : PT-32594
+        /// Password of the user of a particular session
         /// </summary>
         public String Password
         {
@@ -1569,11 +1569,11 @@ namespace FENDALIO.Utilities.Helper
         {
             TraceLogger.Instance.Get(TraceCategory.SettingsUi).TraceEvent(TraceEventType.Information, 84, "LanbeLio.Client.RegistryOfficeSettings.IsUpgradeNecessary() - IsUpgradeNecessary() - Open SubKeys");
 
-            //PT-30203: Set flag true if version changed
+            //Set flag true if version changed
             Boolean blnNewVersion = false;
 
-            //PT-22930: check LocalAppData and set flag if settings already exist
-            //PT-30203. Trigger upgrade logic when both old standalone and new plugin regkeys exist
+            //check LocalAppData and set flag if settings already exist
+            //Trigger upgrade logic when both old standalone and new plugin regkeys exist
             RegistryKey melmefenExcelAddInRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\LanbeLio\Excel Add-in");
             // This is fixed to the default key name, so a path set by SetRegistryKey is not looked
             // at here. Both keys opened here are never disposed.
