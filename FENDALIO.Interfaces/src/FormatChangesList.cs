@@ -49,7 +49,7 @@ namespace FENDALIO.Interfaces
 
                 for (var index = 0; index < FormatChanges.Count; ++index)
                 {
-                    if (!FormatChanges[index].Equals((object)formatChanges.FormatChanges[index]))
+                    if (!FormatChanges[index].Equals(formatChanges.FormatChanges[index]))
                     {
                         flag = false;
                         break;

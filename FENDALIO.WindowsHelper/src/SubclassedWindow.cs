@@ -356,7 +356,7 @@ namespace FENDALIO.WindowsHelper
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return (int)(IntPtr)_windowHandle;
+            return (int)_windowHandle;
         }
 
         ~SubclassedWindow()

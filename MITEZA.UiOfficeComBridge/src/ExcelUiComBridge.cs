@@ -34,7 +34,7 @@ namespace MITEZA.UiOfficeComBridge
             // The object taken from comAddIn.Object outlives them and is released in Dispose.
             using (FENDALIO.ExcelWrappers.COMAddIns comAddins = app.COMAddIns)
             using (FENDALIO.ExcelWrappers.COMAddIn comAddIn = comAddins.GetByProgId(MITEZA_OFFICE_ADDIN))
-                return (ISNLOfficeExcel)(object)comAddIn.Object;
+                return (ISNLOfficeExcel)comAddIn.Object;
         }
 
         public void RefreshActiveCells()

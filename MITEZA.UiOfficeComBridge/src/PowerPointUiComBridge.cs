@@ -30,7 +30,7 @@ namespace MITEZA.UiOfficeComBridge
             // Dispose.
             using (FENDALIO.PowerPointWrappers.COMAddIns comAddins = app.COMAddIns)
             using (FENDALIO.PowerPointWrappers.COMAddIn comAddIn = comAddins.GetByProgId(MITEZA_OFFICE_ADDIN))
-                return (IGObleViaPowerPoint)(object)comAddIn.Object;
+                return (IGObleViaPowerPoint)comAddIn.Object;
         }
 
         public void InvokeAsyncAction(string action, string closeIpcEventName)
