@@ -34,8 +34,6 @@ namespace FENDALIO.Interfaces
         /// </summary>
         public override bool Equals(object obj)
         {
-            var flag = true;
-
             if (obj == null || GetType() != obj.GetType())
             {
                 return false;
@@ -63,7 +61,7 @@ namespace FENDALIO.Interfaces
                 return false;
             }
 
-            return flag;
+            return true;
         }
     }
 }

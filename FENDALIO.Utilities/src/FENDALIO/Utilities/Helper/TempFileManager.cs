@@ -77,18 +77,14 @@ namespace FENDALIO.Utilities.Helper
 
         public string LoadTempText(string fileName)
         {
-            string text = string.Empty;
             string pathForFile = FilePathForName(fileName);
-            text = File.ReadAllText(pathForFile);
-            return text;
+            return File.ReadAllText(pathForFile);
         }
 
         public string LoadText(string fileName)
         {
-            string text = string.Empty;
             // Takes a real path and is not routed through the hash, unlike LoadTempText.
-            text = File.ReadAllText(fileName);
-            return text;
+            return File.ReadAllText(fileName);
         }
 
         public string FilePathForName(string fileName)
