@@ -638,8 +638,7 @@ namespace FENDALIO.ExcelWrappers
                 // This only finds an instance registered in the running object table. It does not
                 // start a new one.
                 Excel.Application app = (Excel.Application)OleAut32.GetActiveObject("Excel.Application");
-                Application wrapped = CreateWrapper(app);
-                return wrapped;
+                return CreateWrapper(app);
             }
             catch (COMException ex)
             {

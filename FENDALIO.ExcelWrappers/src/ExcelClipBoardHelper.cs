@@ -108,8 +108,7 @@ namespace FENDALIO.ExcelWrappers
 
             // Can still be null when binding or parsing fails inside, because those failures are
             // caught and logged there.
-            Range range = GetExcelRangeFromCompositeMoniker(application, compositeMoniker);
-            return range;
+            return GetExcelRangeFromCompositeMoniker(application, compositeMoniker);
         }
 
         /// <summary>

@@ -11,14 +11,12 @@ namespace MITEZA.ExcelUndoCustom
     {
         public string GetRedoStack()
         {
-            string redoStack = UndoStackManager.Instance.GetRedoStackJson();
-            return redoStack;
+            return UndoStackManager.Instance.GetRedoStackJson();
         }
 
         public string GetUndoStack()
         {
-            string undoStack = UndoStackManager.Instance.GetUndoStackJson();
-            return undoStack;
+            return UndoStackManager.Instance.GetUndoStackJson();
         }
     }
 }

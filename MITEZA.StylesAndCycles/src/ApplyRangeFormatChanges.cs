@@ -357,8 +357,7 @@ namespace MITEZA.StylesAndCycles
                 {
                     var oldValue = font.Name;
                     font.Name = name;
-                    var CycleUndoObject = new CycleUndoObject(oldValue, name, range, "FontName");
-                    return CycleUndoObject;
+                    return new CycleUndoObject(oldValue, name, range, "FontName");
                 }
             }
             catch (Exception ex)

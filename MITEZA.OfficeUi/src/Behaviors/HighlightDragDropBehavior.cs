@@ -186,8 +186,7 @@ namespace MITEZA.OfficeUi.Behaviors
         {
             // Found by name only, so an element without a public instance Background gives null
             // and is left unchanged.
-            PropertyInfo prop = target.GetType().GetProperty("Background", BindingFlags.Public | BindingFlags.Instance);
-            return prop;
+            return target.GetType().GetProperty("Background", BindingFlags.Public | BindingFlags.Instance);
         }
     }
 }

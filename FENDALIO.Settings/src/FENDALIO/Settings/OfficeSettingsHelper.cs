@@ -55,8 +55,7 @@ namespace FENDALIO.Settings
         {
             try
             {
-                string itemValue = StorageFolderWrapper.GetStorageItemOrDefault<string>(item);
-                return itemValue;
+                return StorageFolderWrapper.GetStorageItemOrDefault<string>(item);
             }
             catch (Exception)
             {

@@ -127,8 +127,7 @@ namespace FENDALIO.Settings
         {
             var formatChange = JsonUtilities.JsonClone(style.FormatChanges);
             // The copy keeps the source name; passing true, true marks it as a new step.
-            FormatCycleStep clone = new FormatCycleStep(style.Name, formatChange, true, true);
-            return clone;
+            return new FormatCycleStep(style.Name, formatChange, true, true);
         }
 
         #endregion

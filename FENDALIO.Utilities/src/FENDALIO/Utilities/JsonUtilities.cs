@@ -100,8 +100,7 @@ namespace FENDALIO.Utilities
                 // Deserialization has no camel-case resolver, yet property matching in Json.NET
                 // ignores case, so output from ToJson still reads back.
                 var serializer = new JsonSerializer { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore }; ;
-                var rtn = (T)serializer.Deserialize(reader, typeof(T));
-                return rtn;
+                return (T)serializer.Deserialize(reader, typeof(T));
             }
         }
 

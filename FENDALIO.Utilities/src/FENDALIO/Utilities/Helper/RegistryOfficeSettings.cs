@@ -1060,8 +1060,7 @@ namespace FENDALIO.Utilities.Helper
             get
             {
                 // 0 is the default when unset, and it is stored on first read.
-                int groupId = GetOrDefaultInt("UserDefaultGroupId", 0);
-                return groupId;
+                return GetOrDefaultInt("UserDefaultGroupId", 0);
             }
             set
             {

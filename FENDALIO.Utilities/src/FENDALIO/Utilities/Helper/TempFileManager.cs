@@ -93,8 +93,7 @@ namespace FENDALIO.Utilities.Helper
             // logical name (with extension) and never a path; "a.txt" and "A.txt" map to different
             // files.
             string tempName = MD5Hash.GetMd5Hash(fileName);
-            var filePath = Path.Combine(_basePath, tempName);
-            return filePath;
+            return Path.Combine(_basePath, tempName);
         }
 
         /// <summary>
