@@ -1418,16 +1418,16 @@ namespace FENDALIO.ExcelWrappers
             using (var activeWorkSheetInGroup = GetActiveWorksheet())
             {
                 //restore the original state programatically 
-                string temp = activeWorkSheetInGroup.Name;
+                string activeSheetName = activeWorkSheetInGroup.Name;
                 // The active sheet is swapped into index 0, because the active member of a grouped
                 // selection has to be the first name passed. The list passed in is changed in
                 // place.
                 int begin = 0;
                 // The active sheet's name must be in sheetNames. Otherwise IndexOf returns -1 and
                 // the indexer throws.
-                int replace = sheetNames.IndexOf(temp);
+                int replace = sheetNames.IndexOf(activeSheetName);
                 sheetNames[replace] = sheetNames[begin];// temporaly substitute sheet
-                sheetNames[begin] = temp;//if we proceed array from begin to replace
+                sheetNames[begin] = activeSheetName;//if we proceed array from begin to replace
 
                 using (Worksheets workSheets = Worksheets)
                 {

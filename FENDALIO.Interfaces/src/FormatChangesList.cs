@@ -29,7 +29,7 @@ namespace FENDALIO.Interfaces
         /// </summary>
         public override bool Equals(object obj)
         {
-            var flag = false;
+            var areEqual = false;
 
             if (obj == null || GetType() != obj.GetType())
             {
@@ -45,21 +45,21 @@ namespace FENDALIO.Interfaces
 
             if (FormatChanges.Count == formatChanges.FormatChanges.Count)
             {
-                flag = true;
+                areEqual = true;
 
                 for (var index = 0; index < FormatChanges.Count; ++index)
                 {
                     if (!FormatChanges[index].Equals(formatChanges.FormatChanges[index]))
                     {
-                        flag = false;
+                        areEqual = false;
                         break;
                     }
 
-                    flag = true;
+                    areEqual = true;
                 }
             }
 
-            return flag;
+            return areEqual;
         }
     }
 }
