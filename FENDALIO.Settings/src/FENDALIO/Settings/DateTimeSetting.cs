@@ -36,14 +36,14 @@ namespace FENDALIO.Settings
         {
             if (newValue is DateTime)
             {
-                DateTime doubleValue = (DateTime)newValue;
-                this.Value = doubleValue;
+                DateTime dateTimeValue = (DateTime)newValue;
+                this.Value = dateTimeValue;
             }
             else if (newValue is long)
             {
                 // A long is taken as ticks. Any other type, including a string, throws.
-                long doubleValue = (long)newValue;
-                this.LongValue = doubleValue;
+                long ticks = (long)newValue;
+                this.LongValue = ticks;
             }
             else
             {
