@@ -48,10 +48,10 @@ namespace FENDALIO.Interfaces
         WordLineSpacing GetLineSpacingRule();
 
         /// <summary>
-        /// The first argument is the spacing rule and v is read under that rule, so the same number
+        /// The first argument is the spacing rule and lineSpacing is read under that rule, so the same number
         /// means different things for different rules.
         /// </summary>
-        void SetLineSpacingValue(WordLineSpacing wdLineSpaceAtLeast, double v);
+        void SetLineSpacingValue(WordLineSpacing rule, double lineSpacing);
 
         void SetParagraphBeforeValue(double beforeValue);
 

@@ -85,11 +85,11 @@ namespace FENDALIO.QuickKeysCycles
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public void OnPropertyChanged(string e)
+        public void OnPropertyChanged(string propertyName)
         {
             var handler = PropertyChanged;
             if (handler != null)
-                handler(this, new PropertyChangedEventArgs(e));
+                handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         public override bool Equals(object obj)

@@ -201,17 +201,17 @@ namespace FENDALIO.SystemConfiguration
             // digits are ever taken, e.g. "16.0 (32-bit)" gives "16".
             var match = numberFilter.Match(ver);
 
-            double d = 0;
+            double versionNumber = 0;
 
             if (match.Success)
             {
-                // A failed parse leaves d at 0, which is Undefined; "1162" yields 1162, a value no
+                // A failed parse leaves versionNumber at 0, which is Undefined; "1162" yields 1162, a value no
                 // member defines.
-                double.TryParse(match.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out d);
+                double.TryParse(match.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out versionNumber);
             }
 
             // The cast keeps values with no enum member; callers must not assume a named result.
-            return (MsoVersion)d;
+            return (MsoVersion)versionNumber;
         }
         #endregion
 
