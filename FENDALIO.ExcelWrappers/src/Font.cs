@@ -189,12 +189,12 @@ namespace FENDALIO.ExcelWrappers
         {
             get
             {
-                object i = this.WrappedObject.ColorIndex;
+                object colorIndex = this.WrappedObject.ColorIndex;
 
                 // Both a mixed index and an automatic index yield the xlAutomatic constant, so
                 // callers cannot tell these cases apart.
-                if (Convert.IsDBNull(i) ||
-                    (Convert.ToInt32(i) == Convert.ToInt32(Microsoft.Office.Interop.Excel.Constants.xlAutomatic)))
+                if (Convert.IsDBNull(colorIndex) ||
+                    (Convert.ToInt32(colorIndex) == Convert.ToInt32(Microsoft.Office.Interop.Excel.Constants.xlAutomatic)))
                 {
                     return Convert.ToInt32(Microsoft.Office.Interop.Excel.Constants.xlAutomatic);
                 }
