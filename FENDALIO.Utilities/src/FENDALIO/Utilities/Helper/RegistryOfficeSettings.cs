@@ -2132,9 +2132,9 @@ namespace FENDALIO.Utilities.Helper
                     // AddNotUpdate writes only when no value of that name exists yet, so a value
                     // already on the machine is left as it is.
                     if (operation == Constants.DynamicSettingOperationType.AddOrUpdate
-                        || (operation == Constants.DynamicSettingOperationType.AddNotUpdate && !RegKeyExists(subKey, keyname)))
+                        || (operation == Constants.DynamicSettingOperationType.AddNotUpdate && !HasRegistryValue(subKey, keyname)))
                     {
-                        if (RegKeyExists(subKey, keyname))
+                        if (HasRegistryValue(subKey, keyname))
                         {
                             var type = subKey.GetValueKind(keyname);
                             // A value whose stored kind differs from the requested one is deleted
@@ -2151,7 +2151,7 @@ namespace FENDALIO.Utilities.Helper
                         // convert to that kind or SetValue throws.
                         subKey.SetValue(keyname, keyvalue, (RegistryValueKind)keytype);
                     }
-                    else if (operation == Constants.DynamicSettingOperationType.Delete && RegKeyExists(subKey, keyname))
+                    else if (operation == Constants.DynamicSettingOperationType.Delete && HasRegistryValue(subKey, keyname))
                     {
                         subKey.DeleteValue(keyname);
                     }
@@ -2159,10 +2159,10 @@ namespace FENDALIO.Utilities.Helper
             }
         }
         /// <summary>
-        /// Tests for a value, not a subkey, despite the name. A value whose data is null would
+        /// Tests for a value, not a subkey. A value whose data is null would
         /// still report as absent.
         /// </summary>
-        private static bool RegKeyExists(RegistryKey key, string keyName)
+        private static bool HasRegistryValue(RegistryKey key, string keyName)
         {
             return key.GetValue(keyName) != null;
         }
