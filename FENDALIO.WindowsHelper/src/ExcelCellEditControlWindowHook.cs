@@ -28,7 +28,7 @@ namespace FENDALIO.WindowsHelper
         /// <returns>Handle of the window to subclass.</returns>
         protected override IntPtr FindWindowHandle()
         {
-            // step 1.1 - find the XLDESK window excel child window
+            // find the XLDESK window excel child window
             IntPtr parent = User32.FindWindowEx(this.ExcelApplicationHwnd, IntPtr.Zero, "XLDESK", string.Empty);
 
             // Zero is returned when either level is missing, which makes InitObservation throw.
