@@ -7,8 +7,8 @@ namespace FENDALIO.IO
     /// </summary>
     public class GlobalReaderWriterLock
     {
-        private Mutex _m;
-        private Semaphore _s;
+        private Mutex _mutex;
+        private Semaphore _semaphore;
         private int _maxReaders;
 
         /// <summary>
@@ -29,20 +29,20 @@ namespace FENDALIO.IO
             _maxReaders = maxConcurrentReaders;
             // The prefixes keep the mutex and semaphore names distinct, because both are derived
             // from the same base name.
-            _m = new Mutex(false, "m" + name);
-            _s = new Semaphore(maxConcurrentReaders, maxConcurrentReaders, "s" + name);
+            _mutex = new Mutex(false, "m" + name);
+            _semaphore = new Semaphore(maxConcurrentReaders, maxConcurrentReaders, "s" + name);
         }
 
         public void AcquireReaderLock()
         {
             // An abandoned mutex is still acquired by this thread, so the wait is treated as
             // successful.
-            try { _m.WaitOne(); }
+            try { _mutex.WaitOne(); }
             catch (AbandonedMutexException) { }
             // The mutex is held only while the semaphore slot is taken, so new readers queue up
             // behind a waiting writer.
-            _s.WaitOne();
-            _m.ReleaseMutex();
+            _semaphore.WaitOne();
+            _mutex.ReleaseMutex();
         }
 
         /// <summary>
@@ -50,29 +50,29 @@ namespace FENDALIO.IO
         /// </summary>
         public void AcquireWriterLock()
         {
-            try { _m.WaitOne(); }
+            try { _mutex.WaitOne(); }
             catch (AbandonedMutexException) { }
-            _s.WaitOne();
+            _semaphore.WaitOne();
             // Release returns the count before releasing, so _maxReaders - 1 means no other reader
             // holds a slot.
-            int readers = _s.Release();
+            int readers = _semaphore.Release();
             while (readers < _maxReaders - 1)
             {
                 // Keep waiting till we can own them all.
                 Thread.Sleep(50);
-                _s.WaitOne();
-                readers = _s.Release();
+                _semaphore.WaitOne();
+                readers = _semaphore.Release();
             }
         }
 
         public void ReleaseReaderLock()
         {
-            _s.Release();
+            _semaphore.Release();
         }
 
         public void ReleaseWriterLock()
         {
-            _m.ReleaseMutex();
+            _mutex.ReleaseMutex();
         }
     }
 }
