@@ -56,18 +56,18 @@ namespace FENDALIO.OfficeAutomation
 
                 // Allocate memory to store the results of the COM object IDs describing active Excel instances
                 var numFetched = IntPtr.Zero;
-                IEnumMoniker db;
+                IEnumMoniker enumMoniker;
                 var monikers = new IMoniker[1];
                 IBindCtx bindCtx = null;
 
                 // Obtain a special collection to allow for easier lookup of the ROT objects
-                table.EnumRunning(out db);
+                table.EnumRunning(out enumMoniker);
 
                 // Reset the returned enumeration to ensure it is at the begining
-                db.Reset();
+                enumMoniker.Reset();
 
                 // Enumerate all objects in the same scan
-                while (db.Next(1, monikers, numFetched) == 0)
+                while (enumMoniker.Next(1, monikers, numFetched) == 0)
                 {
                     try
                     {
