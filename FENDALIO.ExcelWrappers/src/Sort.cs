@@ -1,5 +1,4 @@
 using Office = Microsoft.Office.Core;
-using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 
 namespace FENDALIO.ExcelWrappers
@@ -35,7 +34,7 @@ namespace FENDALIO.ExcelWrappers
         /// Header controls whether Excel treats the first row or column as a header; Guess lets
         /// Excel decide.
         /// </summary>
-        public Xv.ExcelYesNoGuess Header
+        public OfficeWrapperEnums.ExcelYesNoGuess Header
         {
             get { return (OfficeWrapperEnums.ExcelYesNoGuess)WrappedObject.Header; }
             set { WrappedObject.Header = (Microsoft.Office.Interop.Excel.XlYesNoGuess)value; }
@@ -50,13 +49,13 @@ namespace FENDALIO.ExcelWrappers
         /// <summary>
         /// Orientation decides whether sorting works on rows or on columns.
         /// </summary>
-        public Xv.ExcelSortOrientation Orientation
+        public OfficeWrapperEnums.ExcelSortOrientation Orientation
         {
             get { return (OfficeWrapperEnums.ExcelSortOrientation)WrappedObject.Orientation; }
             set { WrappedObject.Orientation = (Microsoft.Office.Interop.Excel.XlSortOrientation)value; }
         }
 
-        public Xv.ExcelSortMethod SortMethod
+        public OfficeWrapperEnums.ExcelSortMethod SortMethod
         {
             get { return (OfficeWrapperEnums.ExcelSortMethod)WrappedObject.SortMethod; }
             set { WrappedObject.SortMethod = (Microsoft.Office.Interop.Excel.XlSortMethod)value; }

@@ -1,5 +1,4 @@
 using System;
-using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 
 namespace FENDALIO.ExcelWrappers
@@ -31,19 +30,19 @@ namespace FENDALIO.ExcelWrappers
         {
         }
 
-        public Xv.ExcelSortDataOption DataOption
+        public OfficeWrapperEnums.ExcelSortDataOption DataOption
         {
             get { return (OfficeWrapperEnums.ExcelSortDataOption)WrappedObject.DataOption; }
             set { WrappedObject.DataOption = (Microsoft.Office.Interop.Excel.XlSortDataOption)value; }
         }
 
-        public Xv.ExcelSortOrder Order
+        public OfficeWrapperEnums.ExcelSortOrder Order
         {
             get { return (OfficeWrapperEnums.ExcelSortOrder)WrappedObject.Order; }
             set { WrappedObject.Order = (Microsoft.Office.Interop.Excel.XlSortOrder)value; }
         }
 
-        public Xv.ExcelSortOn SortOn
+        public OfficeWrapperEnums.ExcelSortOn SortOn
         {
             get { return (OfficeWrapperEnums.ExcelSortOn)WrappedObject.SortOn; }
             set { WrappedObject.SortOn = (Microsoft.Office.Interop.Excel.XlSortOn)value; }

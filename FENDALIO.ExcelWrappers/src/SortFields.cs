@@ -1,6 +1,5 @@
 using System;
 using MITEZA.Localization;
-using Xv = FENDALIO.OfficeWrappers.OfficeWrapperEnums;
 using FENDALIO.ComWrappers;
 using System.Collections.Generic;
 
@@ -59,7 +58,7 @@ namespace FENDALIO.ExcelWrappers
         {
             return GetEnumerator();
         }
-        public SortField Add(Range key, Xv.ExcelSortOn sortOn, Xv.ExcelSortOrder order, Object customOrder, Xv.ExcelSortDataOption dataOption)
+        public SortField Add(Range key, OfficeWrapperEnums.ExcelSortOn sortOn, OfficeWrapperEnums.ExcelSortOrder order, Object customOrder, OfficeWrapperEnums.ExcelSortDataOption dataOption)
         {
             // The raw range is passed to Excel, and the key wrapper still owns it.
             return SortField.CreateWrapper(WrappedObject.Add(key.GetUnsafeRange(), sortOn, order, customOrder, dataOption));
