@@ -1136,7 +1136,7 @@ namespace FENDALIO.ExcelWrappers
                 // StatusBar returns Boolean false while Excel shows its own text. Any other value,
                 // text included, means custom text is set. The check compares the string forms, so
                 // "False" matches.
-                return !this.WrappedObject.StatusBar.ToString().Equals(((Boolean)false).ToString());
+                return !this.WrappedObject.StatusBar.ToString().Equals(false.ToString());
             }
             set
             {

@@ -218,7 +218,7 @@ namespace FENDALIO.ExcelWrappers
         }
 
         // The cursor is saved and set with no NoChange check, so Pop always restores it.
-        _oldPointer = (FENDALIO.OfficeWrappers.OfficeWrapperEnums.ExcelMousePointer)_excelApplication.Cursor;
+        _oldPointer = _excelApplication.Cursor;
         _excelApplication.Cursor = _pointer;
 
         if (MaintainSelection)
@@ -388,8 +388,8 @@ namespace FENDALIO.ExcelWrappers
                 ecOptions.BackgroundChecking = _oldBackgroundErrorChecking;
           }
           
-          if (_displayCommentIndicator != ExcelCommentDisplayMode.NoChange && _excelApplication.DisplayCommentIndicator != (OfficeWrapperEnums.ExcelCommentDisplayMode)_oldDisplayCommentIndicator)
-            _excelApplication.DisplayCommentIndicator = (OfficeWrapperEnums.ExcelCommentDisplayMode)_oldDisplayCommentIndicator;
+          if (_displayCommentIndicator != ExcelCommentDisplayMode.NoChange && _excelApplication.DisplayCommentIndicator != _oldDisplayCommentIndicator)
+            _excelApplication.DisplayCommentIndicator = _oldDisplayCommentIndicator;
 
           if (_activeWindowView != ExcelWindowView.NoChange)
           {
@@ -405,8 +405,8 @@ namespace FENDALIO.ExcelWrappers
           if (_iteration != ExcelStatus.NoChange && _workbook != null && _excelApplication.Iteration != _oldIteration)
             _excelApplication.Iteration = _oldIteration;
 
-          if (_calculation != ExcelCalculationStatus.NoChange && _workbook != null && _excelApplication.Calculation != ((OfficeWrapperEnums.ExcelCalculation)_oldCalculation))
-            _excelApplication.Calculation = (OfficeWrapperEnums.ExcelCalculation)_oldCalculation;
+          if (_calculation != ExcelCalculationStatus.NoChange && _workbook != null && _excelApplication.Calculation != _oldCalculation)
+            _excelApplication.Calculation = _oldCalculation;
 
           if (_displayGrid != ExcelStatus.NoChange)
           {

@@ -9,18 +9,18 @@ namespace FENDALIO.Interfaces
     {
         public static readonly HashSet<int> CommandIds = new HashSet<int>()
         {
-            (int)WordCommandIds.NativeOpenFile,
-            (int)WordCommandIds.NativeCloseDocument,
-            (int)WordCommandIds.NativeDecreaseFontSize,
-            (int)WordCommandIds.NativeIncreaseFontSize,
-            (int)WordCommandIds.NativeSplitDocumentWindow,
-            (int)WordCommandIds.NativeRemoveDocumentWindowSplit2,
-            (int)WordCommandIds.NativeGotoPreviousChanges,
-            (int)WordCommandIds.NativePrintPreview,
-            (int)WordCommandIds.NativePrintPreview,
-            (int)WordCommandIds.NativeSwitchCase,
-            (int)WordCommandIds.NativeSubscript,
-            (int)WordCommandIds.NativeSuperscript
+            WordCommandIds.NativeOpenFile,
+            WordCommandIds.NativeCloseDocument,
+            WordCommandIds.NativeDecreaseFontSize,
+            WordCommandIds.NativeIncreaseFontSize,
+            WordCommandIds.NativeSplitDocumentWindow,
+            WordCommandIds.NativeRemoveDocumentWindowSplit2,
+            WordCommandIds.NativeGotoPreviousChanges,
+            WordCommandIds.NativePrintPreview,
+            WordCommandIds.NativePrintPreview,
+            WordCommandIds.NativeSwitchCase,
+            WordCommandIds.NativeSubscript,
+            WordCommandIds.NativeSuperscript
         };
     }
 

@@ -68,7 +68,7 @@ namespace FENDALIO.ExcelWrappers.Utils
                                 {
                                     using (var en = 
                                         new FENDALIO.Utilities.EnumeratorWithCurrentValidation<Range>(
-                                            (IEnumerator<Range>) items.GetEnumerator()))
+                                            items.GetEnumerator()))
                                     {
                                         // The enumerator has to be positioned on the first item
                                         // before FetchGroup reads Current.

@@ -182,7 +182,7 @@ namespace FENDALIO.Notification
             // 
             // noButton
             // 
-            noButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            noButton.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
             noButton.Location = new System.Drawing.Point(362, 67);
             noButton.Name = "noButton";
             noButton.Size = new System.Drawing.Size(75, 23);
@@ -193,7 +193,7 @@ namespace FENDALIO.Notification
             // 
             // yesButton
             // 
-            yesButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            yesButton.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
             yesButton.Location = new System.Drawing.Point(281, 67);
             yesButton.Name = "yesButton";
             yesButton.Size = new System.Drawing.Size(75, 23);
@@ -204,8 +204,8 @@ namespace FENDALIO.Notification
             // 
             // messageText
             // 
-            messageText.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            messageText.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right));
             messageText.Location = new System.Drawing.Point(13, 13);
             messageText.Name = "message";
             messageText.Size = new System.Drawing.Size(424, 48);
