@@ -42,7 +42,7 @@ namespace MITEZA.StylesAndCyclesApi
             if (_listFormatChanges.Count <= 0)
             {
                 isValidationSuccess = false;
-                if (((QuickKeyManager)ExcelQuickKeyManager.Instance).KeyBindingsByCommandId.TryGetValue(ExcelCommandIds.ApplyCapturedStyles, out var quikelKeyBinding))
+                if (ExcelQuickKeyManager.Instance.KeyBindingsByCommandId.TryGetValue(ExcelCommandIds.ApplyCapturedStyles, out var quikelKeyBinding))
                 {
                     if (!string.IsNullOrEmpty(quikelKeyBinding.KeyMask))
                     {

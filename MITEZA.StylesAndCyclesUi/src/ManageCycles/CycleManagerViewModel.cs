@@ -581,7 +581,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
 
             if (cycleEditor != null)
             {
-                var parent = (parentVisual.GetParentHostForm() as BaseOfficeWinHost);
+                var parent = parentVisual.GetParentHostForm();
                 cycleEditor.FormStyle = FormBorderStyle.FixedSingle;
                 cycleEditor.Minimize = false;
                 cycleEditor.Maximize = false;
@@ -600,7 +600,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
             //We must disable the parent because if we just assign the edit quickkeys to the same parent as the Manage Cycles that doesn't match the sdk style and causes the mouse events to be obfuscated by the Parent form.
             var focusedControl = parameters[0] as Visual;
             var _quickKey = parameters[1] as QuickKeyViewModel;
-            var parent = focusedControl.GetParentHostForm() as BaseOfficeWinHost;
+            var parent = focusedControl.GetParentHostForm();
             EditQuickKeyView quickKeyView = new EditQuickKeyView(_quickKey, _adapter);
             parent.SetParentStyle(false);
             // Retry means the user chose to edit the key that was unassigned by the change. That
@@ -630,7 +630,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
             var source = parameters[0] as Visual;
             var quickKey = parameters[1] as QuickKeyViewModel;
 
-            var mainWinHost = source.GetParentHostForm() as BaseOfficeWinHost;
+            var mainWinHost = source.GetParentHostForm();
             ConfirmationDialogViewWithTitle confrmMsg = new ConfirmationDialogViewWithTitle("");
             confrmMsg.DataContext = new ConfirmationDialogWithTitleViewModel(ResourceStrings.CustomCycleEditor_RemoveCycle,
                                         String.Format(ResourceStrings.CustomCycleEditor_RemoveCycleConfirmation, quickKey.Caption));
@@ -661,7 +661,7 @@ namespace MITEZA.StylesAndCyclesUi.ManageCycles
 
             if (cycleEditor != null)
             {
-                var parent = (parameters[0] as Visual).GetParentHostForm() as BaseOfficeWinHost;
+                var parent = (parameters[0] as Visual).GetParentHostForm();
                 cycleEditor.FormStyle = FormBorderStyle.FixedSingle;
                 cycleEditor.Minimize = false;
                 cycleEditor.Maximize = false;
