@@ -42,11 +42,11 @@ namespace MITEZA.StylesAndCyclesApi
             if (_listFormatChanges.Count <= 0)
             {
                 isValidationSuccess = false;
-                if (ExcelQuickKeyManager.Instance.KeyBindingsByCommandId.TryGetValue(ExcelCommandIds.ApplyCapturedStyles, out var quikelKeyBinding))
+                if (ExcelQuickKeyManager.Instance.KeyBindingsByCommandId.TryGetValue(ExcelCommandIds.ApplyCapturedStyles, out var quickKeyBinding))
                 {
-                    if (!string.IsNullOrEmpty(quikelKeyBinding.KeyMask))
+                    if (!string.IsNullOrEmpty(quickKeyBinding.KeyMask))
                     {
-                        string keystr =  QuickKeyManager.GetParsedAndFormattedKeyCombination(quikelKeyBinding.KeyMask, "+", true, false);
+                        string keystr =  QuickKeyManager.GetParsedAndFormattedKeyCombination(quickKeyBinding.KeyMask, "+", true, false);
                         var message = string.Format(ResourceStrings.PaintBrush_cycle_StyleApply_Warning, keystr);
                         ToastNotificationManager.Instance.Show(message, ToastNotificationType.Warning);
                     }                    
