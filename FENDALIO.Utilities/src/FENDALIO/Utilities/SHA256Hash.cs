@@ -4,14 +4,14 @@ namespace FENDALIO.Utilities
     using System.Security.Cryptography;
     public static class SHA256Hash
     {
-        public static string GetSHA2565Hash(string input)
+        public static string GetSHA256Hash(string input)
         {
             using (SHA256 sha256Hash = SHA256.Create())
             {
-                return GetSHA2565Hash(sha256Hash, input);
+                return GetSHA256Hash(sha256Hash, input);
             }
         }
-        private static string GetSHA2565Hash(SHA256 sha256Hash, string input)
+        private static string GetSHA256Hash(SHA256 sha256Hash, string input)
         {
             // The text is hashed as UTF-8 and written as 64 lowercase hex characters; a null input
             // throws.
