@@ -417,13 +417,13 @@ namespace FENDALIO.ExcelWrappers
             }
             return null;
         }
-        public void SetChartTitle(string t)
+        public void SetChartTitle(string title)
         {
             // A chart without a title gives null here, so the title must exist before this is
             // called.
             using (IChartTitle chartTitle = ChartTitle)
             {
-                chartTitle.Caption = t;
+                chartTitle.Caption = title;
             }
         }
 

@@ -352,10 +352,10 @@ namespace FENDALIO.ExcelWrappers
         /// Border color is set before fill color, so the border keeps its change even if setting
         /// the fill throws.
         /// </summary>
-        public void SetRGBColor(int p)
+        public void SetRGBColor(int rgbColor)
         {
-            BorderColor = p;
-            FillColor = p;
+            BorderColor = rgbColor;
+            FillColor = rgbColor;
         }
 
         public string Name

@@ -120,7 +120,7 @@ namespace MITEZA.WordDocumentToolsUi.Designer
 			return OfficeWrapperEnums.WordLineSpacing.Single;
 		}
 
-		public void SetLineSpacingValue(OfficeWrapperEnums.WordLineSpacing wdLineSpaceAtLeast, double v)
+		public void SetLineSpacingValue(OfficeWrapperEnums.WordLineSpacing rule, double lineSpacing)
 		{
 			throw new NotImplementedException();
 		}

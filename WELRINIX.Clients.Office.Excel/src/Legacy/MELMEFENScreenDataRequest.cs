@@ -78,8 +78,7 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
                 object[] parameters = requestsArray[i].Parameters;
                 String strScreenId = parameters[0].ToString();
 
-                //H58857: remove IQS from screenId.
-                //TFS13898
+                //remove IQS from screenId.
                if (strScreenId.StartsWith("IQS", System.StringComparison.InvariantCultureIgnoreCase))
                {
                    // For example, "IQS1234" becomes "1234" before Convert.ToInt32. Any id that is
