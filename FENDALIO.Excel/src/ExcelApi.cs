@@ -789,7 +789,7 @@ namespace FENDALIO.Excel
             // Quick-key undo runs only when the registry setting is Off.
             if (RegistryOfficeSettings.Default.DisableQuickKeyUndoInExcel == RegistryOfficeSettings.DisableQuickKeyUndoInExcelEnum.Off)
             {
-                UndoService.ExecuteUndo((Application)_application);
+                UndoService.ExecuteUndo(_application);
             }
         }
 

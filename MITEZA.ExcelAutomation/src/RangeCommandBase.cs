@@ -540,7 +540,7 @@ namespace MITEZA.ExcelAutomation
                 // run starts without it.
                 if (SheetChangeEventTarget != null)
                 {
-                    ((ComWrapperBase)SheetChangeEventTarget).Dispose();
+                    SheetChangeEventTarget.Dispose();
                     SheetChangeEventTarget = null;
                 }
             }

@@ -35,7 +35,7 @@ namespace MITEZA.Trace
                 _application.ScreenUpdating = false;
                 // The root uses a null address and start -1 because it comes from no formula
                 // token. Its address is built from the range itself.
-                var root = (IExpression)GetTraceModelFromRange(sourceCell, null, true, null, -1, string.Empty);
+                var root = GetTraceModelFromRange(sourceCell, null, true, null, -1, string.Empty);
                 FormulaCell rootCell = root as FormulaCell;
                 if (rootCell != null)
                 {

@@ -47,7 +47,7 @@ namespace MITEZA.TraceUi
             : this(rootUI, helper)
         {
             OriginalFormula  = targetCell.Value;
-            CellAddress      = ((MITEZA.Trace.Models.ExcelSheetObject)targetCell.Model).AddressData;
+            CellAddress      = targetCell.Model.AddressData;
             DisplayAddress   = targetCell.DisplayAddress;
             FullAddress      = targetCell.FullAddress;
             IndentationValue = targetCell.IndentationValue;

@@ -344,7 +344,7 @@ namespace MITEZA.WordOfficeToolsManagerApi
                     // ToDictionary throws ArgumentException if two default bindings share a
                     // CommandId, and that would make every read of this property fail. The
                     // instance is cast to QuickKeyManager before GetDefaultKeyBindings is called.
-                    _defaultKeyBindings = ((QuickKeyManager)WordQuickKeyManager.Instance).GetDefaultKeyBindings().BindingsList.ToDictionary(binding => binding.CommandId);
+                    _defaultKeyBindings = WordQuickKeyManager.Instance.GetDefaultKeyBindings().BindingsList.ToDictionary(binding => binding.CommandId);
                 }
                 return _defaultKeyBindings;
             }

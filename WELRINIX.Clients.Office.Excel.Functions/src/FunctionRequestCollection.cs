@@ -97,7 +97,7 @@ namespace WELRINIX.Clients.Office.Excel.Functions
                 return null;
             }
             var data = (ExcelDataResponse)single;
-            string site = ((Worksheet)request.Site.Worksheet).Name + "!" + request.Site.get_Address(false, false, XlReferenceStyle.xlA1, false, Type.Missing);
+            string site = request.Site.Worksheet.Name + "!" + request.Site.get_Address(false, false, XlReferenceStyle.xlA1, false, Type.Missing);
             return new object[] { request.Name, data.ErrorMessage, data.Severity, site, data.ThrottleActionType };
         }
 

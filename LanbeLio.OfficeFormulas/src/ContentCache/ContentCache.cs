@@ -2089,7 +2089,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
 
                                 Field itemField = ReflectionCache.GetNewObject<Field>();
                                 itemField.CacheParent = this;
-                                itemField.ItemParent = (CacheItemBase)itemLookup[itemId];
+                                itemField.ItemParent = itemLookup[itemId];
                                 itemField.Populate(rdr);
                                 itemLookup[itemId].SetField(itemField);
                             }
@@ -2115,7 +2115,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                         {
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
+                                            binaryObject.ItemParent = itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
                                             binaryObject.Populate(rdr, true);
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
@@ -2136,7 +2136,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.Populate(rdr);
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[binaryObject.ItemId];
+                                            binaryObject.ItemParent = itemLookup[binaryObject.ItemId];
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
                                     }
@@ -2299,7 +2299,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
 
                                 Field itemField = ReflectionCache.GetNewObject<Field>();
                                 itemField.CacheParent = this;
-                                itemField.ItemParent = (CacheItemBase)itemLookup[itemId];
+                                itemField.ItemParent = itemLookup[itemId];
                                 itemField.Populate(rdr);
                                 itemLookup[itemId].SetField(itemField);
                             }
@@ -2323,7 +2323,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                         {
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
+                                            binaryObject.ItemParent = itemLookup[rdr.GetInt32(rdr.GetOrdinal(Schema.ItemBinaryField_tbl.Columns.ItemId))];
                                             binaryObject.Populate(rdr, true);
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
@@ -2344,7 +2344,7 @@ inner join {14} pcr on i.{3} = pcr.{15}",
                                             BinaryField binaryObject = ReflectionCache.GetNewObject<BinaryField>();
                                             binaryObject.Populate(rdr);
                                             binaryObject.CacheParent = this;
-                                            binaryObject.ItemParent = (CacheItemBase)itemLookup[binaryObject.ItemId];
+                                            binaryObject.ItemParent = itemLookup[binaryObject.ItemId];
                                             itemLookup[binaryObject.ItemId].SetField(binaryObject);
                                         }
                                     }

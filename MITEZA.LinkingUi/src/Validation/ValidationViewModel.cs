@@ -50,7 +50,7 @@ namespace MITEZA.LinkingUi.Validation
         {
             // Design-time data for the view, built from a mock adapter. This path never sets a
             // command or a pub/sub subscription.
-            _adapter = new MockLinkingAdapter() as ILinkingAdapter;
+            _adapter = new MockLinkingAdapter();
             _appType = OfficeApplicationType.EXCEL;
 
             string linkingValidationResults = _adapter.ValidateAllLinks(true);

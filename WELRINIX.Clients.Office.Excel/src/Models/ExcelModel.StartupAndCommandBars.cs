@@ -132,7 +132,7 @@ namespace WELRINIX.Clients.Office.Excel.Models
                 ex.HandleException(false, false);
             }
 
-            ((RemoteObject)FunctionModel).Dispose();
+            FunctionModel.Dispose();
         }
 
         #region [Process Tool Events]

@@ -91,7 +91,7 @@ namespace WELRINIX.Clients.Office.Excel.Views
             // Disposing through ProductQueryProvider forces the lazy provider to be created if it
             // never was, and the cast throws if the provider does not implement IDisposable.
             base.DisposeManaged();
-            ((IDisposable)this.ProductQueryProvider).Dispose();
+            this.ProductQueryProvider.Dispose();
         }
     }
 }

@@ -231,7 +231,7 @@ namespace Microsoft.Office.Interop.Word
 
         public void Delete() => Table.Remove(this);
 
-        public void Select() => ((CellImpl)Table.CellAt(this, Table.ColumnList[0])).Select();
+        public void Select() => Table.CellAt(this, Table.ColumnList[0]).Select();
     }
 
     public partial class ColumnImpl

@@ -57,8 +57,8 @@ namespace Suite.Tests.ProductQuery
                 File.WriteAllText(settingsFile, "<configuration><appSettings><MinimumRequiredIEVersion>4.0.0.0</MinimumRequiredIEVersion><LanbeLioHostName>127.0.0.1</LanbeLioHostName></appSettings></configuration>");
             }
             this.Application = new Microsoft.Office.Interop.Excel.ApplicationClass();
-            var comAddIn = ((COMAddInsStandIn)this.Application.COMAddInsObject).Add("WELRINIX.Clients.Office.Excel.ExcelAddIn", null, "Excel");
-            ((COMAddInsStandIn)this.Application.COMAddInsObject).Add("MITEZA.ExcelShell", null, "shell").Connect = true;
+            var comAddIn = this.Application.COMAddInsObject.Add("WELRINIX.Clients.Office.Excel.ExcelAddIn", null, "Excel");
+            this.Application.COMAddInsObject.Add("MITEZA.ExcelShell", null, "shell").Connect = true;
             this.AddIn = (AddInBase)new WELRINIX.Clients.Office.Excel.Interop.ExcelActivator().AddIn;
             this.AddIn.OnConnection(this.Application, ext_ConnectMode.ext_cm_Startup, comAddIn, ref this.custom);
             this.Model = (OfficeModel)((IOfficeModelProvider)this.AddIn).Model;

@@ -184,7 +184,7 @@ namespace FENDALIO.ExcelLinking
 						NumberOfLinks = _sourceFileDetailsList[i].NumberOfLinks,
 						NameRangeCount = _sourceFileDetailsList[i].NameRangeCount
 					};
-					json.SourceFiles.Add("SourceFile" + (i + 1).ToString(), (IKibanaDto)value);
+					json.SourceFiles.Add("SourceFile" + (i + 1).ToString(), value);
 				}
 				sourceDetails = JsonConvert.SerializeObject(json, Newtonsoft.Json.Formatting.Indented);
 			}

@@ -69,7 +69,7 @@ namespace FENDALIO.Linking
             // A link with no address and no GUID has nothing to match on.
             if (String.IsNullOrEmpty(ld.LinkInfo.Address) && !hasGuid) return;
 
-            ComApiOfficeAutomator<Application, Workbook> excelAutomator = (ComApiOfficeAutomator<Application, Workbook>) ExcelComApiAutomator.GetFromContext();
+            ComApiOfficeAutomator<Application, Workbook> excelAutomator = ExcelComApiAutomator.GetFromContext();
             // Opens the workbook if it is not already open. The time spent doing this is included
             // in the stopwatch figure.
             var wb = excelAutomator.GetOrOpenFile(ld.LinkInfo.FullFileName, false);

@@ -101,7 +101,7 @@ namespace FENDALIO.Word
             // Called once before subscribing so the ribbon also reflects clipboard state that
             // existed before the add-in started.
             OnLinkClipBoardChanged();
-            ((PubSubSharedMemoryClipboard)LinkClipboard.Instance).Subscribe(OnLinkClipBoardChanged);
+            LinkClipboard.Instance.Subscribe(OnLinkClipBoardChanged);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace FENDALIO.Word
         /// </summary>
         void IDisposable.Dispose()
         {
-            ((PubSubSharedMemoryClipboard)LinkClipboard.Instance).Unsubscribe(OnLinkClipBoardChanged);
+            LinkClipboard.Instance.Unsubscribe(OnLinkClipBoardChanged);
             _applicationWrapper.SelectionChange -= OnSelectionChange;
             // The application wrapper is disposed here as well, so it cannot be used after this
             // object is disposed.

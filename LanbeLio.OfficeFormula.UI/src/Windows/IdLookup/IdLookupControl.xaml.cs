@@ -69,7 +69,7 @@ namespace LanbeLio.OfficeFormula.UI.Windows.IdLookup
             get
             {
                 // Combo index 0 means primary ticker, and any other index means identifier.
-                var outputType = (IdOutputType) (cbOutputId.SelectedIndex == 0 ? IdOutputType.PrimaryTicker : IdOutputType.IqId);
+                var outputType = cbOutputId.SelectedIndex == 0 ? IdOutputType.PrimaryTicker : IdOutputType.IqId;
                 return mSelectedResults.Select(GetIdResultProjection(outputType, false));
             }
         }

@@ -33,7 +33,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
             {
                 using (var activeCell = Addin.Default.GlobalApplicationWapper_DoNotDispose.GetActiveCell())
                 {
-                    _formulaLocation = (Address)activeCell.Address;
+                    _formulaLocation = activeCell.Address;
                     _outputLayouts = new List<ListBoxItem<string, ArrayLayout>>()
                     {
                         new ListBoxItem<string, ArrayLayout>(LocalString.Get("Excel_General_ApplyAcrossRow"),ArrayLayout.Across),
@@ -78,7 +78,7 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder.ViewModels
                 // list items and storing its name.
                 var excelLayout = LanbeLio.OfficeFormulas.FormulaBuilder.Util.ArrayLayoutConverter.Convert(value);
                 this.SelectedOutputLayout = OutputLayouts.FirstOrDefault(lbi => lbi.Value == excelLayout);
-                _formProperties.SetProperty("OutputOptionsLayout", ((ArrayLayout)excelLayout).ToString());
+                _formProperties.SetProperty("OutputOptionsLayout", excelLayout.ToString());
             }
         }
 

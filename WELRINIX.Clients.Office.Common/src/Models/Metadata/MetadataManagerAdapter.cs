@@ -85,7 +85,7 @@ namespace WELRINIX.Clients.Office.Common.Models.Metadata
                 var metadataType = (MetadataType)Enum.Parse(typeof(MetadataType), type, true);
                 // Null metadata returns null to the caller rather than a JSON "null" string.
                 object metadata = this.metadataManager.GetObject<object>(metadataType, key);
-                return metadata == null ? null : (string)metadata.ToJson();
+                return metadata == null ? null : metadata.ToJson();
             }
             catch (Exception ex)
             {

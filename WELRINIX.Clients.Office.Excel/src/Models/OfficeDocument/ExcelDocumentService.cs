@@ -373,7 +373,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.OfficeDocument {
 					// The first argument is the function's dispatch id and the rest are its
 					// parameters, so a result of four items gives three parameters.
 					object[] parameters = new object[auditDataArguments.Length - 1];
-					Array.Copy((Array) auditDataArguments, 1, (Array) parameters, 0, auditDataArguments.Length - 1);
+					Array.Copy(auditDataArguments, 1, parameters, 0, auditDataArguments.Length - 1);
 					descriptor.Parameters = parameters;
 
 					descriptor.FunctionDispId = (int) auditDataArguments[0];

@@ -158,7 +158,7 @@ namespace FENDALIO.ExcelLinking.Api
                 automationContextManager.SetActiveFor(typeof(BackGroundExcelComAutomator));
                 // Opens the file in a background Excel if it isn't already open; the workbook and
                 // application wrappers are disposed after loading.
-                using (Workbook openWorkbook = ((BackGroundExcelComAutomator)BackGroundExcelComAutomator.GetFromContext()).GetOrOpenFile(filename, false))
+                using (Workbook openWorkbook = BackGroundExcelComAutomator.GetFromContext().GetOrOpenFile(filename, false))
                 {
                     using (Application app = openWorkbook.Application)
                     {

@@ -62,7 +62,7 @@ namespace FENDALIO.WordLinking.DestinationWrappers
         {
             // Reads the "MELMEFENId" tag stored on the range; whatever GetTag returns for an absent tag
             // is passed straight through.
-            get { return ((ITags)Tags).GetTag("MELMEFENId"); }
+            get { return Tags.GetTag("MELMEFENId"); }
         }
 
         /// <summary>

@@ -1169,8 +1169,8 @@ namespace FENDALIO.WordLinking.LinkDestinations
                     SourceType = linkInfo.SourceType,
                     DestinationParentSize = ((WordPictureLinkDestination)linkDestination)._pageDimensions,
                     DestinationLink = linkDestination,
-                    DestinationTop = (float)top,
-                    DestinationLeft = (float)left,
+                    DestinationTop = top,
+                    DestinationLeft = left,
                     LinkOperation = LinkOperation.Update,
                 };
                 newImageDimensions = ImageSizeHelper.GetDimensionsOfNewImage(imageHelperInputArgs);

@@ -283,7 +283,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                     // Unquoted text is treated as a cell address. If it does not parse, nothing
                     // changes and the previous state and Value remain.
                     ICellReference cellReference = null;
-                    if (ServiceLocator.Current.GetInstance<ICellReferenceProvider>().TryParse((string)parameterSource.DisplayValue, out cellReference))
+                    if (ServiceLocator.Current.GetInstance<ICellReferenceProvider>().TryParse(parameterSource.DisplayValue, out cellReference))
                     {
                         CellReference = cellReference;
                     }

@@ -133,7 +133,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                     base.Reset();
 
                     ICellReference cellReference = null;
-                    if (ServiceLocator.Current.GetInstance<ICellReferenceProvider>().TryParse((string)parameterSource.DisplayValue, out cellReference))
+                    if (ServiceLocator.Current.GetInstance<ICellReferenceProvider>().TryParse(parameterSource.DisplayValue, out cellReference))
                     {
                         CellReference = cellReference;
                     }

@@ -163,7 +163,7 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels.ParametersViewModels
                 if (!inputValue.IsDoubleQuoted)
                 {
                     ICellReference rangeReference = null;
-                    if (ServiceLocator.Current.GetInstance<IRangeReferenceProvider>().TryParse((string)parameterSource.DisplayValue, out rangeReference))
+                    if (ServiceLocator.Current.GetInstance<IRangeReferenceProvider>().TryParse(parameterSource.DisplayValue, out rangeReference))
                     {
                         RangeReference = rangeReference;
                     }

@@ -145,7 +145,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions
                 // When no query is found the fallback tuple still carries the requested name, for
                 // example { 0, null, "Sales", false } for "Sales".
                 return query != null ?
-                    (object[])query.ToFunctionParameter() :
+                    query.ToFunctionParameter() :
                     new object[] { 0, null, queryName, false };
             }
             catch (Exception ex)

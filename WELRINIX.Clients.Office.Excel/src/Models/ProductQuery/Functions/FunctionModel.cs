@@ -364,7 +364,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Functions {
 
     public bool EnableDataRefreshOverwritePrompt {
       get { return OfficeSettingsFolder.GetStoreItemValue<bool>("enableOverwriteDataRefreshPrompt", false); }
-      set { OfficeSettingsFolder.SetStoreItemValue("enableOverwriteDataRefreshPrompt", (bool)value); }
+      set { OfficeSettingsFolder.SetStoreItemValue("enableOverwriteDataRefreshPrompt", value); }
     }
 
     public bool EnableIterationRefresh { get { return MetadataManager.GetObject<bool>(MetadataType.Settings, "EnableIterationRefresh"); } }

@@ -102,7 +102,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                             bool? boolValue = objectArrayWrapper.ObjectArray[numberIndex] as bool?;
                             // Null or a non-bool value shows the No caption, so a missing logical
                             // value is never shown as Yes.
-                            value = boolValue != null ? (bool)boolValue.GetValueOrDefault() ? Resources.UserInterface.YesCaption : Resources.UserInterface.NoCaption : Resources.UserInterface.NoCaption;
+                            value = boolValue != null ? boolValue.GetValueOrDefault() ? Resources.UserInterface.YesCaption : Resources.UserInterface.NoCaption : Resources.UserInterface.NoCaption;
                             break;
 
                         case "bool":

@@ -368,8 +368,8 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 											// is null or equals the header's product query item,
 											// and its original index equals either the header
 											// ordinal or the header position.
-											if (columnKeyGroup.Keys.Any() && !(((object[])columnKeyGroup.Keys)[0] != null
-													&& ((object[])columnKeyGroup.Keys)[0].ToString() != hdr.head.KeyProductQueryItem
+											if (columnKeyGroup.Keys.Any() && !(columnKeyGroup.Keys[0] != null
+													&& columnKeyGroup.Keys[0].ToString() != hdr.head.KeyProductQueryItem
 													|| (columnKeyGroup.OriginalIndex != hdr.head.Ordinal) && (columnKeyGroup.OriginalIndex != hdr.index)))
 												return true;
 
@@ -378,7 +378,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
 												// When the column group does not match, the row
 												// group is checked against the header in the same
 												// way.
-												if (((object[])rowKeyGroup.Keys)[0] == null || ((object[])rowKeyGroup.Keys)[0].ToString() == hdr.head.KeyProductQueryItem)
+												if (rowKeyGroup.Keys[0] == null || rowKeyGroup.Keys[0].ToString() == hdr.head.KeyProductQueryItem)
 													return rowKeyGroup.OriginalIndex == hdr.head.Ordinal || rowKeyGroup.OriginalIndex == hdr.index;
 											}
 

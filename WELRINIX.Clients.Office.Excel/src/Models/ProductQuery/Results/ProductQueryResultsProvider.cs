@@ -39,7 +39,7 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
                 // The row count is read before the rows, so the result set can be created with its
                 // final size and the loop knows when to stop.
                 int totalRows = SerializationUtilities.ReadBinary<int>(responseStream);
-                ProductQueryResults results = new ExcelProductQueryResults(request.conversionInformation, operationRequest, response.HeaderInformation, totalRows, exportService, (object[][])response.SummaryStatistics, response.ExtensionProperties);
+                ProductQueryResults results = new ExcelProductQueryResults(request.conversionInformation, operationRequest, response.HeaderInformation, totalRows, exportService, response.SummaryStatistics, response.ExtensionProperties);
                 // Read once and passed to every AddRow call rather than being queried per row.
                 bool remoteHostEnabled = RemoteHost.IsEnabled;
                 for (int i = 0; i < totalRows; i++)
@@ -64,10 +64,10 @@ namespace WELRINIX.Clients.Office.Excel.Models.ProductQuery.Results
             ProductQueryOperationResponse response = ProductQueryServiceUtilities.ExecuteRequestWithRedirects(factory, clientForRedirect, client => client.ExecuteProductQueryRequest(request)).functionResponses.Single();
             // The row count comes from the length of the result array, because no separate count
             // is sent in buffered mode.
-            ProductQueryResults results = new ExcelProductQueryResults(request.conversionInformation, operationRequest, response.HeaderInformation, ((object[][])response.Results).Length, exportService, (object[][])response.SummaryStatistics, response.ExtensionProperties);
+            ProductQueryResults results = new ExcelProductQueryResults(request.conversionInformation, operationRequest, response.HeaderInformation, response.Results.Length, exportService, response.SummaryStatistics, response.ExtensionProperties);
             bool remoteHostEnabled = RemoteHost.IsEnabled;
             int i = 0;
-            foreach (object[] row in (object[][])response.Results)
+            foreach (object[] row in response.Results)
             {
                 results.AddRow(i++, row, remoteHostEnabled);
             }

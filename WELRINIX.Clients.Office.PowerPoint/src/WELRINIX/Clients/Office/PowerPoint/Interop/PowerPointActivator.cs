@@ -12,7 +12,7 @@ namespace WELRINIX.Clients.Office.PowerPoint.Interop
             // Note: all static Office Add-Ins must have an explicit static constructor to force type-initialization
             // and ensure the bootstrapper gets executed before any other components are used.
 
-            ((Microsoft.Practices.Prism.Bootstrapper) new PowerPointBootstrapper()).Run();
+            new PowerPointBootstrapper().Run();
         }
     }
 }
