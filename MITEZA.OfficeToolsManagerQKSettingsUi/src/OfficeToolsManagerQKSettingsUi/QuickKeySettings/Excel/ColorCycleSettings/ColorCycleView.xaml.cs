@@ -87,10 +87,10 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.ColorCycl
 
 		public ColorCycleViewmodel(QuickKeyViewModel selectedQuickKeyViewModel, IOfficeToolsManagerAdapter adapter, string cycleName, PubSubManager navigator, OTMPageViewModel.CloseDelegate onClose) : base(selectedQuickKeyViewModel, adapter, false, navigator, onClose)
 		{
-			InitializeSettings(cycleName);
 			// Set before InitializeSettings so the fill cycle can clear it; moving this line after
 			// that call would bring the preview text back for fill.
 			PreviewText = ResourceStrings.CustomStyles_StyleEditor_BorderTab_PreviewCell_Text_Caption.ToUpper();
+			InitializeSettings(cycleName);
 			// Theme colours are parsed from the JSON the adapter returns and must be ready before
 			// the cycle is built, since steps may refer to them.
 			ThemeColors = new ObservableCollection<ColorItem>(JsonUtilities.ParseJson<System.Collections.Generic.List<ColorItem>>(adapter.GetThemeColors()));
