@@ -166,9 +166,9 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Shared
             {
                 FormatChangesList formatChangesList = new FormatChangesList();
                 List<FormatChange> formatChangesForSelectedStep = new List<FormatChange>();
-                // Unlike the spreadsheet version, any non-blank custom text counts, whatever the
-                // custom-input flag says.
-                bool bIsCustomInput = !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
+                // Custom text counts only while the custom input is shown and the text is not
+                // blank.
+                bool bIsCustomInput = cycleStep.IsCustomInputEnabled == System.Windows.Visibility.Visible && !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
 
                 if (SettingsModel.FormatStepProperty == SettingsModel.FormatStepValueText && bIsCustomInput)
                 {
@@ -212,10 +212,11 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Shared
         }
 
         /// <summary>
-        /// Clears only the error state; the custom text is kept, unlike in the spreadsheet version.
+        /// Clears the custom text and the error state, as in the spreadsheet version.
         /// </summary>
         private void StepUnCheck(object modelData)
         {
+            (modelData as CycleSettingStepViewModel).CustomInputValue = string.Empty;
             (modelData as CycleSettingStepViewModel).SetError(false);
         }
     }
