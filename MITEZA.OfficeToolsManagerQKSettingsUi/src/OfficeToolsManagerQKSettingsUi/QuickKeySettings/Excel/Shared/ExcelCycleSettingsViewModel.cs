@@ -233,9 +233,9 @@ namespace MITEZA.OfficeToolsManagerQKSettingsUi.QuickKeySettings.Excel.Shared
             {
                 FormatChangesList formatChangesList = new FormatChangesList();
                 List<FormatChange> formatChangesForSelectedStep = new List<FormatChange>();
-                // Custom text counts only while IsCustomInputEnabled is false and the text is not
+                // Custom text counts only while the custom input is shown and the text is not
                 // blank.
-                bool bIsCustomInput = cycleStep.IsCustomInputEnabled != System.Windows.Visibility.Visible && !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
+                bool bIsCustomInput = cycleStep.IsCustomInputEnabled == System.Windows.Visibility.Visible && !string.IsNullOrWhiteSpace(cycleStep.CustomInputValue);
 
                 // When the step property is itself the text value, the custom text replaces the
                 // standard change instead of adding a second entry.
