@@ -74,15 +74,15 @@ namespace MITEZA.OfficeToolsManagerUi
         }
 
         /// <summary>
-        /// Going back and then removing the back entry drops the page just left from history. At
-        /// the first page there is nothing to go back to, so the window closes and disposes itself.
+        /// Going back keeps the earlier pages on the back stack; the page just left goes to the
+        /// forward stack, which the next navigation clears. At the first page there is nothing to
+        /// go back to, so the window closes and disposes itself.
         /// </summary>
         private void NavigateBack(object sender, PubSub.Message e)
         {
             if (_browser.NavigationService.CanGoBack)
             {
                 this._browser.NavigationService.GoBack();
-                this._browser.NavigationService.RemoveBackEntry();
             }
             else
             {
