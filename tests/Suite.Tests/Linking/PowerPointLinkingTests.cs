@@ -360,6 +360,29 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // The links of a read-only copy cannot be listed; once the user is back on the presentation,
+        // asking for its links again lists them.
+        [Fact]
+        public void AFailedListingOfLinksIsBuiltAgainOnTheNextRequest()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (PastedTable(powerPoint))
+            {
+                string path = Path.Combine(Path.GetTempPath(), "LinkedDeck" + Guid.NewGuid().ToString("N") + ".pptx");
+                var host = powerPoint.GetUnsafeApplication();
+                host.ActivePresentation.SaveAs(path);
+                var copy = host.Presentations.Open(path, Microsoft.Office.Core.MsoTriState.msoTrue);
+
+                Assert.ThrowsAny<Exception>(() => ApiPptLinksManager.Instance.PopulateAndGetLinkDestinations(true));
+                copy.Close();
+
+                Assert.Single(ApiPptLinksManager.Instance.PopulateAndGetLinkDestinations());
+            }
+        }
+
         private static string SelectedShape(ApplicationWrapper powerPoint)
         {
             using (var window = powerPoint.ActiveWindow)

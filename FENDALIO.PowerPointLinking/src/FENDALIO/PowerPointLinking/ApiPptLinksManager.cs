@@ -72,9 +72,6 @@ namespace FENDALIO.PowerPointLinking
         private void GetLinkDestinationsFromActivePresentation()
         {
             this.LinkDestinations = new Dictionary<string, ILinkDestination>();
-            // The built flag is set before collection, so if collection throws, a later call
-            // without refreshLinks will not rebuild.
-            this.HasLinkDestinationsBeenBuilt = true;
             using (var presLinkManager = new PresentationLinkManager(_app.ActivePresentation))
             {
                 _destinationFileName = presLinkManager.GetPresentationName();
@@ -90,6 +87,9 @@ namespace FENDALIO.PowerPointLinking
                     }
                 }
             }            
+            // The built flag is set only once collection has finished, so if collection throws, a
+            // later call without refreshLinks rebuilds.
+            this.HasLinkDestinationsBeenBuilt = true;
         }
 
        
