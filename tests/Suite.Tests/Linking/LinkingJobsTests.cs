@@ -112,6 +112,13 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // asked without a workbook, as its default allows, the copy check finds nothing to copy
+        [Fact]
+        public void TheCopyCheckWithoutAWorkbookFindsNothingToCopy()
+        {
+            Assert.False(ExcelLinkManager.IsSelectionValidForCopy());
+        }
+
         [Fact]
         public void ANewerSourceFoundAfterDetectionWasTurnedOffForTheDocumentTurnsItBackOn()
         {

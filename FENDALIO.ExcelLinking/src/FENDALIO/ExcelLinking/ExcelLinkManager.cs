@@ -166,6 +166,12 @@ namespace FENDALIO.ExcelLinking
         /// <returns></returns>
         public static bool IsSelectionValidForCopy(Workbook workbook = null)
         {
+            // Without a workbook there is no selection to copy.
+            if (workbook == null)
+            {
+                return false;
+            }
+
             // for the copy command we will check only on if workbook level protection
             using (Application app = workbook.Application)
             {
