@@ -161,7 +161,7 @@ namespace WELRINIX.Clients.Office.Common.Views
 
             storageFolderProvider = new Lazy<IStorageFolderProviderAdapter>(() =>
             {
-                return new StorageFolderProviderAdapter(officeModel.StorageFolderProvider, browser, officeModel.SecurityProvider);
+                return new StorageFolderProviderAdapter(officeModel.StorageFolderProvider, browser, officeModel.SecurityProvider, officeModel.MetadataManager);
             });
 
             fileProvider = new Lazy<IFileProviderAdapter>(() =>
@@ -697,7 +697,7 @@ namespace WELRINIX.Clients.Office.Common.Views
                 Browser.RegisterServiceWithBrowser("scriptInvoker", new ScriptInvokerWebviewAdapter(scriptInvoker));
                 Browser.RegisterServiceWithBrowser("registryProvider", new RegistryProviderWebviewAdapter(officeModel.RegistryProvider, Browser));
                 Browser.RegisterServiceWithBrowser("messageProvider", new MessageProviderWebViewAdapter(messageProvider.Value));
-                Browser.RegisterServiceWithBrowser("storageFolderProvider", new StorageFolderProviderWebviewAdapter(officeModel.StorageFolderProvider, Browser, officeModel.SecurityProvider));
+                Browser.RegisterServiceWithBrowser("storageFolderProvider", new StorageFolderProviderWebviewAdapter(officeModel.StorageFolderProvider, Browser, officeModel.SecurityProvider, officeModel.MetadataManager));
                 Browser.RegisterServiceWithBrowser("fileProvider", new FileProviderWebViewAdapter(hostModel.FileProvider, hostModel.FileDownloadProvider, Browser));
                 Browser.RegisterServiceWithBrowser("metadataManager", new MetadataManagerWebviewAdapter(officeModel.MetadataManager));
                 Browser.RegisterServiceWithBrowser("clipboardProvider", new SharedMemoryClipboardProviderWebviewAdapter(officeModel.SharedMemoryClipboardProvider));

@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Text;
+using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Storage;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
+using WELRINIX.Clients.Office.Common.Utilities;
 using Xunit;
 
 namespace Suite.Tests.Welrinix
@@ -78,6 +83,51 @@ namespace Suite.Tests.Welrinix
             using (var container = CreateContainer(configurationName))
             {
                 Assert.Null(container.Resolve<StorageFolder>(@"security\session").GetStoreItemValue<string>("accessToken"));
+            }
+        }
+
+        [Fact]
+        public void APageDownloadCarriesTheAccessTokenOnlyToTheServicesHost()
+        {
+            using (var resources = new HttpListener())
+            {
+                int port = new Random().Next(40001, 60000);
+                resources.Prefixes.Add($"http://127.0.0.1:{port}/");
+                resources.Prefixes.Add($"http://localhost:{port}/");
+                resources.Start();
+                var application = "SuiteTests" + Guid.NewGuid().ToString("N");
+                using (var container = new UnityContainer())
+                {
+                    var manager = MetadataTests.CreateManager(container, new Dictionary<string, object>
+                    {
+                        { "environmentUri", $"http://127.0.0.1:{port}/" },
+                        { "LogLevel", "Information" },
+                        { "MaxLogFileSize", 1024 },
+                        { "MaxLogFileCount", 5 },
+                    });
+                    container.RegisterStorage(application, false, false);
+                    EnterpriseLibraryContainer.Current = new UnityServiceLocator(container);
+                    container.ConfigureEntLib(application, manager);
+                    var securityProvider = container.Resolve<SecurityProvider>();
+                    securityProvider.SecuritySessionFolder.SetStoreItemValue(CommonConstants.SecurityAccessTokenName, "token-1");
+                    var page = new StorageFolderProviderWebviewAdapter(container.Resolve<IStorageFolderProvider>(), null, securityProvider, manager);
+
+                    // a resource of another host, then one of the services' host
+                    var authorizations = new List<string>();
+                    foreach (var host in new[] { "localhost", "127.0.0.1" })
+                    {
+                        var answered = resources.GetContextAsync().ContinueWith(t =>
+                        {
+                            authorizations.Add(t.Result.Request.Headers["Authorization"]);
+                            t.Result.Response.Close();
+                        });
+                        page.DownloadResource($"http://{host}:{port}/resources/strings.json", "strings", "{}", @"downloads\resources");
+                        answered.Wait();
+                    }
+
+                    Assert.Equal(new[] { null, "Bearer token-1" }, authorizations);
+                }
+                Directory.Delete(Path.Combine(EntLibUtilities.GetRootLogPath(), application), true);
             }
         }
     }

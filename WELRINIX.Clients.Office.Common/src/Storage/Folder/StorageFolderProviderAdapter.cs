@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using WELRINIX.Clients.Office.Common.Models.Metadata;
 using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Views;
 
@@ -12,8 +13,8 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
     [ComDefaultInterface(typeof(IStorageFolderProviderAdapter))]
     public class StorageFolderProviderAdapter : StorageFolderProviderWebviewAdapter, IStorageFolderProviderAdapter
     {
-        public StorageFolderProviderAdapter(IStorageFolderProvider storageFolderProvider, IBrowser browser, SecurityProvider securityProvider)
-            : base(storageFolderProvider, browser, securityProvider)
+        public StorageFolderProviderAdapter(IStorageFolderProvider storageFolderProvider, IBrowser browser, SecurityProvider securityProvider, MetadataManager metadataManager)
+            : base(storageFolderProvider, browser, securityProvider, metadataManager)
         {
         }
     }

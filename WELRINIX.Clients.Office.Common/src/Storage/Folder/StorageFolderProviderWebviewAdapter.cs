@@ -9,6 +9,8 @@ using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using WELRINIX.Clients.Office.Common.Async;
+using WELRINIX.Clients.Office.Common.Models.Metadata;
+using WELRINIX.Clients.Office.Common.Net;
 using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Views;
 using WELRINIX.Services.Common.Client.Json;
@@ -25,6 +27,7 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
         private readonly IStorageFolderProvider storageFolderProvider;
         private readonly IBrowser browser;
         private readonly SecurityProvider securityProvider;
+        private readonly MetadataManager metadataManager;
 
         static StorageFolderProviderWebviewAdapter()
         {
@@ -39,11 +42,12 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
             }
         }
 
-        public StorageFolderProviderWebviewAdapter(IStorageFolderProvider storageFolderProvider, IBrowser browser, SecurityProvider securityProvider)
+        public StorageFolderProviderWebviewAdapter(IStorageFolderProvider storageFolderProvider, IBrowser browser, SecurityProvider securityProvider, MetadataManager metadataManager)
         {
             this.storageFolderProvider = storageFolderProvider;
             this.browser = browser;
             this.securityProvider = securityProvider;
+            this.metadataManager = metadataManager;
         }
 
         public void GetItemAsync(String folder, String item, Boolean persistent, Int32 chunkSize, String callbackId, String doneMethod, String errorMethod)
@@ -166,8 +170,10 @@ namespace WELRINIX.Clients.Office.Common.Storage.Folder
                 }
 
                 var accessToken = this.securityProvider.AccessToken;
+                // The token is the services' own, so it goes only to their host, not to any other host the page names.
+                var environmentUri = new Uri(this.metadataManager.ReplaceUri(this.metadataManager.GetObject<String>(MetadataType.Settings, CommonConstants.EnvironmentUri)));
 
-                if (!String.IsNullOrEmpty(accessToken))
+                if (!String.IsNullOrEmpty(accessToken) && Uri.Compare(webRequest.RequestUri, environmentUri, UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     webRequest.Headers["Authorization"] = String.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken);
                 }
