@@ -58,11 +58,11 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
 
             HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(this.requestUri);
             FFlagServiceRequestHttpConfigurer requestSender = new FFlagServiceRequestHttpConfigurer() { Request = projectId, EnableCompression = false };
-            // The body is written before Timeout and the Authorization header are set.
-            requestSender.WritePost(httpRequest);
-
+            // Timeout and the Authorization header are set before the body is written, as the
+            // request stream that WritePost opens fixes them.
             httpRequest.Timeout = dataTimeout;
             httpRequest.Headers.Add("Authorization", string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken));
+            requestSender.WritePost(httpRequest);
 
 
             var response = requestSender.GetResponse(httpRequest);
@@ -85,10 +85,9 @@ namespace WELRINIX.Clients.Office.Common.FeatureFlags
 
             HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(this.requestUri);
             FFlagServiceRequestHttpConfigurer requestSender = new FFlagServiceRequestHttpConfigurer() { Request = projectId, EnableCompression = false };
-            requestSender.WritePost(httpRequest);
-
             httpRequest.Timeout = dataTimeout;
             httpRequest.Headers.Add("Authorization", string.Format(CultureInfo.InvariantCulture, "Bearer {0}", accessToken));
+            requestSender.WritePost(httpRequest);
 
             // The whole call is blocked and synchronous until the body is written; only the
             // response read is asynchronous.
