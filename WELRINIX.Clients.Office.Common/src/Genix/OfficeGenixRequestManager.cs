@@ -89,12 +89,12 @@ namespace WELRINIX.Clients.Office.Common.Genix
       var formatter = new FuntionsRequestHttpConfigurer();
       formatter.Request = requests;
 
-      // The timeout is set after the body is written, so it does not apply to opening the request
-      // stream inside WritePost.
-      formatter.WritePost(httpRequest);
+      // The timeout and the header are set before the body is written, as the request stream
+      // that WritePost opens fixes them.
       httpRequest.Timeout = dataTimeout;
       // The invariant culture keeps the header text the same on every machine.
       httpRequest.Headers.Add("Authorization", string.Format(System.Globalization.CultureInfo.InvariantCulture, "Bearer {0}", accessToken));
+      formatter.WritePost(httpRequest);
 
       return formatter.GetResponseAsync(httpRequest, cancellationToken);
     }
