@@ -8,7 +8,7 @@ using System.Management;
 namespace WELRINIX.Clients.Office.Common.Utilities
 {
 	/// <summary>
-	/// Finds add-in helper processes (msedgewebview2, the host, Excel) whose parent chain no longer
+	/// Finds add-in helper processes (msedgewebview2, the host) whose parent chain no longer
 	/// reaches an EXCEL process, and logs them.
 	/// </summary>
 	public static class UnparentedProcessFinder
@@ -21,7 +21,8 @@ namespace WELRINIX.Clients.Office.Common.Utilities
 
 		#region Public Methods
 		/// <summary>
-		/// Returns true when at least one process of the chosen type has no EXCEL ancestor.
+		/// Returns true when at least one process of the chosen type, other than EXCEL itself, has
+		/// no EXCEL ancestor.
 		/// GetProcessList gives null only for a ProcessType outside its switch, and that case
 		/// yields false.
 		/// </summary>
@@ -33,8 +34,8 @@ namespace WELRINIX.Clients.Office.Common.Utilities
 		}
 
 		/// <summary>
-		/// Returns true if any listed process lacks an EXCEL ancestor. An exception ends the scan
-		/// and is logged, and the result keeps whatever was found before it.
+		/// Returns true if any listed process other than EXCEL lacks an EXCEL ancestor. An exception
+		/// ends the scan and is logged, and the result keeps whatever was found before it.
 		/// </summary>
 		public static bool ParentProcessCheck(IProcessWrapper[] ProcessesList)
 		{
@@ -48,15 +49,15 @@ namespace WELRINIX.Clients.Office.Common.Utilities
 
 					if (!ParentProcessExists(processId))
 					{
-						stuck = true;
-
 						if (string.Equals(process.ProcessName, _welrinixHostProcessName, StringComparison.OrdinalIgnoreCase))
 						{
 							Logger.Writer.WriteErrorMessage($"Parent process does not exist for Process ID {processId} - {process.ProcessName}");
 						}
 
+						// An EXCEL process is the root of the chain, so its lack of an EXCEL ancestor does not count.
 						if (!string.Equals(process.ProcessName, _excelProcessName, StringComparison.OrdinalIgnoreCase))
 						{
+							stuck = true;
 							Logger.Writer.WriteErrorMessage($"Identified a process without a parent, but it's uncertain if it belongs to MELMEFEN Pro add-in. Process ID is {processId} - {process.ProcessName}");
 						}
 					}
