@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO.MemoryMappedFiles;
@@ -6,6 +7,7 @@ using System.Threading;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using FENDALIO.Utilities;
 using FENDALIO.Exceptions;
@@ -320,8 +322,9 @@ namespace FENDALIO.IPC.SharedMemory
             // get the binary data from shared memory
             byte[] buffer = ReadByteBuffer();
 
-            // deserialize the object from the buffer
+            // deserialize the object from the buffer, making only T and the types its fields hold
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new ExpectedTypesBinder(typeof(T));
             using (MemoryStream readStream = new MemoryStream(buffer))
             {
                 if (readStream.Length > 0)
@@ -353,6 +356,62 @@ namespace FENDALIO.IPC.SharedMemory
             get
             {
                 return _dataAvailable.WaitOne(0);
+            }
+        }
+
+        /// <summary>
+        /// Binds only the type a binary read asked for and the types that its serialized fields,
+        /// array elements and generic arguments declare; any other type named in the data is refused.
+        /// </summary>
+        private class ExpectedTypesBinder : SerializationBinder
+        {
+            private HashSet<Type> _expectedTypes = new HashSet<Type>();
+
+            public ExpectedTypesBinder(Type type)
+            {
+                AddExpectedType(type);
+            }
+
+            private void AddExpectedType(Type type)
+            {
+                if (!_expectedTypes.Add(type))
+                {
+                    return;
+                }
+                if (type.HasElementType)
+                {
+                    AddExpectedType(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    foreach (Type argument in type.GetGenericArguments())
+                    {
+                        AddExpectedType(argument);
+                    }
+                }
+                for (Type declaringType = type; declaringType != null && declaringType.IsSerializable; declaringType = declaringType.BaseType)
+                {
+                    foreach (FieldInfo field in declaringType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!field.IsNotSerialized)
+                        {
+                            AddExpectedType(field.FieldType);
+                        }
+                    }
+                }
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string assemblySimpleName = assemblyName.Split(',')[0];
+                foreach (Type type in _expectedTypes)
+                {
+                    if (type.FullName == typeName && type.Assembly.FullName.Split(',')[0] == assemblySimpleName)
+                    {
+                        return type;
+                    }
+                }
+                throw new SerializationException("Unexpected type in shared memory: " + typeName);
             }
         }
     }

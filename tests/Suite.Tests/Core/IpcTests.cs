@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Threading;
 using FENDALIO.Exceptions;
 using FENDALIO.IPC.SharedMemory;
+using FENDALIO.Utilities.Graphics;
 using Xunit;
 
 namespace Suite.Tests.Core
@@ -50,6 +53,21 @@ namespace Suite.Tests.Core
                 Assert.Equal(text, Assert.Single(reader.GetClipboardData<string[]>()));
 
                 Assert.Throws<SharedMemoryManagerObjectTooLarge>(() => writer.SetClipboardData(new[] { new string('y', 5000) }));
+            }
+        }
+
+        [Fact]
+        public void BinaryDataIsReadOnlyAsTheTypesTheReaderAskedFor()
+        {
+            string name = NewName();
+            using (var writer = new SharedMemoryClipboard(name, 1024, 4096, 1000, SharedClipboardFormat.Binary))
+            using (var reader = new SharedMemoryClipboard(name, 1024, 4096, 1000, SharedClipboardFormat.Binary))
+            {
+                writer.SetClipboardData(new List<string> { "a", "b" });
+                Assert.Equal(new[] { "a", "b" }, reader.GetClipboardData<List<string>>());
+
+                writer.SetClipboardData(new ImageInfo { Height = 1, Width = 2 });
+                Assert.Throws<SerializationException>(() => reader.GetClipboardData<string[]>());
             }
         }
 
