@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 using LanbeLio.Client.InternalServices.Interfaces;
 
@@ -11,8 +11,8 @@ namespace LanbeLio.Client.InternalServices.Helpers
         /// One dictionary per requested type, each mapping a window handle to its single instance;
         /// shared across all application services.
         /// </summary>
-        private static Dictionary<Type, Dictionary<nint, object>> _scopedInstances =
-            new Dictionary<Type, Dictionary<nint, object>>();
+        private static ConcurrentDictionary<Type, ConcurrentDictionary<nint, object>> _scopedInstances =
+            new ConcurrentDictionary<Type, ConcurrentDictionary<nint, object>>();
         private static object _instancesLock = new object();
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace LanbeLio.Client.InternalServices.Helpers
         /// </summary>
         public static void RemoveWindowScopedInstance<T>(this IApplicationService applicationService, nint window)
         {
-            Dictionary<nint, object> typeDict = _scopedInstances[typeof(T)];
+            ConcurrentDictionary<nint, object> typeDict = _scopedInstances[typeof(T)];
             if (!typeDict.ContainsKey(window))
             {
                 return;
@@ -45,7 +45,7 @@ namespace LanbeLio.Client.InternalServices.Helpers
             {
                 if (typeDict.ContainsKey(window))
                 {
-                    typeDict.Remove(window);
+                    typeDict.TryRemove(window, out _);
                 }
             }
             return;
@@ -59,14 +59,14 @@ namespace LanbeLio.Client.InternalServices.Helpers
         public static T GetWindowScopedInstance<T>(this IApplicationService applicationService, Func<T> constructor, nint window)
         {
             object retVal;
-            Dictionary<nint, object> typeDict;
+            ConcurrentDictionary<nint, object> typeDict;
             if (!_scopedInstances.TryGetValue(typeof(T), out typeDict))
             {
                 lock (_instancesLock)
                 {
                     if (!_scopedInstances.TryGetValue(typeof(T), out typeDict))
                     {
-                        _scopedInstances[typeof(T)] = typeDict = new Dictionary<nint, object>();
+                        _scopedInstances[typeof(T)] = typeDict = new ConcurrentDictionary<nint, object>();
                     }
                 }
             }
