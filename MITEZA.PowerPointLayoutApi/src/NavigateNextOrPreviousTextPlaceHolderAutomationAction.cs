@@ -127,15 +127,15 @@ namespace MITEZA.PowerPointLayoutApi
                 {
                     switch (this._activity)
                     {
-                        case NavigateActivity.Previous:
-                            // Previous sorts top to bottom; AssignShapeIdToShapeInfo steps one
+                        case NavigateActivity.Next:
+                            // Next sorts top to bottom; AssignShapeIdToShapeInfo steps one
                             // index forward in this order, which wraps from the last shape back to
                             // the first.
                             shapesInfoList = shapesInfoList.OrderBy(x => x.Top).ThenBy(x => x.Left).ThenBy(x => x.ZOrderPosition).ToList();
                             this.SelectAnObject(shapesInfoList);
                             break;
-                        case NavigateActivity.Next:
-                            // Next uses the reverse top and left order, so the same one-index step
+                        case NavigateActivity.Previous:
+                            // Previous uses the reverse top and left order, so the same one-index step
                             // moves the other way. Z-order stays ascending so that shapes at the
                             // same spot are still taken back-most first.
                             shapesInfoList = shapesInfoList.OrderByDescending(x => x.Top).ThenByDescending(x => x.Left).ThenBy(x => x.ZOrderPosition).ToList();

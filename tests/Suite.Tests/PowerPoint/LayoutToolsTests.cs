@@ -1,3 +1,4 @@
+using FENDALIO.Interfaces;
 using FENDALIO.PowerPointWrappers;
 using MITEZA.PowerPointLayout;
 using MITEZA.PowerPointLayoutApi;
@@ -136,6 +137,26 @@ namespace Suite.Tests.PowerPoint
 
                 new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
                 Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderBody, SelectedPlaceholder(app));
+            }
+        }
+
+        [Fact]
+        public void NextAndPreviousTextPlaceholderStepDownAndUpTheSlide()
+        {
+            SettingsHost.Start();
+            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.PowerPoint.Application()))
+            using (var presentations = app.Presentations)
+            using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
+            using (var slide = presentation.AddTitleAndContentSlide())
+            using (var shapes = slide.Shapes)
+            using (shapes.AddTextbox(FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoTextOrientation.msoTextOrientationHorizontal, 100, 500, 200, 20))
+            {
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderBody, SelectedPlaceholder(app));
+
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoPreviousTextPlaceholder, "PreviousTextPlaceholder").Execute();
+                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
             }
         }
 
