@@ -189,20 +189,15 @@ namespace MITEZA.PowerPointLayout
                 using (var presentation = _context.PowerPointApplication.ActivePresentation)
                 using (var pageSetup = presentation.PageSetup)
                 {
-                    // This disposes the caller's shape range, unlike the vertical variant, so the
-                    // range must not be used after a horizontal slide-bounds change.
-                    using (shapeRange)
+                    shapeRange.Distribute(OfficeWrapperEnums.PPTDistributeCmd.PPTDistributeHorizontally, OfficeWrapperEnums.TriState.True);
+
+                    listSelShapes = shapeRange.ToList();
+
+                    using (ShapeWrapper left = listSelShapes.OrderBy(x => x.Left).ThenBy(x => x.Top).ThenBy(x => x.ZOrderPosition).First())
+                    using (ShapeWrapper right = listSelShapes.OrderBy(x => x.Left).ThenBy(x => x.Top).ThenBy(x => x.ZOrderPosition).Last())
                     {
-                        shapeRange.Distribute(OfficeWrapperEnums.PPTDistributeCmd.PPTDistributeHorizontally, OfficeWrapperEnums.TriState.True);
-
-                        listSelShapes = shapeRange.ToList();
-
-                        using (ShapeWrapper left = listSelShapes.OrderBy(x => x.Left).ThenBy(x => x.Top).ThenBy(x => x.ZOrderPosition).First())
-                        using (ShapeWrapper right = listSelShapes.OrderBy(x => x.Left).ThenBy(x => x.Top).ThenBy(x => x.ZOrderPosition).Last())
-                        {
-                            left.Left = 0;
-                            right.Left = pageSetup.SlideWidth - right.Width;
-                        }
+                        left.Left = 0;
+                        right.Left = pageSetup.SlideWidth - right.Width;
                     }
                 }
             }

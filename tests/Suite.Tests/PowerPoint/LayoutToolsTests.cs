@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using FENDALIO.Interfaces;
 using FENDALIO.PowerPointWrappers;
+using MITEZA.PowerPointAutomation;
 using MITEZA.PowerPointLayout;
 using MITEZA.PowerPointLayoutApi;
 using Suite.Tests.Settings;
@@ -158,6 +160,31 @@ namespace Suite.Tests.PowerPoint
                 new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoPreviousTextPlaceholder, "PreviousTextPlaceholder").Execute();
                 Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
             }
+        }
+
+        [Fact]
+        public void AChangeAfterAHorizontalDistributionToTheSlideStillActsOnTheShapes()
+        {
+            OnSlide((app, shapes) =>
+            {
+                using (var first = Box(shapes, 100, 100, 50, 40))
+                using (var second = Box(shapes, 300, 200, 50, 40))
+                {
+                    first.Select();
+                    second.Select(TriState.msoFalse);
+                    var changes = new FormatChangesList(new List<FormatChange>
+                    {
+                        new FormatChange("HorizontalDistribution", "DistributeToSlideBounds"),
+                        new FormatChange("VerticalDistribution", "DistributeToSlideBounds")
+                    });
+                    using (var range = app.GetActiveShapes())
+                    {
+                        new ApplyShapeRangeFormatChanges(changes, new PowerPointAutomationContext(app)).ApplyChanges(range, false);
+                    }
+
+                    Assert.Equal(new[] { 0f, 0f, 910f, 500f }, new[] { first.Left, first.Top, second.Left, second.Top });
+                }
+            });
         }
 
         private static EnumsWrapper.PPTPlaceholderType SelectedPlaceholder(ApplicationWrapper app)
