@@ -68,10 +68,9 @@ namespace FENDALIO.Automation
             }
             finally
             {
-                // Runs after both success and rethrown failure, so cleanup and undo registration
-                // are never skipped.
+                // Runs after both success and rethrown failure, so cleanup is never skipped; the
+                // undo step is registered by OnSuccessfulCompletion, on success only.
                 CleanUp();
-                TryRegisterUndoStep();
                 _usageTrackingToken = null;
             }
         }

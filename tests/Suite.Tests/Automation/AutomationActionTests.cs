@@ -11,6 +11,7 @@ namespace Suite.Tests.Automation
         {
             public readonly List<string> Steps = new List<string>();
             public Exception TaskFailure;
+            public int UndoRegistrations;
 
             public StepAction() : base("CleverCopyDown", "COPY_PASTE")
             {
@@ -21,6 +22,7 @@ namespace Suite.Tests.Automation
             protected override void PostAutomationTasks() { Steps.Add("post"); }
             protected override void OnSuccessfulCompletion() { Steps.Add("done"); base.OnSuccessfulCompletion(); }
             public override void CleanUp() { Steps.Add("cleanup"); }
+            protected override void TryRegisterUndoStep() { UndoRegistrations++; }
         }
 
         private class FailingTest : IAutomationActionTest
@@ -43,6 +45,16 @@ namespace Suite.Tests.Automation
             var action = new StepAction { TaskFailure = failure };
             Assert.Same(failure, Assert.Throws<InvalidOperationException>(() => action.Execute()));
             Assert.Equal(new[] { "pre", "task", "cleanup" }, action.Steps);
+        }
+
+        [Fact]
+        public void TheUndoStepIsRegisteredOnceOnSuccessAndNotOnFailure()
+        {
+            var done = new StepAction();
+            done.Execute();
+            var failed = new StepAction { TaskFailure = new InvalidOperationException("range is locked") };
+            Assert.Throws<InvalidOperationException>(() => failed.Execute());
+            Assert.Equal(new[] { 1, 0 }, new[] { done.UndoRegistrations, failed.UndoRegistrations });
         }
 
         [Fact]
