@@ -68,10 +68,10 @@ namespace MITEZA.PowerPointLayout
             using (LineFormatWrapper lineFormat = shape.Line)
             using (ColorFormatWrapper colorFormat = lineFormat.ForeColor)
             {
-                // Visibility is set before the colour so the colour lands on the outline state
-                // being copied.
-                lineFormat.Visible = Visible;
+                // The colour is set before visibility, because setting it shows the outline; a
+                // hidden outline being copied then stays hidden.
                 colorFormat.RGB = ForeColorRgb;
+                lineFormat.Visible = Visible;
             }
         }
     }

@@ -110,8 +110,8 @@ namespace MITEZA.PowerPointLayoutApi
             using (PowerPointWrappers.LineFormatWrapper lineFormat = shape.Line)
             using (PowerPointWrappers.ColorFormatWrapper colorFormat = lineFormat.ForeColor)
             {
-                lineFormat.Visible = _visibility;
                 colorFormat.RGB = _oleColor;
+                lineFormat.Visible = _visibility;
             }
         }
 
