@@ -19,6 +19,7 @@ using MITEZA.WordAutomation;
 using MITEZA.WordLinkingApi;
 using Suite.Tests.Settings;
 using WordColor = FENDALIO.WordWrappers.WordEnums.WordColor;
+using WordFileFormat = FENDALIO.OfficeWrappers.OfficeWrapperEnums.WordFileFormat;
 using Xunit;
 using Application = FENDALIO.ExcelWrappers.Application;
 
@@ -462,6 +463,34 @@ namespace Suite.Tests.Linking
             finally
             {
                 adapter.Cleanup();
+            }
+        }
+
+        // With no document open the links can't be listed; once the document is open again, asking
+        // for its links again lists them.
+        [Fact]
+        public void AFailedListingOfLinksIsBuiltAgainOnTheNextRequest()
+        {
+            TwoTextLinks();
+            string file = Path.Combine(Path.GetTempPath(), "LinkedDocument" + Guid.NewGuid().ToString("N") + ".docx");
+            try
+            {
+                using (var document = _word.ActiveDocument)
+                {
+                    document.SaveAs(file, WordFileFormat.wdFormatDocument);
+                    document.Close(Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges);
+                }
+                Assert.ThrowsAny<Exception>(() => ApiWordLinksManager.Instance.PopulateAndGetLinkDestinations(true));
+
+                using (var documents = _word.Documents)
+                using (documents.Open(file, false))
+                {
+                    Assert.Equal(2, ApiWordLinksManager.Instance.PopulateAndGetLinkDestinations().Count);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

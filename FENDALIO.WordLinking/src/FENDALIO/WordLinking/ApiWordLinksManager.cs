@@ -76,10 +76,6 @@ namespace FENDALIO.WordLinking
         {
             LinkDestinations = new Dictionary<string, ILinkDestination>();
 
-            // The built flag is set before reading, so a failure below leaves it true and later
-            // calls return a partial set until refresh.
-            HasLinkDestinationsBeenBuilt = true;
-
             wordAutomationContext = new WordAutomationContext(_app);
 
             using (var wordDocLinkManager = new WordDocumentLinkManager(wordAutomationContext, _app.ActiveDocument))
@@ -101,6 +97,10 @@ namespace FENDALIO.WordLinking
                     }
                 }
             }
+
+            // The built flag is set only once reading has finished, so if reading throws, a later
+            // call without refreshLinks rebuilds.
+            HasLinkDestinationsBeenBuilt = true;
         }
 
         public ApiLimInitalizeModel GetInitializeLimSummaryInfo()
