@@ -126,24 +126,7 @@ namespace Suite.Tests.PowerPoint
         }
 
         [Fact]
-        public void NextTextPlaceholderGoesFromNothingSelectedToTheTitleThenToTheBody()
-        {
-            SettingsHost.Start();
-            using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.PowerPoint.Application()))
-            using (var presentations = app.Presentations)
-            using (var presentation = presentations.Add(EnumsWrapper.MsoTriState.msoTrue))
-            using (presentation.AddTitleAndContentSlide())
-            {
-                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
-                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
-
-                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
-                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderBody, SelectedPlaceholder(app));
-            }
-        }
-
-        [Fact]
-        public void NextAndPreviousTextPlaceholderStepDownAndUpTheSlide()
+        public void NextTextPlaceholderGoesFromNothingSelectedToTheTitleThenDownToTheBodyAndPreviousGoesBackUp()
         {
             SettingsHost.Start();
             using (var app = ApplicationWrapper.CreateWrapper(new Microsoft.Office.Interop.PowerPoint.Application()))
@@ -153,11 +136,13 @@ namespace Suite.Tests.PowerPoint
             using (var shapes = slide.Shapes)
             using (shapes.AddTextbox(FENDALIO.OfficeWrappers.OfficeWrapperEnums.MsoTextOrientation.msoTextOrientationHorizontal, 100, 500, 200, 20))
             {
-                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
-                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
+                Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
+
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoNextTextPlaceholder, "NextTextPlaceholder").Execute();
                 Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderBody, SelectedPlaceholder(app));
 
-                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, NavigateActivity.GotoPreviousTextPlaceholder, "PreviousTextPlaceholder").Execute();
+                new NavigateNextOrPreviousTextPlaceHolderAutomationAction(app, FENDALIO.Interfaces.NavigateActivity.GotoPreviousTextPlaceholder, "PreviousTextPlaceholder").Execute();
                 Assert.Equal(EnumsWrapper.PPTPlaceholderType.ppPlaceholderTitle, SelectedPlaceholder(app));
             }
         }
