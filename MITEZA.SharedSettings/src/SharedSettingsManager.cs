@@ -188,11 +188,10 @@ namespace MITEZA.SharedSettings
         {
             ProgressDialogueManager.Instance.SetStatus(ResourceStrings.SharedSettings_PublishingToCompany);
             ProgressDialogueManager.Instance.Start();
-            // This runs after the progress dialog starts but before the try. An exception here
-            // leaves the dialog running.
-            var companyKeyOnlineAccounts = GetCompanyKeyOnlineAccounts();
             try
             {
+                // Inside the try, so an exception here still stops the progress dialog.
+                var companyKeyOnlineAccounts = GetCompanyKeyOnlineAccounts();
                 if (companyKeyOnlineAccounts != null)
                 {
                     var sharedSettingsModel = JsonConvert.DeserializeObject<SharedSettingsModel>(sharedSettingsModelJson);
@@ -237,8 +236,8 @@ namespace MITEZA.SharedSettings
             {
                 UserSharingProfile responseObject = JsonConvert.DeserializeObject<UserSharingProfile>(response);
                 // Both lists must be non-empty for the profile to count as found. A response
-                // missing either list throws here on null, and PublishCompanySettings does not
-                // catch that.
+                // missing either list throws here on null, and PublishCompanySettings stops its
+                // progress dialog before passing that on.
                 if (responseObject.UserAccountLevel.Count > 0 && responseObject.AccountLevel.Count > 0)
                 {
                     successUserProfile = true;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using FENDALIO.ExcelWrappers;
+using FENDALIO.Notification.ProgressDialogue;
 using FENDALIO.OfficeAutomation;
 using FENDALIO.Settings;
 using FENDALIO.Utilities;
@@ -85,6 +86,32 @@ namespace Suite.Tests.OfficeToolsManager
 
             Assert.Equal(25, CoreSettings.Instance.IncreaseZoomPercentage);
             Assert.False(AutoBackupSettingsInformation.Instance.IsEligibleToAutoBackup());
+        }
+
+        [Fact]
+        public void PublishingToTheCompanyStopsTheProgressDialogWhenTheSharingProfileLacksItsAccountLists()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var storage = new HttpListener())
+            {
+                storage.Prefixes.Add($"http://127.0.0.1:{port}/");
+                storage.Start();
+                storage.GetContextAsync().ContinueWith(t =>
+                {
+                    t.Result.Response.OutputStream.Write(new byte[] { (byte)'{', (byte)'}' }, 0, 2);
+                    t.Result.Response.Close();
+                });
+                SharedSettingsManager.Instance.Initialize(new Uri($"http://127.0.0.1:{port}/"));
+
+                Assert.ThrowsAny<Exception>(() => SharedSettingsManager.Instance.PublishCompanySettings("{}"));
+            }
+
+            // stopped, so the next job can start it again
+            ProgressDialogueManager.Instance.Start();
+            ProgressDialogueManager.Instance.Stop();
         }
 
         private void SignInAs(string user)
