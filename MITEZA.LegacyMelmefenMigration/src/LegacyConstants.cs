@@ -236,7 +236,7 @@ namespace MITEZA.LegacyMelmefenMigration
         /// </summary>
         public static Dictionary<string, string> StylesMelmefenToMiId = new Dictionary<string, string>()
         {
-            {"C3E3855-5CEC-48A8-8180-D06110CE77AB", "2280f91b-0e67-4c70-9414-1c78df9752c3" }, //Cash-Flow Item
+            {"C3E73855-5CEC-48A8-8180-D06110CE77AB", "2280f91b-0e67-4c70-9414-1c78df9752c3" }, //Cash-Flow Item
             {"BBFA0841-16B8-4CBA-8B3B-3B02CAD195BF", "896f164d-ca1e-4128-99fb-9dda7f2b54b5" }, //Editable Cell
             {"2EFE6589-511A-4A9F-85C4-13B79750794A", "7cd8c7e4-8630-4db7-9a9b-c5cd157055f3" }, //External Link Cell
             {"2FFDC877-6BF7-4EB0-B4A2-3548C45F06B4", "c9e01734-c62d-438a-ac9d-eafdd73eacb5" }, //Float Json-64 Raw

@@ -8,6 +8,7 @@ using MITEZA.ExcelOfficeToolsManagerApi;
 using MITEZA.LegacyMelmefenMigration;
 using MITEZA.LegacyMelmefenMigrationApi;
 using MITEZA.Settings.QuickKeySettings;
+using MITEZA.StylesAndCyclesApi;
 using Newtonsoft.Json;
 using Suite.Tests.Settings;
 using Xunit;
@@ -152,6 +153,32 @@ namespace Suite.Tests.OfficeToolsManager
             finally
             {
                 StylesManager.Instance.RemoveCustomStyle("User-Style-Italic");
+            }
+        }
+
+        [Fact]
+        public void ALegacyCycleOfTheCashFlowItemStyleIsImportedWithItsSuiteStyle()
+        {
+            const string miStyle = "2280f91b-0e67-4c70-9414-1c78df9752c3";
+            const string cycleId = "5F2C0B7A-1C3D-4E5F-8A9B-0C1D2E3F4A5B";
+            const string settings =
+                "<ArrayOfKeyBindingData xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:d3p1=\"http://schemas.datacontract.org/2004/07/FENDALIO.QuickKeysCycles\">" +
+                "<CellStyleData><Id>" + miStyle + "</Id><Name>Cash-Flow Item</Name><Bold><d3p1:IsSet>true</d3p1:IsSet><d3p1:Value>xlYes</d3p1:Value></Bold></CellStyleData>" +
+                "<Excel><KeyBindingData i:type=\"CustomCycleData\"><CommandID>" + cycleId + "</CommandID><KeysString>None</KeysString><Name>Cash Flows</Name>" +
+                "<StyleIds><string>C3E73855-5CEC-48A8-8180-D06110CE77AB</string></StyleIds></KeyBindingData></Excel></ArrayOfKeyBindingData>";
+            // as the Excel shell does at start-up
+            StylesAndCyclesAdapterFactory.Instance.Initialize(_app);
+            try
+            {
+                var import = new LegacyQuickKeySettingsImportManager(settings, null);
+
+                Assert.Empty(import.FailedQuickKey);
+                Assert.Equal(new[] { miStyle }, CustomCycleLookup.Instance[cycleId].StyleIds);
+            }
+            finally
+            {
+                CustomCycleLookup.Instance.Remove(cycleId);
+                StylesManager.Instance.RemoveCustomStyle(miStyle);
             }
         }
 
