@@ -30,9 +30,9 @@ namespace MITEZA.SharedSettingsUi.ImportExportSettings
         #endregion
         #region Constructors
         /// <summary>
-        /// Used to support the designer, with no file and a mock adapter.
+        /// Used to support the designer, with an empty file and a mock adapter.
         /// </summary>
-        public ImportSettingsView() : this(null, new MITEZA.OfficeToolsManagerBaseUi.Designer.MockOfficeToolsManagerAdapter()) { }  //Used to support the Designer
+        public ImportSettingsView() : this(new SettingsBackupFileViewModel(), new MITEZA.OfficeToolsManagerBaseUi.Designer.MockOfficeToolsManagerAdapter()) { }  //Used to support the Designer
 
         public ImportSettingsView(SettingsBackupFileViewModel file, IOfficeToolsManagerAdapter adapter) :base(ResourceStrings.OTM_ImportExportSettings_ImportTabTitle)
         {
