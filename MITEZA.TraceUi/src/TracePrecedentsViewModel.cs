@@ -52,10 +52,10 @@ namespace MITEZA.TraceUi
                 var cell = new FormulaCellViewModel(model as FormulaCell, null, 0, this);
                 RootCellViewModel = cell;
                 TraceContent = cell.FormulaTree;
-                // Activating the root before RecalculateColor publishes the click while the tree's
-                // colours and navigation links are still unset.
-                cell.IsActive = true;
+                // The colours and navigation links are set before the root is activated, so the
+                // click it publishes sees a finished tree.
                 RecalculateColor();
+                cell.IsActive = true;
             }
             //We are tracing a cell that is a constant in which case only a RootCellViewModel is returned
             else if (model is BasicCell)
