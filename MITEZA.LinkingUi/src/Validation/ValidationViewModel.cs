@@ -82,8 +82,7 @@ namespace MITEZA.LinkingUi.Validation
             SetValidationInfo(showOnlyErrors);
 
             GoToDestinationCommand = new RelayCommand<object>(GoToDestination);
-            // Throws if pubSub is null. Dispose does not unsubscribe, so the manager keeps this
-            // instance reachable.
+            // Throws if pubSub is null. Dispose removes this subscription again.
             _pubSub.Subscribe(PubSubEvents.LinkedItemManager.ShowOnlyErrors, new EventHandler<Message>(ShowOnlyErrorsResponseEventHandler));
         }
 
@@ -493,10 +492,11 @@ namespace MITEZA.LinkingUi.Validation
         }
 
         /// <summary>
-        /// Empty, so the pub/sub subscription made in the constructor stays in place.
+        /// Removes the pub/sub subscription made in the constructor.
         /// </summary>
         public void Dispose()
         {
+            _pubSub.Unsubscribe(PubSubEvents.LinkedItemManager.ShowOnlyErrors, new EventHandler<Message>(ShowOnlyErrorsResponseEventHandler));
         }
     }
 }
