@@ -102,14 +102,13 @@ namespace LanbeLio.OfficeFormulas.Functions
                     _layout = value;
                     if (_layout == ArrayLayout.Across)
                     {
-                        // The lookup is keyed by the current name. It yields the across partner
-                        // only for down names that are keys of the across table, such as
-                        // CIQMATRIX; other down names throw KeyNotFoundException.
-                        FunctionName = ACROSS_FUNCTION_TO_INVERSE[this.FunctionName];
+                        // The lookup is keyed by the current, down name and yields its across
+                        // partner.
+                        FunctionName = DOWN_FUNCTION_TO_INVERSE[this.FunctionName];
                     }
                     else
                     {
-                        FunctionName = DOWN_FUNCTION_TO_INVERSE[this.FunctionName];
+                        FunctionName = ACROSS_FUNCTION_TO_INVERSE[this.FunctionName];
                     }
                 }
             }

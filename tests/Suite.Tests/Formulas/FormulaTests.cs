@@ -47,6 +47,17 @@ namespace Suite.Tests.Formulas
         }
 
         [Fact]
+        public void AnArrayFunctionLaidOutTheOtherWayTakesItsPartnersName()
+        {
+            var range = new ArrayFunction(FunctionName.CIQRANGE, new ParameterSet(new Dictionary<int, BaseParameter>()));
+
+            range.Layout = ArrayLayout.Across;
+            Assert.Equal(FunctionName.CIQRANGEA, range.FunctionName);
+            range.Layout = ArrayLayout.Down;
+            Assert.Equal(FunctionName.CIQRANGE, range.FunctionName);
+        }
+
+        [Fact]
         public void ClearingANestedFormulaArgumentLeavesAnEmptySlot()
         {
             IFormula formula;
