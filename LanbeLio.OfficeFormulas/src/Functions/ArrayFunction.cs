@@ -147,13 +147,13 @@ namespace LanbeLio.OfficeFormulas.Functions
             }
             // Lets a function match the name of its layout partner, for example CIQRANGEA matching
             // a CIQRANGE that is laid out across.
-            if (Layout == ArrayLayout.Across && ACROSS_FUNCTION_TO_INVERSE.ContainsKey(name))
-            {
-                return this.FunctionName == ACROSS_FUNCTION_TO_INVERSE[name];
-            }
-            else if (Layout == ArrayLayout.Down && DOWN_FUNCTION_TO_INVERSE.ContainsKey(name))
+            if (Layout == ArrayLayout.Across && DOWN_FUNCTION_TO_INVERSE.ContainsKey(name))
             {
                 return this.FunctionName == DOWN_FUNCTION_TO_INVERSE[name];
+            }
+            else if (Layout == ArrayLayout.Down && ACROSS_FUNCTION_TO_INVERSE.ContainsKey(name))
+            {
+                return this.FunctionName == ACROSS_FUNCTION_TO_INVERSE[name];
             }
             return false;
         }

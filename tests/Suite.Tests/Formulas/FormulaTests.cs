@@ -53,6 +53,7 @@ namespace Suite.Tests.Formulas
 
             range.Layout = ArrayLayout.Across;
             Assert.Equal(FunctionName.CIQRANGEA, range.FunctionName);
+            Assert.True(range.IsMatchingName(FunctionName.CIQRANGE));
             range.Layout = ArrayLayout.Down;
             Assert.Equal(FunctionName.CIQRANGE, range.FunctionName);
         }
