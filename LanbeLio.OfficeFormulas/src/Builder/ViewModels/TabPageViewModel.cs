@@ -384,6 +384,12 @@ namespace LanbeLio.OfficeFormulas.Builder.ViewModels
 
             if (treeToSelect != null)
 			{
+                // Leave the current tree first, so that its selection is not carried over onto
+                // the search result in the new tree.
+                if (treeToSelect != SelectedMetricTree)
+				{
+                    SelectedMetricTree = null;
+                }
                 treeToSelect.Select(msi);
                 SelectedMetricTree = treeToSelect;
             }
