@@ -482,12 +482,10 @@ namespace LanbeLio.OfficeFormula.UI.Windows.Forms
 
                 #region Maintain the list of current forms
 
-                // Modal can already be false by dispose time, so the form might be looked for in
-                // the other list; both removal helpers tolerate the form not being present.
-                if (Modal)
-                    RemoveFormFromModalFormsList();
-                else
-                    RemoveFormFromNonModalFormsList();
+                // Modal can already be false by dispose time, so the form is looked for in both
+                // lists; both removal helpers tolerate the form not being present.
+                RemoveFormFromModalFormsList();
+                RemoveFormFromNonModalFormsList();
 
                 #endregion
 
