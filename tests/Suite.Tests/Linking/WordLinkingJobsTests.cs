@@ -590,6 +590,30 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // the UI add-in that handles the login at once: it signals the named event, as its
+        // TriggerIPCEvent does, before the request returns
+        private class QuickLogin : LinkingJobsTests.UiAddIn, IGObleViaWord
+        {
+            public new void InvokeAsyncAction(string action, string closeIpcEventName)
+            {
+                using (var done = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset, closeIpcEventName))
+                {
+                    done.Set();
+                }
+            }
+        }
+
+        [Fact]
+        public void TheLoginReturnsWhenTheAddInSignalsBeforeTheRequestReturns()
+        {
+            object progId = "WELRINIX.Clients.Office.Word.WordAddIn";
+            _wordHost.COMAddIns.Item(ref progId).Object = new QuickLogin();
+
+            var login = System.Threading.Tasks.Task.Run(() => new FENDALIO.WordLinking.AutomationActions.WordLoginAction(Context).Execute());
+
+            Assert.True(login.Wait(TimeSpan.FromSeconds(10)));
+        }
+
         [Fact]
         public void UnlinkingKeepsTheTextButNotItsLink()
         {

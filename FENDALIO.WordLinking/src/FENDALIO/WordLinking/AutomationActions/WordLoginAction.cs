@@ -29,12 +29,13 @@ namespace FENDALIO.WordLinking.AutomationActions
                 // A fresh GUID names the wait handle so concurrent logins cannot signal each
                 // other.
                 var guid = Guid.NewGuid().ToString();
-                //send the event
-                userInterface.InvokeAsyncAction(UiActionConstants.Login, guid);
 
                 //wait for the login event to complete
                 using (var newEventHandle = new EventWaitHandle(false, EventResetMode.AutoReset, guid))
                 {
+                    //send the event, once the event exists, so a quick signal is not lost
+                    userInterface.InvokeAsyncAction(UiActionConstants.Login, guid);
+
                     // Blocks without a timeout until the add-in signals the named event; if it
                     // never does, this call never returns.
                     newEventHandle.WaitOne();
