@@ -178,6 +178,29 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // a filtered source range with a row and a column hidden: its visible cells, the four
+        // corners, make a grid of two rows and two columns
+        [Fact]
+        public void TheVisibleCellsOfARangeWithHiddenRowsAndColumnsMakeTheirOwnGrid()
+        {
+            SettingsHost.Start();
+            var excel = Application.CreateWrapper(new Microsoft.Office.Interop.Excel.Application());
+            using (var books = excel.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            using (var range = sheet.GetRange("A1:C3"))
+            {
+                range.Value2 = new object[,] { { "a", "b", "c" }, { "d", "e", "f" }, { "g", "h", "i" } };
+                using (var cell = sheet.GetRange("B2"))
+                {
+                    cell.TrySetEntireRowHidden(true);
+                    cell.TrySetEntireColumnHidden(true);
+                }
+
+                Assert.Equal(new[,] { { "a", "c" }, { "g", "i" } }, new VisiblesRangeInfo(range).Visibles);
+            }
+        }
+
         [Fact]
         public void SavingTakesOffTheTimeStampOfTheNameItDeletesAndKeepsTheOthers()
         {

@@ -27,8 +27,9 @@ namespace FENDALIO.Linking
             // hidden rows and columns are left out of every array built below.
             using (var visRange = range.SpecialCells(OfficeWrapperEnums.ExcelCellType.xlCellTypeVisible))
             {
-                // With hidden rows the row count is the sum over visible areas. For example, rows
-                // 1-3 and 6-7 visible gives 3 + 2 = 5 rows.
+                // With hidden rows the row count is the sum over the visible areas that start in
+                // the first visible column. For example, rows 1-3 and 6-7 visible gives 3 + 2 = 5
+                // rows.
                 if (range.HasHiddenRows)
                 {
                     using (var areas = visRange.Areas)
@@ -36,7 +37,8 @@ namespace FENDALIO.Linking
                         for (var i=0; i<areas.Count;i++)
                         {
                             using (var rangeArea = areas[i]) {
-                                this._rows += rangeArea.RowCount;
+                                if (rangeArea.Column == visRange.Column)
+                                    this._rows += rangeArea.RowCount;
                             }
                         }
                     }
@@ -47,8 +49,8 @@ namespace FENDALIO.Linking
                 }
                 
 
-                // Columns are summed across areas the same way, so when the areas are stacked
-                // vertically this total can be larger than the real visible width.
+                // Columns are summed the same way over the visible areas that start in the first
+                // visible row, so areas below them are not counted again.
                 if (range.HasHiddenColumns)
                 {
                     using (var areas = visRange.Areas)
@@ -56,7 +58,8 @@ namespace FENDALIO.Linking
                         for (var i=0; i<areas.Count;i++)
                         {
                             using (var rangeArea = areas[i]) {
-                                this._cols += rangeArea.ColumnCount;
+                                if (rangeArea.Row == visRange.Row)
+                                    this._cols += rangeArea.ColumnCount;
                             }
                         }
                     }
@@ -77,7 +80,7 @@ namespace FENDALIO.Linking
 
         /// <summary>
         /// Fills the text and format arrays one cell at a time in area order, and the value grid
-        /// one area at a time, advancing by whole rows.
+        /// one area at a time, in the same order.
         /// </summary>
         private void SetVisibles(Range visRange)
         {
@@ -131,19 +134,19 @@ namespace FENDALIO.Linking
                                 thisOValues = new object[1, 1];
                                 thisOValues[0, 0] = cellsInArea.Value2;
                                 // Array.Copy treats multidimensional arrays as flat, so the
-                                // destination index 1 + offset * cols selects the first column of
-                                // row offset + 1 in the 1-based grid.
-                                Array.Copy(thisOValues, 0, entireArray, 1 + arrayDestOffset * _cols, cellsInArea.Count);
+                                // destination index 1 + offset selects the cell after the ones
+                                // already copied, row by row, in the 1-based grid.
+                                Array.Copy(thisOValues, 0, entireArray, 1 + arrayDestOffset, cellsInArea.Count);
                             }
                             else
                             {
-                                Array.Copy(thisOValues, 1, entireArray, 1 + arrayDestOffset * _cols,
+                                Array.Copy(thisOValues, 1, entireArray, 1 + arrayDestOffset,
                                     cellsInArea.Count);
                             }
 
-                            // The offset counts rows, not cells, so each area is placed starting
-                            // at column 1 of the next free row.
-                            arrayDestOffset += currentArea.RowCount;
+                            // The offset counts cells, as the text arrays do, so an area that
+                            // shares its rows with the one before it goes on beside it.
+                            arrayDestOffset += cellsInArea.Count;
                         }
                     }
                 }
