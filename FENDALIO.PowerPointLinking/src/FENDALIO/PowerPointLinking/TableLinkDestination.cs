@@ -743,8 +743,7 @@ namespace FENDALIO.PowerPointLinking
 
         /// <summary>
         /// Grows the table when content starting at pos runs past the last row or column, then
-        /// writes every cell. Unlike WriteAsNewTable, this calls Trim on each entry without a null
-        /// check.
+        /// writes the cells, skipping null entries as WriteAsNewTable does.
         /// </summary>
         private void WriteIntoTable(CellPosition pos, string[,] text)
         {
@@ -790,7 +789,10 @@ namespace FENDALIO.PowerPointLinking
                     {
                         for (int col = 0; col < colCountInText; col++)
                         {
-                            WriteIntoCell(pos.Row + row, pos.Col + col, text[row, col].Trim());
+                            if (text[row, col] != null)
+                            {
+                                WriteIntoCell(pos.Row + row, pos.Col + col, text[row, col].Trim());
+                            }
                         }
                     }
                 }
