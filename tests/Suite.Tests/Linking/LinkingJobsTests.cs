@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using FENDALIO.ExcelLinking;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
@@ -199,6 +200,17 @@ namespace Suite.Tests.Linking
 
                 Assert.Equal(new[,] { { "a", "c" }, { "g", "i" } }, new VisiblesRangeInfo(range).Visibles);
             }
+        }
+
+        // source files sorted by a column named in text, as the change-source lists name it
+        [Fact]
+        public void ATextOrderingSortsByTheNamedProperty()
+        {
+            var files = new[] { new FileInfo("Budget.xlsx"), new FileInfo("Actuals.xlsx"), new FileInfo("Forecast.xlsx") };
+
+            var sorted = FENDALIO.Linking.Api.ChangeSourceEnumerableExtension.OrderBy(files, "Name desc");
+
+            Assert.Equal(new[] { "Forecast.xlsx", "Budget.xlsx", "Actuals.xlsx" }, sorted.Select(f => f.Name));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Collections.Generic;
 using System.IO;
 
@@ -21,9 +22,9 @@ namespace FENDALIO.Linking.Api
         /// </summary>
         public static IEnumerable<T> OrderBy<T>(this IEnumerable<T> source, string ordering, params object[] values)
         {
-            // The string overload is preferred for this call too, so it calls itself again without
-            // end.
-            return source.OrderBy(ordering, values);
+            // Calls the dynamic LINQ OrderBy explicitly, as Take does Enumerable.Take, since this
+            // string overload is found first and would call itself.
+            return DynamicQueryableExtensions.OrderBy(source.AsQueryable(), ordering, values);
         }
 
         /// <summary>
