@@ -214,6 +214,25 @@ namespace Suite.Tests.Linking
         }
 
         [Fact]
+        public void AValidationViewNoLongerFollowsTheErrorFilterOnceDisposed()
+        {
+            // the linked item manager disposes the validation view it replaces, on its own pub/sub
+            var pubSub = new MITEZA.PubSub.PubSubManager();
+            var response = new MITEZA.LinkingUi.Validation.ValidationResponseModel
+            {
+                SourceErrors = new System.Collections.Generic.List<MITEZA.LinkingUi.Validation.SourceWorksheetValidationViewModel>(),
+                LinkErrors = new System.Collections.Generic.List<MITEZA.LinkingUi.Validation.IndividualLinkValidationViewModel>(),
+                SheetErrors = new System.Collections.Generic.List<MITEZA.LinkingUi.Validation.SourceWorksheetValidationViewModel>()
+            };
+            var view = new MITEZA.LinkingUi.Validation.ValidationViewModel(null, OfficeApplicationType.EXCEL, pubSub, response, true);
+            view.Dispose();
+
+            pubSub.Notify(PubSubEvents.LinkedItemManager.ShowOnlyErrors, this, new MITEZA.PubSub.Message(false));
+
+            Assert.True(view.ShowOnlyErrors);
+        }
+
+        [Fact]
         public void SavingTakesOffTheTimeStampOfTheNameItDeletesAndKeepsTheOthers()
         {
             // two linked names stamped on the hidden sheet; the save deletes the first
