@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using FENDALIO.ComWrappers;
+using FENDALIO.Utilities;
 using Xunit;
 
 namespace Suite.Tests.Core
@@ -73,6 +74,14 @@ namespace Suite.Tests.Core
             Assert.Equal(-1, shape.SafeComRelease());
             Assert.Equal(0, ComWrapperHelperFunctions.SafeComRelease(null));
             Assert.Same(shape, shape.IncrementRuntimeCallableWrapperReferenceCount());
+        }
+
+        [Fact]
+        public void AnExceptionTheRetryPredicateRejectsIsThrownWhenAskedTo()
+        {
+            // as FENDALIO.ExcelLinking RangeLinkSource retries only the copy failures of a picture copy
+            var rejected = new InvalidOperationException();
+            Assert.Same(rejected, Assert.Throws<InvalidOperationException>(() => Algorithm.Retry(() => { throw rejected; }, e => e is TimeoutException, 1, 2, 3, null, true)));
         }
 
         [Fact]

@@ -158,7 +158,7 @@ namespace FENDALIO.Utilities
       /// <param name="maxRetries">The number attempts to be made</param>
       /// <param name="exceptionTypeToRetry"> Predicate to evaluate if the exception encountered during the current retry attempt should cause a subsequent retry</param>
       /// <param name="seed">a seed for use by the random number used for calculating the time to wait between retries</param>
-      /// <param name="needThrow"> If we should throw exception when we reach the max retries</param>
+      /// <param name="needThrow"> If we should throw exception when we reach the max retries or the predicate rejects it</param>
       public static void Retry(Action tryDel, Func<Exception, bool> exceptionTypeToRetry, int minDelay, int maxDelay, int maxRetries, int? seed = null, bool needThrow = false)
       {
          Exception lastException = null;
@@ -181,14 +181,14 @@ namespace FENDALIO.Utilities
             }
             catch(Exception e)
             {
+               lastException = e;
+
                // A null predicate retries on every exception; a predicate returning false stops
                // retrying at once.
                if(exceptionTypeToRetry != null && !exceptionTypeToRetry(e))
                {
                   break;
                }
-
-               lastException = e;
             }
          }
          if(lastException != null)
