@@ -5,8 +5,8 @@ using System.Collections.Generic;
 namespace FENDALIO.ComWrappers 
 {
     /// <summary>
-    /// Holds COM objects so they can be released together; Dispose releases each once but never
-    /// clears the list.
+    /// Holds COM objects so they can be released together; ReleaseAll and Dispose release each
+    /// once and clear the list.
     /// </summary>
     public class ComObjectLifetimeManager : IDisposable
     {
@@ -23,6 +23,7 @@ namespace FENDALIO.ComWrappers
             {
                 ComWrapperHelperFunctions.SafeComRelease(c);
             }
+            _comObjects.Clear();
         }
 
         public void Dispose()

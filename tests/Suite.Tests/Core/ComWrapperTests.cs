@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using FENDALIO.ComWrappers;
 using FENDALIO.Utilities;
 using Xunit;
@@ -82,6 +83,34 @@ namespace Suite.Tests.Core
             // as FENDALIO.ExcelLinking RangeLinkSource retries only the copy failures of a picture copy
             var rejected = new InvalidOperationException();
             Assert.Same(rejected, Assert.Throws<InvalidOperationException>(() => Algorithm.Retry(() => { throw rejected; }, e => e is TimeoutException, 1, 2, 3, null, true)));
+        }
+
+        // a native object's three IUnknown slots: QueryInterface answers the object itself, AddRef and Release leave
+        // the count to its runtime callable wrapper
+        private delegate int UnknownSlot(IntPtr self, IntPtr iid, IntPtr result);
+        private static readonly UnknownSlot QueryInterface = (self, iid, result) => { Marshal.WriteIntPtr(result, self); return 0; };
+        private static readonly UnknownSlot AddRefOrRelease = (self, iid, result) => 1;
+
+        [Fact]
+        public void ReleasingAllAndThenDisposingReleasesEachObjectOnce()
+        {
+            IntPtr table = Marshal.AllocHGlobal(3 * IntPtr.Size);
+            for (int slot = 0; slot < 3; slot++)
+            {
+                Marshal.WriteIntPtr(table, slot * IntPtr.Size, Marshal.GetFunctionPointerForDelegate(slot == 0 ? QueryInterface : AddRefOrRelease));
+            }
+            IntPtr unknown = Marshal.AllocHGlobal(IntPtr.Size);
+            Marshal.WriteIntPtr(unknown, table);
+            // one runtime wrapper handed out twice, as Office's objects are to two callers
+            object shared = Marshal.GetObjectForIUnknown(unknown);
+            Marshal.GetObjectForIUnknown(unknown);
+            using (var lifetime = new ComObjectLifetimeManager())
+            {
+                lifetime.Add(shared);
+                lifetime.ReleaseAll();
+            }
+            // the other caller's reference is still held
+            Assert.Equal(0, Marshal.ReleaseComObject(shared));
         }
 
         [Fact]
