@@ -45,15 +45,15 @@ namespace FENDALIO.ExcelWrappers
             }
         }
         /// <summary>
-        /// Returns entityIndex ILegendEntries object. entityIndex is zero-based
+        /// Returns entityIndex ILegendEntry object. entityIndex is zero-based
         /// </summary>
         /// <param name="entityIndex"></param>
         /// <returns></returns>
-        public ILegendEntries Item(int entityIndex)
+        public ILegendEntry Item(int entityIndex)
         {
             // The zero-based index is shifted by one for the one-based collection, so index 2 asks
             // for item 3.
-            return CreateWrapper((Microsoft.Office.Interop.Excel.LegendEntries)WrappedObject.Item(entityIndex + 1));
+            return LegendEntry.CreateWrapper(WrappedObject.Item(entityIndex + 1));
         }
     }
 }

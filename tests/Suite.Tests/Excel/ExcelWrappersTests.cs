@@ -173,6 +173,35 @@ namespace Suite.Tests.Excel
             }
         }
 
+        // a chart legend's entries as Excel hands them out (the stand-in draws no charts)
+        private class LegendEntryStandIn : Microsoft.Office.Interop.Excel.LegendEntry
+        {
+            public bool Deleted;
+            public Microsoft.Office.Interop.Excel.Font Font { get { return null; } }
+            public Microsoft.Office.Interop.Excel.ChartFormat Format { get { return null; } }
+            public object Delete() { Deleted = true; return null; }
+        }
+
+        private class LegendEntriesStandIn : Microsoft.Office.Interop.Excel.LegendEntries
+        {
+            public LegendEntryStandIn[] Entries = { new LegendEntryStandIn(), new LegendEntryStandIn() };
+            public int Count { get { return Entries.Length; } }
+            public Microsoft.Office.Interop.Excel.LegendEntry Item(object index) { return Entries[(int)index - 1]; }
+            public System.Collections.IEnumerator GetEnumerator() { return Entries.GetEnumerator(); }
+        }
+
+        [Fact]
+        public void ALegendEntryTakenByItsZeroBasedIndexCanBeDeleted()
+        {
+            var legendEntries = new LegendEntriesStandIn();
+            using (var entries = LegendEntries.CreateWrapper(legendEntries))
+            using (var second = entries.Item(1))
+            {
+                second.Delete();
+            }
+            Assert.True(legendEntries.Entries[1].Deleted);
+        }
+
         private static int FontColor(Worksheet sheet, string address)
         {
             using (var cell = sheet.GetRange(address))
