@@ -77,10 +77,11 @@ namespace FENDALIO.ExcelWrappers
         /// Wraps the Excel cvErr values in the passed array with ErrorWrapper instances.
         /// </summary>
         /// <param name="obj">The object to handle.</param>
+        /// <returns>The passed object with its cvErr values wrapped; a single cvErr value comes back as its ErrorWrapper.</returns>
         /// <example>
-        ///     ExcelCvErrWrapper.WrapExcelCvErrors(values);
+        ///     values = ExcelCvErrWrapper.WrapExcelCvErrors(values);
         /// </example>
-        public static void WrapExcelCvErrors(object obj)
+        public static object WrapExcelCvErrors(object obj)
         {
             // Is string, object ot type double 
             if (obj is object[,])
@@ -122,6 +123,7 @@ namespace FENDALIO.ExcelWrappers
                     obj = new ErrorWrapper(obj);
                 }
             }
+            return obj;
         }
 
         /// <summary>

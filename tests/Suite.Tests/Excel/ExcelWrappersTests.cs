@@ -173,6 +173,14 @@ namespace Suite.Tests.Excel
             }
         }
 
+        [Fact]
+        public void ASingleExcelErrorValueComesBackWrapped()
+        {
+            // as FENDALIO.Linking RangeInfo wraps the Value2 of a one-cell range
+            object wrapped = ExcelCvErrWrapper.WrapExcelCvErrors((int)ExcelCvErrWrapper.CvErrorType.ErrNA);
+            Assert.Equal((int)ExcelCvErrWrapper.CvErrorType.ErrNA, Assert.IsType<System.Runtime.InteropServices.ErrorWrapper>(wrapped).ErrorCode);
+        }
+
         // a chart legend's entries as Excel hands them out (the stand-in draws no charts)
         private class LegendEntryStandIn : Microsoft.Office.Interop.Excel.LegendEntry
         {
