@@ -105,7 +105,7 @@ namespace FENDALIO.Linking
             // WrapExcelCvErrors wraps the error, and 'using' will cause the original error to be disposed.
             // Excel.Range.Value objects are not included in to-be disposed objects list, i.e. 
             // ExcelCom.FinalRelease - thus these values must be wrapped and/or disposed within this method.
-            ExcelCvErrWrapper.WrapExcelCvErrors(_rangeValue);
+            _rangeValue = ExcelCvErrWrapper.WrapExcelCvErrors(_rangeValue);
 
             // The counts must be set before the callback fills the arrays, since the Text and
             // NumberFormats getters index with them.
