@@ -166,6 +166,8 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
                     catch (Exception ex)
                     {
                         Logger.Default.Error(ex);
+                        // Handed back as a faulted task but not kept, so the next call tries again.
+                        return Task.FromException<ContentCache.ContentCache>(ex);
                     }
                 }
             }
@@ -224,10 +226,8 @@ namespace LanbeLio.OfficeFormulas.FormulaBuilder
         /// </summary>
         public ContentCache.ContentCache GetMetricSearchData()
         {
-            AsyncEnsureMetricSearchData();
-
             // blocks
-            return _searchDataTask.Result;
+            return AsyncEnsureMetricSearchData().Result;
         }
 
         protected virtual bool IsSearchDataValid()

@@ -84,5 +84,28 @@ namespace Suite.Tests.Formulas
             Assert.Empty(search.GetSearchResultsStrict("Revenue", LanbeLio.OfficeFormulas.MetricLookup.MetricSearchItem.Property.Name, 10));
             Assert.Single(search.GetSearchResultsStrict("Total Revenue", LanbeLio.OfficeFormulas.MetricLookup.MetricSearchItem.Property.Name, 10));
         }
+
+        [Fact]
+        public void AStoreThatCannotBeCheckedFailsTheSearchWithTheCause()
+        {
+            // a store kept from an earlier session, and no reference data served to check it against
+            FieldInfo appDataDir = typeof(RegistryOfficeSettings).GetField("_appDataDir", BindingFlags.NonPublic | BindingFlags.Static);
+            object previousDir = appDataDir.GetValue(null);
+            RegistryOfficeSettings.SetAppDataDir(Path.Combine(Path.GetTempPath(), "formulas-tests-" + System.Guid.NewGuid().ToString("N")));
+            var store = (string)typeof(MetricSearchDataManager).GetField("MetricSearchDataFilePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Directory.CreateDirectory(Path.GetDirectoryName(store));
+            File.WriteAllText(store, "");
+            LanbeLio.Client.RefDataManager.Initialize(new Dictionary<LanbeLio.Client.RefDataType, LanbeLio.Client.IRefData>());
+            try
+            {
+                var error = Assert.Throws<System.AggregateException>(() => new MetricSearchDataManager().GetMetricSearchData());
+                Assert.IsType<System.ArgumentException>(error.InnerException);
+            }
+            finally
+            {
+                File.Delete(store);
+                RegistryOfficeSettings.SetAppDataDir((string)previousDir);
+            }
+        }
     }
 }
