@@ -46,7 +46,7 @@ namespace MITEZA.Trace
 
         /// <summary>
         /// Lookup order: an explicitly named external workbook only; otherwise the sheet-qualified
-        /// name, then workbook or current-sheet scope, then other sheets, then other open
+        /// name, then current-sheet or workbook scope, then other sheets, then other open
         /// workbooks. The first hit wins.
         /// </summary>
         public bool TryGetRange(string name, out Range range)
@@ -176,10 +176,10 @@ namespace MITEZA.Trace
 
             Name named = null;
 
-            // Workbook scope is tried before the current sheet's local name, so a global name
-            // shadows a local one with the same base name.
-            if ((_workbookNames != null && _workbookNames.TryGetName(name, out named)) ||
-                (_worksheetNames != null && _worksheetNames.TryGetName(_worksheetName + name, out named)))
+            // The current sheet's local name is tried before workbook scope, so a local name
+            // shadows a global one with the same base name, as in Excel.
+            if ((_worksheetNames != null && _worksheetNames.TryGetName(_worksheetName + name, out named)) ||
+                (_workbookNames != null && _workbookNames.TryGetName(name, out named)))
             {
                 return TryGetRefersToRange(named, out range);
             }
