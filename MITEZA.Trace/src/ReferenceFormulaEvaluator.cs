@@ -353,7 +353,8 @@ namespace MITEZA.Trace
 
         private string ParseMatchFormula(Function function)
         {
-            var lookupArray = function[1][0].OriginalExpressionString.Trim();
+            // A lookup array tokenized as start and end cells is joined back into one range.
+            var lookupArray = function[1].Count == 2 ? function[1][0].OriginalExpressionString.Trim() + ":" + function[1][1].OriginalExpressionString.Trim() : function[1][0].OriginalExpressionString.Trim();
             Range lookupArrayRange = null;
             string matchFormulaString;
             if (this._traceHelper.TryParseAsRange(lookupArray, out lookupArrayRange))
