@@ -391,9 +391,9 @@ namespace WELRINIX.Clients.Office.Excel.Legacy
 
 		static object ParseNumeric(Value value)
 		{
-			// This parse uses the current culture, unlike the invariant parsing used for request
-			// parameters, so decimal separators follow the user's settings.
-			if (Double.TryParse(value.StringValue, out double result))
+			// The server writes numbers in the invariant form, so they are parsed as the request
+			// parameters are, whatever the user's decimal separator.
+			if (Double.TryParse(value.StringValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double result))
 			{
 				return result;
 			}

@@ -191,6 +191,26 @@ namespace Suite.Tests.AddIns
         }
 
         [Fact]
+        public void ALegacyDecimalResultKeepsItsPointUnderACommaCulture()
+        {
+            var result = new WELRINIX.Clients.Office.Excel.Legacy.Results.ScalarResult
+            {
+                Value = new WELRINIX.Clients.Office.Excel.Legacy.Results.Value { DataType = WELRINIX.Clients.Office.Excel.Legacy.Results.DataTypeId.Numeric, StringValue = "1234.56" }
+            };
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var response = new WELRINIX.Clients.Office.Excel.Legacy.LegacyResultVisitor(null).Visit(result);
+                Assert.Equal(1234.56, ((WELRINIX.Services.Common.Client.DataContract.DataFormatStructure[][])((object[])response.Result)[0])[0][0].Data);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TheFunctionsServiceGetsTheFunctionsTheFlagReadAfterSignInNames()
         {
             // no setting names the functions of that service: the flag service's answer for the signed-in user does
