@@ -2819,6 +2819,7 @@ namespace FENDALIO.ExcelWrappers
                 {
                     throw new CannotChangePartOfArrayException(ResourceStrings.CannotChangePartOfArray);
                 }
+                throw;
             }
             catch (Exception ex)
             {

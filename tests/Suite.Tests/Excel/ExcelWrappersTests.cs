@@ -174,6 +174,27 @@ namespace Suite.Tests.Excel
         }
 
         [Fact]
+        public void DeletingCellsOfAProtectedSheetFailsAndKeepsThem()
+        {
+            using (var app = NewExcel())
+            using (var books = app.Workbooks)
+            using (var book = books.AddNewBook())
+            using (var sheet = book.ActiveSheet)
+            {
+                using (var a1 = sheet.GetRange("A1"))
+                {
+                    a1.Value2 = "kept";
+                }
+                sheet.ProtectAllowingFormattingCells(false);
+                using (var a1 = sheet.GetRange("A1"))
+                {
+                    Assert.Throws<System.Runtime.InteropServices.COMException>(() => a1.Delete());
+                    Assert.Equal("kept", a1.Value2);
+                }
+            }
+        }
+
+        [Fact]
         public void ASingleExcelErrorValueComesBackWrapped()
         {
             // as FENDALIO.Linking RangeInfo wraps the Value2 of a one-cell range
