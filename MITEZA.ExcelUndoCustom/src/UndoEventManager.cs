@@ -606,6 +606,7 @@ namespace MITEZA.ExcelUndoCustom
             {
                 bool isAutofillOperation = false;
                 bool isCopyOperation = false;
+                bool isTypingOperation = false;
                 string source = null;
 
                 string rangeAddress = rng.Address.RangePart;
@@ -615,6 +616,13 @@ namespace MITEZA.ExcelUndoCustom
                 {
                     source = "Copy/Paste";
                     isCopyOperation = true;
+                }
+                else if (range.Count == 1 && rng.Count > 1 && IsActiveCell(range))
+                {
+                    // A value typed into the active cell while several cells are selected is no
+                    // auto-fill. The previous value is taken back through Undo, as for a copy,
+                    // because the snapshot holds the values of the whole selection.
+                    isTypingOperation = true;
                 }
                 else if (range.Count >= 1 && _application.Intersect(rng, range) != null 
                     && rng.Count != range.Count && !range.IsEntireRow && !range.IsEntireColumn)
@@ -655,7 +663,7 @@ namespace MITEZA.ExcelUndoCustom
                     }
                 }
 
-                if (range.Count == 1 && !isAutofillOperation) // Single Value Change
+                if (range.Count == 1 && !isAutofillOperation && !isTypingOperation) // Single Value Change
                 {
                     // A single-cell change outside the previous selection is ignored.
                     if (range.Address.RangePart != _prevAddress.RangePart) return;
@@ -700,7 +708,7 @@ namespace MITEZA.ExcelUndoCustom
 
                     _undoStepRegisteredOnWorksheetChangedFriendlyName = rangeUndoObject.FriendlyUndoName;
                 }
-                else if (isAutofillOperation || isCopyOperation)
+                else if (isAutofillOperation || isCopyOperation || isTypingOperation)
                 {
                     // pre-capture cell values - these values will get lost after the Excel.Undo method call, so need to save them now.
                     dynamic newValuesRange = range.Formula != null ? range.Formula : range.Value2;
@@ -767,6 +775,14 @@ namespace MITEZA.ExcelUndoCustom
                         }
                     }
                 }
+            }
+        }
+
+        private bool IsActiveCell(Range range)
+        {
+            using (var activeCell = _application.GetActiveCell())
+            {
+                return _application.Intersect(activeCell, range) != null;
             }
         }
 
