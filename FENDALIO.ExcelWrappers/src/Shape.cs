@@ -140,10 +140,10 @@ namespace FENDALIO.ExcelWrappers
             {
                 sheet = (Excel._Worksheet)WrappedObject.Parent;
                 book = (Excel._Workbook)sheet.Parent;
-                // The sheet and then the workbook are activated before Select, so the shape is
+                // The workbook and then the sheet are activated before Select, so the shape is
                 // selected in the window the user can see without scrolling to it.
-                sheet.Activate();
                 book.Activate();
+                sheet.Activate();
                 WrappedObject.Select();
             }
             finally
