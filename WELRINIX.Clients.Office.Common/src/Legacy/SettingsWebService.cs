@@ -190,21 +190,22 @@ namespace WELRINIX.Clients.Office.Common.Legacy
             return ((UserOfficeSettings)(results[0]));
         }
 
-        public void GetUpgradedSettingsForUserAsync(int groupId, int releaseId, PresCenterSettings oldSettings, string tableTextColor, string tableTextColorException, System.Data.DataSet registryOfficeSettings) {
+        public void GetUpgradedSettingsForUserAsync(int groupId, int releaseId, PresCenterSettings oldSettings, string tableTextColor, string tableTextColorException, SerializableDictionary<SettingId, object> registryOfficeSettings) {
             this.GetUpgradedSettingsForUserAsync(groupId, releaseId, oldSettings, tableTextColor, tableTextColorException, registryOfficeSettings, null);
         }
 
-        public void GetUpgradedSettingsForUserAsync(int groupId, int releaseId, PresCenterSettings oldSettings, string tableTextColor, string tableTextColorException, System.Data.DataSet registryOfficeSettings, object userState) {
+        public void GetUpgradedSettingsForUserAsync(int groupId, int releaseId, PresCenterSettings oldSettings, string tableTextColor, string tableTextColorException, SerializableDictionary<SettingId, object> registryOfficeSettings, object userState) {
             if ((this.GetUpgradedSettingsForUserOperationCompleted == null)) {
                 this.GetUpgradedSettingsForUserOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetUpgradedSettingsForUserOperationCompleted);
             }
-            this.InvokeAsync("GetUpgradedSettingsForUser", new object[] {
+            this.InvokeAsync("GetUpgradedSettingsForUserForMI", new object[] {
                         groupId,
                         releaseId,
                         oldSettings,
                         tableTextColor,
                         tableTextColorException,
-                        registryOfficeSettings}, this.GetUpgradedSettingsForUserOperationCompleted, userState);
+                        registryOfficeSettings,
+                        null}, this.GetUpgradedSettingsForUserOperationCompleted, userState);
         }
 
         private void OnGetUpgradedSettingsForUserOperationCompleted(object arg) {

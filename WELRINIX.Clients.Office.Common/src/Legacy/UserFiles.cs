@@ -598,12 +598,12 @@ namespace WELRINIX.Clients.Office.Common.Legacy
             this.results = results;
         }
 
-        public System.Data.DataSet Result
+        public WELRINIX.Clients.Office.Common.Legacy.Models.UserOfficeSettings Result
         {
             get
             {
                 this.RaiseExceptionIfNecessary();
-                return ((System.Data.DataSet)(this.results[0]));
+                return ((WELRINIX.Clients.Office.Common.Legacy.Models.UserOfficeSettings)(this.results[0]));
             }
         }
     }

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using WELRINIX.Clients.Office.Common;
+using WELRINIX.Clients.Office.Common.Legacy;
+using WELRINIX.Clients.Office.Common.Legacy.Models;
 using WELRINIX.Clients.Office.Common.Security;
 using WELRINIX.Clients.Office.Common.Storage;
 using WELRINIX.Clients.Office.Common.Storage.Folder;
@@ -128,6 +131,43 @@ namespace Suite.Tests.Welrinix
                     Assert.Equal(new[] { null, "Bearer token-1" }, authorizations);
                 }
                 Directory.Delete(Path.Combine(EntLibUtilities.GetRootLogPath(), application), true);
+            }
+        }
+
+        [Fact]
+        public void TheSettingsWebServiceFetchesTheUpgradedSettingsAsynchronously()
+        {
+            using (var settingsService = new HttpListener())
+            {
+                int port = new Random().Next(40001, 60000);
+                settingsService.Prefixes.Add($"http://127.0.0.1:{port}/");
+                settingsService.Start();
+                Task<string> called = settingsService.GetContextAsync().ContinueWith(t =>
+                {
+                    using (var reader = new StreamReader(t.Result.Request.InputStream))
+                    {
+                        var body = reader.ReadToEnd();
+                        var reply = Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" +
+                            "<GetUpgradedSettingsForUserForMIResponse xmlns=\"https://www.settings-service.example/DotNet/Excel/SettingsWebService\">" +
+                            "<GetUpgradedSettingsForUserForMIResult /></GetUpgradedSettingsForUserForMIResponse></soap:Body></soap:Envelope>");
+                        t.Result.Response.ContentType = "text/xml; charset=utf-8";
+                        t.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+                        t.Result.Response.Close();
+                        return body;
+                    }
+                });
+                // the proxy is reached late-bound: the tests do not reference its SOAP base's assembly
+                dynamic service = Activator.CreateInstance(typeof(PresCenterSettings).Assembly.GetType("WELRINIX.Clients.Office.Common.Legacy.SettingsWebService"),
+                    $"http://127.0.0.1:{port}/Excel/10.0.0.0/SettingsWebServiceForMI.asmx");
+                var completed = new TaskCompletionSource<GetUpgradedSettingsForUserCompletedEventArgs>();
+                service.GetUpgradedSettingsForUserCompleted += new GetUpgradedSettingsForUserCompletedEventHandler((sender, e) => completed.SetResult(e));
+
+                service.GetUpgradedSettingsForUserAsync(0, 1, new PresCenterSettings(), "#000000", "#FFFFFF", new SerializableDictionary<SettingId, object>());
+
+                Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Null(completed.Task.Result.Error);
+                Assert.NotNull(completed.Task.Result.Result);
+                Assert.Contains("GetUpgradedSettingsForUserForMI", called.Result);
             }
         }
     }
