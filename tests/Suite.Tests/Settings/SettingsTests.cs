@@ -312,6 +312,12 @@ namespace Suite.Tests.Settings
         }
 
         [Fact]
+        public void JoiningKeepsTheElementsAfterAnEmptyFirstOne()
+        {
+            Assert.Equal(", Budgets", new List<string> { "", "Budgets" }.Join(", "));
+        }
+
+        [Fact]
         public void ASettingWithoutADefaultCannotBeRead()
         {
             Assert.Throws<ArgumentNullException>(() => StorageFolderWrapper.GetStorageItemOrDefault<string>("noSuchSetting"));

@@ -19,9 +19,7 @@ namespace System.Collections.Generic
                 throw new ArgumentNullException(nameof(ie));
             }
             var first = ie.FirstOrDefault();
-            // A null or empty first element also gives an empty string, even when later elements
-            // are not empty.
-            if (string.IsNullOrEmpty(first))
+            if (!ie.Any())
             {
                 return "";
             }
