@@ -318,6 +318,16 @@ namespace Suite.Tests.Settings
         }
 
         [Fact]
+        public void AnExcelTemplateOnANetworkShareKeepsItsLeadingDoubleBackslash()
+        {
+            var settings = new OfficeSettings();
+            settings.Add(SettingId.ExcelDefaultTemplatePath, BaseOfficeSettingValue.CreateSetting(
+                new UnparsedSetting { SettingId = SettingId.ExcelDefaultTemplatePath, RawValue = @"\\fileserver\templates\Report.xltx" }, OfficeSettingTypeId.FilePathSetting));
+
+            Assert.Equal(@"\\fileserver\templates\Report.xltx", settings.ExcelDefaultTemplatePath);
+        }
+
+        [Fact]
         public void ASettingWithoutADefaultCannotBeRead()
         {
             Assert.Throws<ArgumentNullException>(() => StorageFolderWrapper.GetStorageItemOrDefault<string>("noSuchSetting"));

@@ -1896,8 +1896,9 @@ namespace FENDALIO.Settings
             {
                 // Every doubled backslash is collapsed on read only; the stored value is
                 // unchanged. For example, a stored C:\\Templates\\a.xltx reads as
-                // C:\Templates\a.xltx. A leading \\ is collapsed to a single \ as well.
-                return GetStringValue(SettingId.ExcelDefaultTemplatePath, string.Empty).Replace(@"\\", @"\");
+                // C:\Templates\a.xltx. The leading \\ of a network share path is kept.
+                string path = GetStringValue(SettingId.ExcelDefaultTemplatePath, string.Empty);
+                return (path.StartsWith(@"\\") ? @"\" : string.Empty) + path.Replace(@"\\", @"\");
             }
 
             set
