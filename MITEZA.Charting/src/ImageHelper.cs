@@ -153,13 +153,16 @@ namespace MITEZA.Charting
                         filePath.Add(fileName);
 
                         bitmap.Save(fileName, ImageFormat.Png);
+                        bitmap.Dispose();
                     }
                 }
 
                 // Part files are stacked in their index order, which matches the order of the
                 // drawings in the input.
-                Bitmap joinedBitmap = Combine(filePath.ToArray());
-                joinedBitmap.Save(tempImagePath, ImageFormat.Png);
+                using (Bitmap joinedBitmap = Combine(filePath.ToArray()))
+                {
+                    joinedBitmap.Save(tempImagePath, ImageFormat.Png);
+                }
                 return true;
             }
             catch (Exception ex)
