@@ -101,15 +101,15 @@ namespace MITEZA.PowerPointLayout
                     {
                         foreach (ShapeWrapper shape in shapeRangeWrapper)
                         {
-                            // The result is ignored, so a shape that rejects the size keeps going
-                            // with the rest.
-                            TryApplySizeAndPositionToShape(settings, shapeInfo, shape);
                             if (shape.HasTextFrame)
                             {
                                 // Autofit is turned off so the text frame does not resize the
                                 // shape away from the applied size.
                                 SetAutofitTextProperty(shape, false);
                             }
+                            // The result is ignored, so a shape that rejects the size keeps going
+                            // with the rest.
+                            TryApplySizeAndPositionToShape(settings, shapeInfo, shape);
                         }
                     }
                 }
