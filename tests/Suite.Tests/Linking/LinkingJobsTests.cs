@@ -4,6 +4,8 @@ using System.Linq;
 using FENDALIO.ExcelLinking;
 using FENDALIO.Interfaces;
 using FENDALIO.Linking;
+using FENDALIO.Settings;
+using FENDALIO.Utilities.Helper;
 using FENDALIO.WordLinking;
 using FENDALIO.WordWrappers;
 using Microsoft.Office.Core.StandIn;
@@ -230,6 +232,38 @@ namespace Suite.Tests.Linking
             pubSub.Notify(PubSubEvents.LinkedItemManager.ShowOnlyErrors, this, new MITEZA.PubSub.Message(false));
 
             Assert.True(view.ShowOnlyErrors);
+        }
+
+        // the user has linked ranges filled yellow in the copy: the source's own cells keep their fill
+        [Theory]
+        [InlineData(true)]
+        public void ACopyRecolouredForTheLinkLeavesTheSourceFillAsItWas(bool speedUp)
+        {
+            SettingsHost.Start();
+            string fills = StorageFolderWrapper.GetStorageItemOrDefault<string>("linkingReColorFillColorsData");
+            StorageFolderWrapper.SetStorageItem("linkingReColorFillColorsData", "{\"FillColor\": \"#FFFF00\", \"PreserveFillColorOption\": false, \"FillColorOption\": true, \"PreserveFillColors\": []}");
+            RegistryOfficeSettings.Default.SetBool("speedUpCopyWithLinkColoring", speedUp);
+            try
+            {
+                Application excel;
+                CopyFromExcel("A1:B2", out excel);
+                using (excel)
+                using (var books = excel.Workbooks)
+                using (var book = books[0])
+                using (var sheet = book.ActiveSheet)
+                using (var copied = sheet.GetRange("A1"))
+                using (var untouched = sheet.GetRange("D3"))
+                using (var copiedFill = copied.Interior)
+                using (var untouchedFill = untouched.Interior)
+                {
+                    Assert.Equal(untouchedFill.Color.ToArgb(), copiedFill.Color.ToArgb());
+                }
+            }
+            finally
+            {
+                RegistryOfficeSettings.Default.SetBool("speedUpCopyWithLinkColoring", true);
+                StorageFolderWrapper.SetStorageItem("linkingReColorFillColorsData", fills);
+            }
         }
 
         [Fact]

@@ -1302,7 +1302,12 @@ namespace FENDALIO.ExcelLinking
 
             try
             {
-                sourceSheet.Activate();
+                // The hidden scratch sheet the formats are restored from cannot be activated; its
+                // range is copied without it.
+                if (sourceSheet.Visible == ExcelSheetVisibility.xlSheetVisible)
+                {
+                    sourceSheet.Activate();
+                }
 
                 if (source.HasHiddenRows)
                 {
