@@ -234,9 +234,11 @@ namespace Suite.Tests.Linking
             Assert.True(view.ShowOnlyErrors);
         }
 
-        // the user has linked ranges filled yellow in the copy: the source's own cells keep their fill
+        // the user has linked ranges filled yellow in the copy, with the copy's speed-up on or off:
+        // the source's own cells keep their fill
         [Theory]
         [InlineData(true)]
+        [InlineData(false)]
         public void ACopyRecolouredForTheLinkLeavesTheSourceFillAsItWas(bool speedUp)
         {
             SettingsHost.Start();

@@ -1193,8 +1193,7 @@ namespace FENDALIO.ExcelLinking
         }
 
         /// <summary>
-        /// This copies source to the clipboard and pastes only formats onto dest. The paste happens
-        /// only when SpeedUpCopyWithLinkColoring is on.
+        /// This copies source to the clipboard and pastes only formats onto dest.
         /// </summary>
         private void CopyRangeFormatting(Range source, Range dest, Worksheet sourceSheet, Worksheet destSheet)
         {
@@ -1220,10 +1219,7 @@ namespace FENDALIO.ExcelLinking
                     CopyRangeWithRetry(source, sourceSheet, 5);
                     
                     // dest is the Range Or Cell where you wanna paste formatting
-                    if (RegistryOfficeSettings.Default.SpeedUpCopyWithLinkColoring)
-                    {
-                        dest.PasteSpecial(ExcelPasteType.xlPasteFormats, ExcelPasteSpecialOperation.xlPasteSpecialOperationNone, false, false);
-                    }
+                    dest.PasteSpecial(ExcelPasteType.xlPasteFormats, ExcelPasteSpecialOperation.xlPasteSpecialOperationNone, false, false);
                 }
                 catch(System.InvalidOperationException e)
                 {
