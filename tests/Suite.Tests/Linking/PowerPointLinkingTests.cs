@@ -503,6 +503,44 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // A change of source to a file that is not there fails and lets go of the copies it tried;
+        // going to the link afterwards still selects its table.
+        [Fact]
+        public void AFailedChangeOfSourceLeavesTheLinkGoingToItsTable()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = PastedTable(powerPoint))
+            {
+                var adapter = new ApiPptLinkAdapter();
+                try
+                {
+                    var source = (JObject)JArray.Parse(adapter.GetAllLinksBySource(true)).Single();
+                    string id = (string)((JArray)source["linksInSource"]).Single()["id"];
+                    string missing = Path.Combine(Path.GetTempPath(), "Moved" + Guid.NewGuid().ToString("N") + ".xlsx");
+                    adapter.ChangeSourceValidatePathAndUpdate(new JArray(id).ToString(), missing);
+                    using (var window = powerPoint.ActiveWindow)
+                    using (var selection = window.Selection)
+                    {
+                        selection.Unselect();
+                    }
+
+                    adapter.GoToDestinationById(id);
+
+                    using (var shape = OnlyShape(slide))
+                    {
+                        Assert.Equal(shape.Name, SelectedShape(powerPoint));
+                    }
+                }
+                finally
+                {
+                    adapter.Cleanup();
+                }
+            }
+        }
+
         // PowerPoint shown to the user on a new slide: the running PowerPoint that Excel's send-to
         // and fit-to-shape find; the user quits it afterwards
         private static void WithPowerPointShown(Action<ApplicationWrapper, SlideWrapper> run)

@@ -85,7 +85,7 @@ namespace FENDALIO.PowerPointLinking
         }
 
         /// <summary>
-        /// Used by Clone. It shares the existing wrappers and does not read slide dimensions, so
+        /// Used by Clone, which hands it wrappers of its own. It does not read slide dimensions, so
         /// _slideDimensions stays null on a clone.
         /// </summary>
         public TableLinkDestination(LinkInfo li, FENDALIO.PowerPointWrappers.TableWrapper table,
@@ -659,7 +659,18 @@ namespace FENDALIO.PowerPointLinking
 
         public override FENDALIO.Linking.Interfaces.ILinkDestination Clone()
         {
-            return new FENDALIO.PowerPointLinking.TableLinkDestination(LinkInfo.Clone(), _destinationTable, _destinationSlide, _shape);
+            // The clone gets wrappers of its own, so disposing either one leaves the other's in use.
+            FENDALIO.PowerPointWrappers.TableWrapper table = null;
+            if (_destinationTable != null)
+            {
+                using (var parentShape = _destinationTable.ParentShape)
+                {
+                    table = parentShape.Table;
+                }
+            }
+
+            return new FENDALIO.PowerPointLinking.TableLinkDestination(LinkInfo.Clone(), table, _destinationSlide.Clone(),
+                _shape == null ? null : DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(_shape));
         }
 
         public override void GoToSource(UsageTrackingToken usageTrackingToken = null)
