@@ -340,6 +340,45 @@ namespace Suite.Tests.Linking
             });
         }
 
+        // A link whose name the source no longer has and whose reference reads '#REF!', as Excel
+        // writes a reference to deleted cells, is listed among the link errors.
+        [Fact]
+        public void ALinkToARangeTheSourceCannotFindIsListedAmongTheLinkErrors()
+        {
+            WithExcelToolsInstalled(() =>
+            {
+                ExcelApplication excel;
+                LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+                using (excel)
+                using (new ProgramTrace())
+                using (var powerPoint = PowerPoint())
+                using (var slide = PastedTable(powerPoint))
+                {
+                    using (var shape = OnlyShape(slide))
+                    {
+                        var link = new LinkInfo(shape.GetTag(LinkInfo.TagName));
+                        link.Name = "CIQANR_Deleted";
+                        link.Address = "#REF!";
+                        shape.SetTag(LinkInfo.TagName, link.ToString());
+                    }
+                    var adapter = new ApiPptLinkAdapter();
+                    try
+                    {
+                        var source = (JObject)JArray.Parse(adapter.GetAllLinksBySource(true)).Single();
+                        string id = (string)((JArray)source["linksInSource"]).Single()["id"];
+
+                        var result = JObject.Parse(adapter.ValidateLinks(new JArray(id).ToString()));
+
+                        Assert.Equal(id, (string)((JArray)result["linkErrors"]).Single()["id"]);
+                    }
+                    finally
+                    {
+                        adapter.Cleanup();
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void HighlightMarksTheLinkedTableAndRemoveTakesTheMarkOff()
         {

@@ -48,11 +48,13 @@ namespace FENDALIO.Linking.Validators
                         _errorMsg = ResourceStrings.Excel_Validation_OutOfPresentRange;
                     }
                 }
+                Result = ValidationResult.LinkedObjectNotFound;
                 return false;
             }
             catch (Exception ex)
             {
                 Logger.Default.Error(ex);
+                Result = ValidationResult.LinkedObjectNotFound;
                 return false;
             }
 
