@@ -542,6 +542,33 @@ namespace Suite.Tests.Linking
             }
         }
 
+        // A range pasted as a table over a box on the slide takes the box's place: once the link has
+        // dropped what it cached, as validation drops it, going to it still selects the table.
+        [Fact]
+        public void ATablePastedOverABoxIsWhereTheLinkGoesAfterItIsInvalidated()
+        {
+            ExcelApplication excel;
+            LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
+            using (excel)
+            using (var powerPoint = PowerPoint())
+            using (var slide = NewSlide(powerPoint))
+            using (var shapes = slide.Shapes)
+            using (var box = shapes.AddShape(FENDALIO.OfficeWrappers.OfficeWrapperEnums.AutoShapeType.msoShapeRectangle, 10, 10, 300, 120))
+            using (var destination = new TableLinkDestination(LinkClipboard.Instance.GetClipboardData<LinkInfo[]>().Single(), DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(box)))
+            {
+                destination.Insert();
+                destination.Invalidate();
+
+                destination.GoToDestination();
+
+                using (var table = OnlyShape(slide))
+                {
+                    Assert.True(table.HasTable);
+                    Assert.Equal(table.Name, SelectedShape(powerPoint));
+                }
+            }
+        }
+
         // A change of source to a file that is not there fails and lets go of the copies it tried;
         // going to the link afterwards still selects its table.
         [Fact]

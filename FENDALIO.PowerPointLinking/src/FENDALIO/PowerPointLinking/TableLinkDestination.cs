@@ -401,6 +401,7 @@ namespace FENDALIO.PowerPointLinking
                         {
                             _shape.Delete();
                             _shape.Dispose();
+                            _shape = null;
                         }
 
                         using (ShapesWrapper shapes = _destinationSlide.Shapes)
