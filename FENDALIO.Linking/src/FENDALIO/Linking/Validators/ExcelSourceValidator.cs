@@ -40,6 +40,7 @@ namespace FENDALIO.Linking.Validators
             catch (Exception ex)
             {
                 Logger.Default.Error(ex);
+                this.Result = ValidationResult.NotValidated;
                 return false;
             }
         }
