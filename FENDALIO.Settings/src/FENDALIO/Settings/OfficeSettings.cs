@@ -1896,9 +1896,10 @@ namespace FENDALIO.Settings
             {
                 // Every doubled backslash is collapsed on read only; the stored value is
                 // unchanged. For example, a stored C:\\Templates\\a.xltx reads as
-                // C:\Templates\a.xltx. The leading \\ of a network share path is kept.
+                // C:\Templates\a.xltx. The leading \\ of a network share path stored undoubled
+                // is kept.
                 string path = GetStringValue(SettingId.ExcelDefaultTemplatePath, string.Empty);
-                return (path.StartsWith(@"\\") ? @"\" : string.Empty) + path.Replace(@"\\", @"\");
+                return (path.StartsWith(@"\\") && !path.StartsWith(@"\\\\") ? @"\" : string.Empty) + path.Replace(@"\\", @"\");
             }
 
             set
