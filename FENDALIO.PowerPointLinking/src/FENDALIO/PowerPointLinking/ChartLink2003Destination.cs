@@ -72,7 +72,7 @@ namespace FENDALIO.PowerPointLinking
 
     public override ILinkDestination Clone()
     {
-      return new ChartLink2003Destination(this.LinkInfo, this._shape);
+      return new ChartLink2003Destination(this.LinkInfo, DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(this._shape));
     }
 
     /// <summary>

@@ -542,7 +542,18 @@ namespace FENDALIO.PowerPointLinking
 
         public override ILinkDestination Clone()
         {
-            return new ChartLinkDestination(LinkInfo.Clone(), _destinationChart, _parentSlide, _selectedShape);
+            // The clone gets wrappers of its own, so disposing either one leaves the other's in use.
+            ChartWrapper chart = null;
+            if (_destinationChart != null)
+            {
+                using (var parentShape = _destinationChart.ParentShape)
+                {
+                    chart = parentShape.Chart;
+                }
+            }
+
+            return new ChartLinkDestination(LinkInfo.Clone(), chart, _parentSlide?.Clone(),
+                _selectedShape == null ? null : DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(_selectedShape));
         }
 
         #endregion BaseMethodOverrides

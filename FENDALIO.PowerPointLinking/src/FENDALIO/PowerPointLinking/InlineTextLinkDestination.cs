@@ -643,8 +643,8 @@ namespace FENDALIO.PowerPointLinking {
     #endregion
 
         public override ILinkDestination Clone() {
-            // The clone shares the same shape wrapper and is marked as a new source.
-            return new InlineTextLinkDestination(LinkInfo.Clone(), _shape) { IsNewSource = true };
+            // The clone gets a shape wrapper of its own and is marked as a new source.
+            return new InlineTextLinkDestination(LinkInfo.Clone(), DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(_shape)) { IsNewSource = true };
         }
 
     #region ILinkDestination Members

@@ -889,9 +889,9 @@ namespace FENDALIO.PowerPointLinking
         }
         public override ILinkDestination Clone()
         {
-            // The clone shares the same shape wrapper. Disposing one instance disposes the wrapper
-            // the other still holds.
-            return new PictureLinkDestination(LinkInfo.Clone(), this._shape);
+            // The clone gets a shape wrapper of its own, so disposing either one leaves the other's
+            // in use.
+            return new PictureLinkDestination(LinkInfo.Clone(), DestinationShapeWrapper.GetTopLevelDestinationShapeWrapperFromShapeWrapper(this._shape));
         }
 
 
