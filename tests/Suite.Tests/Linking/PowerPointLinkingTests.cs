@@ -570,16 +570,19 @@ namespace Suite.Tests.Linking
         }
 
         // A change of source to a file that is not there fails and lets go of the copies it tried;
-        // going to the link afterwards still selects its table.
-        [Fact]
-        public void AFailedChangeOfSourceLeavesTheLinkGoingToItsTable()
+        // going to the link afterwards still selects what was pasted.
+        [Theory]
+        [InlineData(DestinationType.PasteRangeAsTable)]
+        [InlineData(DestinationType.PasteRangeAsChart)]
+        public void AFailedChangeOfSourceLeavesTheLinkGoingToWhatWasPasted(DestinationType pasted)
         {
             ExcelApplication excel;
             LinkingJobsTests.CopyFromExcel("A1:B2", out excel);
             using (excel)
             using (var powerPoint = PowerPoint())
-            using (var slide = PastedTable(powerPoint))
+            using (var slide = NewSlide(powerPoint))
             {
+                PasteCommand(powerPoint, pasted).Execute();
                 var adapter = new ApiPptLinkAdapter();
                 try
                 {
