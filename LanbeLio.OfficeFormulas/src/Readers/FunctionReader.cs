@@ -48,7 +48,7 @@ namespace LanbeLio.OfficeFormulas.Readers
                 {
                     // Everything before the first '(' is the name, untrimmed, and the position
                     // moves past '('. If there is no '(', it returns false and the state stays
-                    // BeforeName.
+                    // Name.
                     _functionName = new string(_functionChars, 0, _currentPosition);
                     _currentPosition = _currentPosition + 1;
                     _state = FunctionReaderState.Parameters;
